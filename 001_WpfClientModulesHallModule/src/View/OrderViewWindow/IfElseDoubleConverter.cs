@@ -1,0 +1,6 @@
+namespace WpfClient.Modules.HallModule.View.OrderViewWindow
+{
+    public class IfElseDoubleConverter : IfElseConverter<double>
+    {
+    }
+}

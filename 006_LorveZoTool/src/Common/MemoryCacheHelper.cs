@@ -1,0 +1,10 @@
+namespace LorveZo.Tool.Common
+{
+   public class MemoryCacheHelper
+    {
+       public MemoryCacheHelper()
+       {
+           
+       }
+    }
+}

@@ -1,0 +1,17 @@
+using log4net;
+using LorveZo.Tool.Common;
+
+namespace LorveZo.Tool.TraceManager
+{
+    public enum EnumLogType
+    {
+        /// <summary>
+        /// Severity rises from LOGDEBUG 0 to LOGFATAL 4; only the first value is explicit.
+        /// </summary>
+        LOGDEBUG = 0,
+        LOGINFO,
+        LOGALERT,
+        LOGERROR,
+        LOGFATAL
+    }
+}

@@ -1,0 +1,36 @@
+using System.Runtime.Serialization;
+
+namespace LorveZo.Service.Core.Dto
+{
+    /// <summary>
+    /// Carries one kitchen status change for an order line; its members match
+    /// KitchenStatusRecordDto.
+    /// </summary>
+    [DataContract]
+    public class KitchenStatusRecordBackDto
+    {
+        [DataMember]
+        public int Id { get; set; }
+        [DataMember]
+        public int Dish_kitchen_status { get; set; }
+        [DataMember]
+        public int Order_id { get; set; }
+        [DataMember]
+        public int Has_component { get; set; }
+        [DataMember]
+        public int Is_component { get; set; }
+        [DataMember]
+        public int Goods_id { get; set; }
+        [DataMember]
+        public int Kinds_id { get; set; }
+        [DataMember]
+        public string Remark { get; set; }
+        /// <summary>
+        /// C_order_goods_id is a string here, though the transaction logs hold it as an int.
+        /// </summary>
+        [DataMember]
+        public string C_order_goods_id { get; set; }
+        [DataMember]
+        public int Update_time { get; set; }
+    }
+}

@@ -1,0 +1,82 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Interactivity;
+using LorveZo.DataTransportObject.Hall;
+
+namespace WpfClient.UI.Resources.Behaviour
+{
+    public class GetListValuesBehavior : Behavior<ListBox>
+    {
+        protected override void OnAttached()
+        {
+            base.OnAttached();
+            this.AssociatedObject.SelectionChanged += new SelectionChangedEventHandler(AssociatedObject_SelectionChanged);
+        }
+
+
+
+
+
+
+
+        /// <summary>
+        /// LIST keeps the selections added up across changes; list2 holds the ListBox selection
+        /// seen last time, used to spot removals.
+        /// </summary>
+        private List<SeatDTOViewModel> LIST=new List<SeatDTOViewModel>();
+        private List<SeatDTOViewModel> list2 = new List<SeatDTOViewModel>();
+
+        void AssociatedObject_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            IList values = this.AssociatedObject.SelectedItems;
+            List<SeatDTOViewModel> list = IEnumerableExtension.ToList<SeatDTOViewModel>(values);
+
+           // Except relies on the seat view models' equality; only one removal per event is
+           // handled, so clearing several seats at once leaves them in LIST.
+           var OldItem= list2.Except(list).ToList();
+            if (OldItem.Count() == 1)
+            {
+                // The removal goes by Id, so an equal seat from an earlier load is also dropped.
+                LIST.Remove(LIST.Find((x)=>x.Id.Equals(OldItem[0].Id)));
+              
+            }
+            list2 = list;
+            LIST=LIST.Merge(list);
+
+         
+            // Merge returns the list that is stored here; ListValues carries it out to the
+            // binding.
+            ListValues = LIST;
+        }
+        public object ListValues
+        {
+            get { return (object)GetValue(ListValuesProperty); }
+            set { SetValue(ListValuesProperty, value); }
+        }
+
+        public static readonly DependencyProperty ListValuesProperty = DependencyProperty.Register(
+            "ListValues", typeof(object), typeof(GetListValuesBehavior), new PropertyMetadata(null,onchanged));
+
+        private static void onchanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            
+        }
+        /// <summary>
+        /// 当前选中的值你
+        /// </summary>
+        public object CurrentSelectedValues
+        {
+            get { return (object)GetValue(CurrentSelectedValuesProperty); }
+            set { SetValue(CurrentSelectedValuesProperty, value); }
+        }
+
+
+        public static readonly DependencyProperty CurrentSelectedValuesProperty = DependencyProperty.Register(
+            "CurrentSelectedValues", typeof(object), typeof(GetListValuesBehavior), new PropertyMetadata(default(object)));
+
+
+    }
+}

@@ -1,0 +1,395 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using LorveZo.Tool.Common;
+
+namespace InitConfig
+{
+    /// <summary>
+    /// Drives the local database and Apache server of the installation under a given folder and
+    /// resets that folder. Progress and errors go only to the callback, and no method here returns
+    /// a status.
+    /// </summary>
+    public class InitConfigManager
+    {
+        public delegate void DgeMessage(string msg);
+
+
+        /// <summary>
+        /// Called for every progress line. The constructor does not check it, so a null callback
+        /// makes the first message throw.
+        /// </summary>
+        private DgeMessage dge_DgeMessage;
+
+        /// <summary>
+        /// MySQL的启动次数
+        /// </summary>
+        private int _mySqlCount = 0;
+
+        public InitConfigManager(DgeMessage messageCallback)
+        {
+            dge_DgeMessage = messageCallback;
+        }
+
+        /// <summary>
+        /// 停止服务
+        /// </summary>
+        /// <param name="targetPath">停止的目录</param>
+        public void StopService(string targetPath)
+        {
+            // DirectoryInfo turns a relative path into a full path, and trimming the trailing
+            // backslash keeps the "{0}\\..." formats below from producing a doubled separator.
+            DirectoryInfo directoryInfo = new DirectoryInfo(targetPath);
+            var path = directoryInfo.FullName.TrimEnd('\\');
+
+            dge_DgeMessage("关闭数据库");
+            // The database is stopped before Apache, the reverse of the order used by
+            // StartService.
+            ShutdownMySql(path);
+
+            dge_DgeMessage("停掉Apache服务");
+            RunApache(path, false);
+
+            dge_DgeMessage("关闭服务完成。");
+        }
+
+        /// <summary>
+        /// 开启服务
+        /// </summary>
+        /// <param name="targetPath">开启的目录</param>
+        public void StartService(string targetPath)
+        {
+            //开启数据库
+            dge_DgeMessage("开启数据库");
+            // StartService passes targetPath on as given, not normalized as StopService does, so a
+            // trailing backslash gives a doubled separator in the built paths.
+            StartMySql(targetPath);
+            // The one-second pause gives mysqld time to start before Apache is launched.
+            System.Threading.Thread.Sleep(1000);
+
+            //开启apache
+            dge_DgeMessage("开启服务");
+            RunApache(targetPath, true);
+            dge_DgeMessage("开启服务完成");
+        }
+        /// <summary>
+        /// Stops both servers, then removes publish output, config files, logs, caches, cookies, QR
+        /// codes and the temporary server folders, and moves module DLLs into Modules. The first
+        /// exception ends the whole run; it is reported with the 【初始化失败】 prefix and not rethrown,
+        /// so later steps are skipped.
+        /// </summary>
+        public void DelLocalConfig(string targetPath)
+        {
+            try
+            {
+                var localDir = new DirectoryInfo(targetPath);
+                var log = string.Empty; 
+                if (!localDir.Exists)
+                {
+                    dge_DgeMessage(string.Format("路径不存在：【{0}】", targetPath));
+                    return;
+                }
+
+                // Everything below is built from this trimmed full path except publishPath and the
+                // zip path, which use targetPath as given.
+                var path = localDir.FullName.TrimEnd('\\');
+
+                dge_DgeMessage("关闭数据库进程");
+                // Both servers are stopped first because their files under MiroVelServiceTemp are
+                // deleted further down.
+                ShutdownMySql(path);
+
+                dge_DgeMessage("停掉Apache服务");
+                RunApache(path,false);
+
+
+                var publishPath = string.Format("{0}\\publish", targetPath);
+
+                if (Directory.Exists(publishPath))
+                {
+                    Directory.Delete(publishPath, true);   //删除旧版本
+                }
+
+                //删除publish.zip
+                var publichzippath = Path.Combine(targetPath, "publish.zip");
+                if (File.Exists(publichzippath))
+                    File.Delete(publichzippath);
+
+                dge_DgeMessage("清理publish文件夹");
+                //删除配置文件
+                var deleteFilePath = string.Format("{0}\\{1}", path, "LorveZoConfig.xml");
+                if (File.Exists(deleteFilePath))
+                {
+                    File.Delete(deleteFilePath);
+                    dge_DgeMessage("删除配置文件【LorveZoConfig.xml】成功");
+                }
+                deleteFilePath = string.Format("{0}\\{1}", path, "SystemConfig.xml");
+                if (File.Exists(deleteFilePath))
+                {
+                    File.Delete(deleteFilePath);
+                    dge_DgeMessage("删除配置文件【SystemConfig.xml】成功");
+                }
+                deleteFilePath = string.Format("{0}\\{1}", path, "QUADETRA.WpfClient.Upgrade.pdb");
+                if (File.Exists(deleteFilePath))
+                {
+                    File.Delete(deleteFilePath);
+                    dge_DgeMessage("删除YN.WpfClient.Upgrade.pdb成功");
+                }
+                deleteFilePath = string.Format("{0}\\{1}", path, "debug.log");
+                if (File.Exists(deleteFilePath))
+                {
+                    File.Delete(deleteFilePath);
+                    log = string.Format("删除日志【debug.log】成功");
+                    dge_DgeMessage(log);
+                }
+
+                var ddd = string.Format("{0}\\cache", path);
+                if (Directory.Exists(ddd))
+                {
+                    var di = new DirectoryInfo(ddd);
+                    // Files and subfolders are removed but the cache folder itself is kept. The
+                    // cookies, logs and qrcode folders only lose their top-level files, and their
+                    // subfolders stay.
+                    foreach (var file in di.GetFiles())
+                    {
+                        File.Delete(file.FullName);
+                    }
+
+                    foreach (var dir in di.GetDirectories())
+                    {
+                        dir.Delete(true);
+                    }
+
+                    dge_DgeMessage("清理cache完成");
+                }
+
+                //cookies
+                var ddd1 = string.Format("{0}\\cookies", path);
+                var cookiesDi = new DirectoryInfo(ddd1);
+                if (Directory.Exists(ddd1))
+                {
+                    foreach (var file in cookiesDi.GetFiles())
+                    {
+                        File.Delete(file.FullName);
+                    }
+
+                    dge_DgeMessage("清理cookies完成");
+                }
+
+                //logs
+                var err = string.Format("{0}\\logs", path);
+                var logsDi = new DirectoryInfo(err);
+                if (Directory.Exists(err))
+                {
+                    foreach (var file in logsDi.GetFiles())
+                    {
+                        File.Delete(file.FullName);
+                    }
+
+                    dge_DgeMessage("清理logs完成");
+                }
+
+                //QrCode
+                var errq = string.Format("{0}\\qrcode", path);
+                var QrCodeDi = new DirectoryInfo(errq);
+                if (Directory.Exists(errq))
+                {
+                    foreach (var file in QrCodeDi.GetFiles())
+                    {
+                        File.Delete(file.FullName);
+                    }
+
+                    // This reuses the logs message for the qrcode folder.
+                    dge_DgeMessage("清理logs完成");
+                }
+
+
+                if (Directory.Exists(string.Format("{0}\\MiroVelServiceTemp\\websever", path)))
+                {
+                    var webSeverDir = new DirectoryInfo(string.Format("{0}\\MiroVelServiceTemp\\websever", path));
+                    webSeverDir.Delete(true);
+                }
+                if (Directory.Exists(string.Format("{0}\\MiroVelServiceTemp\\MySql", path)))
+                {
+                    var webSeverDir = new DirectoryInfo(string.Format("{0}\\MiroVelServiceTemp\\MySql", path));
+                    webSeverDir.Delete(true);
+                }
+                // This message is printed even when neither folder existed.
+                dge_DgeMessage("删除websever和MySql文件夹完成");
+                var solveMoudle = new DirectoryInfo(path);
+                //移动dll
+                foreach (var file in solveMoudle.GetFiles().Where(file => file.Name.Contains("QUADETRA.Modules")))
+                {
+                    var sourcePath = file.FullName;
+                    var targetPath1 = string.Format("{0}\\Modules\\{1}", path, file.Name);
+                    if (File.Exists(targetPath1))
+                    {
+                        File.Delete(targetPath1);
+                    }
+                    File.Move(sourcePath, targetPath1);
+                }
+
+                // The PHP cache is located from the process working directory, not from
+                // targetPath.
+                DeletePhpCache();
+
+                log = "【初始化完成】";
+                dge_DgeMessage(log);
+            }
+            catch (Exception e)
+            {
+                dge_DgeMessage("【初始化失败】" + e.Message);
+            }
+        }
+
+        /// <summary>
+        /// 删除PHP缓存文件
+        /// </summary>
+        private void DeletePhpCache()
+        {
+
+            //清理缓存
+            var cachepath = string.Format("{0}\\MiroVelServiceTemp\\csharpphp\\webapp\\tmp\\cache",
+                Environment.CurrentDirectory);
+            //models 文件夹
+            var modelspath = string.Format("{0}\\models", cachepath);
+            var filesDi = new DirectoryInfo(modelspath);
+            if (filesDi.Exists)
+            {
+                foreach (var file in filesDi.GetFiles())
+                {
+                    File.Delete(file.FullName);
+                }
+            }
+            dge_DgeMessage("删除PHP models缓存文件完成");
+            //persistent 文件夹
+            var persistentpath = string.Format("{0}\\persistent", cachepath);
+            var persistentDi = new DirectoryInfo(persistentpath);
+            if (persistentDi.Exists)
+            {
+                foreach (var file in persistentDi.GetFiles())
+                {
+                    File.Delete(file.FullName);
+                }
+            }
+            dge_DgeMessage("删除PHP persistent缓存文件完成");
+
+        }
+
+        /// <summary>
+        /// 启动MySql
+        /// </summary>
+        /// <param name="targetPath"></param>
+        private void StartMySql(string targetPath)
+        {
+            // The counter is a field and is never reset between calls. It limits how many start
+            // attempts a single manager instance makes over its whole lifetime.
+            _mySqlCount++;
+
+            dge_DgeMessage("正在启动数据库");
+
+            var isexit = StartProgram.CheckProcessExists("mysqld");
+            // If mysqld is already running, nothing is launched. The counter has still been
+            // incremented.
+            if (isexit)
+            {
+                return;
+            }
+            var fileName = string.Format("{0}\\MiroVelServiceTemp\\MySQL\\bin\\mysqld.exe --standalone", targetPath);
+            var result = StartProgram.ExecuteProcess("正在启动数据库服务", fileName, false);
+            System.Threading.Thread.Sleep(1000);
+
+            var checkResult = false;
+            // Each pass relaunches mysqld and checks for the process. Setting the counter to 20
+            // when the process is found ends the loop, so a run makes at most 10 attempts in
+            // total, counting the first one.
+            for (; _mySqlCount < 10; _mySqlCount++)
+            {
+                dge_DgeMessage("正在重新启动数据库服务" + _mySqlCount);
+                result = StartProgram.ExecuteProcess("正在重新启动数据库服务", fileName, false);
+                isexit = StartProgram.CheckProcessExists("mysqld");
+                if (isexit)
+                {
+                    _mySqlCount = 20;
+                    checkResult = true;
+                    System.Threading.Thread.Sleep(1000);
+                }
+            }
+
+            if (!checkResult)
+            {
+                dge_DgeMessage("启动数据库失败！");
+            }
+
+        }
+
+        /// <summary>
+        /// 关闭MySql
+        /// </summary>
+        private void ShutdownMySql(string targetPath)
+        {
+            // If mysqladmin is missing, the method returns without stopping anything.
+            var filepath = targetPath + "\\MiroVelServiceTemp\\MySQL\\bin\\mysqladmin.exe";
+            if (!File.Exists(filepath)) 
+                return;
+
+            var p = new Process
+            {
+                StartInfo =
+                {
+                    FileName = "cmd.exe",
+                    UseShellExecute = false,
+                    RedirectStandardInput = true,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                    CreateNoWindow = true
+                }
+            };
+
+            p.Start();
+            // Writing the drive letter (for example "C:") to cmd switches it to the working
+            // directory's drive before the command runs.
+            var currentPath = Environment.CurrentDirectory[0] + ":";
+            p.StandardInput.WriteLine(currentPath);//获取盘符
+            // The shutdown is sent to port 6307.
+            var exePath = filepath + " -uDB_USER -pDB_PASSWORD -P6307 shutdown mysql";
+            p.StandardInput.WriteLine(exePath);
+            p.StandardInput.Flush();
+            p.StandardInput.WriteLine("exit");
+            // This blocks until cmd handles "exit", which happens after mysqladmin returns.
+            p.WaitForExit();
+        }
+
+        /// <summary>
+        /// 启动apache
+        /// </summary>
+        /// <param name="targetPath"></param>
+        /// <param name="isStartBat">是否启动start_apache.bat</param>
+        private void RunApache(string targetPath, bool isStartBat)
+        {
+            var path = targetPath.Replace(" ", "\0");
+            if (isStartBat)
+            {
+                dge_DgeMessage("启动Apache服务");
+                var httpdPath = String.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\", path);
+                // The {0} placeholder expands to the apache folder with a trailing backslash, so
+                // the server root passed with -d ends in "\.".
+                var exePathNew = String.Format("{0}bin\\httpd.exe  -w -f {0}conf\\httpd.conf -d {0}.", httpdPath);
+                var result = StartProgram.ExecuteProcess("启动apache服务", exePathNew, false);
+            }
+            else
+            {
+                // The stop script only runs when an httpd process is found.
+                if (!StartProgram.CheckProcessExists("httpd"))
+                {
+                    return;
+                }
+                // The trailing "&&exit" closes the shell once the script has finished.
+                var exepath = string.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat  &&exit", path);
+                StartProgram.ExecuteProcess("停止apache服务", exepath, false);
+                System.Threading.Thread.Sleep(100);
+            }
+        }
+    }
+}

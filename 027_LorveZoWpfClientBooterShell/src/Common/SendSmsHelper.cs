@@ -1,0 +1,10 @@
+namespace LorveZo.WpfClient.Booter.Shell.Common
+{
+    public class SendSmsHelper
+    {
+
+
+
+
+    }
+}

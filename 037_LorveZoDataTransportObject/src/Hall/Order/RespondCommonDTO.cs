@@ -1,0 +1,33 @@
+namespace LorveZo.DataTransportObject.Hall.Order
+{
+    /// <summary>
+    /// 下单模块某结算页面界面加载接受数据数据传输对象
+    /// </summary>
+    public class RespondCommonDTO
+    {
+        /// <summary>
+        /// 数据区1
+        /// </summary>
+        public object Data { get; set; }
+
+        /// <summary>
+        /// 数据区2
+        /// </summary>
+        public object Data2 { get; set; }
+
+        /// <summary>
+        /// 数据区3
+        /// </summary>
+        public object Data3 { get; set; }
+
+        /// <summary>
+        /// 是否需要打印
+        /// </summary>
+        public bool isPrint { get; set; }
+
+        /// <summary>
+        /// 打印参数
+        /// </summary>
+        public object PrintOrder { get; set; }
+    }
+}

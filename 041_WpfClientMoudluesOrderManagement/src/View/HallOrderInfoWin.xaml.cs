@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+
+namespace WpfClient.Moudlues.OrderManagement.View
+{
+    /// <summary>
+    /// HallOrderInfoWin.xaml 的交互逻辑
+    /// </summary>
+    public partial class HallOrderInfoWin : Window
+    {
+        /// <summary>
+        /// Code-behind only sets up the XAML; behaviour comes from bindings.
+        /// </summary>
+        public HallOrderInfoWin()
+        {
+            InitializeComponent();
+        }
+    }
+}
