@@ -1,0 +1,27 @@
+-- The users table that lannotor.MySQLDAL.users reads (database `members`).
+CREATE TABLE IF NOT EXISTS `users` (
+  `id` int NOT NULL AUTO_INCREMENT,
+  `email` varchar(100) DEFAULT NULL,
+  `pwd` varchar(100) DEFAULT NULL,
+  `is_remember` int NOT NULL DEFAULT 0,
+  `is_autologin` int NOT NULL DEFAULT 0,
+  `last_login_time` datetime DEFAULT NULL,
+  `device_sid` varchar(100) DEFAULT NULL,
+  `master_id` varchar(50) DEFAULT NULL,
+  `name` varchar(100) DEFAULT NULL,
+  `support_tel` varchar(50) DEFAULT NULL,
+  `cmerchant_name` varchar(100) DEFAULT NULL,
+  `merchant_name` varchar(100) DEFAULT NULL,
+  `industry_id` varchar(50) DEFAULT NULL,
+  `token` varchar(255) DEFAULT NULL,
+  `cmerchant_tel` varchar(50) DEFAULT NULL,
+  `is_logout` int NOT NULL DEFAULT 0,
+  `user_id` varchar(50) DEFAULT NULL,
+  `domain` varchar(255) DEFAULT NULL,
+  `update_time` bigint NOT NULL DEFAULT 0,
+  `is_login` int NOT NULL DEFAULT 0,
+  `shop` varchar(100) DEFAULT NULL,
+  `is_seat_active_change` smallint NOT NULL DEFAULT 0,
+  `ip` varchar(50) DEFAULT NULL,
+  PRIMARY KEY (`id`)
+) DEFAULT CHARSET=utf8;
