@@ -130,7 +130,7 @@ namespace Kitchen.Win.Start
             StringBuilder conn = new StringBuilder();
             conn.AppendFormat("server={0};port=6307;user id=YOUR_DB_USER;password=YOUR_DB_PASSWORD; database=members;charset=utf8", ip);
             Helper.ConnString = conn.ToString();
-            users bll = new users();
+            lannotor.BLL.users bll = new lannotor.BLL.users();
 
             lannotor.Model.UserInfo user = bll.GetUserByGuid("");
             if (user != null)

@@ -1,6 +1,5 @@
 using Kitchen.Model;
-using Kitchen.View.UI.Datas;
-using Kitchen.Win.Pages.Distribution;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.UserControls;
 using Kitchen.Win.Wins;
 using System;

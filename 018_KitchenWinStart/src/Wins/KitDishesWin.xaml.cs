@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 using Kitchen.Win.Pages.KitDishes;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 
 namespace Kitchen.Win.Start.Wins
 {

@@ -6,10 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Kitchen.Model;
 using Kitchen.ServiceView;
-using Kitchen.ServiceView.ServiceViewSQL;
-using Kitchen.ServiceView.ServiceViewWeb;
-using Kitchen.View.UI.Datas;
-using Kitchen.Win.Controls;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.UIHande;
 using Kitchen.Win.UserControls;
 using Kitchen.Model.Dishes;
@@ -361,7 +358,7 @@ namespace Kitchen.Win.Pages
             // The grid is passed through the Border's Tag so the command knows which list to
             // refresh.
             _bor.Tag = Dishes_DataGrid;
-            DishesStateCom.ClickEvents(_bor, DishesStateCom);
+            DishesStateCom.ClickEvents(_bor, FindResource("DishesStateCom") as DishesStateCom);
             (sender as Button).IsEnabled = true;
             DispatcherHelper.DoEvents();
         }
@@ -371,7 +368,7 @@ namespace Kitchen.Win.Pages
             DispatcherHelper.DoEvents();
             Border _bor = (sender as Button).Content as Border;
             _bor.Tag = TakeOutOrderDishes_DataGrid;
-            TakeDishesStateCom.ClickEvents(_bor, TakeStateCom);
+            TakeDishesStateCom.ClickEvents(_bor, TakeOutOrderDishes_DataGrid.FindResource("TakeStateCom") as TakeDishesStateCom);
             (sender as Button).IsEnabled = true;
         }
 
@@ -458,7 +455,7 @@ namespace Kitchen.Win.Pages
         #region 触发菜品详情事件
         private void StackPanel_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DishesCom.NocookingClickEvent((sender as StackPanel).Tag as MDishes);
+            (Dishes_DataGrid.FindResource("DishesCom") as DishesCom).NocookingClickEvent((sender as StackPanel).Tag as MDishes);
             e.Handled = true;
         }
 
@@ -466,7 +463,7 @@ namespace Kitchen.Win.Pages
         {
             // Order details open only when the list is not showing passed dishes.
             if (UIDate.IsPassDish == "0")
-                TakeDishesCom.ClickEvent((sender as StackPanel).Tag as TakeOutOrderDishes);
+                (TakeOutOrderDishes_DataGrid.FindResource("TakeDishesCom") as TakeDishesCom).ClickEvent((sender as StackPanel).Tag as TakeOutOrderDishes);
         }
         #endregion
 

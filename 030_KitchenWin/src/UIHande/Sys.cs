@@ -1,9 +1,8 @@
 using Kitchen.Model.Table;
 using Kitchen.ServiceView.Service;
 using Kitchen.View.UI;
-using Kitchen.View.UI.Datas;
-using Kitchen.Win.Command.Com.NotGroupingBackgroundCom;
-using Kitchen.Win.Command.Com.OneOfThereCom;
+using static Kitchen.View.UI.Datas;
+using static Kitchen.Win.Command.Com.NotGroupingBackgroundCom;
 using Kitchen.Win.Wins;
 using System;
 using System.Collections.Generic;
@@ -44,6 +43,7 @@ namespace Kitchen.Win.UIHande
                 if (clientipe == UIDate.Address)
                     JsonDta(json);
             };
+            Sockets.SocketServer.Start();
 
         }
         #endregion

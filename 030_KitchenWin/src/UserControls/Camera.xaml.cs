@@ -11,12 +11,10 @@ using System.Timers;
 using System.Drawing;
 using System.Windows.Interop;
 using ZXing;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using System.Threading;
 using Kitchen.Win.Wins;
 using Kitchen.Win.UIHande;
-using Kitchen.View.UI.Methods;
-using Kitchen.View.UI.ViewLog;
 using System.Drawing.Imaging;
 using ZXing.Common;
 namespace Kitchen.Win.UserControls

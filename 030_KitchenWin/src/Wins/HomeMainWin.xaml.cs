@@ -31,6 +31,7 @@ namespace Kitchen.Win.Wins
 
                 //打开系统时间更新状态
                 Sys.OpenTime();
+                Sys.OpenSocket();
 
                 Datas.UIDate.CookingStatusCuont = Datas.UIDate.SysuiData.GetOrederDishesCount(Datas.UIDate.IsKichenSQL); //获取订单数量数据
 
@@ -93,7 +94,7 @@ namespace Kitchen.Win.Wins
             // The bell animation repeats only while NewsCount is at least 1. Each check runs a new
             // count query. Once the count is zero the bell stops and nothing here starts it again.
             if (Datas.UIDate.NewsCount >= 1)
-                Bell_SB.Begin();
+                (FindResource("Bell_SB") as System.Windows.Media.Animation.Storyboard).Begin();
         }
 
         /// <summary>

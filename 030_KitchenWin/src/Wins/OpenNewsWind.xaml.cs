@@ -9,10 +9,8 @@ using System.Windows.Input;
 using Kitchen.Win.Pages;
 using Kitchen.Model.Dishes;
 using FirstFloor.ModernUI.Windows.Controls;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.UIHande;
-using Kitchen.View.UI.Methods;
-using Kitchen.View.UI.ViewLog;
 using FirstFloor.ModernUI.Windows;
 namespace Kitchen.Win.Wins
 {

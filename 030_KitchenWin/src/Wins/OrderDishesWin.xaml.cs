@@ -3,13 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using System.Windows.Media.Animation;
 using Kitchen.Win.Pages;
-using Kitchen.View.UI.ViewLog;
 using Kitchen.Model.Dishes;
-using Kitchen.View.UI.Methods;
-using Kitchen.View.UI.Methods.GetData;
+using Kitchen.Win.Command.Com;
 namespace Kitchen.Win.Wins
 {
     /// <summary>
@@ -150,7 +148,7 @@ namespace Kitchen.Win.Wins
             // The grid goes in the Border's Tag so OrderClickEvents can reach the rows from the
             // clicked cell.
             bor.Tag = Dishes_DataGrid;
-            DishesStateCom.OrderClickEvents(bor, DishesStateCom);
+            DishesStateCom.OrderClickEvents(bor, FindResource("DishesStateCom") as DishesStateCom);
         }
 
         private void StackPanel_MouseDown(object sender, MouseButtonEventArgs e)

@@ -3,7 +3,7 @@ using Kitchen.Win.Command.Com;
 using Kitchen.Win.Pages;
 using Kitchen.Win.Pages.EstimateClearDishes;
 using Kitchen.Win.Pages.SetUp;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

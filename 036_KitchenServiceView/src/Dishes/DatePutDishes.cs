@@ -1,5 +1,6 @@
 using Kitchen.Model.Dishes;
 using System;
+using Kitchen.Data;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Data;

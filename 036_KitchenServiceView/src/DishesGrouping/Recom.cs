@@ -3,7 +3,7 @@ using Kitchen.Model.DishesGrouping;
 using Kitchen.Model.Dishes;
 using System;
 using System.Collections.Generic;
-using KitchenView.DataUtils;
+using Kitchen.Data;
 using System.Collections.ObjectModel;
 using System.Data.SQLite;
 using System.Data;
@@ -329,7 +329,7 @@ INNER JOIN (
         /// <param name="_countType"></param>
         /// <param name="_Key"></param>
         /// <returns></returns>
-        public int GetCount(CountType _countType, int _rowCount, string[] _Key)
+        public int GetCount(CountType _countType, int _rowCount, params string[] _Key)
         {
             // Callers must pass the _Key entries each case reads: [0] is the key or pass flag, [1]
             // the pass flag, [2] a raw SQL fragment, [3] the search text. _rowCount is never used.
@@ -599,7 +599,16 @@ INNER JOIN (
             DishesID = 5,
             DishesState = 6,
             FastFoodDishesID = 7,
-            FastFoodTable = 8
+            FastFoodTable = 8,
+            //页面使用的名称
+            CookCount = Recom,
+            StewCount = Table,
+            StewTakeCount = FastFoodTable,
+            TakeOrder = Order,
+            OnlyDishes = DishesState,
+            未下单菜品明细总数 = DishesID,
+            已下单分组明细总数 = OrederID,
+            按序号已下单分组明细总数 = OrederID
         }
     }
 }

@@ -1,5 +1,6 @@
 using Kitchen.Model.Table;
 using System;
+using Kitchen.Data;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
@@ -362,6 +363,22 @@ namespace Kitchen.ServiceView.InsertData
             // Runs only after every dish was inserted or updated. An early return of 0 skips it.
             DeleteNoShowGoods(); //删除不显示菜品
             return 1;
+        }
+
+        /// <summary>
+        /// 标记已传菜品
+        /// </summary>
+        /// <param name="_OD_IDs">已传的订单菜品ID</param>
+        /// <returns>更新的菜品数</returns>
+        public int SetHasCheckedDishes(List<string> _OD_IDs)
+        {
+            int count = 0;
+            foreach (string id in _OD_IDs)
+            {
+                count += SqliteDB.ExecuteNonQuery("UPDATE Kit_OrderDishes SET OD_IsPassDish=1,OD_DishesState=3 WHERE OD_ID=@ID AND OD_IsPassDish=0",
+                    new SQLiteParameter[] { new SQLiteParameter("@ID", DbType.String) { Value = id } });
+            }
+            return count;
         }
 
         /// <summary>

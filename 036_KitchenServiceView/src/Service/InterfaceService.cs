@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Data.SQLite;
 using System.Data.SqlClient;
 using System.Timers;
@@ -221,6 +222,22 @@ namespace Kitchen.ServiceView.Service
             return 1;
         }
 
+
+        /// <summary>
+        /// 7.同步已传菜品(其他终端已传的菜品在本地标记为已传)
+        /// </summary>
+        public int UpdateHasCheckedDishes(string _IP)
+        {
+            string HttpRes = PublicHande.HttpPost(PublicHande.LinkAddress(_IP, "orderGoodsSearch"), "");
+            if (HttpRes == null)//单据内容为空
+                return 0;
+            Root<List<MOrderDishes>> model = PublicHande.JsonDeserialize<Root<List<MOrderDishes>>>(HttpRes);
+
+            if (!model.result)
+                return 0;
+
+            return it.SetHasCheckedDishes(model.data.Where(s => s.COrderGood_is_chuancai == "1").Select(s => s.COrderGood_id).ToList());
+        }
         #endregion
 
         #endregion

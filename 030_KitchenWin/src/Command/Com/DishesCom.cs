@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Input;
 using Kitchen.Model.Dishes;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using System.Windows.Controls;
 using System.Windows;
-using Kitchen.Model.StatisticData;
 using Kitchen.Win.Wins;
 using Kitchen.Win.Pages.NotCooking;
 using Kitchen.Win.Pages;

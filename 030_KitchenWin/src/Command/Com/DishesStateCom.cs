@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Windows;
 using System.Windows.Controls;
 using System.Threading;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.Wins;
 using UHandle = Kitchen.Win.UIHande;
 using Kitchen.Win.Pages;

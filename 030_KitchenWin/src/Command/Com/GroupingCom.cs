@@ -1,8 +1,8 @@
 using Kitchen.Model.Dishes;
 using Kitchen.Model.DishesGrouping;
-using Kitchen.ServiceView.DishesGrouping.Recom;
+using static Kitchen.ServiceView.DishesGrouping.Recom;
 using Kitchen.View.UI;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.Pages;
 using Kitchen.Win.UIHande;
 using Kitchen.Win.Wins;
@@ -47,7 +47,7 @@ namespace Kitchen.Win.Command.Com
             }
             // The result is not checked, so the count, refresh and prompt run even if the update
             // fails.
-            bool b = UIDate.PutDishesData.UpdateDishesState(model.OD_ID, state);
+            int b = UIDate.PutDishesData.UpdateDishesState(model.OD_ID, state);
             // Count is re-read from storage after the update so the badge includes this change.
             UIDate.CookingStatusCuont = UIDate.SysuiData.GetOrederDishesCount(UIDate.IsKichenSQL);
             Sys.RefreshMainPage();

@@ -1,11 +1,9 @@
 using FirstFloor.ModernUI.Windows.Controls;
 using Kitchen.View.UI;
-using Kitchen.View.UI.Datas;
-using Kitchen.Win.CustomControl;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.Pages;
 using Kitchen.Win.Pages.NotCooking;
 using Kitchen.Win.Pages.RecomP;
-using Kitchen.Win.Styles;
 using Kitchen.Win.UIHande;
 using Kitchen.Win.Wins;
 using Microsoft.Expression.Interactivity.Core;

@@ -1,6 +1,6 @@
 using Kitchen.Model.News;
 using Kitchen.Sockets;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.UIHande;
 using Kitchen.Win.Wins;
 using Microsoft.Expression.Interactivity.Core;

@@ -1,5 +1,4 @@
 using System.Drawing;
-using Kitchen.View.UI.Datas.Softcol;
 
 namespace Kitchen.Win.Command.Com
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
 using System.Drawing.Printing;
-using Kitchen.View.UI.Datas.UIDate;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.UIHande;
 
 namespace Kitchen.Win.Command.Com

@@ -1,9 +1,8 @@
-using Kitchen.View.UI.Datas.UIDate;
+using static Kitchen.View.UI.Datas;
 using System.Windows.Input;
 using System.Windows.Controls;
 using Kitchen.Model.Dishes;
 using Kitchen.Win.Wins;
-using Kitchen.View.UI.Datas.Softcol;
 using Microsoft.Expression.Interactivity.Core;
 using System.Windows;
 using Kitchen.Win.UIHande;

@@ -1,5 +1,5 @@
 using Kitchen.Model.Dishes;
-using Kitchen.View.UI.Datas.UIDate;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.Pages;
 using Kitchen.Win.Pages.NotCooking;
 using Kitchen.Win.UIHande;

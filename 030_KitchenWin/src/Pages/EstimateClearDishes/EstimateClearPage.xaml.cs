@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.ComponentModel;
 using Kitchen.Model.Table;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using UHandle = Kitchen.Win.UIHande;
 using System.Windows;
 using Kitchen.Win.Wins;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Kitchen.Model.Dishes;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 
 namespace Kitchen.Win.Pages.KitDishes
 {

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 
 namespace Kitchen.Win.Pages.NotCooking
 {

@@ -6,13 +6,12 @@ using System.Windows.Input;
 using Kitchen.ServiceView.DishesGrouping;
 using Kitchen.Win.Command.Com;
 using Kitchen.Model;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using System.ComponentModel;
 using Kitchen.Model.DishesGrouping;
 using Kitchen.ServiceView;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
-using Kitchen.Win.Printers;
 
 namespace Kitchen.Win.Pages.RecomP
 {

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Kitchen.ServiceView.DishesGrouping;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 using Kitchen.Win.Command.Com;
 using Kitchen.Model;
 using Kitchen.Model.DishesGrouping;
@@ -12,7 +12,6 @@ using Kitchen.ServiceView;
 using System.ComponentModel;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
-using Kitchen.Win.Printers;
 
 namespace Kitchen.Win.Pages.RecomP
 {

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Kitchen.Model.DishesGrouping;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 
 namespace Kitchen.Win.Pages.RecomP
 {
@@ -166,8 +166,8 @@ namespace Kitchen.Win.Pages.RecomP
                 {
                     if (UIDate.NotCookingFrameList == this)
                     {
-                        RecomP.RecomPage.Recom_Page.PageNumber = 0;
-                        RecomP.RecomPage.Recom_Page.TotalPageNumber = 0;
+                        RecomPage.Recom_Page.PageNumber = 0;
+                        RecomPage.Recom_Page.TotalPageNumber = 0;
                     }
                 }
             }
@@ -185,8 +185,8 @@ namespace Kitchen.Win.Pages.RecomP
             {
                 if (UIDate.NotCookingFrameList == this)
                 {
-                    RecomP.RecomPage.Recom_Page.PageNumber = 0;
-                    RecomP.RecomPage.Recom_Page.TotalPageNumber = 0;
+                    RecomPage.Recom_Page.PageNumber = 0;
+                    RecomPage.Recom_Page.TotalPageNumber = 0;
                 }
             }
             else
@@ -195,9 +195,9 @@ namespace Kitchen.Win.Pages.RecomP
                 // is the order type sent for these orders.
                 if (UIDate.NotCookingFrameList == Command.Com.NotGroupingBackgroundCom.Take)
                 {
-                    RecomP.RecomPage.Recom_Page.Table_Name = tl.Order_Name;
-                    RecomP.RecomPage.Recom_Page.OrderType = "2";
-                    RecomP.RecomPage.Recom_Page.OrderID = tl.Order_ID;
+                    RecomPage.Recom_Page.Table_Name = tl.Order_Name;
+                    RecomPage.Recom_Page.OrderType = "2";
+                    RecomPage.Recom_Page.OrderID = tl.Order_ID;
                 }
             }
         }

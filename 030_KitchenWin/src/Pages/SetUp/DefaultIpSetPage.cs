@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Kitchen.View.UI.Datas;
+using static Kitchen.View.UI.Datas;
 
 namespace Kitchen.Win.Pages.SetUp
 {

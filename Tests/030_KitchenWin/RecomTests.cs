@@ -1,0 +1,50 @@
+using System.Linq;
+using Kitchen.Data;
+using Kitchen.Model;
+using Kitchen.ServiceView.DishesGrouping;
+using Kitchen.ServiceView.Public;
+using Xunit;
+
+namespace QUADETRA.Tests.KitchenWin
+{
+    [Collection("KitchenStore")]
+    public class RecomTests
+    {
+        private static void Dish(string id, string order, string dish, string remarks, int passed, int minutesAgo)
+        {
+            SqliteDB.ExecuteNonQuery(string.Format(
+                "INSERT INTO Kit_OrderDishes (OD_ID, Order_ID, OD_DishesID, OD_DishesName, OD_SpecsID, OD_DishesRemarks, OD_IsPassDish, OD_OrderDate) " +
+                "VALUES ('{0}','{1}','{2}','菜{2}','k1','{3}',{4},datetime('now','localtime','-{5} minutes'))", id, order, dish, remarks, passed, minutesAgo));
+        }
+
+        [Fact]
+        public void RecomList_GroupsWaitingDishesByDishSpecAndRemarks()
+        {
+            using (new KitchenStore())
+            {
+                new SysUI().UserKitchenSys();
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_Order (Order_ID, Table_ID, Order_Name, Order_Type) VALUES ('o1','t1','堂食',1)");
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_Order (Order_ID, Table_ID, Order_Name, Order_Type) VALUES ('o2','t2','堂食',1)");
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_Table (Table_ID, Table_Name) VALUES ('t1','大厅1号'), ('t2','大厅2号')");
+                Dish("d1", "o1", "g1", "少辣", 0, 40);
+                Dish("d2", "o2", "g1", "少辣", 0, 40);
+                Dish("d3", "o1", "g1", "", 0, 40);
+                Dish("d4", "o2", "g2", "", 1, 40);
+                GlobalConfig.TotalTime = 30;
+
+                new SysUI().ArrangementOvertimeData();
+                Recom recom = new Recom();
+                var list = recom.SelectRecomList("0", "10").OrderBy(r => r.Remarks).ToList();
+
+                // the served dish g2 is left out; the same dish with other remarks is its own group
+                Assert.Equal(new[] { "", "少辣" }, list.Select(r => r.Remarks));
+                Assert.Equal(new[] { 1, 2 }, list.Select(r => r.Count));
+                Assert.All(list, r => Assert.Equal("g1", r.OD_DishesID));
+                // a dine-in dish ordered 40 minutes ago with a 30 minute limit is 10 minutes overdue
+                Assert.InRange(list[1].LeftTime, -660, -540);
+                Assert.Equal(2, recom.GetCount(Recom.CountType.CookCount, 0, "0"));
+                Assert.Equal(2, recom.GetCount(Recom.CountType.StewCount, 0, "0"));
+            }
+        }
+    }
+}
