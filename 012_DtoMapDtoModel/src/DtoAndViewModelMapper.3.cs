@@ -1,8 +1,3 @@
-using LorveZo.DataTransportObject.Order;
-using MiroVelWpfFramework.ViewModel;
-using LorveZo.DataTransportObject.Ticket;
-using InitializeConfigureViewModel = MiroVelWpfFramework.ViewModel.InitializeConfigureViewModel;
-using PrinterDeviceInfo = LorveZo.DataTransportObject.Ticket.PrinterDeviceInfo;
 using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.DataTransportObject.Member;
 using LorveZo.DataTransportObject.Settings.PrintSettings;

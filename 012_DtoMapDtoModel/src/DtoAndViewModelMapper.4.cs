@@ -1,5 +1,4 @@
 using AutoMapper;
-using AutoMapper.Mappers;
 using LorveZo.DataTransportObject.Message;
 using LorveZo.DataTransportObject.HandOver;
 using LorveZo.DataTransportObject.Settings;

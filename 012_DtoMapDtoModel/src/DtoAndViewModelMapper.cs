@@ -1,38 +1,26 @@
 using AutoMapper;
-using LorveZo.DataTransportObject.ArticleManagementModel;
 using LorveZo.DataTransportObject.Coupon;
-using LorveZo.DataTransportObject.FastFood.Fast;
 using LorveZo.DataTransportObject.FastFood;
-using LorveZo.DataTransportObject.Hall.Combination;
-using LorveZo.DataTransportObject.Hall.Delivery;
 using LorveZo.DataTransportObject.Hall.Order;
 using LorveZo.DataTransportObject.Hall.TakeAway;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.DataTransportObject.ActGoodsModel;
 using LorveZo.DataTransportObject.HandOver;
-using LorveZo.DataTransportObject.Kitchen;
 using LorveZo.DataTransportObject.LogsModel;
 using LorveZo.DataTransportObject.LoginModel;
 using LorveZo.DataTransportObject.Member;
 using LorveZo.DataTransportObject.Message;
-using LorveZo.DataTransportObject.MsgModel;
 using LorveZo.DataTransportObject.OrderManagementModel;
-using LorveZo.DataTransportObject.Other;
 using LorveZo.DataTransportObject.PagingModel;
 using LorveZo.DataTransportObject.PredetermineModel;
 using LorveZo.DataTransportObject.PredetermineModel.PredetermineInfo;
 using LorveZo.DataTransportObject.QueueAreaModel;
-using LorveZo.DataTransportObject.RecencyContactsModel;
-using LorveZo.DataTransportObject.Settings.BluetoothPrinter;
 using LorveZo.DataTransportObject.Settings.DCBSettings;
-using LorveZo.DataTransportObject.Settings.DiningSettings;
 using LorveZo.DataTransportObject.Settings.FunctionOptionSettings;
 using LorveZo.DataTransportObject.Settings.Kitchen;
 using LorveZo.DataTransportObject.Settings.Other;
 using LorveZo.DataTransportObject.Settings.PrintSettings;
 using LorveZo.DataTransportObject.Settings.Takeout;
 using LorveZo.DataTransportObject.Settings;
-using LorveZo.DataTransportObject.UploadSystemInformation;
 using LorveZo.DataTransportObject;
 using DtoMapDtoModel;
 using LorveZo.DataTransportObject.Hall.Hall;
@@ -44,7 +32,7 @@ namespace DtoMapDtoModel
     /// the maps are only registered once something causes this type to be initialised. Any
     /// Mapper.Map call for these pairs must come after that point.
     /// </summary>
-    public static class DtoAndViewModelMapper
+    public static partial class DtoAndViewModelMapper
     {
         /// <summary>
         /// Runs once per application domain, before the type is first used. If any CreateMap call

@@ -1,5 +1,3 @@
-using DataTransportObject;
-
 namespace DtoMapDtoModel
 {
     /// <summary>

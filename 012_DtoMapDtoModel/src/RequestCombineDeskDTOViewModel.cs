@@ -1,5 +1,4 @@
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.SeatModel;
 
 
 namespace DtoMapDtoModel

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.MenberModel;
 
 namespace DtoMapDtoModel
 {

@@ -1,5 +1,4 @@
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.MenberModel;
 
 namespace DtoMapDtoModel
 {

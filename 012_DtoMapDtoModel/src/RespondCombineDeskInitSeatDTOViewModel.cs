@@ -1,5 +1,4 @@
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.SeatModel;
 using System.Collections.Generic;
 
 

@@ -1,4 +1,3 @@
-using DataTransportObject;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using LorveZo.DataTransportObject.HandOver;

@@ -1,4 +1,3 @@
-using DataTransportObject;
 using System.Collections.ObjectModel;
 
 namespace DtoMapDtoModel

@@ -1,19 +1,6 @@
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.PredetermineModel;
 using LorveZo.DataTransportObject.GoodsModel;
-using LorveZo.DataTransportObject.MenberModel;
-using LorveZo.DataTransportObject.QueueModel;
-using LorveZo.DataTransportObject.SeatModel;
-using LorveZo.DataTransportObject.HallGoodsModel;
-using LorveZo.DataTransportObject.SeatInfoModel;
-using LorveZo.DataTransportObject.IndexModel;
-using LorveZo.DataTransportObject.SalesModel;
-using LorveZo.DataTransportObject.StaffModel;
-using LorveZo.DataTransportObject.QueueModel_Desk;
-using LorveZo.DataTransportObject.SetingModel;
-using LorveZo.DataTransportObject.SysUserModel;
-using LorveZo.DataTransportObject.RoomSeatModel;
-using LorveZo.DataTransportObject.NewVersion;
 using System.Collections.ObjectModel;
 
 namespace DtoMapDtoModel

@@ -1,5 +1,4 @@
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.QueueModel;
 using System.Collections.ObjectModel;
 
 

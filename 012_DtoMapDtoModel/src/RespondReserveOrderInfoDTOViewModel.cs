@@ -1,4 +1,3 @@
-using DataTransportObject;
 using System;
 using System.Collections.Generic;
 using System.Linq;

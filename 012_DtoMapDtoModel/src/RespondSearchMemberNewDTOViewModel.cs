@@ -1,5 +1,4 @@
 using System;
-using LorveZo.DataTransportObject.MemberModel;
 
 namespace DtoMapDtoModel
 {

@@ -1,5 +1,3 @@
-using QUADETRA.DataTransportObject;
-
 namespace DtoMapDtoModel
 {
     /// <summary>

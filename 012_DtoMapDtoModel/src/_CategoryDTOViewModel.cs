@@ -1,5 +1,3 @@
-using QUADETRA.WpfClient.DtoModel;
-
 namespace DtoMapDtoModel
 {
     /// <summary>
@@ -15,7 +13,7 @@ namespace DtoMapDtoModel
         /// </summary>
         public CategoryDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 	
         private string id;
@@ -38,7 +36,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public CGoodDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 	
         private string id;
@@ -69,7 +67,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public CGoodsKindDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 	
         private string id;

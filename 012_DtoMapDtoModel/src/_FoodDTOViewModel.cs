@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using QUADETRA.WpfClient.DtoModel;
 
 namespace DtoMapDtoModel
 {
@@ -20,7 +19,7 @@ namespace DtoMapDtoModel
         {
             // Goes through the property setter, so a change notification fires during construction
             // before any listener can be attached.
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 	
         private string id;
@@ -126,7 +125,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public FoodCGoodsKindDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 	
         private string id;
@@ -171,7 +170,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public FoodDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
             this.cgood = new FoodCGoodDTOViewModel();
             // A plain List does not report added or removed items, so the screen updates only when
             // the whole list is replaced through the setter.
@@ -201,7 +200,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public RespondGetFoodListDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
             // ObservableCollection reports each add and remove, so items can be added in place;
             // replacing FoodList also raises its own change.
             this.foodlist = new System.Collections.ObjectModel.ObservableCollection<FoodDTOViewModel>();
@@ -224,7 +223,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public KindDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 		
         private string id;

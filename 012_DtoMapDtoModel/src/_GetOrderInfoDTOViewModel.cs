@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using QUADETRA.WpfClient.DtoModel;
 
 namespace DtoMapDtoModel
 {
@@ -13,7 +12,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public RespondGetOrderInfoDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
             // A List, not an ObservableCollection, so adding categories in place does not refresh
             // the screen; assign a new list instead.
             this.category = new List<CategoryDTOViewModel>();
@@ -37,7 +36,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public SeatInfoDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 	
         private string name;
@@ -70,7 +69,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public GoodDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
             this.cordergood = new COrderGoodDTOViewModel();
             this.cgood = new CGoodDTOViewModel();
             this.cgoodskind = new CGoodsKindDTOViewModel();
@@ -96,7 +95,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public COrderGoodDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 	
         private string id;

@@ -1,5 +1,4 @@
 using System;
-using QUADETRA.WpfClient.DtoModel;
 using System.ComponentModel.DataAnnotations;
 
 namespace DtoMapDtoModel
@@ -14,7 +13,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public HistoryGoodDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
             // Both child collections start empty and observable, so items can be added without
             // replacing the collection.
             this.chooses = new System.Collections.ObjectModel.ObservableCollection<HistoryGoodDetailDTOViewModel>();
@@ -249,7 +248,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public HistoryGoodDetailDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
             this.detailinfo = new HistoryGoodDetailInfoDTOViewModel();
             this.countinfo = new HistoryGoodDetailCountDTOViewModel();
         }
@@ -270,7 +269,7 @@ namespace DtoMapDtoModel
         public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public HistoryGoodDetailInfoDTOViewModel()
         {
-            this.ViewTag = new QUADETRA.WpfClient.DtoModel.DynamicViewModel();
+            this.ViewTag = new DynamicViewModel();
         }
 	
         private string id;

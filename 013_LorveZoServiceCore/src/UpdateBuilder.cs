@@ -69,7 +69,7 @@ namespace LorveZo.Service.Core
         /// </summary>
         /// <param name="m"></param>
         /// <returns></returns>
-        protected override Expression VisitMemberAccess(MemberExpression m)
+        protected override Expression VisitMember(MemberExpression m)
         {
             // Members of the lambda parameter become bare column names. Any other member access is
             // evaluated now and passed as an argument.

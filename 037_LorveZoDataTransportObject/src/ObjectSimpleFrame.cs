@@ -93,5 +93,12 @@ namespace LorveZo.DataTransportObject
         {
             IsSeekMember = isSeekMember;
         }
+
+        /// <summary>
+        /// 不给名称时按下潜成员处理，成员自身的标记决定键名
+        /// </summary>
+        public SerializerJosnAttribute() : this(true)
+        {
+        }
     }
 }

@@ -12,6 +12,6 @@ namespace LorveZo.Service.Core.CloudServiceDto
 
     public class CVoucherJson
     {
-        public VoucherJson CVoucher { get; set; }
+        public Dto.VouchersDto CVoucher { get; set; }
     }
 }

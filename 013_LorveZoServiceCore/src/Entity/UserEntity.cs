@@ -1,5 +1,4 @@
 using System;
-using LorveZo.Service.Core.Base;
 
 namespace LorveZo.Service.Core.Entity
 {

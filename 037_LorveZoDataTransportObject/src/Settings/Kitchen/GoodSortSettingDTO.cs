@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Runtime.Serialization;
-using LorveZo.Core.Wcf;
 
 namespace LorveZo.DataTransportObject.Settings.Kitchen
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using LorveZo.Core.Wcf;
 
 namespace LorveZo.DataTransportObject.Settings.PrintSettings
 {

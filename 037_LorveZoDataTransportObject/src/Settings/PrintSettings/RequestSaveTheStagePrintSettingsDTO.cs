@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using LorveZo.Core.Wcf;
 
 namespace LorveZo.DataTransportObject.Settings.PrintSettings
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Runtime.Serialization;
-using LorveZo.Core.Wcf;
 
 namespace LorveZo.DataTransportObject.Settings.PrintSettings
 {

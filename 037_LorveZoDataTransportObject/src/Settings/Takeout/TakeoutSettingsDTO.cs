@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using Microsoft.Practices.Prism.ViewModel;
-using LorveZo.Core.Wcf;
 
 namespace LorveZo.DataTransportObject.Settings.Takeout
 {
