@@ -12,7 +12,6 @@ using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.File;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.TraceManager;
 
@@ -134,7 +133,7 @@ namespace LorveZo.WpfClient.Transport.ClientService {
 
             // On failure S is returned freshly constructed, so callers must check issuccess rather
             // than test the result for null.
-            if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(respondResult, ref respondType, ref msg)) {
+            if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(respondResult, out respondType, out msg)) {
                 issuccess = true;
                 error = msg;
                 // The map is created on every call before DynamicMap copies matching properties
@@ -198,7 +197,7 @@ namespace LorveZo.WpfClient.Transport.ClientService {
                 // A "没有权限" message skips result checking and instead reads the alias from the data
                 // object; a missing msg field throws and is logged below.
                 if (respondResult["msg"].ToString() != "没有权限") {
-                    if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(respondResult, ref respondType, ref msg)) {
+                    if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(respondResult, out respondType, out msg)) {
                         issuccess = true;
                         error = msg;
                         Mapper.CreateMap<S, V>();

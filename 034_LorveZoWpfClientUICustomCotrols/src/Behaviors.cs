@@ -10,7 +10,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
    /// </summary>
    public class Behaviors : List<Behavior>   {    }
 
-    public class Triggers : List<TriggerBase>  {    }
+    public class Triggers : List<System.Windows.Interactivity.TriggerBase>  {    }
 
     /// <summary>
     ///  行为额外实现的一个属性集合的类
@@ -63,7 +63,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             Triggers newValue = e.NewValue as Triggers;
             if (newValue != null)
             {
-                TriggerCollection triggerCollection = Interaction.GetTriggers(d);
+                System.Windows.Interactivity.TriggerCollection triggerCollection = Interaction.GetTriggers(d);
                 foreach (var item in newValue)
                 {
                     triggerCollection.Add(item);

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
-using LorveZo.WpfClient.UI.Resources;
 using System.Text.RegularExpressions;
 
 namespace LorveZo.WpfClient.UI.CustomCotrols

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using QUADETRA.WpfClient.UI.Resources;
 namespace LorveZo.WpfClient.UI.CustomCotrols
 {
     public class SnackGoodsControl : CheckBox

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using System.IO;
 using LorveZo.Tool.TraceManager;
 using ThoughtWorks.QRCode;
-using Microsoft.Practices.Prism.Logging;
 
 namespace LorveZo.Tool.Common
 {

@@ -3,9 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Microsoft.Win32;
-using SharpCompress.Archive;
+using SharpCompress.Archives;
 using LorveZo.Tool.TraceManager;
-using ExtractOptions = SharpCompress.Common.ExtractOptions;
+using SharpCompress.Common;
 
 namespace LorveZo.Tool.Common
 {
@@ -90,6 +90,8 @@ namespace LorveZo.Tool.Common
                 Stopwatch stopWatch = new Stopwatch();
                 stopWatch.Start();
                 var archive = ArchiveFactory.Open(resPath);
+                // SharpCompress extracts only into an existing folder.
+                Directory.CreateDirectory(destPath);
                 foreach (IArchiveEntry entry in archive.Entries.Where(entry => !entry.IsDirectory))
                 {
                     if (!IsInsideDirectory(destPath, entry.Key))
@@ -97,7 +99,7 @@ namespace LorveZo.Tool.Common
                         SysLogsManager.Instance.AddError(string.Format("SharpCompress解压{0}跳过条目{1}：路径不在目标目录内", resPath, entry.Key), "");
                         continue;
                     }
-                    entry.WriteToDirectory(destPath, ExtractOptions.ExtractFullPath | ExtractOptions.Overwrite);
+                    entry.WriteToDirectory(destPath, new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
                 }
                 // Not reached when an entry throws, in which case the archive is left undisposed
                 // and false is returned.

@@ -5,7 +5,7 @@ using System.Text;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.TraceManager;
 using System.Diagnostics;
-using SharpCompress.Archive;
+using SharpCompress.Archives;
 using SharpCompress.Common;
 using System.Windows;
 using System.Windows.Threading;
@@ -82,7 +82,7 @@ namespace LorveZo.Tool.Common
                     continue;
                 }
                 entry.WriteToDirectory(currentPath,
-                    ExtractOptions.Overwrite | ExtractOptions.ExtractFullPath);
+                    new ExtractionOptions { Overwrite = true, ExtractFullPath = true });
             }
         }
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Practices.ServiceLocation;
 using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition;
-using LorveZo.Tool.SystemOP;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.TraceManager;

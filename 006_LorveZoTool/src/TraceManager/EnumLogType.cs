@@ -12,6 +12,14 @@ namespace LorveZo.Tool.TraceManager
         LOGINFO,
         LOGALERT,
         LOGERROR,
-        LOGFATAL
+        LOGFATAL,
+        /// <summary>
+        /// 调用方使用的别名：Debug/Message/Just 对应 LOGDEBUG/LOGINFO，Error/Exception 对应 LOGERROR
+        /// </summary>
+        Debug = LOGDEBUG,
+        Message = LOGINFO,
+        Just = LOGINFO,
+        Error = LOGERROR,
+        Exception = LOGERROR
     }
 }

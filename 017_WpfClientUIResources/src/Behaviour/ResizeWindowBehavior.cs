@@ -85,11 +85,11 @@ namespace WpfClient.UI.Resources.Behaviour
         private void ResizeWindow(ResizeDirection direction)
         {
             // The wParam is 61440 plus the enum's integer value; for example, value 3 sends 61443.
-            SendMessage(this._HwndSource.Handle, WM_SYSCOMMAND, (nint)(61440 + (int)direction), System.IntPtr.Zero);
+            SendMessage(this._HwndSource.Handle, WM_SYSCOMMAND, (System.IntPtr)(61440 + (int)direction), System.IntPtr.Zero);
         }
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        private static extern nint SendMessage(nint hWnd, uint Msg, nint wParam, nint lParam);
+        private static extern System.IntPtr SendMessage(System.IntPtr hWnd, uint Msg, System.IntPtr wParam, System.IntPtr lParam);
 
         private const int WM_SYSCOMMAND = 0x0112;
         private HwndSource _HwndSource;
