@@ -286,7 +286,7 @@ namespace LorveZo.WpfClient.Transport.ClientService {
         /// <param name="urlParams">参数 方式 aaa=1&aaaa=2</param>
         /// <param name="errormsg">错误消息</param>
         /// <returns></returns>
-        public static bool Excute(string urlPathInfoPath, string urlParams, out string errormsg) {
+        public static bool Excute(this string urlPathInfoPath, string urlParams, out string errormsg) {
             var result = HttpBaseHelper.Instance.GetRequestJObjectSync(urlPathInfoPath, urlParams, 0);
             var success = result["result"];
 

@@ -305,6 +305,21 @@ namespace LorveZo.WpfClient.Transport.ClientService
         }
 
         /// <summary>
+        /// 以表单方式提交对象的各属性（名=值），同步返回结果字符串
+        /// </summary>
+        /// <param name="requestUrl">请求的URL地址</param>
+        /// <param name="postData">提交的对象，如 new { code = "..." }</param>
+        /// <param name="timeOut">请求超时时间，0为默认70秒(按毫秒算)</param>
+        public string PostRequest(string requestUrl, object postData, int timeOut = 0)
+        {
+            string inParams = postData == null
+                ? string.Empty
+                : string.Join("&", postData.GetType().GetProperties()
+                    .Select(p => p.Name + "=" + Uri.EscapeDataString(Convert.ToString(p.GetValue(postData, null)))));
+            return timeOut > 0 ? GetHttpData(inParams, requestUrl, timeOut) : GetHttpData(inParams, requestUrl);
+        }
+
+        /// <summary>
         /// 打印机状态监控使用
         /// </summary>
         /// <param name="requestUrl"></param>

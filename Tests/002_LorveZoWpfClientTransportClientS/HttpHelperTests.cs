@@ -6,7 +6,7 @@ using Xunit;
 
 namespace QUADETRA.Tests.Transport
 {
-    [Collection("LocalHttp")]
+    [Collection("LocalConfig")]
     public class HttpHelperTests
     {
         [DataContract]

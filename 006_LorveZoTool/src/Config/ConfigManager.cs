@@ -152,6 +152,10 @@ namespace LorveZo.Tool.Config
                         {
                             config.EnableDishWaiterRelation = false;
                         }
+                        if (!config.IsInElemeOrderingMode.HasValue)
+                        {
+                            config.IsInElemeOrderingMode = false;
+                        }
 
                         // A missing mode is taken from the Apache config; "0" is upgraded to "1"
                         // when the module is found, but "1" is never downgraded.
@@ -328,6 +332,7 @@ namespace LorveZo.Tool.Config
                 IsPrintPreCheckoutQR= isPrintPreCheckoutMenu,
                 IsAutoCleanDesk= isAutoCleanDesk,
                 IsPrintBySequence=isPrintBySequence,
+                IsInElemeOrderingMode = emt_Config != null && emt_Config.IsInElemeOrderingMode == true,
                 Server = new LinkServerAddress
                 {
                     Address = serverAddress,
@@ -562,6 +567,11 @@ namespace LorveZo.Tool.Config
         /// </summary>
         public decimal LogoCompressPercent { get; set; }
         public bool? IsPrintBySequence { get; set; }
+
+        /// <summary>
+        /// 是否处于饿了么开放平台接单模式
+        /// </summary>
+        public bool? IsInElemeOrderingMode { get; set; }
 
         /// <summary>
         /// 点菜器的ComPort项,不对应字段

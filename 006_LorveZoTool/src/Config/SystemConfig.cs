@@ -46,7 +46,7 @@ namespace LorveZo.Tool.Config
     }
 
     /// <summary>
-    /// Values are implicit, 0 to 6, so inserting a member shifts every later value.
+    /// Values are implicit, 0 to 14, so inserting a member shifts every later value.
     /// </summary>
     public enum CheckoutEnum
     {
@@ -56,7 +56,16 @@ namespace LorveZo.Tool.Config
         HallOrder,
         TakeawayOrder,
         SnackOrder,
-        RefundOrder
+        RefundOrder,
+        HallAddGoods,
+        HistoryOrder,
+        RepealOrder,
+        BindCard,
+        BillBreakage,
+        AllDay,
+        // 结账来源：免单、未从结账界面进入
+        Free,
+        NeverCheckout
     }
 
     /// <summary>
@@ -69,6 +78,7 @@ namespace LorveZo.Tool.Config
         wei_xin_msg,
         mobile_call,
         takeaway_msg,
-        reservation_msg
+        reservation_msg,
+        OrderSuccess
     }
 }

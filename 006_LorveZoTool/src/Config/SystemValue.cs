@@ -230,6 +230,16 @@ namespace LorveZo.Tool.Config
         public static int MeituanPayTypeId = 0;
         //百度系统支付类型 ID
         public static int BaiduPayTypeId = 0;
+        //饿了么是否已配置
+        public static bool IsElemeConfiged { get; set; }
+        //饿了么外卖配置
+        public static LorveZo.DataTransportObject.Settings.Takeout.TakeoutSettingsDTO TakeoutSetting { get; set; }
+        //美大访问Token
+        public static string MeidaToken { get; set; }
+        //是否特定商户（广告图不按 oem_show 过滤，排队显示二维码）
+        public static bool IsHaoWaMerchant { get; set; }
+        //是否可以不通过会员消费方式使用代金券
+        public static bool IsVoucher2Checkout { get; set; }
         public static string WorkerNum = "";
         //是否预定系统构建完成
         public static bool IsPredetermineConstructed = false;

@@ -89,12 +89,21 @@ namespace LorveZo.Tool.DataTool
         /// <param name="propertyName">
         /// Name of the <see cref="PropertyChanged" /> event.
         /// </param>
-        public void SetProperty<T>(ref T property, T value, string propertyName)
+        public void SetProperty<T>(ref T property, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             // No equality check: every assignment notifies, so bindings refresh even on an
             // unchanged value.
             property = value;
             RaisePropertyChangedEvent(propertyName);
+        }
+
+        /// <summary>
+        /// Same as above, the name taken from a lambda such as () => Title.
+        /// </summary>
+        public void SetProperty<T>(ref T property, T value, Expression<Func<T>> propertyExpression)
+        {
+            property = value;
+            RaisePropertyChanged(propertyExpression);
         }
 
         #region Implementation of INotifyPropertyChanged

@@ -214,7 +214,7 @@ namespace LorveZo.Tool.ViewTool
         /// </summary> 
         /// <param name="parentObj">元素对象</param> 
         /// <returns></returns> 
-        public static T FindSingleVisualChildren<T>(DependencyObject parentObj) where T : DependencyObject
+        public static T FindSingleVisualChildren<T>(this DependencyObject parentObj) where T : DependencyObject
         {
             // Depth-first search: the whole subtree of an earlier child is searched before its
             // later siblings. A deep match under the first child therefore wins over a direct

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using LorveZo.DataTransportObject.Checkout;
-using LorveZo.DataTransportObject.Common;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.DataTransportObject.MemberManagerModel;
 using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.Service.Core.Dto;
 using System.Collections.ObjectModel;

@@ -6,7 +6,7 @@ namespace LorveZo.SqlServiceHelper.Model
     /// <summary>
     /// Holds the request, result status and reply types for getting an invoice QR code.
     /// </summary>
-    public class InvoiceModel
+    namespace InvoiceModel
     {
         [DataContractAttribute]
         public class InvoicePara

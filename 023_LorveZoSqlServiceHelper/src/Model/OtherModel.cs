@@ -555,7 +555,13 @@ namespace LorveZo.SqlServiceHelper.Model
         /// </summary>
         Hall = 0,
         Takeout = 1,
-        Snack = 2
+        Snack = 2,
+        // 结账界面按行业区分的其它业态
+        Hotel,
+        Retail,
+        Fashion,
+        携程,
+        途家
     }
 
     public enum GetTempGoodKindStatus

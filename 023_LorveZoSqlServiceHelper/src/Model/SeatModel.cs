@@ -193,7 +193,7 @@ namespace LorveZo.SqlServiceHelper.Model
                     return;
                 }
                 bool t = false;
-                _created = string.IsNullOrEmpty(value) ? "" : DatetimeHelper.GetTimeLag(DateTime.Parse(value, DateTimeFormatInfo.InvariantInfo), ref t);
+                _created = string.IsNullOrEmpty(value) ? "" : DatetimeHelper.GetTimeLag(DateTime.Parse(value, DateTimeFormatInfo.InvariantInfo), out t);
                 IsCreatedExceeds3Days = t;
             }
         }

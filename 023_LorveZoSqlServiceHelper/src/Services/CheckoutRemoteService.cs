@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
 using LorveZo.SqlServiceHelper.Model;
-using LorveZo.DataTransportObject.AuthModel;
 using LorveZo.DataTransportObject.Member;
 using LorveZo.DataTransportObject.PayModel;
 using LorveZo.Service.Core.Helpers;
@@ -14,6 +13,7 @@ using LorveZo.Service.Core.Helpers;
     using LorveZo.WpfClient.Transport.ClientService;
     using LorveZo.Tool;
 using LorveZo.DataTransportObject;
+using TraceManager = LorveZo.Tool.TraceManager;
 namespace LorveZo.SqlServiceHelper.Services
 {
     public class CheckoutRemoteService
@@ -86,7 +86,7 @@ namespace LorveZo.SqlServiceHelper.Services
                         // above zero. A reply carrying a member but an id of 0 is reported as
                         // Refuse, yet that member is still returned.
                         payStatus = payReturn != null && payReturn.CMember != null && payReturn.COrderServerId.Id > 0
-                            ? MemberPayStatuses.Pay : MemberPayStatuses.Refuse;
+                            ? MemberPayStatuses.PayOk : MemberPayStatuses.PayFailed;
                         error = payResponseRes.Msg;
                         return payReturn?.CMember;
                     }
@@ -96,20 +96,20 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (payResponseRes.Msg.Contains("余额不足"))
                     {
                         error = payResponseRes.Msg;
-                        payStatus = MemberPayStatuses.Refuse;
+                        payStatus = MemberPayStatuses.PayFailed;
                         return null;
                     }
                     error = payResponseRes.Msg;
-                    payStatus = MemberPayStatuses.Null;
+                    payStatus = MemberPayStatuses.Unknown;
                     return null;
                 }
                 error = "数据解析失败";
-                payStatus = MemberPayStatuses.Null;
+                payStatus = MemberPayStatuses.Unknown;
                 return null;
             }
             catch (Exception ex)
             {
-                payStatus = MemberPayStatuses.Null;
+                payStatus = MemberPayStatuses.Unknown;
                 error = ex.Message;
                 payResult = "";
                 return null;
@@ -149,11 +149,11 @@ namespace LorveZo.SqlServiceHelper.Services
                             case "PAY_SUCCESS":
                             case "REFUND_ERROR":
                             case "REFUND":
-                                payStatus = MemberPayQueryStatuses.PAY_SUCCESS;
+                                payStatus = MemberPayQueryStatuses.PayOk;
                                 error = "";
                                 return;
                             case "REFUND_SUCCESS":
-                                payStatus = MemberPayQueryStatuses.REFUND_SUCCESS;
+                                payStatus = MemberPayQueryStatuses.PayFailed;
                                 error = "退款成功";
                                 TraceManager.SysLogsManager.Instance.AddLogs($"MemberPayQuery有异常-a，返回内容：{wcfResult}");
                                 return;
@@ -163,12 +163,12 @@ namespace LorveZo.SqlServiceHelper.Services
                             case "NO_RECORD":
                             case "PAY":
                             case "PAY_ERROR":
-                                payStatus = MemberPayQueryStatuses.REFUND_SUCCESS;
+                                payStatus = MemberPayQueryStatuses.PayFailed;
                                 error = "未扣款";
                                 TraceManager.SysLogsManager.Instance.AddLogs($"MemberPayQuery有异常-a，返回内容：{wcfResult}");
                                 return;
                             default:
-                                payStatus = MemberPayQueryStatuses.Null;
+                                payStatus = MemberPayQueryStatuses.Unknown;
                                 error = "扣款未知状态";
                                 TraceManager.SysLogsManager.Instance.AddLogs($"MemberPayQuery有异常-a，返回内容：{wcfResult}");
                                 return;
@@ -177,7 +177,7 @@ namespace LorveZo.SqlServiceHelper.Services
                     }
                     else
                     {
-                        payStatus = MemberPayQueryStatuses.Null;
+                        payStatus = MemberPayQueryStatuses.Unknown;
                         error = "扣款未知状态";
                     }
 
@@ -188,12 +188,12 @@ namespace LorveZo.SqlServiceHelper.Services
                    // text so callers can recognize a missing code.
                    if ( payResponseRes.Msg.Contains("不存在"))
                     {
-                        payStatus = MemberPayQueryStatuses.Null;
+                        payStatus = MemberPayQueryStatuses.Unknown;
                         error = "Vcode不存在";
                     }
                     else
                     {
-                        payStatus = MemberPayQueryStatuses.Null;
+                        payStatus = MemberPayQueryStatuses.Unknown;
                         error = payResponseRes.Msg;
                        
                     }
@@ -202,12 +202,12 @@ namespace LorveZo.SqlServiceHelper.Services
             }
             else
             {
-                payStatus = MemberPayQueryStatuses.Null;
+                payStatus = MemberPayQueryStatuses.Unknown;
                 error = "扣款未知状态";
             }
             // Logs only the unresolved outcomes. Every Null path reaches this point because the
             // switch returns early only for known states.
-            if( payStatus == MemberPayQueryStatuses.Null)
+            if( payStatus == MemberPayQueryStatuses.Unknown)
                 TraceManager.SysLogsManager.Instance.AddLogs($"MemberPayQuery有异常-b，返回内容：{wcfResult}");
         }
 
@@ -233,13 +233,13 @@ namespace LorveZo.SqlServiceHelper.Services
                 if (payResponseRes.Data != null && !string.IsNullOrEmpty(payResponseRes.Data.ToString()))
                 {
                     error = payResponseRes.Msg;
-                    refundStatus = payResponseRes.Result ? RefundStatuses.Success : RefundStatuses.Fault;
+                    refundStatus = payResponseRes.Result ? RefundStatuses.RefundOk : RefundStatuses.RefundFailed;
                 }
                 else
                 {
                     TraceManager.SysLogsManager.Instance.AddLogs($"MemberPayRefund失败，返回内容：{wcfResult}");
                     error = "退款调用返回数据为空";
-                    refundStatus = RefundStatuses.Null;
+                    refundStatus = RefundStatuses.Unknown;
                 }
 
             }
@@ -247,7 +247,7 @@ namespace LorveZo.SqlServiceHelper.Services
             {
                 TraceManager.SysLogsManager.Instance.AddLogs($"MemberPayRefund失败，返回内容：{wcfResult}");
                 error = "数据解析失败";
-                refundStatus = RefundStatuses.Null;
+                refundStatus = RefundStatuses.Unknown;
             }
         }
 
@@ -275,12 +275,12 @@ namespace LorveZo.SqlServiceHelper.Services
                 {
                     if (payResponseRes.Result)
                     {
-                        discountStatus = PointUseStatuses.UseSuccess;
+                        discountStatus = PointUseStatuses.PointUseSuccess;
                         error = "";
                     }
                     else
                     {
-                        discountStatus = PointUseStatuses.UseFault;
+                        discountStatus = PointUseStatuses.PointUseFailed;
                         error = payResponseRes.Msg;
                     }
 
@@ -291,12 +291,12 @@ namespace LorveZo.SqlServiceHelper.Services
                     // message stays Null, meaning the discount state is unknown.
                     if (payResponseRes.Msg.Contains("不存在"))
                     {
-                        discountStatus = PointUseStatuses.UseFault;
+                        discountStatus = PointUseStatuses.PointUseFailed;
                         error = "VCode不存在";
                     }
                     else
                     {
-                        discountStatus = PointUseStatuses.Null;
+                        discountStatus = PointUseStatuses.Unknown;
                         error = payResponseRes.Msg;
 
                     }
@@ -304,7 +304,7 @@ namespace LorveZo.SqlServiceHelper.Services
             }
             else
             {
-                discountStatus = PointUseStatuses.Null;
+                discountStatus = PointUseStatuses.Unknown;
                 error = "扣款未知状态";
                 TraceManager.SysLogsManager.Instance.AddLogs($"MemberPayPointUseQuery_New有异常-b，返回内容：{wcfResult}");
 
@@ -336,20 +336,20 @@ namespace LorveZo.SqlServiceHelper.Services
                 if (payResponseRes.Data != null && payResponseRes.Data.ToString().Length > 2)
                 {
                     error = payResponseRes.Msg;
-                    pointRefundStatus = payResponseRes.Result ? RefundStatuses.Success : RefundStatuses.Fault;
+                    pointRefundStatus = payResponseRes.Result ? RefundStatuses.RefundOk : RefundStatuses.RefundFailed;
                 }
                 else
                 {
                     TraceManager.SysLogsManager.Instance.AddLogs($"MemberPointUseCancel_New失败，返回内容：{wcfResult}");
                     error = "退积分调用返回数据为空";
-                    pointRefundStatus = RefundStatuses.Null;
+                    pointRefundStatus = RefundStatuses.Unknown;
                 }
             }
             else
             {
                 TraceManager.SysLogsManager.Instance.AddLogs($"MemberPointUseCancel_New失败，返回内容：{wcfResult}");
                 error = "数据解析失败";
-                pointRefundStatus = RefundStatuses.Null;
+                pointRefundStatus = RefundStatuses.Unknown;
             }
         }
 
@@ -375,7 +375,7 @@ namespace LorveZo.SqlServiceHelper.Services
                         // If Data deserializes to null, the next dereference throws, and the catch
                         // turns it into a Null status.
                         var payReturn = JsonConvert.DeserializeObject<MemberPayReturn>(payResponseRes.Data.ToString());
-                        pointUseStatus = PointUseStatuses.UseSuccess;
+                        pointUseStatus = PointUseStatuses.PointUseSuccess;
                         error = payResponseRes.Msg;
                         return payReturn.CMember;
                     }
@@ -384,20 +384,20 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (payResponseRes.Msg.Contains("不足"))
                     {
                         error = payResponseRes.Msg;
-                        pointUseStatus = PointUseStatuses.UseFault;
+                        pointUseStatus = PointUseStatuses.PointUseFailed;
                         return null;
                     }
                     error = payResponseRes.Msg;
-                    pointUseStatus = PointUseStatuses.Null;
+                    pointUseStatus = PointUseStatuses.Unknown;
                     return null;
                 }
                 error = "数据解析失败";
-                pointUseStatus = PointUseStatuses.Null;
+                pointUseStatus = PointUseStatuses.Unknown;
                 return null;
             }
             catch (Exception ex)
             {
-                pointUseStatus = PointUseStatuses.Null;
+                pointUseStatus = PointUseStatuses.Unknown;
                 error = ex.Message;
                 payResult = "";
                 return null;
@@ -425,13 +425,13 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (payResponseRes.Data != null && !string.IsNullOrEmpty(payResponseRes.Data.ToString()))
                     {
                         error = payResponseRes.Msg;
-                        pushStatus = payResponseRes.Result ? PushTaskStatuses.Success : PushTaskStatuses.Fault;
+                        pushStatus = payResponseRes.Result ? PushTaskStatuses.PushOk : PushTaskStatuses.PushFailed;
                     }
                     else
                     {
                         TraceManager.SysLogsManager.Instance.AddLogs($"RemotePushResponse失败，返回内容：{wcfResult}");
                         error = "退款调用返回数据为空";
-                        pushStatus = PushTaskStatuses.Null;
+                        pushStatus = PushTaskStatuses.Unknown;
                     }
 
                 }
@@ -439,7 +439,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 {
                     TraceManager.SysLogsManager.Instance.AddLogs($"RemotePushResponse失败，返回内容：{wcfResult}");
                     error = "数据解析失败";
-                    pushStatus = PushTaskStatuses.Null;
+                    pushStatus = PushTaskStatuses.Unknown;
                 }
             }
             catch (Exception ex)
@@ -447,7 +447,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 // Only the exception message is logged. Callers receive a generic text pointing to
                 // the log.
                 TraceManager.SysLogsManager.Instance.AddLogs($"RemotePushResponse异常：{ex.Message}");
-                pushStatus = PushTaskStatuses.Null;
+                pushStatus = PushTaskStatuses.Unknown;
                 error = "调用异常，详情请看日志";
             }
         }
@@ -474,7 +474,7 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (payResponseRes.Result && payResponseRes.Data != null && !string.IsNullOrEmpty(payResponseRes.Data.ToString()))
                     {
                         error = payResponseRes.Msg;
-                        pushStatus = payResponseRes.Result ? RechargeReprintStatuses.Success : RechargeReprintStatuses.Fault;
+                        pushStatus = payResponseRes.Result ? RechargeReprintStatuses.PushOk : RechargeReprintStatuses.PushFailed;
                         var memberReprint = JsonConvert.DeserializeObject<RechargeReprintReturn>(payResponseRes.Data.ToString());
                         // A null deserialization falls through to return null while the status
                         // stays Success.
@@ -488,7 +488,7 @@ namespace LorveZo.SqlServiceHelper.Services
                     {
                         TraceManager.SysLogsManager.Instance.AddLogs($"RemoteRechargeReprint失败，返回内容：{wcfResult}");
                         error = payResponseRes.Msg;
-                        pushStatus = RechargeReprintStatuses.Fault;
+                        pushStatus = RechargeReprintStatuses.PushFailed;
                     }
 
                 }
@@ -496,7 +496,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 {
                     TraceManager.SysLogsManager.Instance.AddLogs($"RemoteRechargeReprint失败，返回内容：{wcfResult}");
                     error = "数据解析失败";
-                    pushStatus = RechargeReprintStatuses.Null;
+                    pushStatus = RechargeReprintStatuses.Unknown;
                 }
                 // Reached on every path that did not return a parsed receipt.
                 return null;
@@ -504,7 +504,7 @@ namespace LorveZo.SqlServiceHelper.Services
             catch (Exception ex)
             {
                 TraceManager.SysLogsManager.Instance.AddLogs($"RemoteRechargeReprint异常：{ex.Message}");
-                pushStatus = RechargeReprintStatuses.Null;
+                pushStatus = RechargeReprintStatuses.Unknown;
                 error = "调用异常，详情请看日志";
                 return null;
             }

@@ -22,11 +22,13 @@ using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
+using LorveZo.Tool.Extension;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.TraceManager;
 using LorveZo.WpfClient.Transport;
 using LorveZo.WpfClient.Transport.ClientService;
 using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
+using SnacksDto = LorveZo.DataTransportObject.OrderManagementModel.SnacksDto;
 
 namespace LorveZo.SqlServiceHelper.Services
 {
@@ -1573,7 +1575,7 @@ namespace LorveZo.SqlServiceHelper.Services
 
                 // Only a confirmed payment is cancelled. An unknown refund result returns false
                 // and leaves the record unchanged, so the user can retry.
-                if (payStatus == MemberPayQueryStatuses.Success)
+                if (payStatus == MemberPayQueryStatuses.PayOk)
                 {
                     //取消支付
                     var payCancel = new MemberAffairModel
@@ -1586,13 +1588,13 @@ namespace LorveZo.SqlServiceHelper.Services
                     RefundStatuses refundStatus = 0;
                     string refundMsg;
                     CheckoutRemoteService.MemberPayRefund(payCancelStr, out refundStatus, out refundMsg, debugTimeout);
-                    if (refundStatus == RefundStatuses.Success)
+                    if (refundStatus == RefundStatuses.RefundOk)
                     {
                         info = "退款成功";
                         OrderService.UpdatePaymentRecordStatus(paymentVcode, "cancel");
                         return true;
                     }
-                    else if (refundStatus == RefundStatuses.Fail)
+                    else if (refundStatus == RefundStatuses.RefundFailed)
                     {
                         info = "退款失败";
                         return false;
@@ -1603,7 +1605,7 @@ namespace LorveZo.SqlServiceHelper.Services
                         return false;
                     }
                 }
-                else if (payStatus == MemberPayQueryStatuses.Fail)
+                else if (payStatus == MemberPayQueryStatuses.PayFailed)
                 {
                     info = "查询失败，请确保网络正常";
                     return false;
@@ -1649,7 +1651,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 CheckoutRemoteService.MemberPayPointUseQuery_New(payQueryStr, out payStatus, out payMsg, debugTimeout);
                 // Points use the same flow with its own statuses. Only NotPayed closes the record
                 // without a cancel, and every other status falls through to the query-failed path.
-                if (payStatus == PointUseStatuses.Success)
+                if (payStatus == PointUseStatuses.PointUseSuccess)
                 {
                     //取消支付
                     var payCancel = new MemberAffairModel
@@ -1662,13 +1664,13 @@ namespace LorveZo.SqlServiceHelper.Services
                     RefundStatuses refundStatus = 0;
                     string refundMsg;
                     CheckoutRemoteService.MemberPointUseCancel_New(payCancelStr, out refundStatus, out refundMsg, debugTimeout);
-                    if (refundStatus == RefundStatuses.Success)
+                    if (refundStatus == RefundStatuses.RefundOk)
                     {
                         info = "退积分成功";
                         OrderService.UpdatePaymentRecordStatus(paymentVcode, "cancel");
                         return true;
                     }
-                    else if (refundStatus == RefundStatuses.Fail)
+                    else if (refundStatus == RefundStatuses.RefundFailed)
                     {
                         info = "退积分失败";
                         return false;
@@ -1679,7 +1681,7 @@ namespace LorveZo.SqlServiceHelper.Services
                         return false;
                     }
                 }
-                else if (payStatus == PointUseStatuses.NotPayed)
+                else if (payStatus == PointUseStatuses.PointUseFailed)
                 {
                     info = "未支付或已退积分";
                     OrderService.UpdatePaymentRecordStatus(paymentVcode, "cancel");

@@ -5,6 +5,7 @@ using LorveZo.DataTransportObject.GoodsModel;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.TraceManager;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.SqlServiceHelper.Services
 {

@@ -7,6 +7,7 @@ using MySql.Data.MySqlClient;
 using LorveZo.DataTransportObject;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.SqlServiceHelper.Services
 {

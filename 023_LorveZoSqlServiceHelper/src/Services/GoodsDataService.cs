@@ -15,6 +15,7 @@ using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.TraceManager;
 using LorveZo.WpfClient.Transport.ClientService;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.SqlServiceHelper.Services
 {

@@ -61,7 +61,7 @@ namespace LorveZo.SqlServiceHelper.Services
                         var data = JsonConvert.DeserializeObject<TempGoodKindModel>(result.Data.ToString());
                         // Success requires the deserialized model to be non-null, so Data of
                         // "null" text longer than two characters yields Error.
-                        payStatus = data != null ? GetTempGoodKindStatus.Success : GetTempGoodKindStatus.Error;
+                        payStatus = data != null ? GetTempGoodKindStatus.GetOk : GetTempGoodKindStatus.GetFailed;
                         error = result.Msg;
                         return data;
                     }
@@ -95,7 +95,7 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (result.Data != null && result.Data.ToString().Length > 2)
                     {
                         var data = JsonConvert.DeserializeObject<TempGoodSetModel>(result.Data.ToString());
-                        payStatus = data != null ? GetTempGoodKindStatus.Success : GetTempGoodKindStatus.Error;
+                        payStatus = data != null ? GetTempGoodKindStatus.GetOk : GetTempGoodKindStatus.GetFailed;
                         error = result.Msg;
                         return data;
                     }

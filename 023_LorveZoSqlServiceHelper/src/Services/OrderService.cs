@@ -4,12 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using LorveZo.DataTransportObject.Base;
 using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
-using LorveZo.DataTransportObject.Order;
 using LorveZo.Tool.TraceManager;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Hall.PassDish;
@@ -17,6 +15,7 @@ using LorveZo.DataTransportObject.Print;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core;
 using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
+using SnacksDto = LorveZo.DataTransportObject.OrderManagementModel.SnacksDto;
 
 
 namespace LorveZo.SqlServiceHelper.Services

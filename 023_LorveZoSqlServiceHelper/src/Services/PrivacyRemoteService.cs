@@ -38,7 +38,7 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (result.Data!=null&& result.Data.ToString().Length > 2)
                     {
                         var data = JsonConvert.DeserializeObject<PrivacyReturn>(result.Data.ToString());
-                        payStatus = RemoteAccessStatuses.Success;
+                        payStatus = RemoteAccessStatuses.Ok;
                         // On success error still carries the server message, so callers should
                         // branch on payStatus rather than on error being empty.
                         error = result.Msg;
@@ -47,14 +47,14 @@ namespace LorveZo.SqlServiceHelper.Services
                     else
                     {
                         error = result.Msg;
-                        payStatus = RemoteAccessStatuses.Error;
+                        payStatus = RemoteAccessStatuses.Failed;
                         return null;
                     }
                 }
                 else
                 {
                     error = "数据解析失败";
-                    payStatus = RemoteAccessStatuses.Error;
+                    payStatus = RemoteAccessStatuses.Failed;
                     return null;
                 }
             }
@@ -62,7 +62,7 @@ namespace LorveZo.SqlServiceHelper.Services
             {
                 // Any network, timeout or JSON failure becomes an Error status with the exception
                 // message; no exception leaves this method.
-                payStatus = RemoteAccessStatuses.Error;
+                payStatus = RemoteAccessStatuses.Failed;
                 error = ex.Message;
                 return null;
             }

@@ -13,6 +13,7 @@ using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool;
 using System.Linq;
 using System.Transactions;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.SqlServiceHelper.Services
 {

@@ -10,6 +10,7 @@ using LorveZo.Tool.Config;
 using LorveZo.Tool.TraceManager;
 using System.Data;
 using DtoMapDtoModel;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.SqlServiceHelper.Services
 {

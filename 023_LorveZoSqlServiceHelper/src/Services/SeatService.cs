@@ -5,6 +5,7 @@ using MySql.Data.MySqlClient;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.TraceManager;
 using LorveZo.Tool.Config;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.SqlServiceHelper.Services
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using LorveZo.Tool;
-using LorveZo.Tool.SystemCache;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.TraceManager;
 using MySql.Data.MySqlClient;

@@ -60,27 +60,27 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (result.Result && result.Data != null && result.Data.ToString().Length > 2)
                     {
                         var data = JsonConvert.DeserializeObject<StoreGoodsReturn>(result.Data.ToString());
-                        payStatus = RemoteAccessStatuses.Success;
+                        payStatus = RemoteAccessStatuses.Ok;
                         error = result.Msg;
                         return data;
                     }
                     else
                     {
                         error = result.Msg;
-                        payStatus = RemoteAccessStatuses.Error;
+                        payStatus = RemoteAccessStatuses.Failed;
                         return null;
                     }
                 }
                 else
                 {
                     error = "数据解析失败";
-                    payStatus = RemoteAccessStatuses.Error;
+                    payStatus = RemoteAccessStatuses.Failed;
                     return null;
                 }
             }
             catch (Exception ex)
             {
-                payStatus = RemoteAccessStatuses.Error;
+                payStatus = RemoteAccessStatuses.Failed;
                 error = ex.Message;
                 return null;
             }
@@ -103,27 +103,27 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (result.Data != null && result.Data.ToString().Length > 2)
                     {
                         var data = JsonConvert.DeserializeObject<TakeoutGoodsReturn>(result.Data.ToString());
-                        payStatus = RemoteAccessStatuses.Success;
+                        payStatus = RemoteAccessStatuses.Ok;
                         error = result.Msg;
                         return data;
                     }
                     else
                     {
                         error = result.Msg;
-                        payStatus = RemoteAccessStatuses.Error;
+                        payStatus = RemoteAccessStatuses.Failed;
                         return null;
                     }
                 }
                 else
                 {
                     error = "数据解析失败";
-                    payStatus = RemoteAccessStatuses.Error;
+                    payStatus = RemoteAccessStatuses.Failed;
                     return null;
                 }
             }
             catch (Exception ex)
             {
-                payStatus = RemoteAccessStatuses.Error;
+                payStatus = RemoteAccessStatuses.Failed;
                 error = ex.Message;
                 return null;
             }
@@ -146,27 +146,27 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (result.Data != null && result.Data.ToString().Length > 2)
                     {
                         var data = JsonConvert.DeserializeObject<StoreRecordsReturn>(result.Data.ToString());
-                        payStatus = RemoteAccessStatuses.Success;
+                        payStatus = RemoteAccessStatuses.Ok;
                         error = result.Msg;
                         return data;
                     }
                     else
                     {
                         error = result.Msg;
-                        payStatus = RemoteAccessStatuses.Error;
+                        payStatus = RemoteAccessStatuses.Failed;
                         return null;
                     }
                 }
                 else
                 {
                     error = "数据解析失败";
-                    payStatus = RemoteAccessStatuses.Error;
+                    payStatus = RemoteAccessStatuses.Failed;
                     return null;
                 }
             }
             catch (Exception ex)
             {
-                payStatus = RemoteAccessStatuses.Error;
+                payStatus = RemoteAccessStatuses.Failed;
                 error = ex.Message;
                 return null;
             }
@@ -189,27 +189,27 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (result.Data != null && result.Data.ToString().Length > 2)
                     {
                         var data = JsonConvert.DeserializeObject<TakeoutListReturn>(result.Data.ToString());
-                        payStatus = RemoteAccessStatuses.Success;
+                        payStatus = RemoteAccessStatuses.Ok;
                         error = result.Msg;
                         return data;
                     }
                     else
                     {
                         error = result.Msg;
-                        payStatus = RemoteAccessStatuses.Error;
+                        payStatus = RemoteAccessStatuses.Failed;
                         return null;
                     }
                 }
                 else
                 {
                     error = "数据解析失败";
-                    payStatus = RemoteAccessStatuses.Error;
+                    payStatus = RemoteAccessStatuses.Failed;
                     return null;
                 }
             }
             catch (Exception ex)
             {
-                payStatus = RemoteAccessStatuses.Error;
+                payStatus = RemoteAccessStatuses.Failed;
                 error = ex.Message;
                 return null;
             }
@@ -231,27 +231,27 @@ namespace LorveZo.SqlServiceHelper.Services
                     if (result.Data != null && result.Data.ToString().Length > 2)
                     {
                         var data = JsonConvert.DeserializeObject<StorageCountReturn>(result.Data.ToString());
-                        payStatus = RemoteAccessStatuses.Success;
+                        payStatus = RemoteAccessStatuses.Ok;
                         error = result.Msg;
                         return data;
                     }
                     else
                     {
                         error = result.Msg;
-                        payStatus = RemoteAccessStatuses.Error;
+                        payStatus = RemoteAccessStatuses.Failed;
                         return null;
                     }
                 }
                 else
                 {
                     error = "数据解析失败";
-                    payStatus = RemoteAccessStatuses.Error;
+                    payStatus = RemoteAccessStatuses.Failed;
                     return null;
                 }
             }
             catch (Exception ex)
             {
-                payStatus = RemoteAccessStatuses.Error;
+                payStatus = RemoteAccessStatuses.Failed;
                 error = ex.Message;
                 return null;
             }

@@ -7,6 +7,7 @@ using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.TraceManager;
+using LorveZo.WpfClient.Transport.ClientService;
 using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.SqlServiceHelper.Services

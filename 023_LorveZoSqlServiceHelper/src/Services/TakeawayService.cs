@@ -17,7 +17,6 @@ using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
-using LorveZo.Tool.SystemCache;
 using LorveZo.Tool.TraceManager;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Service.Core.Helpers;
@@ -490,15 +489,15 @@ namespace LorveZo.SqlServiceHelper.Services
             switch (thirdPartyFrom)
             {
                 case "meituan":
-                    return FromEnum.TakeawayMeituan;
+                    return FromEnum.meituan;
                 case "eleme":
                 case "ele":
-                    return FromEnum.TakeawayEleme;
+                    return FromEnum.ele;
                 case "baidu":
-                    return FromEnum.TakeawayBaidu;
+                    return FromEnum.baidu;
 
             }
-            return FromEnum.TakeawayLocal;
+            return FromEnum.pc;
         }
 
         /// <summary>

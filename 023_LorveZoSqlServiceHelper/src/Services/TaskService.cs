@@ -190,7 +190,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 DataTransportObject.Member.PushTaskStatuses status;
                 string msg;
                 CheckoutRemoteService.RemotePushResponse(responseData, out status, out msg);
-                var upResult = UpdateTaskRequest(taskId, status == DataTransportObject.Member.PushTaskStatuses.SUCCESS ? 1 : -1);
+                var upResult = UpdateTaskRequest(taskId, status == DataTransportObject.Member.PushTaskStatuses.PushOk ? 1 : -1);
             }
         }
 

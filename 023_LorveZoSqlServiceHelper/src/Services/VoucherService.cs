@@ -12,6 +12,7 @@ using LorveZo.Service.Core.Dto;
 using LorveZo.Tool.Common;
 using MySql.Data.MySqlClient;
 using System.Data;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.SqlServiceHelper.Services
 {

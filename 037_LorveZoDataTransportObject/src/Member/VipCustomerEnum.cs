@@ -10,7 +10,9 @@ namespace LorveZo.DataTransportObject.Member
         //消费成功
         PointUseSuccess = 1,
         //消费失败
-        PointUseFailed = 2
+        PointUseFailed = 2,
+        // 积分抵现被取消
+        PointUseCancel
     }
 
     /// <summary>

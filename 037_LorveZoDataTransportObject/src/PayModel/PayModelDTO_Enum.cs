@@ -22,6 +22,14 @@ namespace LorveZo.DataTransportObject.PayModel
         client_scan_takeaway, //微信外卖
         client_scan_snack, //微信小吃
         client_scan_reservation, //预定订座
-        client_scan_recharge //付费充值会员
+        client_scan_recharge, //付费充值会员
+        // 刷卡支付的平台
+        XcsWx,
+        XcWx,
+        XcZfb,
+        TjWx,
+        TjZfb,
+        // 易宝支付
+        Yeepay
     }
 }

@@ -60,7 +60,9 @@ namespace LorveZo.DataTransportObject.Print
         /// <summary>
         /// 微信公众号小程序
         /// </summary>
-        small_program
+        small_program,
+        // 打印来源未匹配时的默认值
+        自助点单
     }
     /************************************************************************** 
      *
@@ -95,7 +97,51 @@ namespace LorveZo.DataTransportObject.Print
         /// <summary>
         /// 多订单类型
         /// </summary>
-        c_combine
+        c_combine,
+        /// <summary>
+        /// 堂食
+        /// </summary>
+        Dining,
+        /// <summary>
+        /// 快餐
+        /// </summary>
+        Snack,
+        /// <summary>
+        /// 快餐现金结账
+        /// </summary>
+        SnackCashCheckout,
+        /// <summary>
+        /// 外卖
+        /// </summary>
+        Takeaway,
+        /// <summary>
+        /// 会员
+        /// </summary>
+        VIP,
+        /// <summary>
+        /// 店内下单（无桌台）
+        /// </summary>
+        Seat_NoSeat,
+        /// <summary>
+        /// 店内下单（有桌台）
+        /// </summary>
+        Seat_Seat,
+        /// <summary>
+        /// 快餐（无桌台）
+        /// </summary>
+        Snack_NoSeat,
+        /// <summary>
+        /// 快餐（有桌台）
+        /// </summary>
+        Snack_Seat,
+        /// <summary>
+        /// 外卖（TWM）
+        /// </summary>
+        Takeaway_TWM,
+        /// <summary>
+        /// 外卖（YM）
+        /// </summary>
+        Takeaway_YM
     }
     /// <summary>
     /// 打印模块操作行为

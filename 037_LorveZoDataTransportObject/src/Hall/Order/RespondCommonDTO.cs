@@ -13,12 +13,12 @@ namespace LorveZo.DataTransportObject.Hall.Order
         /// <summary>
         /// 数据区2
         /// </summary>
-        public object Data2 { get; set; }
+        public dynamic Data2 { get; set; }
 
         /// <summary>
         /// 数据区3
         /// </summary>
-        public object Data3 { get; set; }
+        public dynamic Data3 { get; set; }
 
         /// <summary>
         /// 是否需要打印

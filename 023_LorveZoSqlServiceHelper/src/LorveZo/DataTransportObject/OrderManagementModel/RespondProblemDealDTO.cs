@@ -1,6 +1,5 @@
 using DtoMapDtoModel;
 using System.Collections.ObjectModel;
-using LorveZo.DataTransportObject.MemberCardModel;
 using LorveZo.DataTransportObject.PagingModel;
 using LorveZo.Tool.Common;
 
