@@ -371,7 +371,7 @@ namespace MiviDor
                                             string requestJson = SingleJsonConvertHelper.Instance.ConvertToString<PrivacyPara>(priacyPara);
                                             // Both out values are overwritten by the call and not
                                             // used afterwards.
-                                            RemoteAccessStatuses clientStatus = RemoteAccessStatuses.ServerError;
+                                            RemoteAccessStatuses clientStatus = RemoteAccessStatuses.Failed;
                                             string msgText = "";
                                             var result = PrivacyRemoteService.GetPrivateNumbers(requestJson, out clientStatus, out msgText);
                                             // Reset before the null check, so a failed or empty

@@ -10,7 +10,7 @@ namespace DtoMapDtoModel
     public class HistoryGoodDTOViewModel:NotifyObject
     {
         private object viewtag;
-        public object ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
+        public dynamic ViewTag { get { return viewtag; } set { viewtag = value; RaisePropertyChangedEvent("ViewTag"); } }
         public HistoryGoodDTOViewModel()
         {
             this.ViewTag = new DynamicViewModel();

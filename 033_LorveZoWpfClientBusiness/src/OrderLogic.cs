@@ -57,7 +57,7 @@ namespace LorveZo.WpfClient.Business
         /// </summary>
         /// <param name="order"></param>
         /// <returns></returns>
-        public BaseDto<int> KcChangeOrderGoods(Order order)
+        public BaseDto<int> KcChangeOrderGoods(DataTransportObject.Print.Order order)
         {
             // The service result is returned unchanged, so callers must check IsSuccess
             // themselves.
@@ -69,7 +69,7 @@ namespace LorveZo.WpfClient.Business
         /// </summary>
         /// <param name="order"></param>
         /// <returns></returns>
-        public BaseDto<int> GeneralChangeOrderGoods(Order order)
+        public BaseDto<int> GeneralChangeOrderGoods(DataTransportObject.Print.Order order)
         {
             // Same pass-through as KcChangeOrderGoods but calls a different service method.
             return Service.Business.Logic.KCOrderServiceLogic.Instance.GeneralChangeOrderGoods(order);

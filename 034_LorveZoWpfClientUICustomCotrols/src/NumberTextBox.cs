@@ -28,6 +28,10 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             DependencyProperty.Register("MaxValue", typeof(int?), typeof(NumberTextBox), new PropertyMetadata(null));
 
         public event Action<string> ChangeFun;
+        /// <summary>
+        /// 小键盘被“关闭”后通知宿主视图收回焦点
+        /// </summary>
+        public event Action SetViewFocus;
         public Action ClickAction { get; private set; }
 
         private Canvas outCanvas;
@@ -570,6 +574,10 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                     if (myPopup.IsOpen)
                     {
                         myPopup.IsOpen = false;
+                    }
+                    if (this.SetViewFocus != null)
+                    {
+                        this.SetViewFocus();
                     }
                     return;
             }

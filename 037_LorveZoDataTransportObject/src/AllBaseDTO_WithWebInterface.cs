@@ -12,6 +12,8 @@ namespace LorveZo.DataTransportObject
         Ok = 1,
         //失败
         Failed = 2,
+        //请求异常（尚未得到服务器的答复）
+        HttpRequestException = 3,
     }
     #endregion
     #region OrderModel

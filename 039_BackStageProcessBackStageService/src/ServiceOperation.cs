@@ -3,8 +3,6 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Threading;
 using LorveZo.Tool;
-using LorveZo.Tool.BaseCommon.Model;
-using LorveZo.Tool.BaseCommon.MyType;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.TraceManager;

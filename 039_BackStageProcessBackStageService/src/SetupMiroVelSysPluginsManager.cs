@@ -6,7 +6,6 @@ using LorveZo.Tool.Config;
 using LorveZo.Tool.TraceManager;
 using Microsoft.Win32;
 using System.IO;
-using LorveZo.Tool.BaseCommon.Model;
 using BackStageProcess.BackStageService.BackStageProcessBase;
 
 namespace BackStageProcess.BackStageService

@@ -18,7 +18,7 @@ namespace BackStageProcess.BackStageService
         /// Tries to enable an existing authorised-application entry; if looking it up throws, a new
         /// entry is added with the same settings.
         /// </summary>
-        private static void NetFwAddApps2(string name, string executablePath)
+        private static void NetFwAddApps(string name, string executablePath)
         {
             // A missing executable is only logged, so absent optional programs do not stop the
             // firewall setup.

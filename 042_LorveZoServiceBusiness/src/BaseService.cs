@@ -1,6 +1,4 @@
 using System.Data.Entity;
-using LorveZo.Service.Core.Dto.TransportDto;
-using LorveZo.Service.Core.Filter;
 using LorveZo.Service.Repository;
 
 namespace LorveZo.Service.Business

@@ -1,7 +1,6 @@
 using AutoMapper;
 using LorveZo.Service.Core.Condto;
 using LorveZo.Service.Core.Dto;
-using LorveZo.Service.Core.Dto.TransportDto;
 using LorveZo.Service.Core.Entity;
 using LorveZo.Service.Core;
 using LorveZo.Service.Repository;

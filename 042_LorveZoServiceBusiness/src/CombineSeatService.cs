@@ -9,7 +9,6 @@ using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Entity;
 using System.Data.Entity;
 using System.Transactions;
-using System.Data.EntityClient;
 using LorveZo.Service.Repository;
 
 namespace LorveZo.Service.Business

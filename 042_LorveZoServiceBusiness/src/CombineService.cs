@@ -9,7 +9,6 @@ using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Entity;
 using System.Data.Entity;
 using System.Transactions;
-using System.Data.EntityClient;
 using LorveZo.Service.Repository;
 
 namespace LorveZo.Service.Business
@@ -134,5 +133,21 @@ namespace LorveZo.Service.Business
             return baseDto;
         }
 
+        /// <summary>
+        /// 查询并台下的各桌台及其未结账、未取消的订单
+        /// </summary>
+        /// <param name="combineId">并台ID</param>
+        public List<QuerySeatModel> GetSeatList(int combineId)
+        {
+            // c_combine_seat keeps the seat id as text.
+            var seatIds = CurrentDbContext.Set<CombineSeatEntity>().AsNoTracking().Where(p => p.Combine_id == combineId)
+                .Select(p => p.Seat_id).ToList().Select(int.Parse).ToList();
+            return (from s in CurrentDbContext.Set<SeatEntity>().AsNoTracking().Where(p => seatIds.Contains(p.Id))
+                    join so in CurrentDbContext.Set<SeatOrderEntity>().AsNoTracking() on s.Id equals so.Seat_id
+                    join o in CurrentDbContext.Set<OrderEntity>().AsNoTracking().Where(p => p.Is_cancel == 0 && p.Is_done == 0) on so.Order_id equals o.Id
+                    join r in CurrentDbContext.Set<RoomEntity>().AsNoTracking() on s.C_room_type_id equals r.Id into rooms
+                    from r in rooms.DefaultIfEmpty()
+                    select new QuerySeatModel { SeatId = s.Id, OrderId = so.Order_id, SeatNo = s.No, RoomName = r.Name }).ToList();
+        }
     }
 }

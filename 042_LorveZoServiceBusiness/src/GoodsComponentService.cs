@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Data.Entity;
 using AutoMapper;
 using PagedList;
 using LorveZo.Service.Core.Condto;
@@ -8,6 +10,7 @@ using LorveZo.Service.Core;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Entity;
 using LorveZo.Service.Repository;
+using LorveZo.DataTransportObject.GoodsModel;
 
 namespace LorveZo.Service.Business
 {
@@ -182,6 +185,161 @@ namespace LorveZo.Service.Business
             // A missing combination is reported as a quantity of zero, indistinguishable from a
             // stored zero.
             return 0;
+        }
+
+        /// <summary>
+        /// 获取点菜记录中套餐的组成菜品（含选择的数量）
+        /// </summary>
+        /// <param name="c_order_goods_id">点菜记录id</param>
+        /// <param name="is_choose">"1" 只取可选部分，"0" 只取固定部分，空为全部</param>
+        /// <returns>组成菜品列表，Id 为组成菜品的商品id</returns>
+        public List<QueryGoodsComponentDto> GetOrderChooseGoods(int c_order_goods_id, string is_choose)
+        {
+            var logs = CurrentDbContext.Set<GoodsComponentTransactionLogEntity>().AsNoTracking()
+                .Where(p => p.C_order_goods_id == c_order_goods_id);
+            if (!string.IsNullOrEmpty(is_choose))
+            {
+                var choose = int.Parse(is_choose);
+                logs = logs.Where(p => p.Is_choose == choose);
+            }
+            var rows = (from gc in logs
+                        join og in CurrentDbContext.Set<OrderGoodsEntity>().AsNoTracking() on gc.C_order_goods_id equals og.Id
+                        join g in CurrentDbContext.Set<GoodsEntity>().AsNoTracking() on gc.Goods_id equals g.Id
+                        join c in CurrentDbContext.Set<GoodsCategoryEntity>().AsNoTracking() on g.Category_id equals c.Id into cates
+                        from c in cates.DefaultIfEmpty()
+                        join k in CurrentDbContext.Set<GoodsKindsEntity>().AsNoTracking() on gc.Kinds_id equals k.Id into kinds
+                        from k in kinds.DefaultIfEmpty()
+                        orderby gc.Id
+                        select new
+                        {
+                            gc.Goods_id,
+                            ParentGoodsId = og.Goods_id,
+                            gc.Kinds_id,
+                            gc.Choose_id,
+                            gc.Goods_num,
+                            gc.Is_choose,
+                            gc.C_order_goods_id,
+                            g.Name,
+                            g.Unit,
+                            g.Unit_id,
+                            g.Category_id,
+                            g.Retail_total,
+                            g.Sell_price,
+                            CategoryName = c.Name,
+                            KindName = k.Attr_name
+                        }).ToList();
+            return rows.Select(r => new QueryGoodsComponentDto
+            {
+                Id = r.Goods_id,
+                Goods_id = r.ParentGoodsId,
+                Component_goods_id = r.Goods_id,
+                Group_id = r.Choose_id,
+                Kinds_id = r.Kinds_id,
+                KindsId = r.Kinds_id,
+                Goods_num = r.Goods_num,
+                Is_choose = r.Is_choose,
+                C_order_goods_id = r.C_order_goods_id,
+                Name = r.Name,
+                Unit = r.Unit,
+                Unit_id = r.Unit_id,
+                Category_id = r.Category_id,
+                CategoryName = r.CategoryName,
+                Retail_total = r.Retail_total,
+                Sell_price = r.Sell_price,
+                KindName = r.KindName
+            }).ToList();
+        }
+
+        /// <summary>
+        /// 获取套餐明细：固定搭配部分与各个可选分组
+        /// </summary>
+        /// <param name="goodsId">套餐商品id</param>
+        /// <returns>套餐明细</returns>
+        public BaseDto<ChooseableFoodSetDto> GetComponentDetail(int goodsId)
+        {
+            var result = new BaseDto<ChooseableFoodSetDto>();
+            try
+            {
+                var goods = CurrentDbContext.Set<GoodsEntity>().AsNoTracking().FirstOrDefault(p => p.Id == goodsId);
+                if (goods == null)
+                {
+                    result.IsSuccess = false;
+                    result.Message = "没有找到套餐信息";
+                    return result;
+                }
+                var components = (from gc in GetDbSet().AsNoTracking()
+                                  where gc.Goods_id == goodsId
+                                  join g in CurrentDbContext.Set<GoodsEntity>().AsNoTracking() on gc.Component_goods_id equals g.Id
+                                  orderby gc.Id
+                                  select new { gc.Component_goods_id, gc.Num, gc.Group_id, g.Name }).ToList();
+                var chooses = CurrentDbContext.Set<GoodsComponentChooseEntity>().AsNoTracking()
+                    .Where(p => p.Good_id == goodsId).OrderBy(p => p.Choose_id).ToList();
+                var chooseIds = chooses.Select(p => p.Choose_id).ToList();
+                var details = CurrentDbContext.Set<GoodsComponentChooseDetailEntity>().AsNoTracking()
+                    .Where(p => chooseIds.Contains(p.Choose_id)).ToList();
+
+                var foodSet = new ChooseableFoodSetDto
+                {
+                    Id = goods.Id.ToString(),
+                    Name = goods.Name,
+                    Price = (double)goods.Sell_price,
+                    Children = new ObservableCollection<FoodSetPartDto>()
+                };
+                // Group 0 holds the parts that always come with the set; each of them counts
+                // its own quantity.
+                var fixedGoods = components.Where(p => p.Group_id == 0).ToList();
+                if (fixedGoods.Any())
+                {
+                    foodSet.Children.Add(new FoodSetPartDto
+                    {
+                        Name = "固定搭配",
+                        Type = "fixed",
+                        ChooseID = "0",
+                        KindCount = fixedGoods.Count,
+                        AvaliableCount = fixedGoods.Sum(p => p.Num),
+                        Children = new ObservableCollection<FoodBriefInfoDto>(fixedGoods.Select(p => new FoodBriefInfoDto
+                        {
+                            Id = p.Component_goods_id.ToString(),
+                            Name = p.Name,
+                            Count = p.Num
+                        }))
+                    });
+                }
+                // A choice group starts with nothing chosen; Total is how many the guest picks.
+                foreach (var choose in chooses)
+                {
+                    var groupGoods = components.Where(p => p.Group_id == choose.Choose_id).ToList();
+                    foodSet.Children.Add(new FoodSetPartDto
+                    {
+                        Name = choose.Choose_name,
+                        Type = "1",
+                        ChooseID = choose.Choose_id.ToString(),
+                        KindCount = groupGoods.Count,
+                        AvaliableCount = choose.Total ?? 0,
+                        Children = new ObservableCollection<FoodBriefInfoDto>(groupGoods.Select(p =>
+                        {
+                            var detail = details.FirstOrDefault(d => d.Choose_id == choose.Choose_id && d.Good_id == p.Component_goods_id);
+                            return new FoodBriefInfoDto
+                            {
+                                Id = p.Component_goods_id.ToString(),
+                                Name = p.Name,
+                                Count = 0,
+                                DetailID = detail == null ? "" : detail.Id.ToString()
+                            };
+                        }))
+                    });
+                }
+                result.IsSuccess = true;
+                result.Result = foodSet;
+            }
+            catch (Exception exp)
+            {
+                var message = "查询套餐明细出错";
+                LogHelper.Instance.LogError(message, exp);
+                result.IsSuccess = false;
+                result.Message = message;
+            }
+            return result;
         }
     }
 }

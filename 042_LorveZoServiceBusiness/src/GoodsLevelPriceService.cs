@@ -160,7 +160,22 @@ namespace LorveZo.Service.Business
             return result;
         }
 
-      
+        /// <summary>
+        /// 查询全部c_goods_level_price记录
+        /// </summary>
+        public List<GoodsLevelPriceDto> GetGoodsLevelPriceRecords()
+        {
+            var result = new List<GoodsLevelPriceDto>();
+            try
+            {
+                _repository.GetDbSetAsNoTracking().ToList().ForEach(c => result.Add(Mapper.Map<GoodsLevelPriceDto>(c)));
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.LogError("查询c_goods_level_price列表出错", ex);
+            }
+            return result;
+        }
 
         #endregion
     }

@@ -8,7 +8,6 @@ using PagedList;
 
 using LorveZo.Service.Core.Entity;
 using LorveZo.Service.Core.Dto;
-using LorveZo.Service.Core.Dao;
 using LorveZo.Service.Core.Condto;
 using LorveZo.Tool.Common;
 using LorveZo.Service.Core;

@@ -13,11 +13,8 @@ using LorveZo.Service.Core;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Entity;
 using LorveZo.Service.Core.Condto;
-using System.Data.Objects;
 using PagedList;
-using LorveZo.Service.ECServer;
 
-using YNSqlServiceHelper;
 
 namespace LorveZo.Service.Business
 {

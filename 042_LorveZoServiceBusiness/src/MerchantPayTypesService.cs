@@ -8,7 +8,6 @@ using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Condto;
 using System.Data.SqlClient;
 using System.Data;
-using LorveZo.Service.Sql;
 using System.Data.Entity;
 using AutoMapper;
 using PagedList;

@@ -325,7 +325,7 @@ namespace LorveZo.Service.Business
                         if (i.Has_Component == 1)
                         {
                             var queryResult = ServiceFactory.Intance.GoodsComponentServiceObj.GetOrderChooseGoods(
-                                int.Parse(i.GoodId), "");
+                                int.Parse(i.Id), "");
                             if (queryResult != null)
                             {
                                 foreach (var j in queryResult)

@@ -1268,6 +1268,56 @@ namespace LorveZo.Service.Business
         }
         #endregion
 
+        #region 查询订单菜品
+
+        /// <summary>
+        /// 查询订单菜品，带菜品名称、单位、分类与规格名称
+        /// </summary>
+        /// <param name="orderId">订单ID</param>
+        /// <param name="type">"all" 时包括已删除（退菜）的菜品，否则只取未删除的</param>
+        public List<QueryOrderGoodsModel> GetSpecialByOrderId(int orderId, string type = "all")
+        {
+            Mapper.CreateMap<OrderGoodsEntity, QueryOrderGoodsModel>();
+            var orderGoods = CurrentDbContext.Set<OrderGoodsEntity>().AsNoTracking().Where(p => p.Order_id == orderId);
+            if (type != "all")
+            {
+                orderGoods = orderGoods.Where(p => p.Is_delete == 0);
+            }
+            var rows = (from og in orderGoods
+                        join g in CurrentDbContext.Set<GoodsEntity>().AsNoTracking() on og.Goods_id equals g.Id into goods
+                        from g in goods.DefaultIfEmpty()
+                        join c in CurrentDbContext.Set<GoodsCategoryEntity>().AsNoTracking() on g.Category_id equals c.Id into cates
+                        from c in cates.DefaultIfEmpty()
+                        join k in CurrentDbContext.Set<GoodsKindsEntity>().AsNoTracking() on og.Kinds_id equals k.Id into kinds
+                        from k in kinds.DefaultIfEmpty()
+                        orderby og.Id
+                        select new
+                        {
+                            OrderGoods = og,
+                            GoodsName = g.Name,
+                            Unit = g.Unit,
+                            CategoryId = (int?)g.Category_id,
+                            CategoryName = c.Name,
+                            HasComponent = (int?)g.Has_component,
+                            UnitId = (int?)g.Unit_id,
+                            KindName = k.Attr_name
+                        }).ToList();
+            return rows.Select(r =>
+            {
+                var model = Mapper.Map<QueryOrderGoodsModel>(r.OrderGoods);
+                model.GoodsName = r.GoodsName;
+                model.Unit = r.Unit;
+                model.CategoryId = r.CategoryId ?? 0;
+                model.CategoryName = r.CategoryName;
+                model.HasComponent = r.HasComponent ?? 0;
+                model.UnitId = r.UnitId ?? 0;
+                model.KindName = r.KindName;
+                return model;
+            }).ToList();
+        }
+
+        #endregion
+
         #region 统计订单菜品分类结果
 
         /// <summary>

@@ -10,14 +10,12 @@ using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Hall.Order;
 using LorveZo.Service.Core;
 using LorveZo.Service.Core.Condto;
-using LorveZo.Service.Core.Constants;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Entity;
 using LorveZo.Service.Repository;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool;
 using System.Data.Entity;
-using LorveZo.Hardware;
 using LorveZo.Tool.TraceManager;
 using LorveZo.Tool.Config;
 using MySql.Data.MySqlClient;
@@ -386,6 +384,92 @@ namespace LorveZo.Service.Business
             var result = new BaseDto<RespondGetHistoryGoodDTO>() { IsSuccess = true };
             // No try/catch here: any exception from GetOrderGoodsInfo reaches the caller directly.
             result.Result = GetOrderGoodsInfo(orderId, includeDelete);
+            return result;
+        }
+
+        /// <summary>
+        /// 获取订单的点菜记录，套餐带上所选的组成菜品
+        /// </summary>
+        /// <param name="orderId">订单id</param>
+        /// <param name="includeDelete">是否包括已退的菜品</param>
+        /// <returns>点菜记录，按点菜顺序</returns>
+        public RespondGetHistoryGoodDTO GetOrderGoodsInfo(int orderId, bool includeDelete)
+        {
+            var result = new RespondGetHistoryGoodDTO();
+            var orderGoods = CurrentDbContext.Set<OrderGoodsEntity>().AsNoTracking().Where(p => p.Order_id == orderId);
+            if (!includeDelete)
+            {
+                orderGoods = orderGoods.Where(p => p.Is_delete == 0);
+            }
+            var rows = (from og in orderGoods
+                        join g in CurrentDbContext.Set<GoodsEntity>().AsNoTracking() on og.Goods_id equals g.Id into goods
+                        from g in goods.DefaultIfEmpty()
+                        join c in CurrentDbContext.Set<GoodsCategoryEntity>().AsNoTracking() on g.Category_id equals c.Id into cates
+                        from c in cates.DefaultIfEmpty()
+                        orderby og.Id
+                        select new
+                        {
+                            OrderGoods = og,
+                            g.Name,
+                            g.Unit,
+                            UnitId = (int?)g.Unit_id,
+                            g.Good_sn,
+                            JoinStore = (int?)g.Join_store,
+                            HasComponent = (int?)g.Has_component,
+                            g.Member_price_type,
+                            g.Pic_url,
+                            CategoryId = (int?)g.Category_id,
+                            CategoryName = c.Name,
+                            KitchenSort = (int?)c.Kitchen_sort
+                        }).ToList();
+            var goodsService = ServiceHelper<GoodsService>.GetService(CurrentDbContext);
+            var componentLogService = ServiceHelper<GoodsComponentTransactionLogService>.GetService(CurrentDbContext);
+            foreach (var row in rows)
+            {
+                var og = row.OrderGoods;
+                var good = new HistoryGoodDTO
+                {
+                    Id = og.Id.ToString(),
+                    GoodId = og.Goods_id.ToString(),
+                    CategoryId = row.CategoryId ?? 0,
+                    CategoryName = row.CategoryName,
+                    KitchenSort = row.KitchenSort ?? 0,
+                    Name = row.Name,
+                    Price = og.Price.ToString(),
+                    Number = og.Goods_num.ToString("0"),
+                    // A weighed dish keeps its weight in grams; the client prices it by the
+                    // weight converted to the unit of its price.
+                    Weight = og.Goods_type == "is_weight"
+                        ? goodsService.ConvertWeightToCalcValueWithUnitId(row.UnitId ?? 0, og.Weight).ToString()
+                        : "0",
+                    Icon = row.Pic_url,
+                    Mark = og.Remark,
+                    Huacai_State = og.Huacai_state,
+                    IsHuaCai = og.Is_huacai == 1,
+                    KindId = og.Kinds_id.ToString(),
+                    Goods_type = og.Goods_type,
+                    IsPrintKitchen = og.Is_print_kitchen,
+                    Reminder_Status = og.Reminder_status,
+                    ReminderTimes = og.Reminder_times.ToString(),
+                    GoodSn = row.Good_sn,
+                    Unit = row.Unit,
+                    OperateFrom = og.Operate_from,
+                    OperateStaffId = og.Operate_staff_id.ToString(),
+                    OperateUserId = og.Operate_user_id.ToString(),
+                    OperateRemark = og.Operate_remark,
+                    JoinStore = row.JoinStore == 1,
+                    Has_Component = row.HasComponent ?? 0,
+                    MemberPrice = og.Member_price,
+                    Member_price_type = row.Member_price_type,
+                    IsGive = og.Is_give == 1,
+                    IsDelete = og.Is_delete == 1
+                };
+                if (good.Has_Component == 1)
+                {
+                    good.Chooses = componentLogService.GetGoodsComponentInfoByOrderGoodsId(og.Id).Result;
+                }
+                result.Goods.Add(good);
+            }
             return result;
         }
 
@@ -847,7 +931,7 @@ namespace LorveZo.Service.Business
                 {
                     // Errors are logged and turned into null, so callers report "order not found"
                     // instead of the real cause.
-                    TraceManager.SysLogsManager.Instance.AddLogs(ex, "_GetOrderInfo()");
+                    SysLogsManager.Instance.AddLogs(ex, "_GetOrderInfo()");
                     return null;
                 }
             }
@@ -938,7 +1022,7 @@ namespace LorveZo.Service.Business
                         {
                             foreach (LorveZo.Service.Core.Dto.QueryGoodsComponentDto detail in goodsChoose)
                             {
-                                int num = goodsComponentService.GetGoodComponentNum(good.Goods_id, good.Id, good.Kinds_id);
+                                int num = goodsComponentService.GetGoodComponentNum(good.Goods_id, detail.Id, detail.Kinds_id);
                                 // The component quantity is the chosen count times the detail's
                                 // quantity when the item was actively chosen. Otherwise it is the
                                 // detail's own quantity. Example: chosen count 2 with detail
@@ -1395,7 +1479,7 @@ namespace LorveZo.Service.Business
             }
             catch (Exception ex)
             {
-                TraceManager.SysLogsManager.Instance.AddError(ex, "EF UpdateTotalPrice");
+                SysLogsManager.Instance.AddError(ex, "EF UpdateTotalPrice");
             }
 
             // If anything fails before totalPrice is assigned, the method returns 0. If only the

@@ -10,7 +10,6 @@ using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Entity; 
 using LorveZo.Service.Core.Condto; 
 using LorveZo.Service.Repository; 
-using QUADETRA.Tool; 
 
 namespace LorveZo.Service.Business 
 { 

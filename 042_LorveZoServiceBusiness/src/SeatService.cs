@@ -173,5 +173,17 @@ namespace LorveZo.Service.Business
                     where it.Id == seatId
                     select it.Combine_id).FirstOrDefault();
         }
+
+        /// <summary>
+        /// 根据桌台ID查询桌台号与所在房间名称，没有该桌台时返回null
+        /// </summary>
+        public QuerySeatModel SearchSeatInfoBySeatId(int seatId)
+        {
+            return (from s in Repository.GetDbSet().AsNoTracking()
+                    join r in CurrentDbContext.Set<RoomEntity>().AsNoTracking() on s.C_room_type_id equals r.Id into rooms
+                    from r in rooms.DefaultIfEmpty()
+                    where s.Id == seatId
+                    select new QuerySeatModel { SeatId = s.Id, SeatNo = s.No, RoomName = r.Name }).FirstOrDefault();
+        }
     }
 }

@@ -6,7 +6,6 @@ using System.Linq.Expressions;
 using LorveZo.Service.Repository;
 using LorveZo.Service.Core;
 using LorveZo.Service.Core.Entity;
-using LorveZo.Service.Core.SearchCondition;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Condto;
 using PagedList;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using LorveZo.Service.Core;
 using LorveZo.Service.Core.Entity;
-using LorveZo.Service.Core.SearchCondition;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Condto;
 using PagedList;

@@ -14,6 +14,7 @@ using LorveZo.Service.Core.CloudServiceDto;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Net;
+using LorveZo.WpfClient.Transport.ClientService;
 
 namespace LorveZo.Service.Business
 {

@@ -71,6 +71,7 @@ namespace LorveZo.Tool.CommonModel
         public CheckoutOrderModel()
         {
             GoodsInfo = new List<CheckoutOrderGoods>();
+            ConsumeList = new List<CheckoutConsumeItem>();
         }
         public string SeatCode {get;set;}
 
@@ -91,6 +92,10 @@ namespace LorveZo.Tool.CommonModel
         public bool IsTakeawayOrder { get; set; }
 
         public List<CheckoutOrderGoods> GoodsInfo { get; set; }
+        /// <summary>
+        /// 消费明细（每道菜一项，含赠送标记），供代金券的消费额检查
+        /// </summary>
+        public List<CheckoutConsumeItem> ConsumeList { get; set; }
     }
 
     /// <summary>
@@ -106,5 +111,14 @@ namespace LorveZo.Tool.CommonModel
         public string GoodsPrice { get; set; }
 
         public string GoodsUnit { get; set; }
+    }
+    /// <summary>
+    /// 一道菜的消费：IsGift 为 1 表示赠送
+    /// </summary>
+    public class CheckoutConsumeItem
+    {
+        public int IsGift { get; set; }
+        public decimal ItemPrice { get; set; }
+        public decimal ItemCount { get; set; }
     }
 }

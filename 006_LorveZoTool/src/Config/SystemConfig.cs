@@ -46,7 +46,7 @@ namespace LorveZo.Tool.Config
     }
 
     /// <summary>
-    /// Values are implicit, 0 to 14, so inserting a member shifts every later value.
+    /// Values are implicit, 0 to 21, so inserting a member shifts every later value.
     /// </summary>
     public enum CheckoutEnum
     {
@@ -65,7 +65,15 @@ namespace LorveZo.Tool.Config
         AllDay,
         // 结账来源：免单、未从结账界面进入
         Free,
-        NeverCheckout
+        NeverCheckout,
+        // 订单管理、快餐与挂账还款的结账来源（按名称传给结账界面）
+        Normal,
+        Kc,
+        外卖,
+        takeaway,
+        AccountPayment,
+        指定外卖,
+        指定挂账
     }
 
     /// <summary>

@@ -235,7 +235,8 @@ namespace MiviDor.Client
         Started = 1,
         Stoping = 2,
         Stoped = 3,
-        Error = 4
+        Error = 4,
+        Lost = 5
     }
 
 }

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using LorveZo.Tool.Printer;
 using LorveZo.Tool.Config;
 
 namespace MiviDor.Client

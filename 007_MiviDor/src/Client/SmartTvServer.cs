@@ -9,9 +9,6 @@ using System.Linq;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.MefTool;
-using LorveZo.Tool.MefTool.Common;
-using LorveZo.Tool.MefTool.DataTransportObject;
-using LorveZo.Tool.MefTool.DataTypeConverter;
 
 #endregion
 

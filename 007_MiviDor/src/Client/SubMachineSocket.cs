@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;
 using Newtonsoft.Json.Linq;
-using LorveZo.DataTransportObject.HttpData;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
@@ -160,7 +159,7 @@ namespace MiviDor.Client
             // Any text not matched above is forwarded unchanged to the web backend as the form
             // field json=... The reply is handled in MessageCallback.
             var paraJson = $"json={str}";
-            ClientService.HttpBaseHelper.Instance.GetRequestJObjectAsync(UrlPathInfo.Instance.SocketUrl, paraJson,
+            HttpBaseHelper.Instance.GetRequestJObjectAsync(UrlPathInfo.Instance.SocketUrl, paraJson,
                 MessageCallback);
             return HandleResult.Ok;
         }

@@ -317,7 +317,7 @@ namespace MiviDor.Client
                                         //座位点菜
                                         #region
                                         if (command != null)
-                                            command.Init(IndustryType.RestaurantOrHotel);
+                                            command.Init(IndustryType.Hall);
                                         SeatOrder(data);
                                         #endregion
                                         break;
@@ -325,7 +325,7 @@ namespace MiviDor.Client
                                         //获取消费记录
                                         #region
                                         if (command != null)
-                                            command.Init(IndustryType.RestaurantOrHotel);
+                                            command.Init(IndustryType.Hall);
                                         GetOrderGoods(data);
                                         #endregion
                                         break;
@@ -333,7 +333,7 @@ namespace MiviDor.Client
                                         //座位消费
                                         #region
                                         if (command != null)
-                                            command.Init(IndustryType.RestaurantOrHotel);
+                                            command.Init(IndustryType.Hall);
                                         OrderCheckout(data);
                                         #endregion
                                         break;
@@ -341,7 +341,7 @@ namespace MiviDor.Client
                                         //产品(业务)点菜
                                         #region
                                         if (command != null)
-                                            command.Init(IndustryType.SnackReOrStore);
+                                            command.Init(IndustryType.Snack);
                                         AddSnackOrder(data);
                                         #endregion
                                         break;
@@ -349,7 +349,7 @@ namespace MiviDor.Client
                                         //产品(业务)消费
                                         #region
                                         if (command != null)
-                                            command.Init(IndustryType.SnackReOrStore);
+                                            command.Init(IndustryType.Snack);
                                         OrderCheckout(data);
                                         #endregion
                                         break;
@@ -357,7 +357,7 @@ namespace MiviDor.Client
                                         {
                                             #region 余额锁定消费
                                             if (command != null)
-                                                command.Init(IndustryType.RestaurantOrHotel);
+                                                command.Init(IndustryType.Hall);
                                             SeatOrderCheck(data);
                                             #endregion
                                         }
@@ -375,7 +375,7 @@ namespace MiviDor.Client
                                             }
 
                                             if (command != null)
-                                                command.Init(IndustryType.RestaurantOrHotel);
+                                                command.Init(IndustryType.Hall);
                                             SeatOrderWithEarnest(data);
 
                                             if (ConfigManager.Instance.Config.IsAutoCleanDesk.Value)
@@ -585,7 +585,7 @@ namespace MiviDor.Client
             };
             string jsonStr1 = JsonConvert.SerializeObject(wxResponseData);
             SysLogsManager.Instance.AddLogs(string.Format("【 WXSocketClient 】申请 Param:{0}", wxResponseData.Method));
-            string data = HttpBaseHelper.Instance.GetHttpData(TokenApi, jsonStr1);
+            string data = HttpBaseHelper.Instance.GetHttpData(TokenApi, jsonStr1, "post");
             SysLogsManager.Instance.AddLogs(string.Format("【 WXSocketClient 】申请token:{0}", string.IsNullOrEmpty(data) ? "失败" : "成功"));
             //返回的数据解析成实体类
             TokenData jsonToData = JsonConvert.DeserializeObject<TokenData>(data);

@@ -209,7 +209,7 @@ namespace MiviDor.Client
                 //回执操作--关
                 case "relay":
                     //转发中继消息
-                    ClientService.HttpBaseHelper.Instance.WorkerManHttpRequestAsync(_relayManUrl, $"msg={jStr}",
+                    HttpBaseHelper.Instance.WorkerManHttpRequestAsync(_relayManUrl, $"msg={jStr}",
                         SendMsgToWorkerMan);
                     break;
             }
@@ -325,7 +325,7 @@ namespace MiviDor.Client
                 // A blocking HTTP call on the receive path. The login payload is sent verbatim,
                 // and the token is read only after sending, so a payload without a token is still
                 // sent, then logged as an exception.
-                var result = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(loginUrl, "", 0);
+                var result = HttpBaseHelper.Instance.GetRequestJObjectSync(loginUrl, "", 0);
                 var loginPara = result?.ToString();
                 var convertPara = loginPara + SEPARATOR;
                 var sendData = Encoding.UTF8.GetBytes(convertPara);

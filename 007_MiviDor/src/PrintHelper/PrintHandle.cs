@@ -69,7 +69,7 @@ namespace MiviDor.PrintHelper
             {
                 if (info == null)
                 {   
-                    TraceManager.SysLogsManager.Instance.AddLogs("PrintContent，打印内容为空！");
+                    SysLogsManager.Instance.AddLogs("PrintContent，打印内容为空！");
                     return;
                 }
                 try
@@ -97,7 +97,7 @@ namespace MiviDor.PrintHelper
                                 info.FailureMsg = "没有找到后台设置的打印机";
                                 info.IsDone = true;
                                 info.IsSuccess = false;
-                                Common.DataServiceHelper.InsertPrintTask(info);
+                                DataServiceHelper.InsertPrintTask(info);
                                 return;
                             }
                         }
@@ -113,10 +113,10 @@ namespace MiviDor.PrintHelper
                         info.FailureMsg = e1.Message;
                         info.IsDone = false;
                         info.IsSuccess = false;
-                        Common.DataServiceHelper.InsertPrintTask(info);
+                        DataServiceHelper.InsertPrintTask(info);
                     }
                     RefreshPrint();
-                    TraceManager.SysLogsManager.Instance.AddLogs(string.Format("PrintContent，打印异常！{0},{1}", e1.Message, e1.Source));
+                    SysLogsManager.Instance.AddLogs(string.Format("PrintContent，打印异常！{0},{1}", e1.Message, e1.Source));
                 }
             }
         }

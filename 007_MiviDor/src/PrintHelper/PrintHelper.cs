@@ -5,18 +5,16 @@ using System.Text;
 using System.Text.RegularExpressions;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Member;
-using LorveZo.DataTransportObject.ParamSetModels;
 using LorveZo.DataTransportObject.Print;
 using LorveZo.DataTransportObject.PredetermineModel;
-using LorveZo.Fleck;
 using LorveZo.SqlServiceHelper.Model;
+using Order = LorveZo.DataTransportObject.Print.Order;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.PrintHelper;
 using LorveZo.Tool.TraceManager;
 using LorveZo.DataTransportObject.OrderManagementModel;
-using LorveZo.SqlServiceHelper.Services.MeiTuan;
 using System.Reactive.Linq;
 using System.Diagnostics;
 using System.Data;
@@ -453,10 +451,10 @@ namespace MiviDor.PrintHelper
                     break;
 
                 // These actions print nothing through this entry point.
-                case PrintActionEnum.PreCheck:
+                case PrintActionEnum.Pre:
                     break;
 
-                case PrintActionEnum.Print:
+                case PrintActionEnum.Re_Print_Kitchen:
                     // Reprints and rush orders send every dish in the order to the kitchen, with
                     // no new-dish filter and no front slip.
                     KitchenPrint(order, order.Goods);
@@ -472,7 +470,7 @@ namespace MiviDor.PrintHelper
                 case PrintActionEnum.Jiao_Qi:
                     break;
 
-                case PrintActionEnum.QiCai:
+                case PrintActionEnum.Qi_Cai:
                     break;
 
                 case PrintActionEnum.CheckAgain:
@@ -497,7 +495,7 @@ namespace MiviDor.PrintHelper
             if (snack != null && snack.Serial > 0)
             {
                 serial = snack.Serial.ToString();
-                if (from == FromEnum.Weixin || from == FromEnum.Mobile)
+                if (from == FromEnum.weixin || from == FromEnum.mobile)
                 {
                     if (snack != null && snack.Serial > 0)
                     {
@@ -515,7 +513,7 @@ namespace MiviDor.PrintHelper
                         }
                     }
                 }
-                else if (from == FromEnum.WechatSmallProg)
+                else if (from == FromEnum.small_program)
                 {
                     if (snack != null && snack.Serial > 0)
                     {
@@ -1868,14 +1866,14 @@ namespace MiviDor.PrintHelper
                         int.TryParse(row["times"].ToString(), out printCount);
                     }
                     string printIp = string.Empty;
-                    PrintTypeEnum printType = PrintTypeEnum.Local;
+                    PrintTypeEnum printType = PrintTypeEnum.Front;
                     // Network printers are addressed by IP, and driver printers by name with a
                     // local print type. Any other type leaves the address empty.
                     switch (row["type"].ToString())
                     {
                         case "network":
                             printIp = row["ip"].ToString();
-                            printType = PrintTypeEnum.Network;
+                            printType = PrintTypeEnum.IP;
                             break;
                         case "drive":
                             printIp = row["name"].ToString();
@@ -2030,12 +2028,12 @@ namespace MiviDor.PrintHelper
                 case PrintActionEnum.Add: printAction = "add"; break;
                 case PrintActionEnum.Sub: printAction = "sub"; break;
                 case PrintActionEnum.Check: printAction = "check"; break;
-                case PrintActionEnum.PreCheck: printAction = "pre"; break;
-                case PrintActionEnum.Print: printAction = "re_print_kitchen"; break;
+                case PrintActionEnum.Pre: printAction = "pre"; break;
+                case PrintActionEnum.Re_Print_Kitchen: printAction = "re_print_kitchen"; break;
                 case PrintActionEnum.Hurry_Dishes: printAction = "hurry_dishes"; break;
                 case PrintActionEnum.Jiao_Qi: printAction = "jiao_qi"; break;
                 case PrintActionEnum.Ji_Qi: printAction = "ji_qi"; break;
-                case PrintActionEnum.QiCai: printAction = "qi_cai"; break;
+                case PrintActionEnum.Qi_Cai: printAction = "qi_cai"; break;
                 // PrintList and SettleAccounts, like any unlisted action, give an empty action
                 // string.
                 case PrintActionEnum.PrintList: break;
@@ -2074,13 +2072,13 @@ namespace MiviDor.PrintHelper
                         {
                             switch (order.From)
                             {
-                                case FromEnum.Meituan:
+                                case FromEnum.meituan:
                                     title = "美团 #" + order.TakeawayInfo.ThirdpartSerial;
                                     break;
-                                case FromEnum.Eleme:
+                                case FromEnum.ele:
                                     title = "饿了么 #" + order.TakeawayInfo.ThirdpartSerial;
                                     break;
-                                case FromEnum.Baidu:
+                                case FromEnum.baidu:
                                     title = "百度 #" + order.TakeawayInfo.ThirdpartSerial;
                                     break;
                                 default:
@@ -2130,9 +2128,9 @@ namespace MiviDor.PrintHelper
                     break;
                 case PrintActionEnum.Check:
                     break;
-                case PrintActionEnum.PreCheck:
+                case PrintActionEnum.Pre:
                     break;
-                case PrintActionEnum.Print:
+                case PrintActionEnum.Re_Print_Kitchen:
                     break;
                 case PrintActionEnum.Hurry_Dishes:
                     title = "催菜";
@@ -2143,7 +2141,7 @@ namespace MiviDor.PrintHelper
                 case PrintActionEnum.Ji_Qi:
                     title = "叫起";
                     break;
-                case PrintActionEnum.QiCai:
+                case PrintActionEnum.Qi_Cai:
                     title = "起菜";
                     break;
                 case PrintActionEnum.PrintList:
@@ -2170,43 +2168,43 @@ namespace MiviDor.PrintHelper
                 case FromEnum.Waiter://亲情服务
                     orderform = "好小二";
                     break;
-                case FromEnum.DianCaiBao:
+                case FromEnum.dcb:
                     orderform = "点菜宝";
                     break;
-                case FromEnum.Pad:
+                case FromEnum.pad:
                     orderform = "pad";
                     break;
-                case FromEnum.Pos:
+                case FromEnum.pc:
                     orderform = "收银机";
                     break;
-                case FromEnum.Mobile:
+                case FromEnum.mobile:
                     orderform = "手机";
                     break;
-                case FromEnum.WebSite:
+                case FromEnum.web:
                     orderform = "网站";
                     break;
-                case FromEnum.Weixin:
+                case FromEnum.weixin:
                     orderform = "微信";
                     break;
                 case FromEnum.AllInOne:
                     orderform = "一体机";
                     break;
-                case FromEnum.AliPay:
+                case FromEnum.ali:
                     orderform = "支付宝";
                     break;
-                case FromEnum.Eleme:
+                case FromEnum.ele:
                     orderform = "饿了么";
                     break;
-                case FromEnum.Meituan:
+                case FromEnum.meituan:
                     orderform = "美团";
                     break;
-                case FromEnum.Baidu:
+                case FromEnum.baidu:
                     orderform = "百度";
                     break;
                 case FromEnum.ScanDish:
                     orderform = "扫码点餐";
                     break;
-                case FromEnum.WechatSmallProg:
+                case FromEnum.small_program:
                     orderform = "微信小程序";
                     break;
             }
@@ -2753,7 +2751,7 @@ namespace MiviDor.PrintHelper
         /// <param name="totalPrice"></param>
         /// <param name="totalCount"></param>
         /// <returns></returns>
-        private static string MakePrintGoodContent(List<OrderGoods> allGoods, string template, bool isRemark, bool isSubTotal, bool isPackage, bool isPrintDel, out decimal totalPrice, out int totalCount, PrintTypeEnum printType = PrintTypeEnum.Local)
+        private static string MakePrintGoodContent(List<OrderGoods> allGoods, string template, bool isRemark, bool isSubTotal, bool isPackage, bool isPrintDel, out decimal totalPrice, out int totalCount, PrintTypeEnum printType = PrintTypeEnum.Front)
         {
             // Both totals start at zero, so when the template has no dish line they come back as
             // zero.
@@ -2775,7 +2773,7 @@ namespace MiviDor.PrintHelper
             if (!string.IsNullOrEmpty(goodContentTemplate))
             {
 
-                if (printType == PrintTypeEnum.Network)
+                if (printType == PrintTypeEnum.IP)
                 {
                     // Network printers get no "/" between number and unit, so "2/份" prints as
                     // "2份".
@@ -2809,7 +2807,7 @@ namespace MiviDor.PrintHelper
                     }
                     // Network printers always print notes at size 15, to match the enlarged dish
                     // line.
-                    if (printType == PrintTypeEnum.Network)
+                    if (printType == PrintTypeEnum.IP)
                     {
                         size = 15;
                     }

@@ -8,7 +8,6 @@ using System.Net.Sockets;
 using System.Text;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Print;
-using LorveZo.DataTransportObject.PrintModel;
 using LorveZo.SqlServiceHelper;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.Common;

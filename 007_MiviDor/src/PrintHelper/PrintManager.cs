@@ -3,7 +3,6 @@ using System.Diagnostics;
 using LorveZo.DataTransportObject.Print;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.TraceManager;
-using LorveZo.Tool.User;
 
 namespace MiviDor.PrintHelper
 {

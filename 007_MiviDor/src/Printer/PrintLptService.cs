@@ -248,7 +248,7 @@ namespace MiviDor.Printer
             }
             catch (Exception ex)
             {
-                SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message, isWriteFile: false);
+                SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message, false);
             }
         }
 
@@ -308,7 +308,7 @@ namespace MiviDor.Printer
             }
             catch (Exception ex)
             {
-                SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message, isWriteFile: false);
+                SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message, false);
             }
 
             return printText;
@@ -374,7 +374,7 @@ namespace MiviDor.Printer
             }
             catch (Exception ex)
             {
-                SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message, isWriteFile: false);
+                SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message, false);
             }
 
             return printText;

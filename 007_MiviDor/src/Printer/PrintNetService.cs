@@ -14,7 +14,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
-using LorveZo.Tool.Tools;
 
 namespace MiviDor.Printer
 {

@@ -1,6 +1,5 @@
 using System;
 using LorveZo.Tool.JsonConvertTool;
-using MiviDor.Util;
 
 namespace MiviDor.SystemMessage
 {

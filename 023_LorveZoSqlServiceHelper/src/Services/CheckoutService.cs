@@ -221,6 +221,10 @@ namespace LorveZo.SqlServiceHelper.Services
                         };
 
                         orderModel.GoodsInfo.Add(goodsitemModel);
+                        decimal itemPrice, itemCount;
+                        decimal.TryParse(goodsitem.Price, out itemPrice);
+                        decimal.TryParse(goodsitem.Number, out itemCount);
+                        orderModel.ConsumeList.Add(new CheckoutConsumeItem { IsGift = goodsitem.IsGive ? 1 : 0, ItemPrice = itemPrice, ItemCount = itemCount });
                         // Components are listed under their dish with an indent and no price.
                         var newgoodsComs = from com in goodsitem.Component
                                            select new CheckoutOrderGoods()

@@ -120,7 +120,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             LorveZo.Tool.TraceManager.SysLogsManager.Instance.AddLogs(string.Format("签名原始数据：{0}", unSignData));
             GetInvoiceQrcodeStatus status = 0;
             string error = "";
-            var invoiceInfo = InvoiceService.GetInvoiceQrcode(reqBackInfo, ref status, ref error);
+            var invoiceInfo = InvoiceService.GetInvoiceQrcode(reqBackInfo, out status, out error);
             // Status 1 is the only success; any other status or a null result keeps the popup open
             // and shows the error text if one came back.
             if (invoiceInfo != null && status == (GetInvoiceQrcodeStatus)1)

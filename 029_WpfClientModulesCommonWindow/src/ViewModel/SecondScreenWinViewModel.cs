@@ -19,6 +19,7 @@ using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.TraceManager;
 using LorveZo.WpfClient.Transport;
+using ClientService = LorveZo.WpfClient.Transport.ClientService;
 using MiviDor.Printer;
 
 

@@ -7,7 +7,6 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
     using LorveZo.Tool.DataTool;
     using LorveZo.WpfClient.Transport.ClientService;
 
-    using LorveZo.WpfClient.Business.RequestDataModel;
 
     using DtoMapDtoModel;
 

@@ -18,7 +18,6 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
     using LorveZo.Tool.MefTool;
 
     using LorveZo.WpfClient.Transport.ClientService;
-    using LorveZo.WpfClient.Business.RequestDataModel;
 
     /// <summary>
     /// Pop-up where the cashier confirms weighed dishes. Each weight is stored locally first, then
@@ -105,7 +104,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                     }
                     catch (Exception ex)
                     {
-                        TraceManager.SysLogsManager.Instance.AddLogs(ex.Message);
+                        LorveZo.Tool.TraceManager.SysLogsManager.Instance.AddLogs(ex.Message);
                     }
                     // Takeaway: each item is sent as a "WEIGHT" change with number 1 and zero
                     // price fields, and no staff id. On failure the message also shows the URL,

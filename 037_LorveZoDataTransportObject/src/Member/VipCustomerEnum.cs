@@ -63,7 +63,9 @@ namespace LorveZo.DataTransportObject.Member
         //未知未效
         Unknown = 0,
         PushOk = 1,
-        PushFailed = 2
+        PushFailed = 2,
+        //网络异常（尚未得到服务器的答复）
+        networkError = 3
     }
 
     public enum PushTaskStatuses

@@ -61,8 +61,18 @@ namespace LorveZo.DataTransportObject.Print
         /// 微信公众号小程序
         /// </summary>
         small_program,
-        // 打印来源未匹配时的默认值
-        自助点单
+        /// <summary>
+        /// 好小二（亲情服务）
+        /// </summary>
+        Waiter,
+        /// <summary>
+        /// 一体机
+        /// </summary>
+        AllInOne,
+        /// <summary>
+        /// 扫码点餐
+        /// </summary>
+        ScanDish
     }
     /************************************************************************** 
      *
@@ -165,6 +175,9 @@ namespace LorveZo.DataTransportObject.Print
         Re_Check,//复审
         Detailed,//总结账
         Debt,//挂账
+        CheckAgain,//重打结账单
+        PrintList,//打印清单
+        SettleAccounts,//挂账还款单
     }
     /// <summary>
     /// 打印机类型

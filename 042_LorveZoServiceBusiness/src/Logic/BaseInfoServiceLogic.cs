@@ -4,7 +4,6 @@ using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.BaseDto;
 using LorveZo.Service.Core.Condto;
 using LorveZo.Service.Core.Helpers;
-using LorveZo.Service.Core.Exceptions;
 using PagedList;
 using System;
 using System.Linq;
@@ -12,7 +11,7 @@ using System.Collections.Generic;
 using LorveZo.Service.Core.CloudServiceDto;
 using LorveZo.Service.Repository;
 using System.Data.Entity;
-using LorveZo.Service.Business.TableCache;
+using LorveZo.WpfClient.Transport.ClientService;
 
 namespace LorveZo.Service.Business.Logic
 {

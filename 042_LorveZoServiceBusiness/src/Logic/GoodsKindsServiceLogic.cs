@@ -4,7 +4,6 @@ using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.BaseDto;
 using LorveZo.Service.Core.Condto;
 using LorveZo.Service.Core.Helpers;
-using LorveZo.Service.Core.Exceptions;
 using LorveZo.Service.Repository;
 using PagedList;
 using System.Data.Entity;

@@ -4,18 +4,15 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using LorveZo.Service.Repository;
-using LorveZo.Service.Repository.EntityFramework;
 
 using MiviDor.PrintHelper;
 using LorveZo.DataTransportObject.FastFood;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.Service.Business.Assembler;
 using LorveZo.Service.Core.Dto;
 
 using LorveZo.DataTransportObject.Print;
 using System.Data.SqlClient;
 using System.Configuration;
-using LorveZo.Service.Business.Helper;
 using System.Diagnostics;
 using LorveZo.Tool.TraceManager;
 using LorveZo.Tool.Common;
@@ -55,7 +52,7 @@ namespace LorveZo.Service.Business.Logic
         //获取快餐指定订单信息
         public RespondGetHistoryGoodDTO GetKcOrderGoodInfoByOrderId(int orderId, bool includeDelete = false)
         {
-            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helper.EnumSqlName.defaultConnectDB))
+            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helpers.EnumSqlName.defaultConnectDB))
             {
                 var orderService = ServiceHelper<OrderService>.GetService(dbContext);
 
@@ -74,7 +71,7 @@ namespace LorveZo.Service.Business.Logic
 
         public LorveZo.DataTransportObject.FastFood.KCOrderInfo GetKCOrderInfo(int orderId)
         {
-            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helper.EnumSqlName.defaultConnectDB))
+            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helpers.EnumSqlName.defaultConnectDB))
             {
                 var orderService = ServiceHelper<OrderService>.GetService(dbContext);
 
@@ -100,7 +97,7 @@ namespace LorveZo.Service.Business.Logic
                 baseDto.Message = "订单或菜品不能为空！";
                 return baseDto;
             }
-            var listPrintOrder = new List<Order>();
+            var listPrintOrder = new List<DataTransportObject.Print.Order>();
             // OrderId arrives as a string; int.Parse throws on a non-numeric or empty id, and that
             // happens before any database work starts.
             int orderId = int.Parse(order.OrderId);
@@ -125,7 +122,7 @@ namespace LorveZo.Service.Business.Logic
 
             #endregion
 
-            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helper.EnumSqlName.defaultConnectDB))
+            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helpers.EnumSqlName.defaultConnectDB))
             {
                 var orderGoodsService = ServiceHelper<OrderGoodsService>.GetService(dbContext);
                 // Lazy loading and proxies are off, so the services work on plain entities.
@@ -158,10 +155,10 @@ namespace LorveZo.Service.Business.Logic
                                             // both SUB and ADD is synced only once.
                                             goodsArray = goodsArray.Union(respOrderSubGoods.Result).ToList();
                                         }
-                                        // Sets the print direction for the kitchen ticket. Undo
-                                        // marks removed dishes and Do marks added ones.
-                                        order.Action = PrintActionEnum.Undo;
-                                        order.OrderType = OrderTypeEnum.Eatin;
+                                        // Sets the print direction for the kitchen ticket. Sub
+                                        // marks removed dishes and Add marks added ones.
+                                        order.Action = PrintActionEnum.Sub;
+                                        order.OrderType = OrderTypeEnum.Snack;
                                         order.Goods = itemAction.Value;
                                         listPrintOrder.Add(order);
                                     }
@@ -176,8 +173,8 @@ namespace LorveZo.Service.Business.Logic
                                         {
                                             goodsArray = goodsArray.Union(respOrderAddGoods.Result).ToList();
                                         }
-                                        order.Action = PrintActionEnum.Do;
-                                        order.OrderType = OrderTypeEnum.Eatin;
+                                        order.Action = PrintActionEnum.Add;
+                                        order.OrderType = OrderTypeEnum.Snack;
                                         order.Goods = itemAction.Value;
                                         listPrintOrder.Add(order);
                                     }
@@ -290,7 +287,7 @@ namespace LorveZo.Service.Business.Logic
                     {
                         Key = string.Format("change_order_goods_{0}",order.OrderId),
                         Content = LorveZo.Tool.JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(order.Goods),
-                        Created = DateTime.Now.ConvertDateTimeInt()
+                        Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now)
                     },true);
                 });
             }
@@ -307,12 +304,12 @@ namespace LorveZo.Service.Business.Logic
                 baseDto.Message = "订单或菜品不能为空！";
                 return baseDto;
             }
-            var listPrintOrder = new List<Order>();
+            var listPrintOrder = new List<DataTransportObject.Print.Order>();
             // int.Parse throws here, before the transaction starts, when OrderId is not numeric.
             int orderId = int.Parse(order.OrderId);
             var goodsArray = new List<int>();
 
-            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helper.EnumSqlName.defaultConnectDB))
+            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helpers.EnumSqlName.defaultConnectDB))
             {
                 // The transaction is begun without a using block. It is ended only by the Commit
                 // or Rollback calls below.
@@ -344,7 +341,7 @@ namespace LorveZo.Service.Business.Logic
                                     // Unlike KcChangeOrderGoods, this method keeps the request's
                                     // OrderType, which decides below whether the takeaway fees
                                     // apply and whether print times are updated.
-                                    order.Action = PrintActionEnum.Undo;
+                                    order.Action = PrintActionEnum.Sub;
                                     order.Goods = item.ToList();
                                     listPrintOrder.Add(order);
                                 }
@@ -357,7 +354,7 @@ namespace LorveZo.Service.Business.Logic
                                     {
                                         goodsArray.AddRange(respOrderAddGoods.Result);
                                     }
-                                    order.Action = PrintActionEnum.Do;
+                                    order.Action = PrintActionEnum.Add;
                                     order.Goods = item.ToList();
                                     listPrintOrder.Add(order);
                                 }
@@ -455,7 +452,7 @@ namespace LorveZo.Service.Business.Logic
                     {
                         // The task opens its own context because the request's context is already
                         // disposed when the task runs.
-                        using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helper.EnumSqlName.defaultConnectDB))
+                        using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helpers.EnumSqlName.defaultConnectDB))
                         {
                             var orderGoodsService = ServiceHelper<OrderGoodsService>.GetService(dbContext);
                             foreach (var item in listPrintOrder)
@@ -463,8 +460,8 @@ namespace LorveZo.Service.Business.Logic
                                         PrintManager.Instance.OrderPrint(item);
 
                                         //最好是等打印完成再更新最后打印tiem，这里不再取返回值，降低耦合
-                                        if (item.OrderType == OrderTypeEnum.Eatin ||
-                                            item.OrderType == OrderTypeEnum.Takeout)
+                                        if (item.OrderType == OrderTypeEnum.Snack ||
+                                            item.OrderType == OrderTypeEnum.Takeaway)
                                         {
                                             orderGoodsService.UpdatePrintKitchen(item.Goods);
                                         }
@@ -477,7 +474,7 @@ namespace LorveZo.Service.Business.Logic
                     {
                         Key = string.Format("change_order_goods_{0}", order.OrderId),
                         Content = LorveZo.Tool.JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(order.Goods),
-                        Created = DateTime.Now.ConvertDateTimeInt()
+                        Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now)
                     },true);
                 });
             }
@@ -492,7 +489,7 @@ namespace LorveZo.Service.Business.Logic
         /// <returns></returns>
         public BaseDto<CheckoutInitOrder> KcGetCheckoutOrderInfo(int orderId)
         {
-            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helper.EnumSqlName.defaultConnectDB))
+            using (var dbContext = DbContextFactory.Instance.CreateContext(LorveZo.Service.Core.Helpers.EnumSqlName.defaultConnectDB))
             {
                 var orderService = ServiceHelper<OrderService>.GetService(dbContext);
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LorveZo.Service.Core.Dto;
-using LorveZo.Service.Repository.Dapper;
 
 namespace LorveZo.Service.Business.Logic
 {

@@ -15,6 +15,7 @@ using LorveZo.Service.Core.BaseDto;
 using LorveZo.Service.Core.CloudServiceDto;
 using LorveZo.Service.Core.Condto;
 using LorveZo.SqlServiceHelper.Model;
+using LorveZo.WpfClient.Transport.ClientService;
 
 namespace LorveZo.Service.Business.Logic
 {
@@ -856,7 +857,7 @@ namespace LorveZo.Service.Business.Logic
                     MemberEntity memberEntity = ServiceFactory.Intance.MemberServiceObj.Repository.Query(q => q.Id == memberLossCondDto.Param.MemberId).AsNoTracking().FirstOrDefault();
                     if (memberEntity != null)
                     {
-                        if (memberLossCondDto.Param.Act == MemberStatusType.lost.ToString())
+                        if (memberLossCondDto.Param.Act == MemberStatusType.loss.ToString())
                         {
                             memberEntity.Active = -1;
                         }

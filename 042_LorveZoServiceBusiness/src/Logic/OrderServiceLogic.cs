@@ -98,9 +98,9 @@ namespace LorveZo.Service.Business.Logic
                 {
                     case IndustryType.Hall:
                         return service.HallGetCheckoutOrderInfo(orderId, seatId);
-                    case IndustryType.TakeAway:
+                    case IndustryType.Takeout:
                         return service.TakeawayGetCheckoutOrderInfo(orderId);
-                    case IndustryType.Code:
+                    case IndustryType.Snack:
                         return service.KcGetCheckoutOrderInfo(orderId);
                     // Any other IndustryType falls through and the method returns null rather than
                     // a failed BaseDto, so callers must check for null.

@@ -11,6 +11,7 @@ using LorveZo.Service.Core.Enums;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.Service.Repository;
 using LorveZo.SqlServiceHelper.Model;
+using LorveZo.WpfClient.Transport.ClientService;
 
 namespace LorveZo.Service.Business.Logic
 {
@@ -53,7 +54,7 @@ namespace LorveZo.Service.Business.Logic
                         {
                             Member_id = member.Id,
                             Staff_id = rechargeCond.Param.StaffId,
-                            Pay_type = LorveZo.Service.Core.Enums.PayType.Cash.ToString(),
+                            Pay_type = LorveZo.Service.Core.Enums.PayType.cash.ToString(),
                             Is_done = (int)MemberRechargeIsDone.CashRechargePrintNo,
                             Custom_id = 0,
                             Value = (decimal)rechargeCond.Param.Value,

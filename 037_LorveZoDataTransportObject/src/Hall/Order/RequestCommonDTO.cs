@@ -8,6 +8,6 @@ namespace LorveZo.DataTransportObject.Hall.Order
         /// <summary>
         /// 通用数据
         /// </summary>
-        public object Data { get; set; }
+        public dynamic Data { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace LorveZo.DataTransportObject.Hall.Order
         /// <summary>
         /// 数据区1
         /// </summary>
-        public object Data { get; set; }
+        public dynamic Data { get; set; }
 
         /// <summary>
         /// 数据区2

@@ -25,5 +25,17 @@ namespace LorveZo.SqlServiceHelper.Services
         云餐厅 = 217,
         交班 = 218,
         临时改价 = 219,
+        /***********************各模块校验权限时用的分组******************************/
+        ConstomObject,
+        赠送商品,
+        ChangeFoodPrice,
+        点菜权限,
+        Dish,
+        FOOD,
+        KaiXiaoFanYe,
+        OperationCenter,
+        OrderPrivilege,
+        POS收银,
+        Bill,
     }
 }
