@@ -19,7 +19,7 @@ namespace ElemeLib
         public static string consumer_key;
         public static string consumer_secret;
         public static string timestamp;
-        public const string BASE_URL = "http://v2.openapi.ele.me/";
+        public static string BASE_URL = "http://v2.openapi.ele.me/";
         public const string ImageFolderName = "FoodImages";
         public static bool isRestaurantIdBinded = false;
         /// <summary>

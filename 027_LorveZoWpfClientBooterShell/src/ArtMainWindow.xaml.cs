@@ -8,7 +8,6 @@ using BackStageProcess.BackStageService;
 using Microsoft.Practices.Prism.Events;
 using Newtonsoft.Json.Linq;
 using SenDetector;
-using QUADETRA.Modules.HallModule.Interface;
 using LorveZo.Tool;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using BackStageProcess;
+using BackStageService = BackStageProcess.BackStageService;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.SysInfoTool;
 using LorveZo.Tool.TraceManager;

@@ -30,6 +30,7 @@ using LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.ScanQrcodeModels;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.WpfClient.UI.CustomCotrols;
 using MiviDor.Printer;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
 {
@@ -156,7 +157,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
             {
                 if (MySqlHelper.IsConnectionWithSocket(ConfigManager.Instance.Config.Server.Address, 6307, 1 * 10 * 1000))
                 {
-                    Status = StatusTypeEnum.Success;
+                    Status = StatusTypeEnum.Connected;
                     ServerText = $"服务器连接正常{Environment.NewLine}{(ConfigManager.Instance.Config.Server.Address.Equals("localhost") ? "本机" : ConfigManager.Instance.Config.Server.Address)}";
                 }
                 else
@@ -538,7 +539,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
                         result1 =
                             HttpBaseHelper.Instance.GetRequestJObjectSync(
                                 UrlPathInfo.Instance.OtherCheckMysql, "", 0);
-                        if (!SingleJsonConvertHelper.Instance.CheckJsonResult(result1, ref strRes))
+                        if (!SingleJsonConvertHelper.Instance.CheckJsonResult(result1, out strRes))
                         {
                             IsShowWaiting = false;
                             ShowMsgBox("请检查，主机上系统是否在运行？");

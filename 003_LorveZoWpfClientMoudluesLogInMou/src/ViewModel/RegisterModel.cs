@@ -111,7 +111,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
         /// <returns>省列表</returns>
         public ProvinceModel GetProvinces()
         {
-            string apiUrl = UrlPath.UrlPathInfo.Instance.UrlBasePath + "PCD/getProvince";
+            string apiUrl = UrlPathInfo.Instance.UrlBasePath + "PCD/getProvince";
             JObject result = HttpBaseHelper.Instance.GetRequestJObjectSync(apiUrl, "", 0);
             ProvinceModel models = SingleJsonConvertHelper.Instance.ConvertToJson<ProvinceModel>(result.ToString());
             return models;
@@ -125,7 +125,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
         public CityModel GetCities(int? provinceId)
         {
             string requestBody = "province_id=" + provinceId;
-            string apiUrl = UrlPath.UrlPathInfo.Instance.UrlBasePath + "PCD/getCity";
+            string apiUrl = UrlPathInfo.Instance.UrlBasePath + "PCD/getCity";
             JObject result = HttpBaseHelper.Instance.GetRequestJObjectSync(apiUrl, requestBody, 0);
             CityModel resultModel = SingleJsonConvertHelper.Instance.ConvertToJson<CityModel>(result.ToString());
             return resultModel;
@@ -139,7 +139,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
         public DistrictModel GetDistricts(int? cityId)
         {
             string requestBody = "city_id=" + cityId;
-            string apiUrl = UrlPath.UrlPathInfo.Instance.UrlBasePath + "PCD/getDistrict";
+            string apiUrl = UrlPathInfo.Instance.UrlBasePath + "PCD/getDistrict";
             JObject result = HttpBaseHelper.Instance.GetRequestJObjectSync(apiUrl, requestBody, 0);
             DistrictModel resultModel = SingleJsonConvertHelper.Instance.ConvertToJson<DistrictModel>(result.ToString());
             return resultModel;

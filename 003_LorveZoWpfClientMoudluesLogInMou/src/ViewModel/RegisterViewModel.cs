@@ -8,7 +8,6 @@ using Microsoft.Practices.Prism.Events;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BackStageProcess;
-using LorveZo.DataTransportObject.ResultObject;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool;
 using LorveZo.Tool.Common;
@@ -213,7 +212,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
             RegisterModel outputResult = null;
             string messageString = null;
 
-            if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult<RegisterModel>(result, ref outputResult, ref messageString))
+            if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult<RegisterModel>(result, out outputResult, out messageString))
             {
                 this.messageBoxService.ShowWin("账号注册成功", "消息提示");
                 CancelRegisterAction();

@@ -110,7 +110,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
             set
             {
                 _SelectServerIp = value;
-                if (_SelectServerIp != null && _SelectServerIp.IPType == IpTypeEnum.IsDiyip)
+                if (_SelectServerIp != null && _SelectServerIp.IPType == IpTypeEnum.Custom)
                 {
                     IsAddressVisible = Visibility.Visible;
                 }
@@ -172,13 +172,13 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
 
             var ip = SelectServerIp.IP;
 
-            if (SelectServerIp.IPType == IpTypeEnum.IsDiyip)
+            if (SelectServerIp.IPType == IpTypeEnum.Custom)
             {
                 ip = ServerAddress;
             }
 
             string currentIP = ConfigManager.Instance.Config.Server.Address;
-            if (SelectServerIp.IPType == IpTypeEnum.IsLoacl)
+            if (SelectServerIp.IPType == IpTypeEnum.Localhost)
             {
                 ConfigManager.Instance.Config.Server.Address = @"localhost";
                 SystemValue.IsMainHost = true;
@@ -244,7 +244,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
 
             var ip = SelectServerIp.IP;
 
-            if (SelectServerIp.IPType == IpTypeEnum.IsDiyip)
+            if (SelectServerIp.IPType == IpTypeEnum.Custom)
             {
                 if (string.IsNullOrEmpty(ServerAddress))
                 {
@@ -280,8 +280,8 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
         private void GetServerList()
         {
             var list = ReceiveProbe.GetAddressList();
-            list.Insert(0, new IpServerAddress { IP = SysInfo.GetIPAddressV4(), IPType = IpTypeEnum.IsLoacl });
-            list.Add(new IpServerAddress { IP = "手动输入", IPType = IpTypeEnum.IsDiyip });
+            list.Insert(0, new IpServerAddress { IP = SysInfo.GetIPAddressV4(), IPType = IpTypeEnum.Localhost });
+            list.Add(new IpServerAddress { IP = "手动输入", IPType = IpTypeEnum.Custom });
             _ServerList = list;
         }
     }

@@ -81,6 +81,16 @@ namespace LorveZo.Tool.MefTool
     public class RefreshMeituanOrderList : CompositePresentationEvent<bool> { }
     public class RefreshBaiduOrderList : CompositePresentationEvent<bool> { }
 
+    /// <summary>
+    /// 传递美团（商家外卖）推送消息，负载为 XmppPushMessage
+    /// </summary>
+    public class PassMeidaMsgEvent : CompositePresentationEvent<object> { }
+
+    /// <summary>
+    /// 处理服务端下发的美团（商家外卖）任务，负载为任务ID
+    /// </summary>
+    public class DealMeidaTaskidEvent : CompositePresentationEvent<string> { }
+
     public class FengNiaoRefreshOrderList : CompositePresentationEvent<bool> { }
 
     /// <summary>

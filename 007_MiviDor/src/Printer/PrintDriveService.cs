@@ -71,6 +71,12 @@ namespace MiviDor.Printer
         /// 两列之间的百分比
         /// </summary>
         double[] intWidthBl;
+
+        private static readonly Lazy<PrintDriveService> LazyInstance = new Lazy<PrintDriveService>(() => new PrintDriveService());
+        /// <summary>
+        /// 共用的驱动打印服务（不带打印任务ID）
+        /// </summary>
+        public static PrintDriveService Instance { get { return LazyInstance.Value; } }
         #region 初始化配置信息
         /// <summary>
         /// 初始化配置信息

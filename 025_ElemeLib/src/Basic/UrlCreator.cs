@@ -23,13 +23,13 @@ namespace ElemeLib.Basic
             //第二步 合并用户参数并编码A
             string stringA = ElemeHelper.GetStringA(allParamsDic, userParamsDic);
             //第三步 拼接 并编码 得到B
-            string stringB = ElemeHelper.GetStringB("http://v2.openapi.ele.me/", apiStr, stringA, ElemeConfigHelper.consumer_secret);
+            string stringB = ElemeHelper.GetStringB(ElemeConfigHelper.BASE_URL, apiStr, stringA, ElemeConfigHelper.consumer_secret);
             //第四步 字符串C
             string stringC = ElemeHelper.GetStringC(stringB);
             //第五步 C的MD5值 
             string sigature = ElemeHelper.CalcSignature(stringC);
             //第六步 生成最终url
-            string finalUrl = ElemeHelper.GetFinalUrl("http://v2.openapi.ele.me/", apiStr, allParamsDic, sigature);
+            string finalUrl = ElemeHelper.GetFinalUrl(ElemeConfigHelper.BASE_URL, apiStr, allParamsDic, sigature);
             // The body is built from the user parameters alone, without consumer_key and
             // timestamp, for use as the POST or PUT body.
             requestBody = ElemeHelper.GetStringA(new Dictionary<string, string>(), userParamsDic);
@@ -63,13 +63,13 @@ namespace ElemeLib.Basic
             userParamsDic.Clear();
             string stringA = ElemeHelper.GetStringA(allParamsDic, userParamsDic);
             //第三步 拼接 并编码 得到B
-            string stringB = ElemeHelper.GetStringB("http://v2.openapi.ele.me/", apiStr, stringA, ElemeConfigHelper.consumer_secret);
+            string stringB = ElemeHelper.GetStringB(ElemeConfigHelper.BASE_URL, apiStr, stringA, ElemeConfigHelper.consumer_secret);
             //第四步 字符串C
             string stringC = ElemeHelper.GetStringC(stringB);
             //第五步 C的MD5值 
             string sigature = ElemeHelper.CalcSignature(stringC);
             //第六步 生成最终url
-            string finalUrl = ElemeHelper.GetFinalUrl("http://v2.openapi.ele.me/", apiStr, allParamsDic, sigature);
+            string finalUrl = ElemeHelper.GetFinalUrl(ElemeConfigHelper.BASE_URL, apiStr, allParamsDic, sigature);
             // Because userParamsDic was cleared above, this body contains no user parameters.
             requestBody = ElemeHelper.GetStringA(new Dictionary<string, string>(), userParamsDic);
             return finalUrl;

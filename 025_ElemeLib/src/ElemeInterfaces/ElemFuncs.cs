@@ -7,6 +7,7 @@ using ElemeLib.Basic;
 using ElemeLib.Models;
 using ElemeLib.Models.Enums;
 using ElemeLib.Models.RspModels;
+using OrderDetail = ElemeLib.Models.OrderDetail;
 using Newtonsoft.Json;
 using LorveZo.Tool.TraceManager;
 

@@ -15,6 +15,7 @@ using ElemeLib.Models.Enums;
 using System.IO;
 using Newtonsoft.Json;
 using ElemeLib.Models.RspModels;
+using OrderDetail = ElemeLib.Models.OrderDetail;
 using LorveZo.DataTransportObject.Hall.TakeAway;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.WpfClient.Transport.ClientService;
@@ -24,10 +25,8 @@ using ElemeLib.Tools.JsonConvertTool;
 using LorveZo.DataTransportObject.UrlPath;
 using Microsoft.Practices.Prism.Events;
 using LorveZo.DataTransportObject.OrderManagementModel;
-using LorveZo.WpfClient.Transport.DataAccess;
 using Newtonsoft.Json.Linq;
 using System.Collections;
-using LorveZo.RSAAndMD5.MD5;
 using LorveZo.Tool;
 using MiviDor.Speech;
 using System.Runtime.Serialization.Json;
@@ -761,7 +760,7 @@ namespace ElemeLib.Init
                         ContactPhone = eleOrder.Phone_list.Length > 0 ? eleOrder.Phone_list[0] : "",
                         Mark = eleOrder.Description + invoiceBuilder.ToString(),
                         OnTime = eleOrder.Deliver_time.HasValue ? eleOrder.Deliver_time.Value.ToString("yyyy-MM-dd HH:mm:ss") : "",
-                        OrderStatus = SystemValue.IsTakeAwayNeedCheck ? "0" : "2",
+                        OrderStatus = (SystemValue.TakeawayNeedCheck ?? true) ? "0" : "2",
                         CancelReason = "",
                         ComeFrom = "eleme",
                         From = "eleme",
@@ -776,7 +775,7 @@ namespace ElemeLib.Init
                     // _mRespondOrderVM.
                     _mRespondOrderVM = ExcuteExtenssion.Excute<RequestTakeAwayInfoDTO, RespondTakeAwayInfoDTO, RespondTakeAwayInfoDTOViewModel>(
                         _mRequestOrder, _mRequestOrder,
-                        _mRespondOrder, UrlPathInfo.Instance.ScreenTakeawayOnSaveOrderGoodsClick, ref isSucceed, ref mErrMsg);
+                        _mRespondOrder, UrlPathInfo.Instance.ScreenTakeawayOnSaveOrderGoodsClick, out isSucceed, out mErrMsg);
 
                     if (isSucceed)
                     {
@@ -785,7 +784,7 @@ namespace ElemeLib.Init
                             // The voice announcement runs only after the local server has saved
                             // the order.
                             SpeechHandle.Speek("饿了么，有新订单");
-                            if (!SystemValue.IsTakeAwayNeedCheck)
+                            if (!(SystemValue.TakeawayNeedCheck ?? true))
                             {
                                 string extinfo;
                                 ElemeConfigHelper.elemeFuncs.UpdateOrderStatus(eleOrder.Order_id, OrderStatuses.STATUS_CODE_PROCESSED_AND_VALID, "Normal status modify", out extinfo);

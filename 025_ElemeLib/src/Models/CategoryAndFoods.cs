@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LorveZo.Tool.GlobalClass;
 
 namespace ElemeLib.Models
 {

@@ -8,14 +8,12 @@ using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.DataTransportObject.WXSocketModel;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.SqlServiceHelper.Services;
-using LorveZo.Tool.Commands;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.TraceManager;
 using LorveZo.WpfClient.Booter.Shell.ViewModel;
 using ClientService = LorveZo.WpfClient.Transport.ClientService;
 using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
-using LorveZo.WpfClient.ViewModels.Seats;
 using MiviDor.Client;
 using MiviDor.MiniProgram;
 using MiviDor.Speech;
@@ -27,6 +25,7 @@ using System.Reactive.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LorveZo.Tool.MefTool;
+using Voucher = LorveZo.DataTransportObject.WXSocketModel.Voucher;
 
 namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
 {
@@ -78,9 +77,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                     this._getOrderInfoUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "ScreenMain/getOrderInfoByWeimod");
                     this._seatOrderCheckUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "ScreenMain/onWeimodCheckCreate");
                     break;
-                case IndustryType.StudyArt:
-                    break;
-                case IndustryType.Snacks:
+                case IndustryType.Snack:
                     this._checkoutAction = "client_to_snack_checkout";
                     this._initOrderUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "KcCheckout/init");
                     this._searchMemberUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "ScreenMember/searchById");
@@ -283,7 +280,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
             try
             {
                 seatId = data.Data.Body.SeatId;
-                if (_industryType == IndustryType.Snacks)
+                if (_industryType == IndustryType.Snack)
                 {
                     seatId = "";
                     orderId = ArtmainService.GetOrderIdByVCode(data.Data.Body.Vcode);                    
@@ -594,7 +591,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                     orderId);
                 JObject resultData = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(_getOrderInfoUrl, param, 0);
                 Tuple<string, string> orderInfo = DataServiceHelper.GetOrderInfoById(orderId); //获取订单相关信息
-                if (_industryType == IndustryType.Snacks) //快餐获取订单流水小票号
+                if (_industryType == IndustryType.Snack) //快餐获取订单流水小票号
                 {
                     if (resultData["data"].Any() && resultData["data"]["order"].Any())
                     {
@@ -621,7 +618,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 checkoutRequestJson.serial_number = lastOrderSn;
                 WXSocketClient.Instance.Send(GetCheckoutRequestJson(json, checkoutRequestJson));
 
-                if (_industryType == IndustryType.Snacks)
+                if (_industryType == IndustryType.Snack)
                 {
                     seatId = data.Data.Body.SeatId;
                     param = string.Format("action=seat_order&order_id={0}&is_print={1}", orderId, false);
@@ -816,7 +813,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                     RespondSearchMemberDTO respondSearchMemberDTO = new RespondSearchMemberDTO();
                     string result1 = string.Empty;
                     bool success = false;
-                    var respondCheckOutDTOViewModel = ClientService.ExcuteExtenssion.Excute<RequestSearchMemberDTO, RespondSearchMemberDTO, DtoMapDtoModel.RespondSearchMemberDTOViewModel>(requestSearchMemberDto, requestSearchMemberDto, respondSearchMemberDTO, this._relationMemberUrl, ref success, ref error, ref result1);
+                    var respondCheckOutDTOViewModel = ClientService.ExcuteExtenssion.Excute<RequestSearchMemberDTO, RespondSearchMemberDTO, DtoMapDtoModel.RespondSearchMemberDTOViewModel>(requestSearchMemberDto, requestSearchMemberDto, respondSearchMemberDTO, this._relationMemberUrl, out success, out error, out result1);
 
                     if (!success || !string.IsNullOrEmpty(error))
                     {
@@ -883,7 +880,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
             string param = string.Format("order_id={0}&seat_id={1}", orderId, seatId);
             JObject jObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(_initOrderUrl, param, 0);          
             string error = null;
-            if (!JsonConvertTool.SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult<RespondCheckOutDTO>(jObject, ref respondCheckOutDTO, ref error) || respondCheckOutDTO == null)
+            if (!JsonConvertTool.SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult<RespondCheckOutDTO>(jObject, out respondCheckOutDTO, out error) || respondCheckOutDTO == null)
             {
                 if (error == "订单不存在")
                 {
@@ -1126,7 +1123,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                                 return;
                         }
 
-                        if (_industryType == IndustryType.Snacks && !string.IsNullOrEmpty(no))
+                        if (_industryType == IndustryType.Snack && !string.IsNullOrEmpty(no))
                         {
                             content = string.Format("流水号{0}号支付成功", no);
                             call = "snack_alert";

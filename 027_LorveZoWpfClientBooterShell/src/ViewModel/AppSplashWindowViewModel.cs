@@ -16,7 +16,6 @@ using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.TraceManager;
 using LorveZo.Tool.ViewTool;
-using LorveZo.WpfClient.UI.CustomCotrols.Common;
 using System.Threading;
 using drawingBitmap = System.Drawing.Bitmap;
 using drawingBitmapData = System.Drawing.Imaging.BitmapData;
@@ -76,12 +75,12 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
         private void Instance_LoadStateEvent(object sender, LoadStateEventArgs e)
         {
             Message = e.OutputMsg;
-            if (e.RuningState == BackStageProcessRuningState.Sucesse)
+            if (e.RuningState == BackStageProcessRuningState.Success)
             {
                 SysLogsManager.Instance.AddLogs("运行成功...");
                 ShowLoginWindow();
             }
-            else if (e.RuningState == BackStageProcessRuningState.Failed)
+            else if (e.RuningState == BackStageProcessRuningState.Error)
             {
                 SysLogsManager.Instance.AddLogs("系统出现错误：" + Message);
                 // This blocks the raising thread for five seconds before exit, so the error text

@@ -14,12 +14,10 @@ using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using DtoMapDtoModel = LorveZo.WpfClient.DtoMapDtoModel;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool.JsonConvertTool;
 using DTO = LorveZo.DataTransportObject;
 using LorveZo.Tool.Common;
-using LorveZo.SqlServiceHelper.DataService;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using Newtonsoft.Json;
@@ -44,7 +42,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             // Kept in a field so RefreshDatas can resend the same rollback request after the
             // permission login succeeds.
             _rollbackParam = SingleJsonConvertHelper.Instance.ConvertToString(request);
-            JObject j = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenRollbackOnClickRollback, _rollbackParam, RequestDataBaseService.GetInvokeType);
+            JObject j = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenRollbackOnClickRollback, _rollbackParam, 0);
             // The cast throws if the response has no "result" key or it is not a boolean.
             if ((bool)j["result"])
             {
@@ -102,7 +100,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
         /// </summary>
         private void RefreshDatas()
         {
-            JObject j = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenRollbackOnClickRollback, _rollbackParam, RequestDataBaseService.GetInvokeType);
+            JObject j = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenRollbackOnClickRollback, _rollbackParam, 0);
             if ((bool)j["result"])
             {
                 _eventAggregator.GetEvent<RefreshSeatEvent>().Publish(true);
@@ -130,7 +128,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             {
                 Limit = "4",
                 Page = _rollBackPageIndex.ToString(),
-                SeatId = requestCommonDTO.Data
+                SeatId = (string)requestCommonDTO.Data
             };
             var dtovm = reqModel.Excute<RequestRollBackDTO, RespondRollBackDTO, DtoMapDtoModel.RespondRollBackDTOViewModel>(reqModel, new RespondRollBackDTO(), UrlPathInfo.Instance.ScreenRollbackInit, out invokeResult, out errInfo);
             // On failure the error is shown but a response is still returned, and Data then holds
@@ -175,65 +173,65 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
         {
             // Subscriptions pass true for keepSubscriberReferenceAlive, holding this view model
             // alive for the aggregator's lifetime.
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("LoadWebNavEvent", HandleLoadWebNavEvent, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("LoadMainViewEvent", HandleLoadMainViewEvent, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("LoadWebNavEvent", HandlerChangeWebNav, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("LoadMainViewEvent", HandlerShowComboTab, true);
 
             // Published after the first two subscriptions, so only handlers already subscribed
             // receive the printer timer start.
             _eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg("PrinterStatusTimer") { MessageData = "" });
             ClosePopupCommand = new RelayCommand(ClosePopupTip);
-            LoadedCommand = new RelayCommand(CheckHostName);
-            ReturnCommand = new RelayCommand(ShowReturnHallView);
-            ShowSettingsCommand = new RelayCommand(ShowSettings);
-            ShowProblemSubmitCommand = new RelayCommand(ShowProblemSubmitView);
+            LoadedCommand = new RelayCommand(HandlerAutoOpenTalbeIndex);
+            ReturnCommand = new RelayCommand(EventFire);
+            ShowSettingsCommand = new RelayCommand(ShowPrintView);
+            ShowProblemSubmitCommand = new RelayCommand(ShowProblemView);
             OrderSelectedChangeCommand = new RelayCommand(OrderSelectedChangeAction);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("CloseSystemEvent", CloseSysArgs, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowMemberWebView", HandleShowMemberWebView, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("HallView2PreMessage", HandleLoadHallView2PreMessage, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("QueueMessage", HandleLoadQueueView, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("CloseSystemEvent", CloseSystem, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowMemberWebView", LocatToBackStageMember, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("HallView2PreMessage", CutoverToReservation, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("QueueMessage", LocatToBackStageCutQueue, true);
 
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowTakeOutView", ShowTakeOut, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowRollBack", ShowRollBack, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("GoToTipSite", GoToTipSite, true);
-            PreListCreatDeskCommand = new RelayCommand(PreListCreatDesk, CanPreListCreatDesk);
-            RollBackPrePageCommand = new RelayCommand(RollBackPrePage);
-            RollBackNextPageCommand = new RelayCommand(RollBackNextPage);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowTakeOutView", LocatToBackStageTakeout, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowRollBack", HandlerAntiCheckOutBindData, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("GoToTipSite", JumpLink, true);
+            PreListCreatDeskCommand = new RelayCommand(CreateOrder, CanCreateOrderExecute);
+            RollBackPrePageCommand = new RelayCommand(BackRollBackOrder);
+            RollBackNextPageCommand = new RelayCommand(NextRollBackOrder);
             // The CanAntiCheckout guard controls when rollback can be triggered and is the only
             // check before the First call in EnsureRollBackAction.
             EnsureRollBackCommand = new RelayCommand(EnsureRollBackAction, CanAntiCheckout);
-            CloseMainWindowCommand = new RelayCommand(CloseMainWindow);
+            CloseMainWindowCommand = new RelayCommand(ProcessCommandExecute);
             // These subscriptions use the default weak reference, unlike the message subscriptions
             // that pass true.
-            _eventAggregator.GetEvent<MessageNotifyEvent>().Subscribe(HangAndNotifyPrint);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("HallViewPreList", HandleHallViewPreList, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowGiveCancelWin", ShowGiveCancelWin, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("CloseGiveCancelWin", CloseGiveCancelWin, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowEarnestChooseWin", ShowEarnestChooseWin, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("CloseEarnestChooseWin", CloseEarnestChooseWin, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowBaseOrderInfo", ShowBaseOrderInfo, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("CloseBaseOrderInfo", CloseBaseOrderInfo, true);
-            _eventAggregator.GetEvent<ReturnMainViewEvent>().Subscribe(ReturnMainViewView, true);
+            _eventAggregator.GetEvent<MessageNotifyEvent>().Subscribe(UpdateMsg);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("HallViewPreList", _eventAggregator_ShowReservationList, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowGiveCancelWin", _eventAggregator_ShowGiveCancelWin, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("CloseGiveCancelWin", _eventAggregator_CloseGiveCancelWin, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowEarnestChooseWin", _evenAggregator_ShowEarnestChooseWin, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("CloseEarnestChooseWin", _evenAggregator_CloseEarnestChooseWin, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowBaseOrderInfo", _eventAggregator_ShowShowOrderInfoWin, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("CloseBaseOrderInfo", _eventAggregator_CloseShowOrderInfoWin, true);
+            _eventAggregator.GetEvent<ReturnMainViewEvent>().Subscribe(_eventAggregator_NavigateToHomeCompleted, true);
             _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowBK", ShowBK, true);
-            _eventAggregator.GetEvent<NetStatusEvent>().Subscribe(NetStatusChanged);
-            _eventAggregator.GetEvent<ServerStatusEvent>().Subscribe(ServerStatusChange);
-            _eventAggregator.GetEvent<PrinterStatusEvent>().Subscribe(s => PrinterStatusChanged(s));
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowHallSeatsView", ShowHallSeatsView, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowTakeAwayWindow", ShowTakeAwayWindow, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("SendRedBagMessage", ShowOrSendReBagMessage, true);
+            _eventAggregator.GetEvent<NetStatusEvent>().Subscribe(_eventAggregator_NetStatus);
+            _eventAggregator.GetEvent<ServerStatusEvent>().Subscribe(_eventAggregator_ServerStatus);
+            _eventAggregator.GetEvent<PrinterStatusEvent>().Subscribe(s => _eventAggregator_PrinterStatus(s));
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowHallSeatsView", _eventAggregator_SwitchHall, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowTakeAwayWindow", _eventAggregator_SwitchTakeAway, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("SendRedBagMessage", _eventAggregator_RibbonToolBaronClick, true);
             _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("SnackChangeGoods", ShowSnackView, true);
 
             _eventAggregator.GetEvent<NetPrintSuccessed>().Subscribe(CallBackPrintResult, true);
-            _eventAggregator.GetEvent<InvokePrintEvent>().Subscribe(InvokePrintAction, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowPopupSet", ShowPopupSetWindow, true);
+            _eventAggregator.GetEvent<InvokePrintEvent>().Subscribe(_eventAggregator_QueryPrintEvent, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowPopupSet", _eventAggregator_ShowPopup, true);
             //添加聚焦输入法处理
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("WBGetFocusEvent", HanderKeyBoardAction, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowKeyboardOnMainWindow", Handler_ShowKeyboardOnMainWindow, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowMemberListView", HandlerShowMemberListView, true);
-            ReturnBackCommand = new RelayCommand(ReturnBack);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("WBGetFocusEvent", _eventAggregator_WebFocus, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowKeyboardOnMainWindow", _eventAggregator_HideKeyboard, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowMemberListView", _eventAggregator_NotifyMenuFlush, true);
+            ReturnBackCommand = new RelayCommand(HandlerReturnBack);
 
             _eventAggregator.GetEvent<NotifyShowReturnBtnEvent>().Subscribe(NotifyShowReturnBtnAction);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ThirdPartyNewOrder", HandleThirdPartyNewOrder, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ThirdPartyComplete", HandleThirdPartyEndMeal, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ThirdPartyNewOrder", HandlePushHardwareMeituanOrder, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ThirdPartyComplete", HandlePushPosTakeoutConfirm, true);
         }
     }
     #endregion ArtMainViewModel DataModel

@@ -12,17 +12,15 @@ using LorveZo.DataTransportObject.Print;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool;
 using LorveZo.Tool.Common;
-using LorveZo.Tool.ComponentModel;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.ObjectTool;
 using LorveZo.Tool.TraceManager;
 using LorveZo.Tool.ViewTool;
-using LorveZo.WpfClient.BackStageProcess;
 using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport.ClientService;
+using BackStageService = BackStageProcess.BackStageService;
 
 namespace LorveZo.WpfClient.Booter.Shell.ViewModel
 {
@@ -361,7 +359,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                 case CheckoutEnum.HallAddGoods:
                     strModelName = "堂食";
                     break;
-                case CheckoutEnum.TakeAway:
+                case CheckoutEnum.Takeaway:
                     strModelName = "外卖";
                     break;
                 case CheckoutEnum.HistoryOrder:

@@ -14,7 +14,6 @@ using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Service.Core;
 using LorveZo.Service.Core.Enums;
 using LorveZo.Service.Core.Helpers;
-using LorveZo.SqlServiceHelper.DAL;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
@@ -245,7 +244,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                 // Without the handover permission, nothing switches yet. The whole switch is
                 // wrapped in a delegate that runs only when the login dialog raises Evt_Refresh,
                 // so the current tab stays in place until another user with the right verifies.
-                if (!UserService.OperatePermitCheck(MemberFeatureType.PermitHandOver))
+                if (!UserService.OperatePermitCheck(MemberFeatureType.jb))
                 {
                     // These steps repeat the common path below in the same order, ending with the
                     // handover message. Changes to the switching sequence must be made in both
@@ -336,7 +335,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             {
                 // Replaces the AllDay source set above; only takeaway uses its own checkout
                 // source.
-                SystemValue.CheckoutSource = CheckoutEnum.TakeAway;
+                SystemValue.CheckoutSource = CheckoutEnum.Takeaway;
                 WpfClientMessageEventArg takeAwayArg = new WpfClientMessageEventArg("TakeAwayMessages");
                 // An empty or missing order id is sent as "0" rather than an empty string.
                 takeAwayArg.MessageData.OrderId = (string.IsNullOrEmpty(orderId) ? "0" : orderId);
@@ -406,14 +405,14 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
         {
             // Dine-in maps to SnackMain or Hall depending on the user type. A dine-in user who is
             // neither falls through to Default, as do back office, queue, handover and marketing.
-            if (viewName == "外卖") SystemValue.CurrentView = CurrentView.Takeaway;
-            else if (viewName == "堂食" && SystemValue.IsSnackUser) SystemValue.CurrentView = CurrentView.SnackMain;
-            else if (viewName == "堂食" && SystemValue.IsHallUser) SystemValue.CurrentView = CurrentView.Hall;
-            else if (viewName == "预订") SystemValue.CurrentView = CurrentView.Predetermine;
-            else if (viewName == "订单") SystemValue.CurrentView = CurrentView.OrderMgt;
-            else if (viewName == "消息") SystemValue.CurrentView = CurrentView.Message;
-            else if (viewName == "会员") SystemValue.CurrentView = CurrentView.Member;
-            else SystemValue.CurrentView = CurrentView.Default;  //默认界面
+            if (viewName == "外卖") SystemValue.CurrentView = CurrentView.TakeawayView;
+            else if (viewName == "堂食" && SystemValue.IsSnackUser) SystemValue.CurrentView = CurrentView.SnackMainView;
+            else if (viewName == "堂食" && SystemValue.IsHallUser) SystemValue.CurrentView = CurrentView.HallMainView;
+            else if (viewName == "预订") SystemValue.CurrentView = CurrentView.ReservateView;
+            else if (viewName == "订单") SystemValue.CurrentView = CurrentView.OrderMgtView;
+            else if (viewName == "消息") SystemValue.CurrentView = CurrentView.MsgCenterView;
+            else if (viewName == "会员") SystemValue.CurrentView = CurrentView.MemberView;
+            else SystemValue.CurrentView = CurrentView.Other;  //默认界面
         }
 
         //生成底部菜单按钮

@@ -10,47 +10,18 @@ using System.Windows.Forms;
 using Microsoft.Practices.Prism.Events;
 using Newtonsoft.Json.Linq;
 using WpfClient;
-using WpfClient.Extensions;
 using WpfClient.Modules.CommonWindow.ViewModel;
-using QUADETRA.Service.Core.Client;
-using QUADETRA.Service.Core.Contract;
-using QUADETRA.Service.Core.Entity.Hall;
-using QUADETRA.Service.Core.Entity.Model;
-using QUADETRA.Tool.BaseDataBase;
-using LorveZo.DataTransportObject.Common;
-using LorveZo.DataTransportObject.Hall.Member;
 using LorveZo.DataTransportObject.Hall.Order;
-using LorveZo.DataTransportObject.Kitchen;
-using LorveZo.DataTransportObject.Model.Hall;
-using LorveZo.DataTransportObject.Model.Hall.BasicModel;
-using LorveZo.Hardware.EscPosPrint;
-using LorveZo.Hardware.EscPosPrint.Enums;
-using LorveZo.Hardware.EscPosPrint.Logic;
-using LorveZo.Tool.BaseDataBase;
-using LorveZo.Tool.BASE_TABLE;
 using LorveZo.Tool.Common;
-using LorveZo.Tool.Common.DataConverter;
-using LorveZo.Tool.Common.FileHandler;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.Enums;
-using LorveZo.Tool.EventAggregatorHelper;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.Print;
-using LorveZo.Tool.PropertyTool;
-using LorveZo.Tool.SqlDataBase;
 using LorveZo.Tool.TraceManager;
-using LorveZo.WpfClient.Booter.Shell.Commands;
-using LorveZo.WpfClient.Booter.Shell.Service;
-using LorveZo.WpfClient.Booter.Shell.Tools;
 using LorveZo.WpfClient.Booter.Shell.View;
 using LorveZo.WpfClient.Business;
-using LorveZo.WpfClient.DtoMapDtoModel;
+using DtoMapDtoModel;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.WpfClient.Transport.ClientService.CoreTransport;
-using Mirovel.Service.Contract;
-using ReservationRecordModel = LorveZo.WpfClient.DtoMapDtoModel.ReservationRecordModel;
 
 namespace LorveZo.WpfClient.Booter.Shell.ViewModel
 {
@@ -320,7 +291,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             {
                 // Paging restarts at the first page for every newly loaded seat.
                 _rollBackPageIndex = 1;
-                RespondRollBackDTOViewModel = AM.Data;
+                RespondRollBackDTOViewModel = (DtoMapDtoModel.RespondRollBackDTOViewModel)AM.Data;
                 // The first order is selected before the dialog opens so the dialog never shows
                 // with no order chosen. This assumes Orders and Orders.List are not null.
                 if (RespondRollBackDTOViewModel.Orders.List.Count > 0)

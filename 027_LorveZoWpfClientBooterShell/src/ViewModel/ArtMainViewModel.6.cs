@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows;
 
-using LorveZo.WpfClient.Booter.Shell.Help;
 using LorveZo.WpfClient.Booter.Shell.View;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool.MefTool.EventDefine;
@@ -12,12 +11,9 @@ using LorveZo.DataTransportObject.Hall.Order;
 using System.Reflection;
 using System.Windows.Threading;
 using LorveZo.Tool.MefTool;
-using LorveZo.WpfClient.BackStageProcess;
 using LorveZo.Tool;
 using LorveZo.Tool.DataTool;
 using Microsoft.Practices.Prism.Events;
-using LorveZo.WpfClient.Transport.RestSharpHelper;
-using LorveZo.DataTransportObject.System;
 using LorveZo.DataTransportObject.Member;
 
 namespace LorveZo.WpfClient.Booter.Shell.ViewModel
@@ -112,7 +108,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
 
             this.ExecuteRequest(asyncResult, AM =>
             {
-                RespondRollBackDTOViewModel = AM.Data;
+                RespondRollBackDTOViewModel = (DtoMapDtoModel.RespondRollBackDTOViewModel)AM.Data;
             });
         }
 
@@ -127,7 +123,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             var asyncResult = AsyncInitRollBackData(new RequestCommonDTO() { Data = _seatId });
             this.ExecuteRequest(asyncResult, AM =>
             {
-                RespondRollBackDTOViewModel = AM.Data;
+                RespondRollBackDTOViewModel = (DtoMapDtoModel.RespondRollBackDTOViewModel)AM.Data;
             });
         }
 

@@ -31,7 +31,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             var req = new TakeoutReqModel() { Token = SystemValue.Token, DeviceSid = ConfigManager.Instance.Config.GUID, ServerOrderId = fastorder.ServerOrderId };
             var isSuccess = false;
             string message = "";
-            var detail = TakeawayService.GetTakeawayNeworder(Tool.JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString<TakeoutReqModel>(req), ref isSuccess, ref message);
+            var detail = TakeawayService.GetTakeawayNeworder(Tool.JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString<TakeoutReqModel>(req), out isSuccess, out message);
             // If any part of the detail (order, takeaway or product list) is missing, nothing is
             // done and the task is not answered to the server.
             if (detail != null && detail.COrder != null && detail.CTakeaway != null && detail.COrderProduct != null)
@@ -113,7 +113,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                                 Retail_number = it.retail_number
                             });
                         }
-                        var audit = CommonServices.ThirdPartyOrderAudit(koInfo, takeawayInfo, goods);
+                        var audit = CommonServices.ThirdPartyOrderAudit(koInfo, takeawayInfo, goods, new List<OrderPriceRecord>());
                     }
                     else
                     {
@@ -126,7 +126,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                         }
                         var gs = SystemValue.AllGoodsModels == null
                                        ? new List<GoodsModel>()
-                                       : SystemValue.AllGoodsModels;
+                                       : (List<GoodsModel>)SystemValue.AllGoodsModels;
 
                         foreach (var it in detail.COrderProduct)
                         {
@@ -195,7 +195,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                             });
 
                         }
-                        var placeanOrder = CommonServices.ThirdPartyOrder(koInfo, takeawayInfo, cs);
+                        var placeanOrder = CommonServices.ThirdPartyOrder(koInfo, takeawayInfo, cs, new List<OrderPriceRecord>());
                         // When booking fails, the method returns without printing, checking out or
                         // answering the task, so the server still sees the task as open.
                         if (placeanOrder.Result == null)
@@ -208,15 +208,15 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                         // from the locally booked result, so the two can differ.
                         var p = new LorveZo.DataTransportObject.Print.Order
                         {
-                            Action = LorveZo.DataTransportObject.Print.PrintActionEnum.OrderPlan,
+                            Action = LorveZo.DataTransportObject.Print.PrintActionEnum.Order,
                             CreateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                             DeviceId = ConfigManager.Instance.Config.GUID,
                             FinalPrice = string.IsNullOrEmpty(order.total_price) ? 0M : decimal.Parse(order.total_price),
                             From = TakeawayService.GetThirdPartyOrderFrom(detail.CTakeaway.from),
                             Goods = ogs,
                             OrderId = placeanOrder.Result.OrderId,
-                            OrderType = LorveZo.DataTransportObject.Print.OrderTypeEnum.Takeout,
-                            PayType = LorveZo.DataTransportObject.Print.PayTypeEnum.TransferAccounts,
+                            OrderType = LorveZo.DataTransportObject.Print.OrderTypeEnum.c_takeaway,
+                            PayType = LorveZo.DataTransportObject.Print.PayTypeEnum.Bank,
                             SN = placeanOrder.Result.SN,
                             Snack = null,
                             StaffId = EmployeeService.GetStaffId(),
@@ -232,7 +232,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                         // CheckoutParameters fills request through ref. Its return value is not
                         // checked, and request is dereferenced straight away.
                         RequestCheckOutSubmitDTO request = null;
-                        var success = TakeawayService.CheckoutParameters(placeanOrder.Result.OrderId, order.@from, ref request);
+                        var success = TakeawayService.CheckoutParameters(placeanOrder.Result.OrderId, order.@from, out request);
                         // The amount actually paid to the platform (earnest) overrides whatever
                         // amount the checkout parameters computed.
                         request.RealPrice = koInfo.RealPrice;

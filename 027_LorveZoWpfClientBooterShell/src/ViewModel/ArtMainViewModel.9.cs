@@ -10,34 +10,16 @@ using System.Reactive.Threading.Tasks;
 using System.Windows;
 using LorveZo.Tool;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.Security;
-using LorveZo.Tool.Service;
-using LorveZo.Tool.WebService;
-using LorveZo.WpfClient.Business.Dinner;
-using LorveZo.WpfClient.Business.Information;
-using LorveZo.WpfClient.DtoMapDtoModel;
-using LorveZo.WpfClient.Transport.ServerAPIMapLocalAPI;
-using LorveZo.WpfClient.Transport.ServerAPIMapLocalAPI.Restaurant;
-using LorveZo.WpfClient.Transport.ServerAPIMapLocalAPI.Reservation;
-using QUADETRA.Modules.HallModule.View;
-using QUADETRA.Service.Core;
+using DtoMapDtoModel;
+using LorveZo.Service.Core;
 using MiviDor;
 using MiviDor.XMPP;
-using MiviDor.XMPP.Outlet;
-using MiviDor.XMPP.PickUpTabe;
-using QUADETRA.WpfClient.UI.CustomCotrols;
-using LorveZo.WpfClient.Booter.Shell.SharedDataModel;
+using LorveZo.WpfClient.UI.CustomCotrols;
 using LorveZo.WpfClient.Booter.Shell.View;
 using System.Linq;
-using LorveZo.WpfClient.Booter.Shell.Tools;
-using QUADETRA.SqlServiceHelper;
-using LorveZo.WpfClient.Business.Menu;
-using LorveZo.CommonWindow;
-using LorveZo.WpfClient.Booter.Shell.CommonEvent;
 using System.Data.SqlClient;
 using LorveZo.WpfClient.Business;
 using System.Windows.Controls;
-using ReceiptMessage = LorveZo.WpfClient.Booter.Shell.Tools.ReceiptMessage;
 
 namespace LorveZo.WpfClient.Booter.Shell.ViewModel
 {

@@ -17,34 +17,26 @@ using System.Collections.ObjectModel;
 using global::WpfClient.Modules.CommonWindow.View;
 using global::WpfClient.Modules.CommonWindow.ViewModel;
 using LorveZo.WpfClient.Booter.Shell.SystemMessage;
-using BackStageProcess;
+using BackStageService = BackStageProcess.BackStageService;
 using System.Windows;
 using LorveZo.Tool.Common;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.SqlServiceHelper.Model;
-using LorveZo.WpfClient.Business.Order;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LorveZo.Tool.TraceManager;
 using LorveZo.DataTransportObject.Print;
 using LorveZo.DataTransportObject;
 using LorveZo.WpfClient.Transport.ClientService;
-using MiviDor.TDevice.TCash;
 using LorveZo.WpfClient.UI.CustomCotrols;
-using LorveZo.DataTransportObject.Order;
 using LorveZo.WpfClient.Transport;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.DataTransportObject.Member;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.SqlServiceHelper.Data;
-using LorveZo.DataTransportObject.Song;
-using LorveZo.WpfClient.DtoMapDtoModel;
 using DtoMapDtoModel;
 using LorveZo.Tool.JsonConvertTool;
 using System.IO;
 using System.Net;
-using LorveZo.DataTransportObject.StatusForm;
-using LorveZo.Tool.Print;
 using LorveZo.WpfClient.Booter.Shell.MiniProgram;
 
 
@@ -183,7 +175,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                 string json = SingleJsonConvertHelper.Instance.ConvertToString(model);
                 bool ok = false;
                 string msg = "";
-                List<string> urlList = HwbDnldService.GetDownloadUrl(json, ref ok, ref msg);
+                List<string> urlList = HwbDnldService.GetDownloadUrl(json, out ok, out msg);
                 if (urlList != null && urlList.Any())
                 {
                     //创建结效果视频本地路径

@@ -146,17 +146,17 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             {
                 MiviDor.Printer.MoneyBox.OpenMoneyBoxByUsb(ConfigManager.Instance.Config.PrinterName);
             }
-            else if (SystemValue.CurrentView == CurrentView.HallOrder)
+            else if (SystemValue.CurrentView == CurrentView.HallOrderView)
             {
                 this._eventAggregator.GetEvent<WpfClientMessageEvent>()
                 .Publish(new WpfClientMessageEventArg("HallOrderShortcutKeyEvent") { MessageData = key });
             }
-            else if (SystemValue.CurrentView == CurrentView.QuickMenu)
+            else if (SystemValue.CurrentView == CurrentView.SnackMainView)
             {
                 this._eventAggregator.GetEvent<WpfClientMessageEvent>()
                 .Publish(new WpfClientMessageEventArg("SnackShortcutKeyEvent") { MessageData = key });
             }
-            else if (SystemValue.CurrentView == CurrentView.Takeaway)
+            else if (SystemValue.CurrentView == CurrentView.TakeawayView)
             {
                 this._eventAggregator.GetEvent<WpfClientMessageEvent>()
                    .Publish(new WpfClientMessageEventArg("TakeawayShortcutKeyEvent")
@@ -177,7 +177,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                        {
                            // CurrentView is set before the regions change, so shortcut routing
                            // already treats the screen as login.
-                           SystemValue.CurrentView = CurrentView.Login;
+                           SystemValue.CurrentView = CurrentView.LoginView;
                            RegionManage.InitRegionView("CheckOutView", "ArtMainRegion");
                            RegionManage.RemoveRegionView("AppSplashWindow", "ArtMainRegion");
                            RegionManage.RemoveRegionView("ArtMainView", "ArtMainRegion");
@@ -229,7 +229,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                      {
                          base.IsShowWaiting = false;
                          // Snack users land on the quick menu; all other users land on the hall.
-                         SystemValue.CurrentView = SystemValue.IsSnackUser ? CurrentView.QuickMenu : CurrentView.Hall;
+                         SystemValue.CurrentView = SystemValue.IsSnackUser ? CurrentView.SnackMainView : CurrentView.HallMainView;
                          LoadRegionView("ArtMainView");
                          // LoadMainViewEvent is published off the UI thread, after the main view
                          // has been loaded.
@@ -245,7 +245,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     (s) =>
                     {
                         SystemValue.CurrentView = SystemValue.IsSnackUser
-                       ? CurrentView.QuickMenu : CurrentView.Hall;
+                       ? CurrentView.SnackMainView : CurrentView.HallMainView;
 
                         LoadRegionView("ArtMainView");
                     }, true);
@@ -254,7 +254,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     "ShowFullScreenCheckOutView",
                     (a) =>
                     {
-                        SystemValue.CurrentView = CurrentView.CheckOut;
+                        SystemValue.CurrentView = CurrentView.CheckoutView;
                         LoadRegionView("CheckOutView");
                     }, true);
 
@@ -263,7 +263,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     "ShowSettingsView",
                     (a) =>
                     {
-                        SystemValue.CurrentView = CurrentView.Settings;
+                        SystemValue.CurrentView = CurrentView.SettingView;
                         LoadRegionView("SettingMainUC");
                     }, true);
 
@@ -272,7 +272,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                   "ShowPrintMgtView",
                   (a) =>
                   {
-                      SystemValue.CurrentView = CurrentView.PrintMgt;
+                      SystemValue.CurrentView = CurrentView.PrintMgtView;
 
                       LoadRegionView("PrintMgtUC");
                   }, true);
@@ -283,7 +283,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     {
                         // Refund shares the CheckOut value of CurrentView, so shortcut routing
                         // treats it the same as checkout.
-                        SystemValue.CurrentView = CurrentView.CheckOut;
+                        SystemValue.CurrentView = CurrentView.CheckoutView;
                         LoadRegionView("RefundView");
 
                     }, true);
@@ -292,7 +292,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                    "ShowHallCheckOutSuccessedView",
                    (a) =>
                    {
-                       SystemValue.CurrentView = CurrentView.CheckedOutOrder;
+                       SystemValue.CurrentView = CurrentView.CheckoutSuccess;
                        // The view name comes from the message. The follow-up event name is built
                        // from it: for example, view "X" gives "SendXMessages". The follow-up is
                        // published only after that view is loaded.
@@ -320,7 +320,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                   "ShowSnackCheckOutSuccessedView",
                   (a) =>
                   {
-                      SystemValue.CurrentView = CurrentView.CheckedOutOrder;
+                      SystemValue.CurrentView = CurrentView.CheckoutSuccess;
                       this.LoadRegionView(a.MessageData.CurentView);
                       WpfClientMessageEventArg sendArg = new WpfClientMessageEventArg("Send" + a.MessageData.CurentView + "Messages");
                       sendArg.MessageData.Args = a;
@@ -336,7 +336,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                      "ShowOrderViewMessage",
                      (a) =>
                      {
-                         SystemValue.CurrentView = CurrentView.HallOrder;
+                         SystemValue.CurrentView = CurrentView.HallOrderView;
                          // The order view is loaded before SendOrderViewMessages is published with
                          // the original argument.
                          LoadRegionView("HallOrderView");

@@ -21,6 +21,7 @@ using LorveZo.WpfClient.Transport.ClientService;
 using DtoMapDtoModel;
 using Newtonsoft.Json;
 using WpfClient.Modules.CommonWindow.ViewModel;
+using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
 
 namespace LorveZo.WpfClient.Booter.Shell.ViewModel
 {
@@ -175,7 +176,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     ShowPrint = System.Windows.Visibility.Collapsed;
                     TabName = "赠送原因:";
                     //赠菜原因列表
-                    OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.Give);
+                    OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.GiveDish);
                 }
             }
         }
@@ -209,7 +210,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     ShowPrint = System.Windows.Visibility.Visible;
                     TabName = "退菜原因:";
                     //退菜原因列表
-                    OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.Sub);
+                    OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.RefundDish);
                 }
             }
         }

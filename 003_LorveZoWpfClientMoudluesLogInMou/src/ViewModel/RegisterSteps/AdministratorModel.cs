@@ -3,7 +3,6 @@ using System.Diagnostics.Contracts;
 using System.Linq;
 using LorveZo.DataTransportObject;
 using LorveZo.Tool.Config;
-using LorveZo.Tool.LanguageTool;
 
 namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.RegisterSteps
 {

@@ -12,8 +12,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.RegisterSteps
     using LorveZo.DataTransportObject.UrlPath;
     using LorveZo.Tool.Extension;
     using LorveZo.Tool.JsonConvertTool;
-    using LorveZo.Tool.MachineInfo;
-    using LorveZo.WpfClient.DtoMapDtoModel;
+    using DtoMapDtoModel;
     using LorveZo.WpfClient.Transport.ClientService;
     using LorveZo.WpfClient.UI.CustomCotrols;
     using LorveZo.WpfClient.UI.CustomCotrols.Wizard;

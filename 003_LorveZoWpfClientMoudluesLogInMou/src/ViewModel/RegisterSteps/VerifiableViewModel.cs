@@ -1,6 +1,6 @@
 using System.Linq;
 using LorveZo.Tool.Extension;
-using LorveZo.WpfClient.DtoMapDtoModel;
+using DtoMapDtoModel;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Collections.Generic;
 using System.ComponentModel;
