@@ -54,7 +54,7 @@ namespace DtoMapDtoModel
 		/// <summary>
 		/// WPF控件可绑定属性。由DTOViewModelClassCreater自动生成代码。
 		/// </summary>
-		public object ViewTag
+		public dynamic ViewTag
 		{
 			get { return viewtag; }
 			set

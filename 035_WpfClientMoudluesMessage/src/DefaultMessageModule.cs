@@ -2,8 +2,6 @@ using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.MefExtensions.Modularity;
 using Microsoft.Practices.Prism.Modularity;
 using WpfClient.Moudlues.Message.View;
-using WpfClient.Views.MasterMore.View;
-using LorveZo.WpfClient.Transport.ManagerTransfer;
 
 namespace WpfClient.Moudlues.Message
 {

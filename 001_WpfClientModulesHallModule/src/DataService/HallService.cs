@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reactive.Linq;
 using MySql.Data.MySqlClient;
 using LorveZo.Tool.Common;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 using System.Data;
 using WpfClient.Modules.HallModule.Model;
 using LorveZo.SqlServiceHelper.Model;

@@ -5,7 +5,6 @@ using LorveZo.Tool.DataTool;
 using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;
-using LorveZo.Tool.MefTool.ServiceLocatorTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using DtoMapDtoModel;

@@ -10,15 +10,11 @@ using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.JsonConvertTool;
-using LorveZo.Service.Business.Payment;
 using System.Windows.Forms;
 using LorveZo.WpfClient.Transport.ClientService;
 using DtoMapDtoModel;
-using LorveZo.WpfClient.Business.Order;
-using LorveZo.WpfClient.Business.Pay;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.DataTransportObject.Enum;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {

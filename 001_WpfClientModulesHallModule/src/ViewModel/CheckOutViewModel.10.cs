@@ -6,37 +6,28 @@ using LorveZo.Tool.DataTool;
 using DtoMapDtoModel;
 using LorveZo.WpfClient.Transport.ClientService;
 using ClientService = LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.DataTransportObject.Inventory.Models;
 using LorveZo.DataTransportObject.OrderManagementModel;
-using WpfClient.Modules.HallModule.Tools;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool.Config;
 using LorveZo.DataTransportObject.Hall;
 using System.Windows;
-using LorveZo.Tool.SettingFilterHelper;
 using Newtonsoft.Json;
 using Microsoft.Practices.ServiceLocation;
-using UserCtrlLibrary;
 using MiviDor.PrintHelper;
 using System.Reflection;
-using LorveZo.SqlServiceHelper.SqlServiceInvoker;
-using LorveZo.WpfClient.Transport.ClientService.Refund;
 using LorveZo.Tool.TraceManager;
-using LorveZo.Tool.Helper;
 using LorveZo.DataTransportObject.Print;
 using Newtonsoft.Json.Linq;
 using LorveZo.SqlServiceHelper;
 using LorveZo.DataTransportObject.UrlPath;
-using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using LorveZo.SqlServiceHelper.Model.V1_3;
 using LorveZo.DataTransportObject.Member;
 using System.Reactive.Linq;
 using System.Windows.Controls;
-using LorveZo.Tool.MessageWarningHelper;
 using LorveZo.Tool.JsonConvertTool;
 
 
+using Order = LorveZo.DataTransportObject.Print.Order;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     public sealed partial class CheckOutViewModel : ScViewModelBase, IDisposable
@@ -66,7 +57,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 string errorCode = "";
                 string hasChargeVouchers = "";
                 string checkInfo = LorveZo.Tool.JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString(check);
-                object voucherCheckRes = LorveZo.SqlServiceHelper.Services.VoucherService.RemoteCheckVoucher(checkInfo, ref result, ref errorCode, ref hasChargeVouchers);
+                object voucherCheckRes = LorveZo.SqlServiceHelper.Services.VoucherService.RemoteCheckVoucher(checkInfo, out result, out errorCode, out hasChargeVouchers);
 
                 // Only a null response counts as a failed redemption. The result and errorCode
                 // values returned by reference are not checked here.
@@ -90,15 +81,15 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     break;
                 case "card":
                     payType = "会员卡";
-                    actualPayType = PayTypeEnum.MemberCard;
+                    actualPayType = PayTypeEnum.Card;
                     break;
                 case "wxpay":
                     payType = "微信";
-                    actualPayType = PayTypeEnum.Wechat;
+                    actualPayType = PayTypeEnum.WXPay;
                     break;
                 case "alipay":
                     payType = "支付宝";
-                    actualPayType = PayTypeEnum.Alipay;
+                    actualPayType = PayTypeEnum.AliPay;
                     break;
                 case "custom":
                     // A custom tender takes its display name from the first checkout type, so the
@@ -133,7 +124,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
             // Coffee shops settle as snack orders and fill snacksDto. Every other industry settles
             // as takeaway and fills takeAwayOrderDto. Only one of the two references is ever set.
-            KcCOrderInfoDTO kcCOrderInfoDto = _industryType == IndustryType.Coffee
+            KcCOrderInfoDTO kcCOrderInfoDto = _industryType == IndustryType.Snack
                                               ? CommonServices.SnackCheckout(checkType, checkoutDatas, ref snacksDto, checkoutTypes)
                                               : CommonServices.TakeawayCheckout(checkType, checkoutDatas, ref takeAwayOrderDto, checkoutTypes);
             // A null result means local settlement failed. The member selection is cancelled and
@@ -299,15 +290,15 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
             Order order = new Order()
             {
-                Action = PrintActionEnum.Checkout,
+                Action = PrintActionEnum.Check,
                 CreateTime = checkoutReturn.COrder.Created.ToString("yyyy-MM-dd HH:mm:ss"),
                 CheckTime = kcCOrderInfoDto.CheckTime,
                 DeviceId = LorveZo.Tool.Config.ConfigManager.Instance.Config.GUID,
                 FinalPrice = Decimal.Parse(kcCOrderInfoDto.FinalPrice),
-                From = FromEnum.Hall,
+                From = FromEnum.pc,
                 Goods = orderGoods,
                 OrderId = OrderId,
-                OrderType = _industryType == IndustryType.Coffee ? OrderTypeEnum.Snack : OrderTypeEnum.TakeAway,
+                OrderType = _industryType == IndustryType.Snack ? OrderTypeEnum.Snack : OrderTypeEnum.Takeaway,
                 PayType = actualPayType,
                 SN = kcCOrderInfoDto.SN,
                 Snack = snacksDto,

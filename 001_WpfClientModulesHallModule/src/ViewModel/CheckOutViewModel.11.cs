@@ -5,8 +5,6 @@ using System.Windows;
 using Newtonsoft.Json.Linq;
 using System.ComponentModel.Composition;
 using LorveZo.DataTransportObject;
-using LorveZo.CommonWindow.ToolWindows;
-using LorveZo.DataTransportObject.DrmsService;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
@@ -18,7 +16,6 @@ using LorveZo.Tool.MefTool;
 using Microsoft.Practices.Prism.Events;
 using LorveZo.Tool.MefTool.EventDefine;
 using System.Windows.Threading;
-using LorveZo.Tool.ShareApiInput;
 using LorveZo.DataTransportObject.Member;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.Common;
@@ -58,14 +55,14 @@ namespace WpfClient.Modules.HallModule.ViewModel
             MemberInfo = YouHuiQuanInfo = PriviageInfo = "未使用";
             IsUsePointToCash = false;
             ShowPointToCash = Visibility.Collapsed;
-            var modeView = _industryType == IndustryType.CateringIndustry ? "ShowSnackCheckOutSuccessedView" : "ShowHallCheckOutSuccessedView";
+            var modeView = _industryType == IndustryType.Snack ? "ShowSnackCheckOutSuccessedView" : "ShowHallCheckOutSuccessedView";
             var tempEvent = _eventAggregator.GetEvent<LorveZo.Tool.MefTool.WpfClientMessageEvent>();
             var argument = new LorveZo.Tool.MefTool.EventDefine.WpfClientMessageEventArg(modeView);
 
             // This throws if the response has no "data" member. The whole data object is passed to
             // the success view as a JSON string.
             argument.MessageData.Model = (respond["data"]).ToString();
-            argument.MessageData.IsTakeAway = _industryType == IndustryType.TakeAwayIndustry;
+            argument.MessageData.IsTakeAway = _industryType == IndustryType.Takeout;
             argument.MessageData.CurentView = nextView;
             argument.MessageData.PayType = checkType;
             argument.MessageData.Money = uniteCash;

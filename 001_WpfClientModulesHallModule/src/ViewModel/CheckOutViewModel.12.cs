@@ -9,10 +9,7 @@ using Microsoft.Practices.Prism.Regions;
 using DtoMapDtoModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using LorveZo.DataTransportObject.Boss;
-using LorveZo.DataTransportObject.DataBaseClient;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.DataTransportObject.IService;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
@@ -23,13 +20,7 @@ using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using MiviDor.Printer;
 using WpfClient.Modules.HallModule.View;
-using WpfClient.Modules.HallModule.ViewModel.GroupPayment;
-using WpfClient.Modules.HallModule.View.GroupPayment;
 using LorveZo.Service.Core.Helpers;
-using LorveZo.Business.Interface;
-using WpfClient.Business.BusinessBase;
-using LorveZo.Business.BusinessBase;
-using LorveZo.Service.Core.Messages;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     public sealed partial class CheckOutViewModel : ScViewModelBase, IDisposable
@@ -75,7 +66,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             var eve = _eventAggregator.GetEvent<WpfClientMessageEvent>();
             WpfClientMessageEventArg arg = new WpfClientMessageEventArg(viewMessage);
             arg.MessageData.Model = jobjectStr;
-            arg.MessageData.IsTakeAway = _industryType == IndustryType.TakeAway;
+            arg.MessageData.IsTakeAway = _industryType == IndustryType.Takeout;
             arg.MessageData.CurentView = viewName;
             arg.MessageData.PayType = checkType;
             arg.MessageData.Money = uniteCash;
@@ -94,7 +85,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
             //自定义支付，输入了现金金额，打开钱箱
 
-            CustomerShow(ChargePrice, PaymentStatus.Payment);
+            CustomerShow(ChargePrice, 3);
             // Opens the drawer for pure cash, and for a mixed payment when a cash amount other
             // than empty or "0" was entered or the custom-payment part is not "0". Card, bank and
             // scan payments never open the drawer here.

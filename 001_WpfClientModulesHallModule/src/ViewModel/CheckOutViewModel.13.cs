@@ -8,17 +8,10 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
-using Wpf.Modules.CommonWindow.View;
 using WpfClient.Modules.CommonWindow;
 using WpfClient.Modules.CommonWindow.ViewModel;
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.ApplyRealtimeOutputService;
-using LorveZo.DataTransportObject.Attribute;
-using LorveZo.DataTransportObject.CourtMessage;
 using LorveZo.DataTransportObject.Hall.Order;
-using LorveZo.DataTransportObject.Hall.Product;
-using LorveZo.DataTransportObject.Hall.Seat;
-using LorveZo.DataTransportObject.Kitchen;
 using LorveZo.DataTransportObject.Member;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.SqlServiceHelper.Model;
@@ -31,16 +24,9 @@ using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Transport;
 using LorveZo.WpfClient.Transport.ClientService;
 using System.Reactive.Linq;
-using LorveZo.Hardware.Scanner;
 using Microsoft.Practices.Prism;
-using LorveZo.DataTransportObject.FuntionPower;
 using System.Windows.Controls;
-using LorveZo.DataTransportObject.PaySettlement;
-using LorveZo.Tool.HelpDevice;
-using LorveZo.DataTransportObject.Commands;
-using LorveZo.Service.Core.Log;
 using System.Xaml;
-using WpfClient.Modules.HallModule.Print;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {
@@ -53,7 +39,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
             get { return _clearDeskVisible; }
             set { SetProperty<System.Windows.Visibility>(ref _clearDeskVisible, value, "ClearDeskVisible"); }
         }
-        private System.Windows.Visibility _memberLabelVisible = System.Windows.Visibility.Visible;
         public System.Windows.Visibility MemberLabelVisible
         {
             get { return _memberLabelVisible; }
@@ -73,7 +58,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
             get { return _posInfo; }
             set { SetProperty<string>(ref _posInfo, value, "PosInfo"); }
         }
-        private string _differencePrice;
         public string DifferencePrice
         {
             get { return _differencePrice; }
@@ -81,7 +65,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
         }
         #endregion
         #region 移除Pos机构件属性
-        private System.Windows.Visibility _posLabelVisible = System.Windows.Visibility.Hidden;
         public System.Windows.Visibility PosLabelVisible
         {
             get { return _posLabelVisible; }
@@ -391,7 +374,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
         }
 
 
-        private string _rechargeDiscountInfo;
 
         public string RechargeDiscountInfo
         {
@@ -739,7 +721,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 ChangeEarnest();
                 // The IOU option appears only for the restaurant industry type and a positive
                 // total.
-                IousVisible = _industryType == IndustryType.Restaurant && value > 0 ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+                IousVisible = _industryType == IndustryType.Hall && value > 0 ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
                 // A zero total disables other checkout methods even when IsCheckoutEnabled is
                 // true.
                 IsOtherCheckoutEnabled = value > 0 && IsCheckoutEnabled;
@@ -856,7 +838,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
             }
         }
 
-        private string _memberAccount;
 
         public string MemberAccount
         {
@@ -864,7 +845,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
             set { _memberAccount = value; RaisePropertyChangedEvent("MemberAccount"); }
         }
 
-        private string _memberAccountFront;
 
         public string MemberAccountFront
         {

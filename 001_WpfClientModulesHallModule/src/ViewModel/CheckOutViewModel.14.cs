@@ -237,7 +237,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             set
             {
                 _ShowPointToCash = value;
-                if (SystemValue.CheckoutSource == CheckoutEnum.AFTERDRAWBACK)
+                if (SystemValue.CheckoutSource == CheckoutEnum.RefundOrder)
                 {
                     IsUsePointToCash = false;
                     _ShowPointToCash = Visibility.Collapsed;
@@ -438,7 +438,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
             Observable.ToAsync(() =>
             {
-                _industryType = IndustryType.None;
+                _industryType = IndustryType.Hall;
                 strUserVoice = "F";
                 strUseCoupon = "F";
                 _orderid = args.Item1[0];
@@ -447,7 +447,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 SystemValue.CheckoutSource = (CheckoutEnum) Enum.Parse(typeof (CheckoutEnum), args.Item1[2]);
                 // A refund checkout after payment marks the first refund initialisation. The
                 // ShowPointToCash setter also hides points-to-cash for this source.
-                if (SystemValue.CheckoutSource == CheckoutEnum.AFTERDRAWBACK)
+                if (SystemValue.CheckoutSource == CheckoutEnum.RefundOrder)
                 {
                     isRefundFirstInit = true; 
                 }
@@ -462,6 +462,29 @@ namespace WpfClient.Modules.HallModule.ViewModel
         /// 这个索引就相当于KC的参数
         /// </summary>
         /// <param name="args"></param>
+        /// <summary>
+        /// 外卖结账：参数依次为订单号、座位（空）、结账来源、联系电话
+        /// </summary>
+        private void OnTakeoutCheckoutMessage(string[] args)
+        {
+            SomeButtonsEnable = true;
+            isSnackScanQRCodeCheckout = false;
+            isSnackCardCheckout = false;
+            RechargeWindow.IsRechargeAutoCheckout = false;
+
+            Observable.ToAsync(() =>
+            {
+                _industryType = IndustryType.Takeout;
+                _orderid = args[0];
+                _seatId = string.Empty;
+                strUserVoice = "F";
+                strUseCoupon = "F";
+                SystemValue.CheckoutSource = (CheckoutEnum)Enum.Parse(typeof(CheckoutEnum), args[2]);
+                InitPageData();
+                CheckWeight();
+            })();
+        }
+
         private void OnSnackCheckoutOpened(string[] args)
         {
             SomeButtonsEnable = true;

@@ -4,13 +4,10 @@ using System.Windows.Threading;
 using LorveZo.Tool.DataTool;
 using Newtonsoft.Json.Linq;
 using LorveZo.Tool.MefTool.EventDefine;
-using WpfClient.Common;
-using WpfClient.Map.Adapter;
 using LorveZo.Tool.Config;
 using LorveZo.SqlServiceHelper.Model;
 using System.ComponentModel.Composition;
 using LorveZo.Tool.MefTool;
-using LorveZo.Tool.NetTool;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {
@@ -63,7 +60,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     //快餐结账
                     SystemValue.CheckoutSource = (CheckoutEnum)Enum.Parse(typeof(CheckoutEnum), param[1]);
 
-                    _industryType = IndustryType.QuickFood;
+                    _industryType = IndustryType.Snack;
                     EatingName = string.Empty; //快餐结账方式已定，不需要此属性
 
                     InitPageData();

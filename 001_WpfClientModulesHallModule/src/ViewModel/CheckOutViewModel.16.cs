@@ -2,33 +2,23 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Threading;
 using DtoMapDtoModel;
-using DtoMapDtoModel.Enum;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using LorveZo.SqlServiceHelper.DTO;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.TraceManager;
-using WpfClient.CommonWindow.ViewModel;
 using WpfClient.Modules.HallModule.View.Checkout;
 using WpfClient.Modules.HallModule.View.OrderViewWindow;
 using MiviDor.XMPP;
 using LorveZo.SqlServiceHelper;
-using LorveZo.WebService;
 using System;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using LorveZo.MiddlewareDto.Request;
-using LorveZo.ScanQRCodePayment;
-using LorveZo.Tool.Security;
 using MiviDor;
-using WpfClient.Business;
-using YNLog.Manager;
-using YNLog.Models;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {

@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Reactive.Linq;
-using WpfClient.DtoModel.Common;
 using WpfClient.Modules.HallModule.View;
-using WpfClient.UI.CustomCotrols.Notification;
-using WpfClient.UI.CustomCotrols.Utility;
 using DtoMapDtoModel;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Hall.Order;
-using LorveZo.DataTransportObject.MemberManagementModel;
-using LorveZo.DataTransportObject.SeatAreaManagement;
 using LorveZo.Service.Business;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
@@ -24,13 +19,11 @@ using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.TraceManager;
 using LorveZo.WpfClient.Business;
-using LorveZo.WpfClient.DtoMapDtoModel;
 using LorveZo.WpfClient.Transport.ClientService;
+using OrderService = LorveZo.SqlServiceHelper.Services.OrderService;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {
-    [PartCreationPolicy(CreationPolicy.Shared)]
-    [Export]
     public sealed partial class CheckOutViewModel : ScViewModelBase, IDisposable
     {
         private void HandleCheckOutDirectly(LorveZo.Tool.MefTool.EventDefine.WpfClientMessageEventArg arg)
@@ -42,14 +35,14 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // The key must parse as an integer or int.Parse throws. fromStr and createtime are
             // filled by the call, and an id of zero or less stops the handler before anything else
             // runs.
-            int orderId = OrderService.GetCOrderId(int.Parse(orderKey), ref fromStr, ref createtime);
+            int orderId = OrderService.GetCOrderId(int.Parse(orderKey), out fromStr, out createtime);
             if (orderId <= 0) return;
 
             decimal takewayEarnest = OrderService.GetTakeawayEarnest(orderId);
 
-            // 自助点单 stays the source unless some enum name, lowercased, equals fromStr exactly.
+            // ScanDish (自助点单) stays the source unless some enum name, lowercased, equals fromStr exactly.
             // fromStr is not lowercased, so it has to arrive in lowercase to match.
-            LorveZo.DataTransportObject.Print.FromEnum from = LorveZo.DataTransportObject.Print.FromEnum.自助点单;
+            LorveZo.DataTransportObject.Print.FromEnum from = LorveZo.DataTransportObject.Print.FromEnum.ScanDish;
             if (!string.IsNullOrEmpty(fromStr))
             {
                 foreach (LorveZo.DataTransportObject.Print.FromEnum fe in
@@ -68,7 +61,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             {
                 string msg = "";
                 // msg is passed by ref but not read afterwards in this handler.
-                CalculateReturn result = GetCheckoutDiscounts(orderId, ref msg, true, IndustryType.TakeAway);
+                CalculateReturn result = GetCheckoutDiscounts(orderId, ref msg, true, IndustryType.Takeout);
 
                 // This is read before the fields below are overwritten. The same NonGiveTotalPrice
                 // also feeds realpayamount, so the two agree.
@@ -117,20 +110,20 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     switch (result.TakeawayInfo.PayType)
                     {
                         case "cash":
-                            pay = LorveZo.DataTransportObject.Print.PayTypeEnum.现金;
+                            pay = LorveZo.DataTransportObject.Print.PayTypeEnum.Cash;
                             break;
                         case "card":
-                            pay = LorveZo.DataTransportObject.Print.PayTypeEnum.刷卡;
+                            pay = LorveZo.DataTransportObject.Print.PayTypeEnum.Bank;
                             break;
                         case "wxpay":
-                            pay = LorveZo.DataTransportObject.Print.PayTypeEnum.微信;
+                            pay = LorveZo.DataTransportObject.Print.PayTypeEnum.WXPay;
                             break;
                         case "alipay":
-                            pay = LorveZo.DataTransportObject.Print.PayTypeEnum.支付宝;
+                            pay = LorveZo.DataTransportObject.Print.PayTypeEnum.AliPay;
                             break;
                         default:
                             {
-                                pay = LorveZo.DataTransportObject.Print.PayTypeEnum.现金;
+                                pay = LorveZo.DataTransportObject.Print.PayTypeEnum.Cash;
                                 break;
                             }
                     }
@@ -224,14 +217,14 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     // the default DateTime.
                     mg.CheckoutPrint(new LorveZo.DataTransportObject.Print.Order
                     {
-                        Action = LorveZo.DataTransportObject.Print.PrintActionEnum.结账,
+                        Action = LorveZo.DataTransportObject.Print.PrintActionEnum.Check,
                         CreateTime = createtime.ToString("yyyy-MM-dd HH:mm:ss"),
                         DeviceId = LorveZo.Tool.Config.ConfigManager.Instance.Config.GUID,
                         FinalPrice = realpayamount,
                         From = from,
                         Goods = gs,
                         OrderId = CheckOutViewModel.OrderId,
-                        OrderType = LorveZo.DataTransportObject.Print.OrderTypeEnum.外卖单,
+                        OrderType = LorveZo.DataTransportObject.Print.OrderTypeEnum.Takeaway,
                         PayType = pay,
                         SN = dispresult.OrderSn,
                         Snack = null,
@@ -279,7 +272,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     string msg = "";
                     string updateMessage = "";
                     string content = LorveZo.Tool.JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString(model);
-                    var result = LorveZo.SqlServiceHelper.Services.VoucherService.RemoteSearchVoucher(content, ref isSuccess, ref msg, ref updateMessage);
+                    var result = LorveZo.SqlServiceHelper.Services.VoucherService.RemoteSearchVoucher(content, out isSuccess, out msg, out updateMessage);
 
                     if (result != null && result.CVoucher != null && result.CVoucherOrder != null)
                     {

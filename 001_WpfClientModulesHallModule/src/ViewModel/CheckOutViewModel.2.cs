@@ -12,39 +12,19 @@ using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.MefTool;
-using LorveZo.Tool.Encrypt;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.Tool.DataTool;
 using Microsoft.Practices.Prism;
-using LorveZo.Tool.View;
-using LorveZo.Tool.DataTool.Hall;
 using LorveZo.Tool.Extension;
-using LorveZo.Hardware.HardwareDriver.KeyBoard;
-using LorveZo.Tool.DataType;
-using LorveZo.Service.Business.Common;
-using MemberModelDto = LorveZo.Service.Core.Dto.MemberModelDto;
-using LorveZo.Service.Business.Pos;
-using LorveZo.Service.Core.Extension;
 using LorveZo.WpfClient.Business;
 using Microsoft.Practices.ServiceLocation;
-using LorveZo.Service.Business.Core.Member;
-using LorveZo.Tool.MathCompute;
-using LorveZo.Service.Business.Card;
 using System.Windows.Threading;
 using LorveZo.SqlServiceHelper.Model;
-using LorveZo.WpfClient.Business.CrossDomainCall;
 using LorveZo.WpfClient.Transport;
-using WpfClient.CommonWindow;
 using DtoMapDtoModel;
-using LorveZo.WpfClient.Plugin.CommonCode;
-using LorveZo.Tool.Http;
-using LorveZo.WpfClient.Business.StateHelper;
-using LorveZo.WpfClient.Views;
-using LorveZo.WXInterface;
-using LorveZo.WpfClient.UI.CustomCotrols.ToomBarControls.Temple.view;
 
 
 namespace WpfClient.Modules.HallModule.ViewModel
@@ -193,7 +173,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // Takeaway and fast-food orders build the checkout view locally from
             // GetCheckoutDiscounts; every other industry type takes it from the server's init
             // endpoint and maps it onto the existing view model.
-            if (_industryType == IndustryType.Takeaway || _industryType == IndustryType.KuaiCan)
+            if (_industryType == IndustryType.Takeout || _industryType == IndustryType.Snack)
             {
                 LoadHistoryCheckoutData_New();
             }
@@ -397,7 +377,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     Title = EatingName + " 结账";
                     _wxPayFlag = "client_scan_seat";
                     break;
-                case IndustryType.Takeaway:
+                case IndustryType.Takeout:
                     _getOrderInfoUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "ScreenTakeawayCheckout/getOrderInfo");
                     _pageInitUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "ScreenTakeawayCheckout/init");
                     _checkoutUrl = UrlPathInfo.Instance.ScreenTakeawayCheckoutOnCheckoutClick;
@@ -414,7 +394,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     Title = "外卖结账";
                     _wxPayFlag = "client_scan_takeaway";
                     break;
-                case IndustryType.KuaiCan:
+                case IndustryType.Snack:
                     _getOrderInfoUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "KcCheckout/getOrderInfo");
                     _pageInitUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "KcCheckout/init");
                     _checkoutUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "KcCheckout/onCheckoutClick");

@@ -5,20 +5,13 @@ using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.MefExtensions.Modularity;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using LorveZo.WpfClient.UI.Extenssion;
 using System.Reactive.Linq;
 using System.Windows;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.WpfClient.DtoMapDtoModel;
 using LorveZo.Tool.DataTool;
-using LorveZo.WpfClient.Business.Data;
 using LorveZo.WpfClient.Transport;
 using System.Windows.Threading;
-using LorveZo.CommonWindow;
-using LorveZo.WpfClient.Entity.Entity;
-using LorveZo.Tool.MemeoryStore;
-using LorveZo.WpfClient.Business.BusinessServices;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {
@@ -48,7 +41,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             RespondPrivilegeDTO respondDTO = new RespondPrivilegeDTO();
             // The result replaces RespondPrivilegeDTO even when the call fails, so after a failure
             // the property holds whatever Excute returned rather than the previous list.
-            this.RespondPrivilegeDTO = respoDTO.Excute(respoDTO, respondDTO, _privilegeUrl, out success,out message);
+            this.RespondPrivilegeDTO = respoDTO.Excute<RequestPrivilegeDTO, RespondPrivilegeDTO, RespondPrivilegeDTO>(respoDTO, respondDTO, _privilegeUrl, out success,out message);
             if (!success)
             {
                 // On failure the user only sees the message and no privilege is marked selected.

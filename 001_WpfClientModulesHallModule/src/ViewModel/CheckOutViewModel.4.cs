@@ -159,7 +159,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     this.Message = "预结账中，请稍等...";
                     // Hotel orders send the seat id along with the order id. The other branch
                     // sends only the order id held by this view model.
-                    if (this._industryType == IndustryType.Hotal)
+                    if (this._industryType == IndustryType.Hotel)
                     {
                         var dto = new RequestCPrintersManagerCallPrintDTO
                         {
@@ -197,7 +197,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         var dto = new RequestCPrintersManagerCallPrintDTO
                         {
                             Action = "pre_order_check",
-                            OrderId = this._orderid,
+                            OrderId = _orderid,
                             IsPrintPreQR = ConfigManager.Instance.Config.IsPrintPreCheckoutQR.Value ? 1 : 0
                         };
                         Observable.ToAsync(() =>
@@ -292,7 +292,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     RequestScreenCheckoutOnUsePrivilegeDTO()
                     {
                         KeyWord = keyWord,
-                        OrderId = this._orderid,
+                        OrderId = _orderid,
                         SeatId = this._seatId
                     };
 
@@ -428,12 +428,12 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     SaveVoucherInfo("");
                     // Hotel orders cancel by seat and order. Other orders cancel by order only.
                     // Both use the same voucher-cancel URL and response type.
-                    if (this._industryType == IndustryType.Hotal)
+                    if (this._industryType == IndustryType.Hotel)
                     {
                         var cancelMOVPostBody = new RequestCancelMemberOrVoulerDTO
                         {
                             SeatId = this._seatId,
-                            OrderId = this._orderid
+                            OrderId = _orderid
                         };
                         string msg;
                         bool flag;
@@ -465,7 +465,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     {
                         var cancelMOVPostBody = new RequestTakeAwayCancelMemberOrVoulerDTO
                         {
-                            OrderId = this._orderid
+                            OrderId = _orderid
                         };
 
                         string msg;
@@ -514,12 +514,12 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     // The member account is cleared before the server call, whatever its result.
                     this.MemberAccount = string.Empty;
 
-                    if (this._industryType == IndustryType.Hotal)
+                    if (this._industryType == IndustryType.Hotel)
                     {
                         var cancelMOVPostBody = new RequestCancelMemberOrVoulerDTO
                         {
                             SeatId = this._seatId,
-                            OrderId = this._orderid
+                            OrderId = _orderid
                         };
 
                         string msg;
@@ -550,7 +550,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     {
                         var cancelMOVPostBody = new RequestTakeAwayCancelMemberOrVoulerDTO
                         {
-                            OrderId = this._orderid
+                            OrderId = _orderid
                         };
 
                         string msg;
@@ -710,7 +710,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
                 // Cameraflag tells the shared coupon window to scan for a voucher. The member
                 // command sets the member type on the same window.
-                Cameraflag = CouponType.YHQ;
+                Cameraflag = CouponType.Coupon;
                 this.BlackOpacityVisible = Visibility.Visible;
                 YVisible = Visibility.Visible;
                 MVisible = Visibility.Collapsed;
@@ -738,7 +738,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                     = new RespondSearchMemberDTOViewModel();
                             }
 
-                            this.Cameraflag = CouponType.HYK;
+                            this.Cameraflag = CouponType.Member;
                             this.BlackOpacityVisible = Visibility.Visible;
                             this.YVisible = Visibility.Collapsed;
                             this.MVisible = Visibility.Visible;

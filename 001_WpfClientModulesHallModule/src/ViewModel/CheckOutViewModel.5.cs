@@ -21,7 +21,6 @@ using WpfClient.Modules.HallModule.ViewModel.OrderViewWindow;
 using LorveZo.SqlServiceHelper.Services;
 using Newtonsoft.Json.Linq;
 using System.Windows.Controls;
-using LorveZo.Service.Core.Pays;
 using LorveZo.Tool.Common;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.SqlServiceHelper.Model;
@@ -30,25 +29,14 @@ using Microsoft.Practices.ServiceLocation;
 using DtoMapDtoModel;
 using System.Reactive;
 using MiviDor;
-using WpfClient.Modules.HallModule.View.Templates;
-using WpfClient.Modules.HallModule.View.MemberWindow;
-using LorveZo.Tool.DataConvert;
-using LorveZo.WpfClient.UI.AttachedProperty;
-using WpfClient.Modules.HallModule.View.Templates.TempleteOne;
-using LorveZo.WpfClient.UI.DataProperty;
-using MiviDor.NewHardwareSupports.PrintModels;
-using WpfClient.Modules.HallModule.View.Templates.TempleteTwo;
-using WpfClient.Modules.HallModule.Message.OrderEvent;
 using AutoMapper;
-using DtoMapDtoModel.MemberDTOViewModel;
-using WpfClient.Modules.HallModule.Message.MemberEvent;
-using LorveZo.Tool.View;
 using System.Windows.Automation.Peers;
 using WpfClient.Modules.HallModule.View;
 using System.ComponentModel.DataAnnotations;
-using WpfClient.Modules.HallModule.View.MiroVelGalnoTroResource;
 using LorveZo.Service.Business;
 
+using PayModel = LorveZo.DataTransportObject.PayModel;
+using UrlPath = LorveZo.DataTransportObject.UrlPath;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     public sealed partial class CheckOutViewModel : ScViewModelBase, IDisposable

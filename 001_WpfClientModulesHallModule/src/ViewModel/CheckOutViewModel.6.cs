@@ -58,11 +58,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // A member-number search falls through to refresh the checkout data afterwards. An
             // e-voucher search returns early because GetYouHuiQuanData refreshes the checkout data
             // itself.
-            if (Cameraflag.Equals(CouponType.Number))
+            if (Cameraflag.Equals(CouponType.Member))
             {
                 GetMemberData(SearchText, true, directCheckout,callback);
             }
-            else if (Cameraflag.Equals(CouponType.EVoucher))
+            else if (Cameraflag.Equals(CouponType.Coupon))
             {
                 GetYouHuiQuanData(SearchText);
                 return;
@@ -664,7 +664,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     code = yid
                 };
                 var response = HttpBaseHelper.Instance.PostRequest(
-                    UrlPathInfo.Instance.UrlPathHeader +
+                    UrlPathInfo.Instance.UrlBasePath +
                     "TicketBinding/getVoucherData/", postData, 0);
                 var respond = SingleJsonConvertHelper.Instance.ConvertToJson<RespondEVoucher>(response);
                 if (respond == null)
@@ -732,7 +732,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 // in braces as the search keyword.
                 SearchText = (ToInt32(respond.Ret.Sid) > 0 || ToInt64(respond.Ret.Phone) > 0) ? number : string.Format("{{{0}}}", respond.Ret.MemberId);
 
-                GetMemberData(SearchText, txtMemberID: respond.Ret.MemberId, number: number, name: name, level: level);
+                GetMemberData(SearchText);
 
                 GetCheckoutDataAsync(string.Empty, false);
             }).Subscribe(prop =>
@@ -741,6 +741,21 @@ namespace WpfClient.Modules.HallModule.ViewModel
             });
         }
         
+        /// <summary>
+        /// 文本转数字，无法转换时为 0
+        /// </summary>
+        private static int ToInt32(string text)
+        {
+            int value;
+            return int.TryParse(text, out value) ? value : 0;
+        }
+
+        private static long ToInt64(string text)
+        {
+            long value;
+            return long.TryParse(text, out value) ? value : 0;
+        }
+
         private bool CanUseVoucher(EVoucherRule rule, decimal nonGivetotalPrice)
         {
             /* 限制检查

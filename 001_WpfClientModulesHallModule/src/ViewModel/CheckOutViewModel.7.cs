@@ -9,26 +9,18 @@ using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Regions;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.DataTransportObject.Hall.CheckOut;
 using LorveZo.DataTransportObject.Hall.Order;
 using LorveZo.DataTransportObject.Member;
-using LorveZo.DataTransportObject.Member.MemberInfo;
-using LorveZo.DataTransportObject.Member.MemberLevels;
-using LorveZo.DataTransportObject.Member.Prerequisites;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.TraceManager;
-using LorveZo.WpfClient.DtoMapDtoModel;
-using LorveZo.WpfClient.Hardware;
-using LorveZo.WpfClient.Hardware.InvoiceHelper;
 using LorveZo.WpfClient.Transport;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.WpfClient.UI.CustomCotrols;
 using Newtonsoft.Json.Linq;
-using SystemConfigService = LorveZo.SqlServiceHelper.Services.SystemConfigService;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {
@@ -287,11 +279,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
             var haveCheckoutParameters = CheckoutParameters(type, out requestCheckOutSubmitDTO);
             if (!haveCheckoutParameters)
                 return;
-            if (_industryType == IndustryType.SnackBar)
+            if (_industryType == IndustryType.Snack)
             {
                 SnackCheckout(requestCheckOutSubmitDTO, type);
             }
-            else if (_industryType == IndustryType.takeAway)
+            else if (_industryType == IndustryType.Takeout)
             {
                 TakeawayCheckout(requestCheckOutSubmitDTO, type);
             }

@@ -8,35 +8,20 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using LorveZo.CommonWindow;
-using LorveZo.CommonWindow.Common;
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.CheckOut;
-using LorveZo.DataTransportObject.EmplUser;
 using LorveZo.DataTransportObject.Member;
-using LorveZo.DataTransportObject.Room;
-using LorveZo.DataTransportObject.SnackProduct;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.IPC.Command;
-using LorveZo.Tool.IPC.Command.JsonObject;
-using LorveZo.Tool.IPC.Command.JsonObject.LedJsonObject;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.WpfClient.Business;
-using LorveZo.WpfClient.DtoMapDtoModel;
-using MiviDor.NewModelTool;
 using MiviDor.Client;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.SqlServiceHelper.Model.NetModel;
-using LorveZo.Tool.IPC.Command.JsonObject.MoneyLockJsonObject;
 using LorveZo.Service.Core.Dto;
-using LorveZo.Tool.Security;
-using SocketPrint;
-using LorveZo.WpfClient.YnWindow;
 
+using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     /// <remarks>
@@ -91,19 +76,19 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
             string certificateCode;
             string questForPointDiscountJson = JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString<PointDiscountModel>(pointDiscountModel);
-            PointUseStatuses memberPointDiscountStatuses = PointUseStatuses.Failure;
+            PointUseStatuses memberPointDiscountStatuses = PointUseStatuses.PointUseFailed;
             // Only Sucess and Cancel are final here. Any other status falls through to the polling
             // path, which resolves the payment by the same paymentVcode.
             pointDiscountReturn = CheckoutRemoteService.MemberPointDiscount(questForPointDiscountJson, out memberPointDiscountStatuses, out prompt, out certificateCode);
 
-            if (memberPointDiscountStatuses == PointUseStatuses.Sucess)
+            if (memberPointDiscountStatuses == PointUseStatuses.PointUseSuccess)
             {
                 // The point path leaves the stored request text empty, while the member-pay path
                 // writes the request JSON again.
                 CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, "", certificateCode.ToString(), "success", "");
                 return true;
             }
-            else if (memberPointDiscountStatuses == PointUseStatuses.Cancel)
+            else if (memberPointDiscountStatuses == PointUseStatuses.PointUseCancel)
             {
                 CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, "", certificateCode.ToString(), "cancel", "");
                 CheckoutExceUIRefresh();         //恢复界面
@@ -124,7 +109,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 string affairJsonString = JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString<MemberAffairModel>(affairReturn);
 
                 //调轮询接口
-                PointUseStatuses pointUseStatuses = PointUseStatuses.Failure;
+                PointUseStatuses pointUseStatuses = PointUseStatuses.PointUseFailed;
                 string strOut = "";
 
 
@@ -132,12 +117,12 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 // failure a fixed network message is shown instead.
                 CheckoutRemoteService.MemberPayPointUseQuery_New(affairJsonString, out pointUseStatuses, out strOut, 5000);
 
-                if (pointUseStatuses == PointUseStatuses.Sucess)
+                if (pointUseStatuses == PointUseStatuses.PointUseSuccess)
                 {
                     CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, "", certificateCode.ToString(), "success", "");
                     return true;
                 }
-                else if (pointUseStatuses == PointUseStatuses.Cancel)
+                else if (pointUseStatuses == PointUseStatuses.PointUseCancel)
                 {
                     CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, "", certificateCode.ToString(), "cancel", "");
                     CheckoutExceUIRefresh();         //恢复界面
@@ -269,13 +254,13 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
             string strCertificateCode;
             string questForMemberPayJson = JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString<MemberPayModel>(memberPayModel);
-            MemberPayStatuses memberPayStatuses = MemberPayStatuses.Failure;
+            MemberPayStatuses memberPayStatuses = MemberPayStatuses.PayFailed;
             memPayReturn = CheckoutRemoteService.MemberPay(questForMemberPayJson, out memberPayStatuses, out prompt, out strCertificateCode);
 
             // A Failure here does not prove the charge failed, since the request may have reached
             // the server. The outcome is confirmed by querying with the same paymentVcode before
             // the screen is restored.
-            if (memberPayStatuses == MemberPayStatuses.Failure)
+            if (memberPayStatuses == MemberPayStatuses.PayFailed)
             {
                 bool bScan = WorkerManClient.Instance.ConnectToWorkMan();
                 if (bScan)
@@ -288,14 +273,14 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     };
                     string replyJsonString = JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString<MemberAffairModel>(replyReturn);
 
-                    MemberPayQueryStatuses memberPayQueryStatuses = MemberPayQueryStatuses.Failure;
+                    MemberPayQueryStatuses memberPayQueryStatuses = MemberPayQueryStatuses.PayFailed;
                     string memberPayQueryOut;
                     // The query waits up to 10000 ms, twice the point query's 5000 ms. Only Sucess
                     // counts as paid; Failure and every other status restore the screen and return
                     // false.
                     CheckoutRemoteService.MemberPayQuery(replyJsonString, out memberPayQueryStatuses, out memberPayQueryOut, 10000);
 
-                    if (memberPayQueryStatuses == MemberPayQueryStatuses.Failure)
+                    if (memberPayQueryStatuses == MemberPayQueryStatuses.PayFailed)
                     {
                         HttpBaseHelper.Instance.ShowMessage(memberPayQueryOut, "提示");//扣款失败
                         CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, questForMemberPayJson, strCertificateCode.ToString(), "error", "");
@@ -307,7 +292,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         CloseRegionView();                //恢复界面
                         return false;
                     }
-                    else if (memberPayQueryStatuses == MemberPayQueryStatuses.Sucess)
+                    else if (memberPayQueryStatuses == MemberPayQueryStatuses.PayOk)
                     {
                         CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, questForMemberPayJson, strCertificateCode.ToString(), "success", "");
                         return true;
@@ -335,7 +320,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
                 }
             }
-            else if (memberPayStatuses == MemberPayStatuses.Sucess)
+            else if (memberPayStatuses == MemberPayStatuses.PayOk)
             {
                 CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, questForMemberPayJson, strCertificateCode.ToString(), "success", "");
                 return true;

@@ -8,10 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Newtonsoft.Json;
 using WpfClient.Modules.HallModule.View;
-using WpfClient.View;
-using LorveZo.DataTransportObject.Base;
 using LorveZo.DataTransportObject.Coupon;
-using LorveZo.DataTransportObject.EventCashCoupon;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Member;
 using LorveZo.DataTransportObject.OrderManagementModel;
@@ -20,9 +17,6 @@ using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.EventAggregate.Events;
-using LorveZo.Tool.Request;
-using LorveZo.Tool.Interact;
 using LorveZo.Service.Core.Dto;
 using LorveZo.WpfClient.Business;
 
@@ -99,7 +93,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 decimal takeawayDeliverTotal = 0;
                 // Packing and delivery charges are only added for takeaway orders. Otherwise both
                 // stay 0 and takeawayTotalPrice equals the non-given dish total.
-                if (industryType == IndustryType.WaiMai)
+                if (industryType == IndustryType.Takeout)
                 {
                     var takeawayInfo = TakeawayService.GetTakeawayInfo(orderId);
                     if (takeawayInfo != null)
@@ -177,12 +171,12 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 string earnestType = "";
                 // Snack orders read their deposit from OrderService, while takeaway orders use the
                 // takeaway record's Earnest. Other industries have no deposit.
-                if (industryType == IndustryType.KuaiCan)
+                if (industryType == IndustryType.Snack)
                 {
                     //押金
                     earnestCount = OrderService.GetSnackEarnest(OrderId);
                 }
-                else if (industryType == IndustryType.WaiMai)
+                else if (industryType == IndustryType.Takeout)
                 {
                     earnestCount = takeawayOrderDto != null ? takeawayOrderDto.Earnest : 0;
                 }

@@ -73,7 +73,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
         /// <summary>
         /// POS机编号
         /// </summary>
-        private string _posInfo;
 
         /// <summary>
         /// POS机语音播报
@@ -229,16 +228,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
         #endregion
 
         private string _searchText;
-        private bool _niteBankTextEnable;
-        private Visibility showShortOfBalance;
-        private Visibility showActivityInfo;
-        private bool someButtonsEnable;
-        private string rechargeActivityInfo;
-        private int activityLabelWidth;
-        private bool enableShowBalance;
-        private Visibility showZhengyan;
-        private Visibility _ScanQRCodePayApplyVisibity;
-        private Visibility showBiyan;
 
         public CouponType Cameraflag { get; set; }
 
@@ -264,12 +253,10 @@ namespace WpfClient.Modules.HallModule.ViewModel
         private Visibility _psdVisible = Visibility.Hidden;
         private Visibility showRecharge = Visibility.Collapsed;
         private Visibility showGoRecharge = Visibility.Collapsed;
-        private Visibility _clearDeskVisible = Visibility.Visible;
         private Visibility _memberLabelVisible = Visibility.Collapsed;
         private string _differencePrice = "0";
         private Visibility _posLabelVisible = Visibility.Collapsed;
         private string _rechargeDiscountInfo = "";
-        private bool _isOtherCheckoutEnabled = true;
         private string _memberAccount = "";
         private string _memberAccountFront = "*****";
         private Visibility _ShowPointToCash = Visibility.Collapsed;
@@ -293,20 +280,20 @@ namespace WpfClient.Modules.HallModule.ViewModel
         {
             // Every subscription passes true to keep a strong reference, so the handlers stay live
             // for the life of this shared instance.
-            _eventAggregator.GetEvent<ScanAutoCheckoutEvent>().Subscribe(OnScanAutoCheckout, true);
-            _eventAggregator.GetEvent<HallCheckoutMessageEvent>().Subscribe(OnHallCheckoutMessage, true);
+            _eventAggregator.GetEvent<ScanAutoCheckoutEvent>().Subscribe(AutoCashCheckout, true);
+            _eventAggregator.GetEvent<HallCheckoutMessageEvent>().Subscribe(OnCheckoutOpened, true);
             _eventAggregator.GetEvent<TakeoutCheckoutMessageEvent>().Subscribe(OnTakeoutCheckoutMessage, true);
             _eventAggregator.GetEvent<SnackCheckoutMessageEvent>().Subscribe(OnSnackCheckoutMessage, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowSnackCardCheckoutView", OnShowSnackCardCheckoutView, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("ShowSnackCardCheckoutView", ReFreshCheckoutView, true);
             WeightConfirm = new WeightConfirmViewModel(_eventAggregator)
             {
                 WindowUri = new Uri("QUADETRA.Modules.HallModule;component/View/Checkout/WeightConfirm.xaml", UriKind.RelativeOrAbsolute)
             };
             // Once the weight window confirms, the bill is reloaded together with the order info.
             WeightConfirm.EventRefresh += LoadInitData;
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("DealCheckout", OnDealCheckout, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("WangPosPaySucess", OnWangPosPaySuccess, true);
-            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("TakeawayPaySucessToCheckout", OnTakeawayPaySuccessToCheckout, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("DealCheckout", AutoCheckoutNotify, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("WangPosPaySucess", WangPosProcess, true);
+            _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("TakeawayPaySucessToCheckout", HandleCheckOutDirectly, true);
         }
 
         public bool SendCouponMessage()//点击搜索优惠券
@@ -316,7 +303,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
             // For a wipe-charge coupon, the selected vouchers must be read successfully first; if
             // they cannot be, the refresh is skipped and false is returned.
-            if (Cameraflag == CouponType.WipeCharge)
+            if (Cameraflag == CouponType.Voucher)
             {
                 strUseCoupon = "T";
                 var respons = GetSelectedVouchers();
@@ -416,7 +403,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 // IsShowing is reset before InitData and IsShowModel is set after it, so the
                 // window opens already filled with this order's goods.
                 WeightConfirm.IsShowing = false;
-                WeightConfirm.InitData(_orderid, _industryType == IndustryType.Retailing, lstWeightModels);
+                WeightConfirm.InitData(_orderid, _industryType == IndustryType.Retail, lstWeightModels);
                 WeightConfirm.IsShowModel = true;
             }
             else
@@ -438,7 +425,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // Fashion and retail read order info through OrderLogic and parse the ids as integers,
             // with an empty seat id sent as 0. Other industries send the raw ids as a query string
             // to the order-info URL.
-            if (_industryType == IndustryType.Fashion || _industryType == IndustryType.Retailing)
+            if (_industryType == IndustryType.Fashion || _industryType == IndustryType.Retail)
             {
                 //回去消费类型和消息类型
                 BaseDto<CheckoutInitOrder> data = OrderLogic.Instance.GetCheckoutOrderInfo(int.Parse(_orderid),
@@ -511,43 +498,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
         #endregion
 
         #region PC扫码支付
-        private string _unitebank;
-        private string _unitecash;
-        private string _unitecard;
-        private string _unitecustom;
         private string _privilege;
-        private string _title;
-        private string _priviageInfoRet;
-        private string _youhuiquanInfo;
-        private string _priviageInfo;
-        private string _memberInfo;
-        private string _memberOrRechargeActivity;
-        private string _memberId;
         private RequestScreenCheckoutOnUseOtherDiscountClickDTO requestClearDTO;
         private string _realPrice;
 
         #endregion
-        private string _eatingName;
-        private string _preDiscount;
-        private bool _isShowIous;
-        private bool _isClearDesk;
-        private bool _isCheckoutEnabled;
-        private double _finalprice;
-        private bool _isUniteMemberTextShow;
-        private string _debtsMark;
-        private string _cash1;
-        private string _cash2;
-        private string _cash3;
-        private string _tax1;
-        private string _tax2;
-        private string _wipe1;
-        private Visibility _wipe1Show;
-        private Visibility _wipe2Show;
-        private Visibility _cash2Show;
-        private Visibility _cash3Show;
-        private string _wipe2;
-        private string _chargeprice;
-        private string _earnest;//定金已付标识
         private List<DtoMapDtoModel.PayTypeDTOViewModel> _customPayTypes;
         private ObservableCollection<LorveZo.SqlServiceHelper.Model.Voucher> _vouchers;
         private bool _isWeXinPay;

@@ -20,11 +20,11 @@ using LorveZo.DataTransportObject.GoodsModel;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.WpfClient.Transport.ClientService;
-using DtoMapDtoModel = WpfClient.Modules.DtoMapDtoModel;
 using WpfClient.Modules.HallModule.Model;
 using WpfClient.Modules.CommonWindow.ViewModel;
 #endregion
 
+using EventDefine = LorveZo.Tool.MefTool.EventDefine;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     /// <summary>

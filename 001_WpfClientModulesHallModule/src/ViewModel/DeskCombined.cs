@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using LorveZo.DtoModel;
 using LorveZo.SqlServiceHelper.Model;
-using PropertyChanged;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {

@@ -1,6 +1,4 @@
 using DtoMapDtoModel;
-using HardwareInterface;
-using ICL.Logging;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Composition;

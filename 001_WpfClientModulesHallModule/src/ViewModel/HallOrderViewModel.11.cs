@@ -27,7 +27,6 @@ using FoodSetConveter = WpfClient.Modules.HallModule.ViewModel.SetChooser.Model.
 using ChooseableFoodSetDto = LorveZo.DataTransportObject.GoodsModel.ChooseableFoodSetDto;
 using System.Windows.Forms;
 using Microsoft.Practices.ServiceLocation;
-using LorveZo.DataTransportObject.Screen;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.DataTransportObject.Hall.Order;

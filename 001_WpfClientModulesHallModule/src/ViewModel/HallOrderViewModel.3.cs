@@ -10,13 +10,10 @@ using System.Windows;
 using DtoMapDtoModel;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.Hardware;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper;
 using WpfClient.Modules.HallModule.DataService;
-using WpfClient.Modules.HallModule.DataService.Events;
 using WpfClient.Modules.HallModule.Model;
-using WpfClient.Modules.HallModule.Model.Excetion;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
@@ -25,8 +22,6 @@ using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.MefTool;
 using LorveZo.WpfClient.Transport.ClientService;
 using MyModel = DtoMapDtoModel;
-using LorveZo.WpfClient.Transport.ClientService.Net;
-using WpfClient.Modules.HallModule.DataService.Extensions;
 using ServiceLocator = Microsoft.Practices.ServiceLocation.ServiceLocator;
 
 namespace WpfClient.Modules.HallModule.ViewModel

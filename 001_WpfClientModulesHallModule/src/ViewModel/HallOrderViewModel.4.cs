@@ -3,20 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Windows;
 
-using DtoModel;
-using DtoModel.Tool;
 
 using Microsoft.Practices.Prism.Commands;
 
 using AutoMapper;
 using DtoMapDtoModel;
 
-using WpfClient.Entitys;
-using WpfClient.IService;
 
-using ServiceProxy;
-using ServiceProxy.CommonService;
-using ServiceProxy.HallService;
 
 using LorveZo.Tool;
 using LorveZo.Tool.DataTool;

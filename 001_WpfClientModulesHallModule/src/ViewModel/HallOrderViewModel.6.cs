@@ -4,7 +4,6 @@ using DtoMapDtoModel;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Newtonsoft.Json;
-using WpfClient.Models;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.SqlServiceHelper.Model;
@@ -228,7 +227,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
         /// </summary>
         private void CacheAllFoods(bool forceCache = false)
         {
-            GoodsDataService.CacheAllGoods(ref _totalFoodList, forceCache);
+            GoodsDataService.CacheAllGoods(ref _totalFoodList, forceCache, false);
         }
 
         /// <summary>
@@ -550,7 +549,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         if (finalResult.Success)
                         {
                             RelateWaiterService.CreateWaiterRelation(tmpGood, seat.OrderId,
-                                isSwitchDesk: true, modifyHistoryFrom: (int)_modifyHistoryFrom);
+                                isAdd: true, _modifyHistoryFrom: (int)_modifyHistoryFrom);
 
                             PrintFood(seat.OrderId, seat.SeatId, finalResult.BatchTime);
                         }

@@ -6,16 +6,10 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.MefExtensions.Attributes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using WpfClient.Modules.CommonWindow.ViewModel;
 using WpfClient.Modules.HallModule.View;
-using WpfClient.Modules.HallModule.ViewModel.PopUpViewModel;
-using WpfClient.Others;
-using LorveZo.CommonWindow.MessageBox;
-using LorveZo.CommonWindow.YiNormalWindow;
-using LorveZo.WpfClient.Business.BaseBusiness;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.GoodsModel;
 using LorveZo.DataTransportObject.Hall;
@@ -24,23 +18,20 @@ using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.InputKeyTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.TypeExtension;
-using LorveZo.WpfClient.TransController;
 using LorveZo.WpfClient.Transport.ClientService;
 using WpfClient.Modules.HallModule.DataService;
 using LorveZo.SqlServiceHelper.Model;
 using DtoMapDtoModel;
 using LorveZo.WpfClient.Business;
-using LorveZo.WpfClient.Business.Business;
 using WpfClientMessageEvent = LorveZo.Tool.MefTool.WpfClientMessageEvent;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool;
 using LorveZo.Tool.Extension;
 
 
+using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     public partial class HallOrderViewModel : ScViewModelBase
@@ -315,7 +306,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             {
                 _orderid = HallService.GetOrderIdBySeatId(SeatDTOViewModel.Id);
             }
-            var successParms = new List<string>() { _orderid, DeskName, CheckoutEnum.菜单点击.ToString() };
+            var successParms = new List<string>() { _orderid, DeskName, CheckoutEnum.HallOrder.ToString() };
             _eventAggregator.GetEvent<HallCheckoutMessageEvent>().Publish(new Tuple<List<string>, string>(successParms, SeatDTOViewModel.Id));
         }
         /// <summary>

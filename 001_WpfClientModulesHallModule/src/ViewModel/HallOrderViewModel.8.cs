@@ -8,7 +8,6 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using DtoMapDtoModel;
-using DtoMapDtoModel.RelationalOperation;
 using LorveZo.Service.Business;
 using LorveZo.SqlServiceHelper;
 using LorveZo.SqlServiceHelper.Model;
@@ -19,7 +18,6 @@ using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Business;
-using LorveZo.WpfClient.Business.LocalData;
 using LorveZo.WpfClient.Transport.ClientService;
 
 

@@ -1,4 +1,3 @@
-using WpfClient.Modules.HallModule.Variables;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {
@@ -15,25 +14,20 @@ namespace WpfClient.Modules.HallModule.ViewModel
     using DtoMapDtoModel;
 
 
-    using global::WpfClient.Modules.HallModule.Variables;
     using global::WpfClient.Modules.HallModule.View;
 
     using Microsoft.Practices.Prism.Events;
 
     using Newtonsoft.Json;
 
-    using UiCotrols;
 
     using LorveZo.DataTransportObject.Hall;
-    using LorveZo.SqlServiceHelper.Enum;
     using LorveZo.SqlServiceHelper.Model;
     using LorveZo.SqlServiceHelper.Services;
     using LorveZo.Tool;
     using LorveZo.Tool.Config;
     using LorveZo.Tool.DataTool;
-    using LorveZo.Tool.Enum;
     using LorveZo.Tool.Extension;
-    using LorveZo.Tool.Log;
     using LorveZo.Tool.MefTool;
     using LorveZo.Tool.MefTool.EventDefine;
     using LorveZo.WpfClient.Transport.ClientService;
@@ -41,7 +35,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
     using MiviDor.DZC;
     using MiviDor.PrintHelper;
 
-    using YNWpfClient.UI.CustomCotrols;
 
     #endregion
 

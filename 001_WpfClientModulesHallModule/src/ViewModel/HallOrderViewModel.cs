@@ -9,27 +9,12 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using DtoMapDtoModel;
-using WpfClient.Model;
 using WpfClient.Modules.CommonWindow.ViewModel;
 using WpfClient.Modules.HallModule.View;
-using WpfClient.Network.WebAPI;
-using LorveZo.SqlServiceHelper.Helper;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool;
-using LorveZo.Tool.Command;
-using LorveZo.Tool.Compress;
-using LorveZo.Tool.ConfigFile;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.EnumModel;
-using LorveZo.Tool.Printer;
-using LorveZo.Tool.Protocol;
-using LorveZo.Tool.Regex;
-using LorveZo.Tool.Serializer;
-using LorveZo.Tool.UIHelper;
-using LorveZo.Tool.UIHelper.Models;
-using QUADETRA.Tool;
-using QUADETRA.Tool.Parser;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {
@@ -180,18 +165,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
         private string _waitMessage;
 
         private Visibility showFoodTip;
-        /// <summary>
-        /// The setter does not raise a change notification, so a binding sees only the value set
-        /// before the view first reads it.
-        /// </summary>
-        public Visibility ShowFoodTip
-        {
-            get { return this.showFoodTip; }
-            set
-            {
-                this.showFoodTip = value;
-            }
-        }
 
         /// <summary>
         /// 订单历史更多

@@ -15,22 +15,18 @@ using System.Diagnostics;
 using System.Linq;
 using System.ComponentModel.Composition;
 using System.Windows;
-using LorveZo.Hardware.VedioDelegate;
 
-using Mirovel.Hardware.Printer;
-using LorveZo.Hardware.LaPremierHardware;
-using LorveZo.Hardware;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.Tool.JsonConvertTool;
 using WpfClient.Modules.HallModule.Model;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.DataTransportObject.UrlPath;
 using WpfClient.Modules.HallModule.DataService;
-using WpfClient.Modules.HallModule.EventInstance;
 using System.Windows.Controls;
 using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 
+using DataTransportObject = LorveZo.DataTransportObject;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     public partial class HallViewModel : ScViewModelBase
@@ -359,7 +355,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             {
                 // Refreshing is allowed only while the main view is shown; the _isRefreshHall flag
                 // skips timer ticks that arrive while a refresh is still running.
-                _isAllowRefreshSeats = LorveZo.Tool.Config.SystemValue.CurrentView == CurrentView.MainView;
+                _isAllowRefreshSeats = LorveZo.Tool.Config.SystemValue.CurrentView == CurrentView.HallMainView;
                 if (!_isAllowRefreshSeats || _isRefreshHall) return;
                 _isRefreshHall = true;//防止发生刷新冲突
                 Observable.Start(() =>
@@ -384,7 +380,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             {
                 // Snack users have no hall floor, so seat refreshes are ignored for them.
                 if (LorveZo.Tool.Config.SystemValue.IsSnackUser) return;
-                _isAllowRefreshSeats = LorveZo.Tool.Config.SystemValue.CurrentView == CurrentView.MainView;
+                _isAllowRefreshSeats = LorveZo.Tool.Config.SystemValue.CurrentView == CurrentView.HallMainView;
                 if (_isAllowRefreshSeats)
                 {
                     // When no room is loaded yet, rooms are fetched first; if there are still

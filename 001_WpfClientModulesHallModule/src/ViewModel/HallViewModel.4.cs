@@ -12,18 +12,13 @@ using WpfClient.Modules.CommonWindow.ViewModel;
 using WpfClient.Modules.HallModule.Model;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Hall.Order;
-using LorveZo.DataTransportObject.Taste;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.DataTransportObject.User;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.JsonConvertTool;
-using LorveZo.Tool.MappingTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.PrintTool;
-using LorveZo.WpfClient.DtoMapDtoModel;
 using LorveZo.WpfClient.Transport.ClientService;
 using MiviDor.Client;
 
@@ -123,7 +118,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                             CombineId = checkedSeat.CombineId
                         });
                     }
-                    else if (_optype == SelSeatEnum.Combine || _optype == SelSeatEnum.Reservation || _optype == SelSeatEnum.CopyFoods)//并台或拷菜
+                    else if (_optype == SelSeatEnum.Combine || _optype == SelSeatEnum.Pre || _optype == SelSeatEnum.CopyFoods)//并台或拷菜
                     {
                         checkedSeat.IsDeskChecked = !checkedSeat.IsDeskChecked;
                         var deskItem = _listDeskInfo.FirstOrDefault(k => k.SeatId == checkedSeat.Id);
@@ -251,7 +246,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         _eventAggregator.GetEvent<InvokePrintEvent>().Publish(true);
                     }
                 }
-                else if (_optype == SelSeatEnum.Reservation || _optype == SelSeatEnum.WeiXinPre || _optype == SelSeatEnum.Queue)
+                else if (_optype == SelSeatEnum.Pre || _optype == SelSeatEnum.WeiXinPre || _optype == SelSeatEnum.Queue)
                 {
                     Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() =>
                     {

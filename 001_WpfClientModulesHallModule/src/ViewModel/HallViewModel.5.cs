@@ -1,10 +1,10 @@
+using ClientService = LorveZo.WpfClient.Transport.ClientService;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Prism.MefExtensions.Modularity;
     using Microsoft.Practices.Prism.Modularity;
-    using Model;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using System;
@@ -16,11 +16,10 @@ namespace WpfClient.Modules.HallModule.ViewModel
     using System.Text;
     using System.Windows;
     using System.Windows.Input;
-    using WpfClient.Modules.CommonWindow.Enums;
     using WpfClient.Modules.CommonWindow.ViewModel;
     using WpfClient.Modules.HallModule.DataService;
+    using WpfClient.Modules.HallModule.Model;
     using LorveZo.DataTransportObject;
-    using LorveZo.DataTransportObject.Common;
     using LorveZo.DataTransportObject.GoodsModel;
     using LorveZo.DataTransportObject.Hall;
     using LorveZo.DataTransportObject.Hall.Order;
@@ -28,14 +27,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
     using LorveZo.SqlServiceHelper.Model;
     using LorveZo.SqlServiceHelper.Services;
     using LorveZo.Tool;
-    using LorveZo.Tool.Command;
     using LorveZo.Tool.Common;
     using LorveZo.Tool.Config;
     using LorveZo.Tool.DataTool;
-    using LorveZo.Tool.Enums;
     using LorveZo.Tool.JsonConvertTool;
     using LorveZo.Tool.MefTool;
-    using LorveZo.Tool.Project;
     using LorveZo.WpfClient.Transport.ClientService;
 
     public partial class HallViewModel : ScViewModelBase

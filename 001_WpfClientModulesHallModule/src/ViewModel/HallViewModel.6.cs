@@ -2,23 +2,10 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Threading;
-using Common.Command;
 using LorveZo.Tool.DataTool;
-using PrinterHelper;
-using PropertyChanged;
-using WpfClient.CustomControls;
-using WpfClient.Events;
-using WpfClient.Model;
 using WpfClient.Modules.HallModule.Model;
-using WpfClient.WindowParent;
-using MiroVel.Interface.Business;
-using LorveZo.DtoModel;
 using LorveZo.SqlServiceHelper.Model;
-using LorveZoMapping.AutoMapper;
 using System.Transactions;
-using LorveZo.Tool.WarningMessageHelper;
-using WpfClient.YNWindow;
-using AliPay;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {

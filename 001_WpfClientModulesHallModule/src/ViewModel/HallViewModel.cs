@@ -8,13 +8,9 @@ using LorveZo.Tool;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.MefTool;
-using LorveZo.Tool.Control;
 using LorveZo.Tool.Config;
-using LorveZo.Tool.Log;
 
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.DataTransportObject.Meal;
-using LorveZo.DataTransportObject.System;
 
 using WpfClient.Modules.CommonWindow.ViewModel;
 using WpfClient.Modules.HallModule.Model;
@@ -22,13 +18,8 @@ using WpfClient.Modules.HallModule.DataService;
 
 using LorveZo.WpfClient.Transport;
 using LorveZo.SqlServiceHelper.Model;
-using LorveZo.DataTransportObject.SocketDtoModel.HallModule;
-using LorveZo.WpfClient.DtoMapDtoModel;
-using LorveZo.DataTransportObject.Printer;
-using LorveZo.DataTransportObject.SocketDtoModel.SystemModule;
 using LorveZo.WpfClient.Business;
 using LorveZo.Service.Business;
-using LorveZo.DataTransportObject.SocketDtoModel.OrderModule;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {

@@ -8,13 +8,9 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
-using WpfClient.UI.CustomCotrols.UserControls;
 using LorveZo;
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.Common;
-using LorveZo.DataTransportObject.Enumerate;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.DataTransportObject.Order;
 using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.DataTransportObject.Print;
 using LorveZo.DataTransportObject.UrlPath;
@@ -22,25 +18,20 @@ using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
-using LorveZo.Tool.DataService;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using MiviDor.PrintHelper;
 
-using DataModel = LorveZo.DataTransportObject.Hall.DataModel;
-using HallDtoViewModel = DtoMapDtoModel.HallDtoViewModel;
-using TakeAwayDtoViewModel = DtoMapDtoModel.TakeAwayDtoViewModel;
 using UserControl = System.Windows.Controls.UserControl;
 using WpfClient.Modules.CommonWindow.ViewModel;
 using LorveZo.Service.Core.Dto;
 using WpfClient.Modules.HallModule.DataService;
 using LorveZo.WpfClient.Business;
-using LorveZo.DataTransportObject.Goods;
 using LorveZo.WpfClient.Transport.ClientService;
 using DtoMapDtoModel;
-using LorveZo.Service.Business.Takeaway;
+using Order = LorveZo.DataTransportObject.Print.Order;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
     /// <summary>
@@ -129,7 +120,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 }
 
                 //刷新
-                RefreshHistory();
+                RefreshHistory(false);
                 DishesViewVisible = Visibility.Collapsed;
                 if (bolKitchen)
                 {
@@ -296,14 +287,14 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 var order = OrderLogic.Instance.GetOrder(int.Parse(_orderId));
                 Order printOrder = new Order
                 {
-                    Action = PrintActionEnum.Destroy,
+                    Action = PrintActionEnum.Sub,
                     CreateTime = order.Created.ToString("yyyy-MM-dd HH:mm:ss"),
                     DeviceId = ConfigManager.Instance.Config.GUID,
                     FinalPrice = 0,
-                    From = FromEnum.Local,
+                    From = FromEnum.pc,
                     Goods = lstGoods,
                     OrderId = _orderId,
-                    OrderType = OrderTypeEnum.External,
+                    OrderType = OrderTypeEnum.Takeaway,
                     SN = order.Sn.ToString(),
                     Snack = null,
                     TakeawayInfo = new TakeAwayOrderDTO()
@@ -361,7 +352,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             string strMsg = "";
             if (SingleJsonConvertHelper.Instance.CheckJsonResult(j, out strMsg))
             {
-                RefreshHistory();
+                RefreshHistory(false);
                 DishesViewVisible = Visibility.Collapsed;
             }
             else

@@ -12,17 +12,11 @@ using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.EventMessageDefine;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.MessageDefine;
 using LorveZo.WpfClient.Transport.ClientService;
-using MarketData = LorveZo.DataTransportObject.MarketData;
 using System.Data;
-using LorveZo.Hardware;
-using LorveZo.Tool.Exception;
 using System.ComponentModel.Composition;
-using LorveZo.WpfClient.DtoMapDtoModel;
 using Microsoft.Practices.Prism.Events;
 using DtoMapDtoModel;
 using Newtonsoft.Json;
@@ -31,11 +25,6 @@ using LorveZo.DataTransportObject.Print;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Hall;
 using WpfClient.Modules.HallModule.DataService;
-using WpfClient.Modules.HallModule.ViewModel.PayType.PayService;
-using LorveZo.WpfClient.DataModel.Hall;
-using LorveZo.WpfClient.DataModel.ShopMember;
-using LorveZo.WpfClient.DataModel.ReportForms;
-using LorveZo.CustomControls;
 using Newtonsoft.Json.Linq;
 namespace WpfClient.Modules.HallModule.ViewModel
 {
@@ -359,7 +348,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
         } 
         private void CacheAllFoods()
         {
-            GoodsDataService.CacheAllGoods(ref _totalFoodList, _updateCacheGoods);
+            GoodsDataService.CacheAllGoods(ref _totalFoodList, _updateCacheGoods, true);
             _updateCacheGoods = false;
         }
         /// <summary>

@@ -11,32 +11,14 @@ using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Member;
 using LorveZo.Service.Business;
-using LorveZo.Service.Model;
-using LorveZo.SqlServiceHelper.Helper;
-using LorveZo.SqlServiceHelper.Interface;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
-using LorveZo.SqlServiceHelper.Sp;
 using LorveZo.Tool;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.DataTool;
-using LorveZo.Wpf.Resource.MessageView;
-using QUADETRA.CommonIO.File;
-using QUADETRA.CommonIO.PicterProcess;
 using MiviDor.Printer;
-using QUADETRA.WPF.Communal.MessageTip;
-using QUADETRA.WpfClient.Transport;
 using JsonConvert = Newtonsoft.Json.JsonConvert;
-using WpfClient.Modules.HallModule.Print;
 
-using QUADETRA.WPF.Communal.CustomControls;
-using LorveZo.Service.Model.Hardwares;
-using QUADETRA.CommonWindow;
-using QUADETRA.WPF.Communal.ChangePwd;
-using QUADETRA.CommonWindow.ConfirmWindow;
-using QUADETRA.CommonWindow.SubsidyDetail;
-using QUADETRA.LargeMoneyConvertSmall;
-using WpfClient.Print;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {

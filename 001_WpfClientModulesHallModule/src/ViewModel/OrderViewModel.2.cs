@@ -5,17 +5,9 @@ using System.ComponentModel.Composition;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using DtoMapDtoModel;
-using LorveZo.Tool.Network;
-using LorveZo.Tool.Devices;
-using QUADETRA.CommonWindow.WindowManager;
-using LorveZo.Hardware;
 using LorveZo.Tool.Config;
-using LorveZo.Tool.Other;
-using QUADETRA.UI.CustomControl.CustomWindow;
 using Microsoft.Practices.Prism.Commands;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.NetWorkInterface;
-using LorveZo.Tool.Authory;
 using System.Windows;
 
 namespace WpfClient.Modules.HallModule.ViewModel

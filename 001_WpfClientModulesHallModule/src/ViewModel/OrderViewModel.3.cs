@@ -10,15 +10,12 @@ namespace WpfClient.Modules.HallModule.ViewModel
     using System.Windows.Threading;
     using DtoMapDtoModel;
     using Newtonsoft.Json.Linq;
-    using LorveZo.DataTransportObject.Exchange;
     using LorveZo.DataTransportObject.Hall;
     using LorveZo.DataTransportObject.Hall.Order;
     using LorveZo.DataTransportObject.Hall.TakeAway;
     using LorveZo.DataTransportObject.UrlPath;
-    using LorveZo.SqlServiceHelper.Card;
     using LorveZo.SqlServiceHelper.Model;
     using LorveZo.SqlServiceHelper.Services;
-    using LorveZo.Tool.CacheTool;
     using LorveZo.Tool.DataTool;
     using LorveZo.Tool.JsonConvertTool;
     using LorveZo.Tool.MefTool.EventDefine;
@@ -29,7 +26,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
     using System.ComponentModel.Composition;
     using System.ComponentModel.Composition.Hosting;
     using LorveZo.SqlServiceHelper;
-    using LorveZo.WpfClient.Business.LocalBusiness;
     using LorveZo.DataTransportObject;
     #endregion
 

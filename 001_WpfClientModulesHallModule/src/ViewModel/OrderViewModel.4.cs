@@ -4,26 +4,12 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Reactive.Linq;
 using System.Windows;
-using DataTransportObject.EnumModel;
-using DataTransportObject.PostOrGetModel;
 using Microsoft.Practices.Prism.Commands;
-using MyModelProperty;
 using Newtonsoft.Json.Linq;
-using Service.Core.ClientService;
-using SqlServiceHelper.SqlServiceAccess;
-using WpfClient.Common;
-using WpfClient.Common.HelpOther;
-using WpfClient.Common.Information;
-using WpfClient.Infrastructure.UIEvents;
-using WpfClient.UI.CustomCotrols;
-using WpfClient.UI.CustomCotrols.BaseCoustomView;
+using DtoMapDtoModel;
 using LorveZo.Tool;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.MefTool.Messenger;
-using QUADETRA.CommonWindow.CWindow;
-using QUADETRA.WpfClient.DtoMapDtoModel;
-using LorveZo.Tool.Define;
 
 namespace WpfClient.Modules.HallModule.ViewModel
 {

@@ -15,7 +15,6 @@ using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.UrlPath;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using LorveZo.WpfClient.UI.CustomControls;
 using System.ComponentModel.Composition;
 
 namespace WpfClient.Modules.HallModule.ViewModel

@@ -10,8 +10,6 @@ using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.Util;
-using LorveZo.Tool.Helpers;
 using WpfClient.Modules.HallModule.DataService;
 
 namespace WpfClient.Modules.HallModule.ViewModel

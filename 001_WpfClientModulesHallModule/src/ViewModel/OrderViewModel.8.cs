@@ -18,7 +18,6 @@ using LorveZo.Tool.DataTool;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.TraceManager;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.WpfClient.Transport.DataConfigService;
 using LorveZo.WpfClient.UI.CustomCotrols;
 
 namespace WpfClient.Modules.HallModule.ViewModel
@@ -32,7 +31,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
 
-    using ViewModel;
 
     using MiviDor.PrintHelper;
     using LorveZo.Service.Core.Dto;
@@ -293,11 +291,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     CreateTime = snackOrder.Created,
                     DeviceId = ConfigManager.Instance.Config.GUID,
                     FinalPrice = decimal.Parse(snackOrder.TotalPrice),
-                    From = LorveZo.DataTransportObject.Print.FromEnum.Window,
+                    From = LorveZo.DataTransportObject.Print.FromEnum.pc,
                     Goods = printOrderGoods,
                     OrderId = snackOrder.OrderId,
                     OrderType = LorveZo.DataTransportObject.Print.OrderTypeEnum.Takeaway,
-                    PayType = LorveZo.DataTransportObject.Print.PayTypeEnum.Rmb,
+                    PayType = LorveZo.DataTransportObject.Print.PayTypeEnum.Cash,
                     SN = snackOrder.SN,
                     Snack = null,
                     StaffId = EmployeeService.GetStaffId(),

@@ -8,19 +8,14 @@ using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using WpfClient.Common.Hardware.ViewModel;
 using WpfClient.Modules.CommonWindow.ViewModel;
 using WpfClient.Modules.HallModule.DataService;
 using WpfClient.Modules.HallModule.View;
-using WpfClient.Modules.HallModule.View.OrderOperation;
 using WpfClient.Modules.HallModule.ViewModel;
-using WpfClient.UI.CustomCotrols;
 using DtoMapDtoModel;
 using LorveZo.DataTransportObject.Hall.TakeAway;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.DataTransportObject.MerchantPrinter;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.DataTransportObject.WebControlLog;
 using LorveZo.Service.Core.Dto;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
@@ -30,7 +25,6 @@ using LorveZo.Tool.DataTool;
 using LorveZo.Tool.Extension;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.MefTool;
-using LorveZo.Tool.MessageTool.MessageDefine;
 using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport.ClientService;
 using System.Reactive.Linq;
@@ -147,7 +141,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 if (
                     !UrlPathInfo.Instance.CPrintersManagerCallPrint.Excute(
                         string.Format("action=seat_order&order_id={0}", _orderId),
-                        ref strMsg))
+                        out strMsg))
                 {
                     _isCommandCompleted = true;
                     HttpBaseHelper.Instance.ShowMessage(strMsg, "提示");
@@ -191,7 +185,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             else
             {
                 _eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg("ShowFullScreenCheckOutView"));
-                string[] data = { _orderId, "", CheckoutEnum.结账.ToString(), RequestSaveTakeAwayInfoDTOViewModel.ContactPhone };
+                string[] data = { _orderId, "", CheckoutEnum.TakeawayOrder.ToString(), RequestSaveTakeAwayInfoDTOViewModel.ContactPhone };
                 _eventAggregator.GetEvent<TakeoutCheckoutMessageEvent>().Publish(data);
             }
 
@@ -222,7 +216,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             else
             {
                 _eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg("ShowFullScreenCheckOutView"));
-                string[] data = { _orderId, "", CheckoutEnum.结账.ToString(), RequestSaveTakeAwayInfoDTOViewModel.ContactPhone };
+                string[] data = { _orderId, "", CheckoutEnum.TakeawayOrder.ToString(), RequestSaveTakeAwayInfoDTOViewModel.ContactPhone };
                 _eventAggregator.GetEvent<TakeoutCheckoutMessageEvent>().Publish(data);
             }
             _isCommandCompleted = true;

@@ -42,7 +42,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
         /// Page size for the dish grid; with 32 per page, 70 dishes fill 3 pages (32, 32, 6).
         /// </summary>
         private int _perPageCount = 32;//每页多少行
-        private bool _isFromZalroro;
+        private bool _isFromLdb;
         private int _currentCategoryId;
         private bool _isAddOrMinusClick = false;
         /// <summary>
@@ -175,7 +175,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
         private DtoMapDtoModel.RequestTakeAwayInfoDTOViewModel _requestTakeAwayInfoDTOViewModel;
 
 
-        private Visibility _zalroroMemberVisible = Visibility.Collapsed;
+        private Visibility _ldbMemberVisible = Visibility.Collapsed;
 
 
         private Visibility _orderInfoBtnVisible = Visibility.Visible;

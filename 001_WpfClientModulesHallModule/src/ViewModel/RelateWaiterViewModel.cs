@@ -7,17 +7,9 @@ using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.DataTool.ExceptionHandle;
-using LorveZo.Tool.DataTool.Extensions;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.WpfClient.AppLogic;
-using LorveZo.WpfClient.Common;
-using LorveZo.WpfClient.DialogMessage;
-using LorveZo.WpfClient.DTO;
-using LorveZo.WpfClient.Model;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.WpfClient.Transport.ClientService.Caller;
 using Microsoft.Practices.Prism.Events;
 using System.Reactive.Linq;
 

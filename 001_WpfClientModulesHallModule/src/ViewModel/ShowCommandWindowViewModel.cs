@@ -801,7 +801,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     {
                         _eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg("ShowFullScreenCheckOutView"));
                         //通知餐台信息
-                        var param = new List<string>() { SeatDTOViewModel.OrderId, EatingName, CheckoutEnum.NormalCheckout.ToString() };
+                        var param = new List<string>() { SeatDTOViewModel.OrderId, EatingName, CheckoutEnum.Hall.ToString() };
                         _eventAggregator.GetEvent<HallCheckoutMessageEvent>().Publish(new Tuple<List<string>, string>(param, SeatDTOViewModel.Id));
                     }
                 }

@@ -19,11 +19,10 @@ using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.ViewTool;
 using LorveZo.WpfClient.Transport.ClientService;
 using WpfClient.Modules.SettingsModule.ViewModel.Common;
-using WpfClient.Modules.SettingsModule.ViewModel.Webcam;
-using LorveZo.Tool.Photographic;
 using LorveZo.Tool.TraceManager;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.SqlServiceHelper.Services;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace WpfClient.Modules.SettingsModule.ViewModel
 {
@@ -232,6 +231,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel
             this.OtherCommand = new RelayCommand(this.DoOtherCommand);
             this.CloseProcessCommand = new RelayCommand(this.DoCloseProcessCommand);
             this.ReLoginCommand = new RelayCommand(this.DoReLoginCommand);
+            this.PosSettingsCommand = new RelayCommand(this.DoPosSettingsCommand);
             // Closing settings saves the config first, then returns to the main view, closes the
             // POS handle and asks for a goods cache refresh, so later steps see the saved
             // settings.

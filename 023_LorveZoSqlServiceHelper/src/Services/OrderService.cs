@@ -2628,6 +2628,34 @@ namespace LorveZo.SqlServiceHelper.Services
             return false;
         }
 
+        /// <summary>
+        /// 是否已存在该美团订单号的待审核外卖订单（active_arr 为 0）
+        /// </summary>
+        public static bool ExistUncheckMeidaOrder(long thirdpartId)
+        {
+            string strSql = @"select 1 from takeaway_order where thirdpart_id=@ThirdpartId and come_from='meituan' and active_arr='0' limit 1;";
+            MySqlParameter[] paramers = new MySqlParameter[]
+            {
+               new MySqlParameter("@ThirdpartId", MySqlDbType.String){Value=thirdpartId.ToString()}
+            };
+            object obj = MySqlHelper.ExecuteScalar(strSql, paramers);
+            return obj != null && obj.ToString().Equals("1");
+        }
+
+        /// <summary>
+        /// 根据第三方订单号获取关联的外卖订单号（c_order的ID），没有时返回""
+        /// </summary>
+        public static string GetTakeawayOrderId(long thirdpartId)
+        {
+            string strSql = @"select order_id from takeaway_order where thirdpart_id=@ThirdpartId limit 1;";
+            MySqlParameter[] paramers = new MySqlParameter[]
+            {
+               new MySqlParameter("@ThirdpartId", MySqlDbType.String){Value=thirdpartId.ToString()}
+            };
+            object obj = MySqlHelper.ExecuteScalar(strSql, paramers);
+            return obj != null ? obj.ToString() : "";
+        }
+
         public static bool ExistOrderByVcode(string vcode)
         {
             string strSql = @"select 1 from c_order where vcode=@VCode;";

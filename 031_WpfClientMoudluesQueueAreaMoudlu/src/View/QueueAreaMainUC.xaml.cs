@@ -2,7 +2,6 @@ using WpfClient.Moudlues.QueueAreaMoudlue.ViewModel;
 using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.Modularity;
 using LorveZo.Tool.MefTool;
-using LorveZo.WpfClient.Transport.PubSubEvent;
 using Newtonsoft.Json.Linq;
 
 using System.Windows;

@@ -30,6 +30,10 @@ namespace WpfClient.Moudlues.QueueAreaMoudlue.ViewModel
 
         private bool keyboardisopen;
 
+        private string phoneVCode;
+
+        private string keyboardNumber;
+
         #endregion
 
         #region  属性
@@ -96,7 +100,8 @@ namespace WpfClient.Moudlues.QueueAreaMoudlue.ViewModel
         //键盘点击完成时执行的命令
         private void DoNoKeyboardConfirmCommand()
         {
-            
+            KeyboardIsOpen = false;
+            TakeNum(phoneVCode, KeyboardNumber);
         }
         /// <summary>
         /// 电话取号TakeNumByPhoneCommand
@@ -110,7 +115,9 @@ namespace WpfClient.Moudlues.QueueAreaMoudlue.ViewModel
                 return ;
             }
 
-           
+            phoneVCode = vcode.ToString();
+            KeyboardNumber = string.Empty;
+            KeyboardIsOpen = true;
         }
 
         /// <summary>
@@ -119,7 +126,35 @@ namespace WpfClient.Moudlues.QueueAreaMoudlue.ViewModel
         /// <param name="vcode"></param>
         private void DoTakeNum(object vcode)
         {
-         
+            if (vcode == null)
+            {
+                return;
+            }
+            TakeNum(vcode.ToString(), null);
+        }
+
+        /// <summary>
+        /// 取号，电话取号时带上手机号
+        /// </summary>
+        private void TakeNum(string vcode, string tel)
+        {
+            RequestQueueAreaByArrangingDTO requestObj = new RequestQueueAreaByArrangingDTO()
+            {
+                QueueVCode = vcode,
+                Tel = tel,
+            };
+            Newtonsoft.Json.Linq.JObject takeNumResult = HttpBaseHelper.Instance.GetRequestJObjectSync(LorveZo.DataTransportObject.UrlPath.UrlPathInfo.Instance.ScreenQueueOnPushByClientClick, SingleJsonConvertHelper.Instance.ConvertToString(requestObj), 0);
+            RespondQueueAreaByArrangingResultDTO takeNumResultDto;
+            string errorText;
+            if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(takeNumResult, out takeNumResultDto, out errorText))
+            {
+                UpdateUnpassNo(takeNumResultDto.CQueue.ID, takeNumResultDto.CQueue.UnPass);
+                messageBoxService.Show(string.Format("取号成功，当前号码是：{0}", takeNumResultDto.CQueueItem.Index), "消息提示");
+            }
+            else
+            {
+                messageBoxService.Show(string.Format("取号失败：{0}", errorText), "错误信息");
+            }
         }
 
 
@@ -161,5 +196,18 @@ namespace WpfClient.Moudlues.QueueAreaMoudlue.ViewModel
         }
 
         public ICommand CloseBoardCommand { get; set; }
+
+        /// <summary>
+        /// 小键盘输入的手机号
+        /// </summary>
+        public string KeyboardNumber
+        {
+            get { return keyboardNumber; }
+            set
+            {
+                keyboardNumber = value;
+                RaisePropertyChangedEvent("KeyboardNumber");
+            }
+        }
     }
 }

@@ -82,7 +82,29 @@ namespace WpfClient.Moudlues.QueueAreaMoudlue.ViewModel
         //点击重新呼叫按钮执行的命令
         private void DoReCallCommand(object  vCode)
         {
-           
+            if (vCode == null)
+            {
+                return;
+            }
+            LorveZo.DataTransportObject.QueueAreaModel.RequestQueueAreaByArrangingDTO requestObj = new LorveZo.DataTransportObject.QueueAreaModel.RequestQueueAreaByArrangingDTO()
+            {
+                QueueVCode = vCode.ToString(),
+                Tel = null,
+            };
+            Newtonsoft.Json.Linq.JObject reCallResult = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenQueueOnRePopClick, SingleJsonConvertHelper.Instance.ConvertToString(requestObj), 0);
+            LorveZo.DataTransportObject.QueueAreaModel.RespondQueueAreaByArrangingResultDTO reCallResultDto;
+            string errorText;
+            if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(reCallResult, out reCallResultDto, out errorText))
+            {
+                UpdateUnPassNo(reCallResultDto.CQueue.ID, reCallResultDto.CQueue.UnPass);
+                //执行语音提示
+                MiviDor.Client.SocketServer.Instance.NoticeClientMsg("notice_queue", string.Format("请【{0}】号到前台", reCallResultDto.CQueueItem.Index));
+                messageBoxService.Show(string.Format("重新呼叫【{0}】号成功", reCallResultDto.CQueueItem.Index), "消息提示");
+            }
+            else
+            {
+                messageBoxService.Show(string.Format("重新呼叫失败：{0}", errorText), "错误信息");
+            }
         }
 
 

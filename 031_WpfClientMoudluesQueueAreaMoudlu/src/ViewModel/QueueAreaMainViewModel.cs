@@ -18,6 +18,7 @@ using LorveZo.Tool.Config;
 using DtoMapDtoModel;
 using LorveZo.DataTransportObject.QueueAreaModel;
 using System.Reactive.Linq;
+using EventDefine = LorveZo.Tool.MefTool.EventDefine;
 
 namespace WpfClient.Moudlues.QueueAreaMoudlue.ViewModel
 {

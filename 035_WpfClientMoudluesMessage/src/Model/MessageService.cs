@@ -1,12 +1,8 @@
 using Newtonsoft.Json.Linq;
-using LorveZo.DataTransportObject.Model.Message.Call;
-using LorveZo.DataTransportObject.Model.Message.WeChat;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.Hardware.Gm100;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.JsonConvertTool;
-using LorveZo.WpfClient.DtoMapDtoModel.LocalModel;
 using LorveZo.WpfClient.Transport.ClientService;
 
 namespace WpfClient.Moudlues.Message.Model

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel.Composition;
 using WpfClient.Moudlues.Message.ViewModel;
-using LorveZo.WpfClient.Transport.ManagerTransfer;
 
 namespace WpfClient.Moudlues.Message.View
 {

@@ -16,7 +16,6 @@ using LorveZo.SqlServiceHelper.Services;
 using LorveZo.SqlServiceHelper.Model;
 using System.Collections.ObjectModel;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.WpfClient.Transport.ManagerTransfer;
 
 namespace WpfClient.Moudlues.Message.ViewModel
 {

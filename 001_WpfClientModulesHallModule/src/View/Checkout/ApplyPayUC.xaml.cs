@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using WpfClient.Global;
 using WpfClient.Modules.HallModule.ViewModel;
 using WpfClient.Modules.CommonWindow.View;
 using System.Windows.Threading;

@@ -268,13 +268,13 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
 
             if (rdo.Name == "RdoYouhui")
             {
-                DataSource.Cameraflag = CouponType.PreferentialCoupon;
+                DataSource.Cameraflag = CouponType.Coupon;
                 BorderYouhui.Visibility = Visibility.Visible;
                 BorderDaijin.Visibility = Visibility.Collapsed;
             }
             else
             {
-                DataSource.Cameraflag = CouponType.Shoppingcard;
+                DataSource.Cameraflag = CouponType.Voucher;
                 BorderYouhui.Visibility = Visibility.Collapsed;
                 BorderDaijin.Visibility = Visibility.Visible;
                 DataSource.GetVoucherList();
@@ -284,7 +284,7 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
         private void BtnOK_OnClick(object sender, RoutedEventArgs e)
         {
             if ((DataSource.Cameraflag == CouponType.Member && (DataSource.RespondSearchMemberDTOViewModel == null || DataSource.RespondSearchMemberDTOViewModel.Ret.Name == null))
-                || (DataSource.Cameraflag == CouponType.PreferentialCoupon && (DataSource.RespondSearchVoucherDTOViewModel == null || DataSource.RespondSearchVoucherDTOViewModel.Name == null)))
+                || (DataSource.Cameraflag == CouponType.Coupon && (DataSource.RespondSearchVoucherDTOViewModel == null || DataSource.RespondSearchVoucherDTOViewModel.Name == null)))
             {
                 DataSource.SearchText = TxtMemberNum.Text.Trim();
                 //这里为什么要重新初始化，因为使用的地方太多了，避免影响其他逻辑，所以重新传递一个方法
@@ -358,11 +358,11 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
             {
                 DataSource.CancelMemberCommand.Execute(null);
             }
-            else if (DataSource.Cameraflag == CouponType.PreferentialCoupon)
+            else if (DataSource.Cameraflag == CouponType.Coupon)
             {
                 DataSource.SendCouponMessage();
             }
-            else if (DataSource.Cameraflag == CouponType.Shoppingcard)
+            else if (DataSource.Cameraflag == CouponType.Voucher)
             {
             }
             //原来是在if里面Dispose，现在为了以防万一写在外面。

@@ -9,7 +9,6 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
     using WpfClient.Modules.HallModule.ViewModel.OrderViewWindow;
     using LorveZo.Tool.MefTool;
     using LorveZo.Tool.MefTool.EventDefine;
-    using LorveZo.WpfClient.UI.CommonWindow;
 
     /// <summary>
     /// FoodDishesWindow.xaml 的交互逻辑

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using LorveZo.WpfClient.UI.CommonWindow;
 
 namespace WpfClient.Modules.HallModule.View.OrderViewWindow
 {

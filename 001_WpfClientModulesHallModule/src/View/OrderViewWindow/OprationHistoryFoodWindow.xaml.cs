@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using WpfClient.Modules.HallModule.ViewModel.OrderViewWindow;
 using LorveZo.Tool.Common;
-using LorveZo.WpfClient.UI.CommonWindow;
 
 namespace WpfClient.Modules.HallModule.View.OrderViewWindow
 {

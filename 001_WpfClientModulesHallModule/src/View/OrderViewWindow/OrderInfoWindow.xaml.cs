@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Input;
 using LorveZo.Tool.MefTool;
-using LorveZo.WpfClient.UI.CommonWindow;
 
 namespace WpfClient.Modules.HallModule.View.OrderViewWindow
 {

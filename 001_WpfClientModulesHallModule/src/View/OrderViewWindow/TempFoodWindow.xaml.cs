@@ -3,12 +3,10 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using WpfClient.Modules.HallModule.Event;
 using WpfClient.Modules.HallModule.ViewModel;
 using WpfClient.Modules.HallModule.ViewModel.OrderViewWindow;
 using Microsoft.Practices.Prism.Regions;
 using LorveZo.WpfClient.UI.CustomCotrols;
-using WpfClient.Global;
 using Microsoft.Practices.Prism.Events;
 using WpfClient.Modules.HallModule.Model;
 

@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Regions;
-using WpfClient.Global;
 using WpfClient.Modules.HallModule.ViewModel;
 using LorveZo.WpfClient.UI.CustomCotrols;
 using WpfClient.Modules.HallModule.ViewModel.OrderViewWindow;

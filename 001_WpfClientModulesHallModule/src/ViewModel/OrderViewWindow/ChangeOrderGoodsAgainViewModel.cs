@@ -19,7 +19,6 @@ using System.Reflection;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.MefTool;
-using LorveZo.Hardware;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool.JsonConvertTool;
 
@@ -33,13 +32,11 @@ using LorveZo.Tool.Common;
 
 using LorveZo.Tool;
 
-using LorveZo.DataTransportObject.Hall.OrderGood;
 
 using LorveZo.SqlServiceHelper.Model;
 
 using LorveZo.DataTransportObject.Hall;
 
-using LorveZo.DataTransportObject.Hall.OrderSingleGroup;
 
 using DtoMapDtoModel;
 

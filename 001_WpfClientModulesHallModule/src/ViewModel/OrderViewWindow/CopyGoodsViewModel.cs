@@ -11,7 +11,6 @@ using LorveZo.SqlServiceHelper.Model;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.WidgetTool;
 using LorveZo.WpfClient.Transport.ClientService;
 
 namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow

@@ -1,7 +1,6 @@
 namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
 {
     using DtoMapDtoModel;
-    using Infrastructure.ExtendedControl;
     using LorveZo.SqlServiceHelper.Model;
     using Microsoft.Practices.Prism.Events;
     using Newtonsoft.Json;
@@ -249,7 +248,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                 // Every assignment reloads the change-desk reasons from the service and replaces
                 // the list, so any reason already selected is cleared each time the goods view is
                 // shown again.
-                OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.ChangeDesk);
+                OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.SwitchDesk);
 
             }
         }

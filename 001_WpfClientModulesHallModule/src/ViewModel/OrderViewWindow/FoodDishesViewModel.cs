@@ -14,7 +14,6 @@ using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.SqlServiceHelper.Services;
-using LorveZo.DataTransportObject.OrderManagementModel.ChildModel;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.WpfClient.UI.CustomCotrols;
 using LorveZo.WpfClient.Transport.ClientService;

@@ -492,7 +492,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                     this.ShowExitBtn = Visibility.Collapsed;
                     this.ShowPrint = Visibility.Collapsed;
                     this.TabName = "赠送原因:";
-                    this.OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.Give);
+                    this.OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.GiveDish);
                 }
             }
         }
@@ -537,7 +537,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                     this.ShowExitBtn = Visibility.Visible;
                     this.ShowPrint = Visibility.Visible;
                     this.TabName = "退菜原因:";
-                    this.OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.Back);
+                    this.OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.RefundDish);
                 }
             }
         }

@@ -816,7 +816,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                 alterPriceVisible = value;
                 RaisePropertyChangedEvent("AlterPriceVisible");
                 //每次打开菜品附加窗口的时候，加载改价原因
-                OperateReasons = LorveZo.SqlServiceHelper.Services.OperateReasonsService.GetOperateReasons(OperateReasonTypes.ChangeGoodPrice);
+                OperateReasons = LorveZo.SqlServiceHelper.Services.OperateReasonsService.GetOperateReasons(OperateReasonTypes.AlterPrice);
             }
         }
 

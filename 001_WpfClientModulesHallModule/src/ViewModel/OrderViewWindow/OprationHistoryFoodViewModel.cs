@@ -1,6 +1,5 @@
 using DtoMapDtoModel;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;
 using System;
 using System.Collections.Generic;
@@ -505,7 +504,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                 RaisePropertyChangedEvent("AlterPriceVisible");
                 // Every assignment reloads the reason list from the service and replaces any
                 // selection the user made.
-                OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.赠送商品);
+                OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.GiveDish);
             }
         }
 

@@ -83,9 +83,9 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                     {
                         // The close message is published before the refresh message, so listeners
                         // close the edit window first and then update the guest count.
-                        eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg(WpfClientMessageEvent.WpfClientMessage.CloseModifyOrderInfoWindow));
+                        eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg("CloseModifyOrderInfoWindow"));
                         var messgaeEvent = eventAggregator.GetEvent<WpfClientMessageEvent>();
-                        WpfClientMessageEventArg eventArg = new WpfClientMessageEventArg(WpfClientMessageEvent.WpfClientMessage.UpdateOrderRepastPersonCount);
+                        WpfClientMessageEventArg eventArg = new WpfClientMessageEventArg("UpdateOrderRepastPersonCount");
                         eventArg.MessageData.PersonNum = RespondSeatInfoDTOViewModel.Persons;
                         eventArg.MessageData.WorkerNum = RespondSeatInfoDTOViewModel.WorkerNum;
                         eventArg.MessageData.Mark = RespondSeatInfoDTOViewModel.Mark;
@@ -118,7 +118,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
             // Subscribed with the message name as key and true as the last argument, so the
             // handler stays registered for the life of this shared view model.
             eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe(
-                WpfClientMessageEvent.WpfClientMessage.SendOrderInfoWindowSource.ToString(), A =>
+                "SendOrderInfoWindowSource", A =>
                     {
                         EatingName = A.MessageData.DeskName;
                         _seatId = A.MessageData.SeatId;

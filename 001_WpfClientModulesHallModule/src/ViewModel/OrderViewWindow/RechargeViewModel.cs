@@ -1186,7 +1186,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
             if (resultJson)
             {
                 //字段赋值
-                DtoAndViewModelMapper.MapDTOToViewModel<RespondMemberInfoDTOViewModel>
+                DtoAndViewModelMapper.MapDTOToViewModel
                     (this.RespondMemberInfoDTOViewModel, resultDTO);
                 return resultDTO;
             }

@@ -167,7 +167,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                     GetTempGoodKindStatus status;
                     string msg;
                     var goodSet = GoodsRemoteService.GetTempFoodSet(jsonPara, out status,out msg);
-                    if (goodSet != null && status == GetTempGoodKindStatus.GetSuccess)
+                    if (goodSet != null && status == GetTempGoodKindStatus.GetOk)
                     {
                         // The returned set and its components are stored locally before the order
                         // view is notified, so the callback never refers to a set missing from
@@ -243,7 +243,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                     // the set back and close the window.
                     sourceFrom = ex.Source;
                 }));
-            }, thread: true);
+            }, keepSubscriberReferenceAlive: true);
         }
 
         public IObservable<RespondCommonDTO> AsyncInitData(RequestCommonDTO request)

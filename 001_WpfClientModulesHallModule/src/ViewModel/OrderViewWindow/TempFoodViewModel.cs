@@ -20,6 +20,7 @@ using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Transport.ClientService;
 
+using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
 namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
 {
     /// <summary>
@@ -181,11 +182,11 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                     Price = KindPrice
                 };
                 var para = JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString(request);
-                GetTempGoodKindStatus status = GetTempGoodKindStatus.Default;
+                GetTempGoodKindStatus status = GetTempGoodKindStatus.Unknown;
                 string msg = "";
-                TempGoodKindModel list = GoodsRemoteService.GetTempFoodKind(para, ref status, ref msg);
+                TempGoodKindModel list = GoodsRemoteService.GetTempFoodKind(para, out status, out msg);
                 // The server result is used only when it is non-null and the status is Success.
-                if (list != null && status == GetTempGoodKindStatus.Success)
+                if (list != null && status == GetTempGoodKindStatus.GetOk)
                 {
                     // The new kind starts selected, with a current count of "1", so it is ready to
                     // add to the order.

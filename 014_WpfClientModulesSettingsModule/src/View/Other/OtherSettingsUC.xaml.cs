@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using QUADETRA.Common.Controls;
 using WpfClient.Modules.SettingsModule.ViewModel.Other;
 using WpfClient.Modules.CommonWindow;
 

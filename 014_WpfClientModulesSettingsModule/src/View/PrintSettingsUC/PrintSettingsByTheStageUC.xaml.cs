@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Diagnostics;
-using QUADETRA.Common.Controls;
 using WpfClient.Modules.SettingsModule.ViewModel.PrintSettings;
 using WpfClient.Modules.CommonWindow;
 

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel.Composition;
 using WpfClient.Modules.SettingsModule.ViewModel.PrintSettings;
-using QUADETRA.CommonWindow;
 using System.Windows.Input;
 
 namespace WpfClient.Modules.SettingsModule.View.PrintSettingsUC

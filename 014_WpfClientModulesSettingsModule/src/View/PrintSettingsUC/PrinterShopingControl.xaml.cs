@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Diagnostics;
 using LorveZo.Tool.Config;
 using MiviDor.Printer;
-using QUADETRA.CommonWindow;
 
 namespace WpfClient.Modules.SettingsModule.View.PrintSettingsUC
 {

@@ -11,11 +11,9 @@ using Microsoft.Practices.Prism.Events;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using LorveZo.DataTransportObject.Desk;
 using LorveZo.DataTransportObject.GoodsModel;
 using LorveZo.DataTransportObject.Settings.FunctionOptionSettings;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.SqlServiceHelper.DbsProcessManage.DbsMultiProcess;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;

@@ -5,7 +5,6 @@ using LorveZo.WpfClient.Business;
 using System.ComponentModel.Composition;
 using Microsoft.Practices.ServiceLocation;
 using Newtonsoft.Json.Linq;
-using LorveZo.DataTransportObject.SingleCook;
 using Microsoft.Practices.Prism.MefExtensions.Modularity;
 using Newtonsoft.Json;
 using LorveZo.WpfClient.Transport.ClientService;

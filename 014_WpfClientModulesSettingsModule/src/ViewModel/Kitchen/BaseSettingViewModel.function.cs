@@ -7,14 +7,12 @@ using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using LorveZo.DataTransportObject.SingleCook;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.Tool.DataTransportModels;
 
 /* 功能函数区域 */
 namespace WpfClient.Modules.SettingsModule.ViewModel.Kitchen

@@ -17,7 +17,6 @@ using LorveZo.Tool.Config;
 using LorveZo.Tool.MefTool;
 using LorveZo.WpfClient.Business;
 using DtoMapDtoModel;
-using YNWpf.Service;
 using LorveZo.DataTransportObject.LogsModel;
 
 namespace WpfClient.Modules.SettingsModule.ViewModel.Logs

@@ -20,12 +20,10 @@ using LorveZo.Tool;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.JsonConvertTool;
-using LorveZo.Tool.LogTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.ViewTool;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.WpfClient.UI.CustomCotrols.VirtulKey;
 
 #endregion
 

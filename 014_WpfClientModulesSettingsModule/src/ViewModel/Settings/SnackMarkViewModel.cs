@@ -13,7 +13,6 @@ using LorveZo.Tool.DataTool;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.DataTool.PlaySound;
 using LorveZo.Tool.TraceManager;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool.JsonConvertTool;
