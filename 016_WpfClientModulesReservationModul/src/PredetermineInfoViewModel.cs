@@ -6,9 +6,7 @@ using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.DataTransportObject.PredetermineModel;
-using LorveZo.DataTransportObject.TableCache;
 using LorveZo.Tool.DataTool;
-using LorveZo.DataTransportObject.Fridge;
 
 namespace WpfClient.Modules.ReservationModule.ViewModel
 {
@@ -23,7 +21,6 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
     using LorveZo.Tool;
     using LorveZo.Tool.DataTool;
     using LorveZo.Tool.JsonConvertTool;
-    using LorveZo.Tool.MvvmHelper;
     using LorveZo.Tool.TraceManager;
     using LorveZo.WpfClient.Transport.ClientService;
     using DtoMapDtoModel;
@@ -31,13 +28,10 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
     using LorveZo.Tool.MefTool.EventDefine;
     using WpfClient.Modules.ReservationModule.ViewModel.PredetermineInfo;
     using Newtonsoft.Json.Linq;
-    using LorveZo.Tool.KeyBoard;
     using WpfClient.Modules.CommonWindow.ViewModel;
     using Newtonsoft.Json;
-    using LorveZo.Tool.KeyBoard.Factory;
     using LorveZo.SqlServiceHelper.Model;
 
-    using LorveZo.Hardware;
 
     /// <summary>
     /// 预定信息ViewModel

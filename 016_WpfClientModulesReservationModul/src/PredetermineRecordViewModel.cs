@@ -17,6 +17,7 @@ using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Transport.ClientService;
 using MiviDor.DZC;
 using MiviDor.PrintHelper;
+using WpfClient.Moudlues.OrderManagement.ViewModel;
 
 namespace WpfClient.Modules.ReservationModule.ViewModel
 {
@@ -96,7 +97,7 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
             // same request parameters.
             this.PredetermineInfoViewModel.Evt_Refresh += RefreshDatas;
             //反结账
-            this.BackSettleAccountsViewModel = new BackSettleAccountsViewModel();
+            this.BackSettleAccountsViewModel = new BackSettleAccountsViewModel(_evtAggregator);
             this.BackSettleAccountsViewModel.WindowUri = new Uri("QUADETRA.Modules.ReservationModule;component/View/BackSettleAccountsWindow.xaml", UriKind.RelativeOrAbsolute);
             this.BackSettleAccountsViewModel.CloseCommand = new RelayCommand(CloseBackSettleAccountsViewModel);
 

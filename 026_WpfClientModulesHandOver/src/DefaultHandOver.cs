@@ -4,7 +4,6 @@ using Microsoft.Practices.Prism.Regions;
 using System.ComponentModel.Composition;
 using System.Windows.Controls;
 using WpfClient.Modules.HandOver.View;
-using WpfClient.Transport;
 
 namespace WpfClient.Modules.HandOver
 {

@@ -2,7 +2,7 @@ using System;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.TraceManager;
 
-namespace WpfClient.Modules.HandOver
+namespace WpfClient.Modules.HandOver.Model
 {
     public class HandOverService
     {

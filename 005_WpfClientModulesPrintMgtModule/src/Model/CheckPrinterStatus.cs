@@ -4,6 +4,7 @@ using System.Linq;
 using System.Management;
 using System.Threading;
 using LorveZo.Tool;
+using TraceManager = LorveZo.Tool.TraceManager;
 using MiviDor.PrintHelper;
 
 namespace WpfClient.Modules.PrintMgtModule.Model

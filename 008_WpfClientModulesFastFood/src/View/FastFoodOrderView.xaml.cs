@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Threading;
-using LorveZo.Tool.CommandHelper;
 using LorveZo.Tool.MefTool;
 using LorveZo.WpfClient.UI.CustomCotrols;
 using LorveZo.WpfClient.Transport.ClientService;
@@ -20,7 +19,7 @@ namespace WpfClient.Modules.FastFood.View
     /// </summary>
     [NavigateExport(ViewName = "FastFoodOrderView")]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public partial class FastFoodOrderView : IOrderView
+    public partial class FastFoodOrderView : IOrderView, INavigatorView
     {
         public FastFoodOrderView()
         {

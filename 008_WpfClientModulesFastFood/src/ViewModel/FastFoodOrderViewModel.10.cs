@@ -9,7 +9,6 @@ using LorveZo.Tool.MefTool.EventDefine;
 using System.Collections.ObjectModel;
 using System.Windows;
 using LorveZo.SqlServiceHelper.Model;
-using LorveZo.Tool.EventDefine;
 using DtoMapDtoModel;
 using System.Globalization;
 
@@ -18,8 +17,6 @@ namespace WpfClient.Modules.FastFood.ViewModel
     /// <summary>
     /// 快餐点单
     /// </summary>
-    [Export]
-    [PartCreationPolicy(CreationPolicy.Shared)]
     public partial class FastFoodOrderViewModel : ScViewModelBase
     {
         private void KindCallBackNormalFoodClickAction(WpfClientMessageEventArg a)

@@ -7,20 +7,13 @@ using System.Windows;
 using DtoMapDtoModel;
 using LorveZo.Tool.DataTool;
 using LorveZo.SqlServiceHelper.Model;
-using MiviDor.Transport;
-using LorveZo.SqlServiceHelper.Business;
 using LorveZo.Service.Core.Entity;
 using LorveZo.Tool;
-using LorveZo.Service.Core.Mgr;
-using QUADETRA.CommonWindow.Modules.Common;
 using System.Windows.Controls;
 using MiviDor;
-using WpfClient.Modules.Events;
-using LorveZo.SqlServiceHelper.Helper.AutoMapper;
 using Newtonsoft.Json;
 using WpfClient.Modules.HallModule.ViewModel;
 using Microsoft.Practices.Prism.Events;
-using LorveZo.Tool.Resource;
 
 namespace WpfClient.Modules.FastFood.ViewModel
 {

@@ -5,21 +5,15 @@ using System.Timers;
 using System.Windows;
 using DtoMapDtoModel;
 using Microsoft.Practices.Prism.Events;
-using LorveZo.DataTransportObject.BussinessModel;
-using LorveZo.DataTransportObject.Extensions;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.DataTransportObject.Print;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.Hardware.ClientStart;
-using LorveZo.Hardware.Keyboard;
-using LorveZo.Hardware.Printer;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
-using LorveZo.Tool.IniSettings;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Business;
@@ -27,6 +21,8 @@ using WpfClient.Modules.HallModule.DataService;
 using LorveZo.WpfClient.Transport;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.WpfClient.UI;
+using Order = LorveZo.DataTransportObject.Print.Order;
+using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
 
 namespace WpfClient.Modules.FastFood.ViewModel
 {
@@ -187,10 +183,10 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     CreateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                     DeviceId = ConfigManager.Instance.Config.GUID,
                     FinalPrice = 0,
-                    From = FromEnum.window,
+                    From = FromEnum.pc,
                     Goods = lstPrintOrder,
                     OrderId = _orderId,
-                    OrderType = OrderTypeEnum.Normal,
+                    OrderType = OrderTypeEnum.Snack,
                     SN = OrderInfo.Sn.ToString(),
                     Snack = new SnacksDto()
                     {
@@ -287,10 +283,10 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     CreateTime = SnackInfo.Created.ToString("yyyy-MM-dd HH:mm:ss"),
                     DeviceId = ConfigManager.Instance.Config.GUID,
                     FinalPrice = 0,
-                    From = FromEnum.window,
+                    From = FromEnum.pc,
                     Goods = lstPrintOrder,
                     OrderId = _orderId,
-                    OrderType = OrderTypeEnum.Normal,
+                    OrderType = OrderTypeEnum.Snack,
                     SN = OrderInfo.Sn.ToString(),
                     Snack = new SnacksDto()
                     {

@@ -4,42 +4,21 @@ using System.Linq;
 using Microsoft.Practices.Prism;
 using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.Events;
-using Inject;
 using Microsoft.Practices.Prism.Regions;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using System.Windows;
 using System.ComponentModel;
 using System.ComponentModel.Composition.Hosting;
-using WpfClient.CommonTool;
 
 using Microsoft.Practices.ServiceLocation;
 using DtoMapDtoModel;
 using LorveZo.Tool.DataTool;
-using WpfClient.Modules.HallModule.ViewModels;
 using LorveZo.SqlServiceHelper.Model;
-using WpfClient.Modules.HallModule.Commands;
-using WpfClient.Modules.HallModule.CommonClass.MessageParam;
-using WpfClient.Modules.HallModule.MallProxy;
 using LorveZo.Tool.MefTool.EventDefine;
 using WpfClient.Modules.HallModule.DataService;
 using System.Runtime.Serialization.Json;
-using Microsoft.Practices.Prism.Logging;
-using WpfClient.CommonTool.ViewModels;
-using HuntDraw.CommonTool;
-using WpfClient.Modules.HallModule.Views;
 using LorveZo.SqlServiceHelper;
-using LorveZo.SqlServiceHelper.SqlService;
-using LorveZo.CommonWindow;
-using Utils;
-using WpfClient.Modules.HallModule.CommonClass;
-using DtoMapDtoModel.DTOViewModels;
-using WpfClient.Modules.FastFood.Commands;
-using WpfClient.Modules.HallModule.CommonClass.CustomizeSourceMobileDto;
-using WpfClient.Modules.HallModule.CommonClass.CustomizeSourceMobileDtoVM;
-using DtoMapDtoModel.CommonViewModelGoods;
-using WpfClient.Modules.WorkManager.Commands;
-using WpfClient.Modules.HallModule.CommonClass.PrintDtoVM;
 
 namespace WpfClient.Modules.FastFood.ViewModel
 {

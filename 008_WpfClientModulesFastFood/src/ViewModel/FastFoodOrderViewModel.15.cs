@@ -16,12 +16,10 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using LorveZo.Service.Core.Dto;
-using WpfClient.Modules.CommonView;
 using WpfClient.Modules.CommonWindow.View;
 using System.Dynamic;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using LorveZo.WpfClient.UI.CustomControl;
 using System.Reactive.Linq;
 using LorveZo.Tool.Config;
 
@@ -600,7 +598,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
         /// </summary>
         private void settruefalseflag(bool flag)
         {
-            this._isShowOpModify = this._isShowOpAdd = this._isShowOpDelete = this._isShowOpGive = flag;
+            _isShowOpModify = _isShowOpAdd = _isShowOpDelete = _isShowOpGive = flag;
         }
         /// <summary>
         /// Switches the button set on whether any dish in the order is a history dish, that is one

@@ -8,20 +8,14 @@ using System.ComponentModel.Composition;
 using System.Windows.Interop;
 
 using LorveZo.Tool;
-using LorveZo.Tool.Model;
-using LorveZo.Modules;
 using LorveZo.Tool.DataTool;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.WpfClient.Transport;
 using LorveZo.WpfClient.Transport.ClientService;
 using DtoMapDtoModel;
-using LorveZo.Business.Proxy;
 using LorveZo.WpfClient.UI.CustomCotrols;
-using LorveZo.WpfClient.Modules.Print;
-using LorveZo.WpfClient.Modules;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.GoodsModel;
-using QUADETRA.Business.BackupData;
 using System.Net.Sockets;
 using Newtonsoft.Json;
 using System.Reactive.Disposables;
@@ -29,22 +23,12 @@ using System.Reactive.Linq;
 using System.Windows.Threading;
 using Binding = System.Windows.Data.Binding;
 using LorveZo.DataTransportObject.Hall;
-using LorveZo.DataTransportObject.BillBusiness;
-using LorveZo.DataTransportObject.BaseItems;
 using LorveZo.WpfClient.Business;
-using LorveZo.DataTransportObject.SsEntity;
 using WpfClient.Modules.HallModule.ViewModel.SetChooser.Model;
 using WpfClient.Modules.HallModule.DataService;
-using WpfClient.Modules.HallModule.DataService.MemberPrice;
 using Microsoft.Practices.Prism.Regions;
-using WpfClient.Modules.HallModule.ViewModel.GiveFood;
-using LorveZo.WpfClient.UI.CustomCotrols.BaseControl;
 using WpfClient.Modules.HallModule.ViewModel.SetChooser;
-using LorveZo.Hardware.PrintTaskHelper;
-using LorveZo.WpfClient.Business.RemoteGetter;
-using LorveZo.WpfClient.Modules.HallModule.IView.MemberPrice;
-using LorveZo.WpfClient.Modules.FastFood.View;
-using LorveZo.WpfClient.DtoMapDtoModel.BaseMapModel;
+using UrlPath = LorveZo.DataTransportObject.UrlPath;
 namespace WpfClient.Modules.FastFood.ViewModel
 {
     public partial class FastFoodOrderViewModel : ScViewModelBase

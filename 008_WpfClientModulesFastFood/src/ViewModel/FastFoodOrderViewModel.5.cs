@@ -12,7 +12,6 @@ using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Hall.Order;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
-using LorveZo.Tool.CollectionSwitch;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;

@@ -15,26 +15,20 @@ using System.Windows.Forms;
 using DtoMapDtoModel;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using LorveZo.DataTransportObject.Sys;
 using LorveZo.SqlServiceHelper;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
-using LorveZo.Hardware.ControlHelper;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.Extension;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.WpfClient.UI.CustomCotrols.Message;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Hall.Order;
 using LorveZo.Service.Core;
-using LorveZo.Service.Core.Abstract;
-using LorveZo.Service.Core.Implement;
 using LorveZo.WpfClient.Transport.ClientService;
 using WpfClient.Modules.CommonWindow.ViewModel;
-using LorveZo.DataTransportObject.Kitchen;
 
 namespace WpfClient.Modules.FastFood.ViewModel
 {
@@ -330,7 +324,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             MoneyCheckOut.IsNewOrder = _orderId == "0" || string.IsNullOrEmpty(_orderId);
             // The visibility argument is Visible only for a new order (empty or "0" id) when the
             // flow code is not generated automatically; otherwise Collapsed.
-            MoneyCheckOut.InitPageData(CurrentGoods.ToList(), !(!_isAutoFlowCode && (string.IsNullOrEmpty(_orderId) || _orderId == "0")) ? Visibility.Collapsed : Visibility.Visible,IndustryType.FastFood);
+            MoneyCheckOut.InitPageData(CurrentGoods.ToList(), !(!_isAutoFlowCode && (string.IsNullOrEmpty(_orderId) || _orderId == "0")) ? Visibility.Collapsed : Visibility.Visible,IndustryType.Snack);
             MoneyCheckOut.IsShowCreatOrderWindow = true;
         }
 
@@ -413,7 +407,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             GoodsCategories = GoodsDataService.GetGoodsCategory();
             // _updateCacheGoods is passed to decide whether the cached list is rebuilt; it is then
             // cleared so later calls reuse the cache until the size check flags it again.
-            GoodsDataService.CacheAllGoods(ref _totalFoodList, _updateCacheGoods);
+            GoodsDataService.CacheAllGoods(ref _totalFoodList, _updateCacheGoods, false);
             _updateCacheGoods = false;
         }
 

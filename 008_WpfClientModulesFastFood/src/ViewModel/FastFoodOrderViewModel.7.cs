@@ -15,29 +15,24 @@ using System.Windows.Threading;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.Hall.Order;
-using LorveZo.Tool.AttributesExtend.Services;
 using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.JsonConvertTool;
-using LorveZo.Tool.PrintTool.Print;
 using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport.ClientService;
-using QUADETRA.Model.View;
 using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.SqlServiceHelper.Helper;
 using DtoMapDtoModel;
 using WpfClient.Modules.HallModule.DataService;
 using LorveZo.DataTransportObject.Print;
-using LorveZo.Tool.LiveContext;
+using Order = LorveZo.DataTransportObject.Print.Order;
+using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
 
 namespace WpfClient.Modules.FastFood.ViewModel
 {
-    [Export]
-    [PartCreationPolicy(CreationPolicy.Shared)]
     public partial class FastFoodOrderViewModel : ScViewModelBase
     {
         /// <summary>
@@ -107,7 +102,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                         // The totals passed here come from all of CurrentGoods, while orderList
                         // holds only the items with IsNotHistory set.
                         var result = CommonServices.OrderKitchenOnly(
-                            orderList, discountPartTotalPrice, CurrentGoods.ToList(), SNum, out snackResultDto);
+                            orderList, discountPartTotalPrice, CurrentGoods.ToList(), SNum, ref snackResultDto);
 
                         // A success flag with a null Result still counts as a failure, because
                         // snackOrder is dereferenced right after.
@@ -130,15 +125,15 @@ namespace WpfClient.Modules.FastFood.ViewModel
                             var orderGoods = CommonServices.GetPrintOrderGoods(orderList, snackOrder.OrderId);
                             var order = new Order
                             {
-                                Action = PrintActionEnum.创建,
+                                Action = PrintActionEnum.Order,
                                 CreateTime = snackOrder.Created,
                                 DeviceId = ConfigManager.Instance.Config.GUID,
                                 FinalPrice = 0,
                                 From = FromEnum.pc,
                                 Goods = orderGoods,
                                 OrderId = snackOrder.OrderId,
-                                OrderType = OrderTypeEnum.堂食,
-                                PayType = PayTypeEnum.现金,
+                                OrderType = OrderTypeEnum.Dining,
+                                PayType = PayTypeEnum.Cash,
                                 SN = snackOrder.SN,
                                 Snack = snackResultDto,
                                 StaffId = EmployeeService.GetStaffId(),

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Windows;
 using System.Windows.Threading;
-using WpfClient.Modules.FastFood.Common;
 using LorveZo.DataTransportObject.Hall.Order;
 using LorveZo.DataTransportObject.UrlPath;
 using Microsoft.Practices.Prism.Commands;
@@ -15,13 +14,9 @@ using MiviDor.PrintHelper;
 using System.Windows.Controls;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
-using LorveZo.DataTransportObject.SysManage;
-using LorveZo.WpfClient.CommonWindow;
 using MiviDor;
-using LorveZo.DataTransportObject.Printer;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.WpfClient.UI.CustomCotrols;
-using WpfClient.Modules.FastFood.CheckOut;
 
 namespace WpfClient.Modules.FastFood.ViewModel
 {
@@ -51,7 +46,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 {
                     if (obj != null && obj.PrintOrder != null)//完成下单打印厨房
                     {
-                        PrintManager.Instance.OrderKitchenPrint(obj.PrintOrder);
+                        PrintManager.Instance.OrderKitchenPrint((LorveZo.DataTransportObject.Print.Order)obj.PrintOrder);
                     }
 
                     SNum = string.Empty;
@@ -89,7 +84,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 if (_checkOutType == CheckoutTypeEnum.Checkout)
                 {
                     if (obj.PrintOrder != null)//完成下单打印厨房
-                    PrintManager.Instance.OrderKitchenPrint(obj.PrintOrder);
+                    PrintManager.Instance.OrderKitchenPrint((LorveZo.DataTransportObject.Print.Order)obj.PrintOrder);
                 }
 
                 // Card and QR payments never trigger the receipt print request below, because both

@@ -449,7 +449,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
 
                     // The gift reasons are fetched from the service every time gift mode is
                     // entered, and any earlier reason choice is dropped.
-                    OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.ZengSong);
+                    OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.GiveDish);
                 }
             }
         }
@@ -482,7 +482,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     TabName = "退菜原因:";
 
                     // The return reasons are fetched on every entry to return mode.
-                    OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.TuiCai);
+                    OperateReasons = OperateReasonsService.GetOperateReasons(OperateReasonTypes.RefundDish);
                 }
             }
         }

@@ -13,36 +13,18 @@ using Microsoft.Practices.Prism.MefExtensions;
 using Microsoft.Practices.Prism.Regions;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.LocalLog;
 using LorveZo.Tool.DataTool;
-using WpfClient.Extend;
-using WpfClient.UI.CustomCotrols.CustomViewModel;
-using WpfClient.UI.CustomCotrols.CustomEvent;
 using DtoMapDtoModel;
-using LorveZo.DataTransportObject.Place;
-using LorveZo.DataTransportObject.Hardware;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.DataTransportObject.GenericNotifyRIDataJsonStatus;
 using Newtonsoft.Json.Linq;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool.JsonConvertTool;
 using System.Reactive.Subjects;
 using System.Windows.Forms;
 using LorveZo.DataTransportObject.FastFood;
-using LorveZo.Tool.ConfigTool;
-using LorveZo.Tool.ConfigTool.Node;
 using LorveZo.SqlServiceHelper.Services;
-using WpfClient.Commons;
-using LorveZo.Hardware;
 using LorveZo.WpfClient.Business;
-using WpfClient.Modules.FunctionModule.View;
-using LorveZo.CommonWindow;
 using WpfClient.Modules.HallModule.ViewModel;
-using WpfClient.Modules.CustomController.Interfaces;
-using LorveZo.WpfClient.Business.Model;
-using WpfClient.Modules.HallModule.RecycleView;
-using WpfClient.Modules.HallModule.IView;
-using WpfClient.Resources;
 
 namespace WpfClient.Modules.FastFood.ViewModel
 {

@@ -31,6 +31,8 @@ using MiviDor.Printer;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Tool.TraceManager;
+using Order = LorveZo.DataTransportObject.Print.Order;
+using SnacksDto = LorveZo.DataTransportObject.OrderManagementModel.SnacksDto;
 
 namespace WpfClient.Modules.FastFood.ViewModel
 {
@@ -150,7 +152,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
         //新的收银方法
         private void CashCheckoutNew()
         {
-            OrderTypeEnum orderType = OrderTypeEnum.Snake;
+            OrderTypeEnum orderType = OrderTypeEnum.Snack;
             BlackOpacityVisible = Visibility.Collapsed;
             // The window closes before saving, so a failed save reports through a message box
             // after the dialog is gone.
@@ -170,7 +172,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             //快餐调用结账接口
             if (OrderId != "0" && !string.IsNullOrEmpty(OrderId))
             {
-                if (_industryType == IndustryType.Takeaway)
+                if (_industryType == IndustryType.Takeout)
                 {
                     orderType = OrderTypeEnum.Takeaway;
                     TakeAwayOrderInfo.DeliverPrice = DeliveryPrice;
@@ -186,7 +188,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             }
             else
             {
-                if (_industryType == IndustryType.Takeaway)
+                if (_industryType == IndustryType.Takeout)
                 {
                     orderType = OrderTypeEnum.Takeaway;
                     TakeAwayOrderInfo.DeliverPrice = DeliveryPrice;
@@ -402,12 +404,12 @@ namespace WpfClient.Modules.FastFood.ViewModel
             new PrintManager().OrderPrint(
                 new Order()
             {
-                Action = isNewOrder ? PrintActionEnum.New : PrintActionEnum.ChangeNotUpDate,
+                Action = isNewOrder ? PrintActionEnum.Order : PrintActionEnum.Add,
                 CreateTime = orderKitchenCheckoutDto.Created,
                 CheckTime = orderKitchenCheckoutDto.CheckTime,
                 DeviceId = ConfigManager.Instance.Config.GUID,
                 FinalPrice = decimal.Parse(orderKitchenCheckoutDto.FinalPrice),
-                From = FromEnum.Window,
+                From = FromEnum.pc,
                 Goods = printGoods,
                 OrderId = OrderId,
                 OrderType = orderType,
@@ -648,7 +650,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             ChargePrice = "0";
             //应收和现金
             FinalPrice = CalTotalMoney();
-            if (_industryType == IndustryType.Takeaway)
+            if (_industryType == IndustryType.Takeout)
             {
                 ShowTakeawayPrice = Visibility.Visible;
                 var merchantInfo = MerchantsLogic.Instance.GetMerchantForCheckout();
@@ -687,7 +689,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             if (IsNewOrder == false)
             {
                 decimal earnest = new decimal();
-                if (_industryType == IndustryType.Takeaway)
+                if (_industryType == IndustryType.Takeout)
                 {
                     earnest = OrderService.GetTakeawayEarnest(int.Parse(OrderId));
                 }

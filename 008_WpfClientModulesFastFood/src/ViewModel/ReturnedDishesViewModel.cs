@@ -80,7 +80,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             bool bResult = false;
             string msg = "";
 
-            goods = dto.Excute<RequestScreenOrderGetSpecialOrderGoodsDTO, RespondScreenOrderGetSpecialOrderGoodsDTO, RespondScreenOrderGetSpecialOrderGoodsDTOViewModel>(dto, repondDto, UrlPathInfo.Instance.ScreenOrderGetSpecialOrderGoods, ref bResult, ref msg);
+            goods = dto.Excute<RequestScreenOrderGetSpecialOrderGoodsDTO, RespondScreenOrderGetSpecialOrderGoodsDTO, RespondScreenOrderGetSpecialOrderGoodsDTOViewModel>(dto, repondDto, UrlPathInfo.Instance.ScreenOrderGetSpecialOrderGoods, out bResult, out msg);
             if (!bResult)
             {
                 // On failure the message is shown, but goods.Goods is still returned, so the list

@@ -35,6 +35,7 @@ namespace WpfClient.Modules.TakeAwayModule.ViewModel
 
 
             InitData();
+            InitCommand();
             InitAggreator();
         }
 
@@ -98,7 +99,7 @@ namespace WpfClient.Modules.TakeAwayModule.ViewModel
             string msg = "";
             // result and msg are filled by reference. The returned view model is assigned even
             // when result is false, so bindings still refresh.
-            this.RespondGetFoodListDTOViewModel = ExcuteExtenssion.Excute<RequestGetFoodListDTO, RespondGetFoodListDTO, DtoMapDtoModel.RespondGetFoodListDTOViewModel>(RequestGetFoodListDTO, RequestGetFoodListDTO, RespondGetFoodListDTO, UrlPathInfo.Instance.ScreenOrderGoods, ref result, ref msg);
+            this.RespondGetFoodListDTOViewModel = ExcuteExtenssion.Excute<RequestGetFoodListDTO, RespondGetFoodListDTO, DtoMapDtoModel.RespondGetFoodListDTOViewModel>(RequestGetFoodListDTO, RequestGetFoodListDTO, RespondGetFoodListDTO, UrlPathInfo.Instance.ScreenOrderGoods, out result, out msg);
             if (!result)
             {
                 HttpBaseHelper.Instance.ShowMessage(msg, "提示");
@@ -110,7 +111,7 @@ namespace WpfClient.Modules.TakeAwayModule.ViewModel
                 RequestGetFoodListDTO.Limit = "1000";
                 // The second call reuses the same request, response object and ref variables, so
                 // its result overwrites those of the first call.
-                var totalFoodListViewModel = ExcuteExtenssion.Excute<RequestGetFoodListDTO, RespondGetFoodListDTO, DtoMapDtoModel.RespondGetFoodListDTOViewModel>(RequestGetFoodListDTO, RequestGetFoodListDTO, RespondGetFoodListDTO, UrlPathInfo.Instance.ScreenOrderGoods, ref result, ref msg);
+                var totalFoodListViewModel = ExcuteExtenssion.Excute<RequestGetFoodListDTO, RespondGetFoodListDTO, DtoMapDtoModel.RespondGetFoodListDTOViewModel>(RequestGetFoodListDTO, RequestGetFoodListDTO, RespondGetFoodListDTO, UrlPathInfo.Instance.ScreenOrderGoods, out result, out msg);
                 totalFoodlist = new ObservableCollection<FoodDTOViewModel>(totalFoodListViewModel.FoodList);
             }
         }

@@ -1,8 +1,8 @@
 using System;
 
-using WpfClient.Transport;
+using LorveZo.WpfClient.Transport;
 using LorveZo.Service.Core.Helpers;
-using QUADETRA.WpfClient.Business;
+using LorveZo.WpfClient.Business;
 
 namespace WpfClient.Modules.Member.Model
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
-using WpfClient.Transport;
-using QUADETRA.WpfClient.Business;
+using LorveZo.WpfClient.Transport;
+using LorveZo.WpfClient.Business;
 using LorveZo.Tool.DataTool;
 
 namespace WpfClient.Modules.Member.Model

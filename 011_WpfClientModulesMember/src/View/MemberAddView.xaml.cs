@@ -6,7 +6,6 @@ using System.ComponentModel.Composition;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.MefTool;
 using WpfClient.Modules.Member.ViewModel;
-using QUADETRA.Transport.DataTransportObject;
 
 namespace WpfClient.Modules.Member.View
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using LorveZo.Service.Core;
 using System.Windows.Media.Animation;
-using Convention.ConstructionModel;
 using WpfClient.Modules.Member.ViewModel.Tabs;
 using WpfClient.Modules.Member.View.Tabs;
 using LorveZo.Tool.MefTool;

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using LorveZo.Service.Core;
 using LorveZo.Service.Core.BaseDto;
 using LorveZo.Service.Core.Condto;
-using LorveZo.Service.Core.Config;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Enums;
 using LorveZo.Service.Core.Helpers;
@@ -17,10 +16,8 @@ using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.MefTool.RegionExport;
 using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport;
-using LorveZo.WpfClient.Business.Route;
 
 using WpfClient.Modules.Member.Events;
 using WpfClient.Modules.Member.Model;
@@ -332,7 +329,7 @@ namespace WpfClient.Modules.Member.ViewModel
                         _condDto.Param.password = Password;
                         _condDto.Param.c_password = IsChecketSelf ? RePassword : Password;
                         _condDto.Param.mark = IsChecketSelf ? Mark : "忘记密码，需要重新设置";
-                        _condDto.Param.type = IsChecketSelf ? MemberPwdEditType.EditMemberPwd.ToString() : MemberPwdEditType.EditMemberWxPwd.ToString();
+                        _condDto.Param.type = IsChecketSelf ? MemberPwdEditType.self.ToString() : MemberPwdEditType.staff.ToString();
                         _condDto.Param.member_id = MemberInfoDetailViewModelObj.Id.ToString();
                         return _memberLogic.EditMemberPwdDto(_condDto);
                     },

@@ -10,18 +10,14 @@ using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.MefTool.RegionExport;
 using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport;
-using LorveZo.WpfClient.UI.Resources;
 using LorveZo.Service.Core;
-using LorveZo.Service.Core.Config;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.Service.Core.BaseDto;
 using LorveZo.Service.Core.Condto;
 using LorveZo.Service.Core.Enums;
-using LorveZo.WpfClient.Business.Route;
 
 namespace WpfClient.Modules.Member.ViewModel
 {

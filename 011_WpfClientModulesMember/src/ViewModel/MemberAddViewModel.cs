@@ -18,6 +18,7 @@ using LorveZo.Service.Core.Helpers;
 using LorveZo.Tool.Config;
 using LorveZo.Service.Core.BaseDto;
 using MiviDor.Client;
+using WpfClient.Modules.Coupon;
 
 namespace WpfClient.Modules.Member.ViewModel
 {

@@ -246,7 +246,7 @@ namespace WpfClient.Modules.Member.ViewModel
             {
                 // The permission check comes first, so a user without edit rights gets the message
                 // even when the card is not on this page.
-                if (!UserService.OperatePermitCheck(MemberFeatureType.MemberEditing))
+                if (!UserService.OperatePermitCheck(MemberFeatureType.bjhy))
                 {
                     messageBoxService.Show("当前登录用户没有权限");
                     return;
@@ -296,7 +296,7 @@ namespace WpfClient.Modules.Member.ViewModel
             });
             LossMemberCmd = new RelayCommand((s) =>
            {
-               if (!UserService.OperatePermitCheck(MemberFeatureType.DisableMembers))
+               if (!UserService.OperatePermitCheck(MemberFeatureType.jyhy))
                {
                    messageBoxService.Show("当前登录用户没有权限");
                    return;
@@ -310,7 +310,7 @@ namespace WpfClient.Modules.Member.ViewModel
                    cond.Param = new MemberLossCondDto();
                    // Active 0 is a normal card, so the request asks for the lost status; any other
                    // value asks for Normal, which reactivates it.
-                   cond.Param.Act = (model.Active == 0) ? MemberStatusType.FMemberStatus.ToString() : MemberStatusType.Normal.ToString();
+                   cond.Param.Act = (model.Active == 0) ? MemberStatusType.loss.ToString() : MemberStatusType.activate.ToString();
                    cond.Param.Mark = "";
                    cond.Param.MemberId = model.Id;
                    Message = "正在设置会员状态，请稍等...";

@@ -20,7 +20,6 @@ namespace WpfClient.Modules.Member.ViewModel
     using LorveZo.SqlServiceHelper.Model;
     using System.Windows;
     using WpfClient.Modules.CommonWindow.View;
-    using LorveZo.SqlServiceHelper.SqlHelper;
     using LorveZo.SqlServiceHelper.Services;
     using Microsoft.Practices.ServiceLocation;
     using LorveZo.Tool.TraceManager;
@@ -128,7 +127,7 @@ namespace WpfClient.Modules.Member.ViewModel
                 {
                     Member_id = this.MemberId,
                     Staff_id = string.IsNullOrEmpty(StaffId) ? UserManager.Instance.Adminers.Staff_id : int.Parse(StaffId),
-                    Pay_type = PayType.Weixin.ToString(),
+                    Pay_type = PayType.wxpay.ToString(),
                     Is_done = 0,
                     Custom_id = 0,
                     Value = decimal.Parse(RechargeValue),
@@ -182,7 +181,7 @@ namespace WpfClient.Modules.Member.ViewModel
                     {
                         // The server recharge is submitted only after the cloud confirms the
                         // payment; custom_id is sent as "0".
-                        result = RechargeSubmit(IsWeiXinPay ? PayType.Weixin.ToString() : PayType.Alipay.ToString(), "0", memberRechargeRecordDto.Id, MemberName, vcode);
+                        result = RechargeSubmit(IsWeiXinPay ? PayType.wxpay.ToString() : PayType.alipay.ToString(), "0", memberRechargeRecordDto.Id, MemberName, vcode);
 
 
                     }

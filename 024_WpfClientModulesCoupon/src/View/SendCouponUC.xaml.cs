@@ -7,11 +7,8 @@ using LorveZo.Tool.Config;
 using LorveZo.Tool.Extension;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.WpfTool;
 using LorveZo.WpfClient.UI.CustomCotrols;
-using LorveZo.WpfClient.Business.User;
 using WpfClient.Modules.Coupon.ViewModel;
-using LorveZo.Tool.Printer;
 
 namespace WpfClient.Modules.Coupon.View
 {

@@ -123,7 +123,7 @@ namespace WpfClient.Modules.Coupon.ViewModel
             string errorMessage = null;
             // The response is mapped onto the existing response view model only on success; on
             // failure the previous page stays shown and errorMessage is discarded.
-            if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(jreRequestJObjectSync, ref tipformation, ref errorMessage))
+            if (SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(jreRequestJObjectSync, out tipformation, out errorMessage))
             {
                 DtoAndViewModelMapper.MapDTOToViewModel(RespondCancelAfterVerificationLogsDTOViewModel, tipformation);
             }

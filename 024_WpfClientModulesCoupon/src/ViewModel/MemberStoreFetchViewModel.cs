@@ -10,7 +10,6 @@ using System.Windows.Input;
 using WpfClient.Modules.Coupon.View;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Member;
-using LorveZo.DataTransportObject.Schdule;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.SqlServiceHelper.Model;
@@ -23,7 +22,6 @@ using LorveZo.Tool.TraceManager;
 using LorveZo.Tool.ViewTool;
 using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.WpfClient.UI.CustomCotrols.WaitingPanel;
 using MiviDor.Client;
 using MiviDor.PrintHelper;
 
@@ -294,11 +292,11 @@ namespace WpfClient.Modules.Coupon.ViewModel
                 () =>
                 {
                     var paraInfo = SingleJsonConvertHelper.Instance.ConvertToString(takeoutPara);
-                    // The status starts as a request failure, and the service overwrites it by
-                    // ref. Only the returned object and the message text are passed on.
+                    // The status starts as a request failure, and the service overwrites it as an out
+                    // argument. Only the returned object and the message text are passed on.
                     RemoteAccessStatuses status = RemoteAccessStatuses.HttpRequestException;
                     string result = "";
-                    var goodsResult = StoreGoodsRemoteService.TakeOutStoreGoods(paraInfo, ref status, ref result);
+                    var goodsResult = StoreGoodsRemoteService.TakeOutStoreGoods(paraInfo, out status, out result);
                     return new Tuple<TakeoutGoodsReturn, string>(goodsResult, result);
                 },
                 result =>

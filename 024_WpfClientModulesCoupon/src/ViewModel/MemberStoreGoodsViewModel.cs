@@ -12,7 +12,6 @@ using System.Windows.Threading;
 using WpfClient.Modules.Coupon.View;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Member;
-using LorveZo.DataTransportObject.Schdule;
 using LorveZo.Service.Core.Dto;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.SqlServiceHelper.Model;
@@ -25,8 +24,6 @@ using LorveZo.Tool.TraceManager;
 using LorveZo.Tool.ViewTool;
 using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport.ClientService;
-using LorveZo.WpfClient.UI.CustomCotrols.PromptTool;
-using LorveZo.WpfClient.UI.CustomCotrols.WaitingPanel;
 using MiviDor.Client;
 using MiviDor.PrintHelper;
 
@@ -559,7 +556,7 @@ namespace WpfClient.Modules.Coupon.ViewModel
                     var paraInfo = SingleJsonConvertHelper.Instance.ConvertToString(storagePara);
                     RemoteAccessStatuses status = RemoteAccessStatuses.HttpRequestException;
                     string result = "";
-                    var goodsResult = StoreGoodsRemoteService.AddStoreGoods(paraInfo, ref status, ref result);
+                    var goodsResult = StoreGoodsRemoteService.AddStoreGoods(paraInfo, out status, out result);
                     return new Tuple<StoreGoodsReturn, string>(goodsResult, result);
                 },
                 (result) =>

@@ -6,7 +6,6 @@ using LorveZo.Tool.DataTool;
 using System.ComponentModel.Composition;
 using System.Collections.ObjectModel;
 using LorveZo.DataTransportObject.Member;
-using LorveZo.WpfClient.Business.Services;
 using Microsoft.Practices.ServiceLocation;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.Config;

@@ -11,7 +11,6 @@ using LorveZo.DataTransportObject.Coupon;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
-using DtoMapDtoModel = LorveZo.WpfClient.DtoMapDtoModel;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool.JsonConvertTool;
 

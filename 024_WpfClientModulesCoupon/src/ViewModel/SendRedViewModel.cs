@@ -13,8 +13,6 @@ using LorveZo.Tool.Config;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.Tool.MefTool;
-using LorveZo.Tool.UserUtils;
-using DtoMapDtoModel = LorveZo.WpfClient.DtoMapDtoModel;
 using LorveZo.WpfClient.Transport.ClientService;
 
 namespace WpfClient.Modules.Coupon.ViewModel

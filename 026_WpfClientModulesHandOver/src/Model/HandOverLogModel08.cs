@@ -1,4 +1,13 @@
 using System.Runtime.Serialization;
+using Confluence = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoConfluenceDTO;
+using FrontBusiness = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoFrontBusinessDTO;
+using MemberRecharge = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoMemberRechargeDTO;
+using Deposit = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoDepositDTO;
+using DepositUnsubscribe = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoDepositUnsubscribeDTO;
+using Debt = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoDebtDTO;
+using Refund = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoRefundDTO;
+using NonoperatingIncome = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoNonoperatingIncomeDTO;
+using NonoperatingExpend = LorveZo.DataTransportObject.HandOver.RespondHandOverInfoNonoperatingExpendDTO;
 
 namespace WpfClient.Modules.HandOver.Model
 {

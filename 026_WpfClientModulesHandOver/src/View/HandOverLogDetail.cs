@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using LorveZo.DataTransportObject.DtoBase;
 using LorveZo.Tool.MefTool;
 using System.Windows;
 using System.Windows.Controls;

@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 using WpfClient.Modules.HandOver.ViewModule;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
-using LorveZo.WpfTool;
 
 namespace WpfClient.Modules.HandOver.View
 {

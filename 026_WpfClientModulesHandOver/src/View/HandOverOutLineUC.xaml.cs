@@ -2,9 +2,7 @@ using DtoMapDtoModel;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using WpfClient.Transport;
 using WpfClient.Modules.HandOver.ViewModule;
-using LorveZo.Tool.ValidationHelper;
 
 namespace WpfClient.Modules.HandOver.View
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using LorveZo.DataTransportObject.DtoBase;
 using LorveZo.Tool.MefTool;
 using WpfClient.Modules.HandOver.ViewModule;
 using System.Windows.Controls;

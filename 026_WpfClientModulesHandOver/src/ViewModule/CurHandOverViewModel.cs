@@ -6,7 +6,6 @@ using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using LorveZo.DataTransportObject.HandOver;
-using LorveZo.Hardware.Printer;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Input;
 using DtoMapDtoModel;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.ServiceLocation;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json.Linq;

@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using WpfClient.Moudlues.OrderManagement.ViewModel;
 using LorveZo.Tool.MefTool;
-using QUADETRA.WpfClient.UI.CustomCotrols.Controls;
-using QUADETRA.WpfClient.DtoMapDtoModel.Utility;
 
 namespace WpfClient.Moudlues.OrderManagement.View
 {

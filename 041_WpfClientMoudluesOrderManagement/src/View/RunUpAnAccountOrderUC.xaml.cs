@@ -1,13 +1,9 @@
 using System.ComponentModel.Composition;
 using System.Windows.Controls;
-using LorveZo.DataTransportObject.ClientService.Request.PagerDataHepler;
 using LorveZo.SqlServiceHelper.Model;
-using LorveZo.SqlServiceHelper.Model.CustomType;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.Common;
-using LorveZo.WpfClient.Transport.ClientService.Interface.PagerDataHepler;
 using MiviDor;
-using QUADETRA.WpfClient.Business.ModuleServiceReference;
 using WpfClient.Moudlues.OrderManagement.ViewModel;
 using System.Threading;
 using System.Globalization;

@@ -2,7 +2,6 @@ using System.Windows;
 using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.Config;
-using LorveZo.WpfClient.Transport.ClientService.Interface.PagerDataHepler;
 using MessageBox = LorveZo.WpfClient.UI.CustomCotrols.MessageBox;
 
 namespace WpfClient.Moudlues.OrderManagement.View

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using LorveZo.WpfClient.UI.CustomCotrols;
-using LorveZo.SqlServiceHelper.Model.CustomType;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool;
 using WpfClient.Moudlues.OrderManagement.ViewModel;

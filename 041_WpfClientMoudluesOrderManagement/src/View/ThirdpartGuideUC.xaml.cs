@@ -8,7 +8,6 @@ using LorveZo.Tool;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using QUADETRA.WpfClient.DtoMapDtoModel.OrderMangmentModelView;
 
 namespace WpfClient.Moudlues.OrderManagement.View
 {

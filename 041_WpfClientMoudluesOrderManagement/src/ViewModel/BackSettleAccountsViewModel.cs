@@ -2,7 +2,6 @@ using Microsoft.Practices.Prism.Events;
 using System;
 using System.Collections.Generic;
 using LorveZo.Tool.DataTool;
-using LorveZo.WpfClient.Transport.ClientService.Interface;
 using Newtonsoft.Json;
 using System.Windows.Input;
 using Newtonsoft.Json.Linq;

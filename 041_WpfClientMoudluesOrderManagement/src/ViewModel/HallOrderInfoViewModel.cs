@@ -9,8 +9,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using WpfClient.Moudlues.OrderManagement.Model;
+using WpfClient.Moudlues.OrderManagement.Service;
 using LorveZo.DataTransportObject;
-using LorveZo.DataTransportObject.EmployeeModel;
 using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.DataTransportObject.UrlPath;
@@ -25,7 +25,6 @@ using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.DataTransportObject.GoodsModel;
 using WpfClient.Modules.CommonWindow.ViewModel;
-using LorveZo.SqlServiceHelper.ReturnDTO;
 using WpfClient.Modules.HallModule.ViewModel;
 
 namespace WpfClient.Moudlues.OrderManagement.ViewModel
@@ -568,13 +567,13 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                                     dishOperRelation.GoodsPrice = j.COrderGoodItems.Price;
                                     // The total is quantity times price. For example, 2 × "15"
                                     // gives 30.
-                                    dishOperRelation.TotalPrice = j.COrderGoodItems.GoodsNum.GetProduct(j.COrderGoodItems.Price);
+                                    dishOperRelation.TotalPrice = StringHelper.GetProduct(j.COrderGoodItems.GoodsNum, j.COrderGoodItems.Price);
                                     dishOperRelation.StuffName = stuffName;
                                     dishOperRelation.OperType = 2;
                                     // Weighed dishes record quantity times weight, and all others
                                     // record the plain quantity. For example, 2 portions at weight
                                     // "1.5" gives 3. An empty weight or "0" gives 2.
-                                    dishOperRelation.OperNum = string.IsNullOrEmpty(j.COrderGoodItems.Weight) || j.COrderGoodItems.Weight.Equals("0") ? j.COrderGoodItems.GoodsNum : j.COrderGoodItems.GoodsNum.GetProduct(j.COrderGoodItems.Weight);
+                                    dishOperRelation.OperNum = string.IsNullOrEmpty(j.COrderGoodItems.Weight) || j.COrderGoodItems.Weight.Equals("0") ? j.COrderGoodItems.GoodsNum : StringHelper.GetProduct(j.COrderGoodItems.GoodsNum, j.COrderGoodItems.Weight);
                                     dishOperRelation.Unit = j.CGood.Unit;
                                     curOrderWaiterRelation.DishOperTypes.Add(dishOperRelation);
 
@@ -668,10 +667,10 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                             dishOperRelation.GoodsId = j.COrderGoodItems.GoodsID;
                             dishOperRelation.GoodsName = j.CGood.Name;
                             dishOperRelation.GoodsPrice = j.COrderGoodItems.Price;
-                            dishOperRelation.TotalPrice = j.COrderGoodItems.GoodsNum.GetProduct(j.COrderGoodItems.Price);
+                            dishOperRelation.TotalPrice = StringHelper.GetProduct(j.COrderGoodItems.GoodsNum, j.COrderGoodItems.Price);
                             dishOperRelation.StuffName = stuffName;
                             dishOperRelation.OperType = 4;
-                            dishOperRelation.OperNum = string.IsNullOrEmpty(j.COrderGoodItems.Weight) || j.COrderGoodItems.Weight.Equals("0") ? j.COrderGoodItems.GoodsNum : j.COrderGoodItems.GoodsNum.GetProduct(j.COrderGoodItems.Weight);
+                            dishOperRelation.OperNum = string.IsNullOrEmpty(j.COrderGoodItems.Weight) || j.COrderGoodItems.Weight.Equals("0") ? j.COrderGoodItems.GoodsNum : StringHelper.GetProduct(j.COrderGoodItems.GoodsNum, j.COrderGoodItems.Weight);
                             dishOperRelation.Unit = j.CGood.Unit;
                             curOrderWaiterRelation.DishOperTypes.Add(dishOperRelation);
 

@@ -12,25 +12,17 @@ using Microsoft.Practices.Prism.Events;
 using DtoMapDtoModel;
 using LorveZo.SqlServiceHelper;
 using LorveZo.SqlServiceHelper.Services;
-using LorveZo.Tool.Command;
 using LorveZo.Tool.DataTool;
 using LorveZo.Tool;
 using LorveZo.Tool.Config;
-using LorveZo.Tool.ConstantTool;
-using LorveZo.Tool.Dao;
-using LorveZo.Tool.HttpVisit;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
-using LorveZo.Tool.MemoryTool;
-using LorveZo.Tool.UI;
 
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.GoodsModel;
 using LorveZo.DataTransportObject.PagingModel;
 using LorveZo.DataTransportObject.UrlPath;
-using LorveZo.DataTransportObject.UserModule;
 using LorveZo.DataTransportObject.OrderManagementModel;
-using LorveZo.DataTransportObject.FrontEndModule;
 
 
 using WpfClient.Modules.CommonWindow.ViewModel;
@@ -41,7 +33,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LorveZo.Tool.JsonConvertTool;
 
-using LorveZo.Hardware;
 using System.Reactive.Concurrency;
 
 namespace WpfClient.Moudlues.OrderManagement.ViewModel

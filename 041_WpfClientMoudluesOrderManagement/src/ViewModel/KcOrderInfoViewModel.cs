@@ -5,6 +5,7 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Input;
 using WpfClient.Moudlues.OrderManagement.Model;
+using WpfClient.Moudlues.OrderManagement.Service;
 using WpfClient.Moudlues.OrderManagement.View;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Hall;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using LorveZo.DataTransportObject;
-using LorveZo.WpfClient.Transport.HttpClientServices;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.DataTransportObject.OrderManagementModel;
@@ -21,6 +20,9 @@ using WpfClient.Moudlues.OrderManagement.View;
 using Newtonsoft.Json.Linq;
 using LorveZo.DataTransportObject.Hall;
 using DtoMapDtoModel;
+using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
+using TraceManager = LorveZo.Tool.TraceManager;
+using EventDefine = LorveZo.Tool.MefTool.EventDefine;
 
 namespace WpfClient.Moudlues.OrderManagement.ViewModel
 {

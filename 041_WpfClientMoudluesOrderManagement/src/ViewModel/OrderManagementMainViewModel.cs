@@ -6,6 +6,7 @@ using Microsoft.Practices.Prism.Regions;
 using LorveZo.Tool.DataTool;
 using Microsoft.Practices.ServiceLocation;
 using WpfClient.Moudlues.OrderManagement.Model;
+using WpfClient.Moudlues.OrderManagement.Service;
 using LorveZo.Tool.MefTool;
 using LorveZo.Tool.MefTool.EventDefine;
 using LorveZo.Tool.Config;
@@ -15,7 +16,6 @@ using LorveZo.SqlServiceHelper.Model;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.JsonConvertTool;
 using WpfClient.Moudlues.OrderManagement.View;
-using LorveZo.Tool.Config.AppConfig.ApplicationSetting;
 using LorveZo.Tool.ViewTool;
 using LorveZo.DataTransportObject.OrderManagementModel;
 

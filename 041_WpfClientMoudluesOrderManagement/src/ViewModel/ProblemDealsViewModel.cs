@@ -327,8 +327,8 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                     // Items paid with point_pay use the points-discount query and refund. All
                     // other items use the member-pay one.
                     bool ret = dealItem.Payment == "point_pay"
-                            ? CommonServices.PointDiscountQueryAndRefund(dealItem.Vcode, _debugTimeout)
-                            : CommonServices.MemberPayQueryAndRefund(dealItem.Vcode, _debugTimeout);
+                            ? CommonServices.PointDiscountQueryAndRefund(dealItem.Vcode, out _, _debugTimeout)
+                            : CommonServices.MemberPayQueryAndRefund(dealItem.Vcode, out _, _debugTimeout);
                     if (!ret)
                     {
                         failCounter++;

@@ -14,6 +14,7 @@ using System.Windows.Threading;
 using WpfClient.Modules.CommonWindow.ViewModel;
 using WpfClient.Modules.HallModule.DataService;
 using WpfClient.Moudlues.OrderManagement.Model;
+using WpfClient.Moudlues.OrderManagement.Service;
 using WpfClient.Moudlues.OrderManagement.View;
 using LorveZo.DataTransportObject;
 using LorveZo.DataTransportObject.Hall;
@@ -37,6 +38,8 @@ using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport.ClientService;
 using MiviDor.PrintHelper;
 using JsonConvertTool = LorveZo.Tool.JsonConvertTool;
+using Order = LorveZo.DataTransportObject.Print.Order;
+using SnacksDto = LorveZo.DataTransportObject.OrderManagementModel.SnacksDto;
 
 namespace WpfClient.Moudlues.OrderManagement.ViewModel
 {
@@ -704,15 +707,15 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             printGoods.ForEach(it => it.IsNotHistory = true);//这些数据已清空，统一改为只打印默认厨显的信息
             var printOrder = new Order()
             {
-                Action = PrintActionEnum.加菜,
+                Action = PrintActionEnum.Add,
                 CreateTime = orderInfo.Created,
                 DeviceId = ConfigManager.Instance.Config.GUID,
                 FinalPrice = order.Final_price,
                 From = TakeawayService.GetThirdPartyOrderFrom(order.Order_from),
                 Goods = printGoods,
                 OrderId = orderInfo.OrderId,
-                OrderType = OrderTypeEnum.外卖,
-                PayType = PayTypeEnum.微信支付,
+                OrderType = OrderTypeEnum.Takeaway,
+                PayType = PayTypeEnum.WXPay,
                 SN = orderInfo.SN,
                 Snack = null,
                 StaffId = EmployeeService.GetStaffId(),
@@ -729,7 +732,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             RequestCheckOutSubmitDTO checkoutParameters = null;
             // The bool result is not checked here. checkoutParameters must be filled by the call,
             // or the next line throws.
-            bool result = TakeawayService.CheckoutParameters(orderInfo.OrderId, order.Order_from, ref checkoutParameters);
+            bool result = TakeawayService.CheckoutParameters(orderInfo.OrderId, order.Order_from, out checkoutParameters);
             // The real price sent to checkout is the order's Real_price. A null Real_price becomes
             // "0".
             checkoutParameters.RealPrice = (order.Real_price ?? 0) + "";
@@ -766,7 +769,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
         /// </summary>
         void CheckoutLocal(string checkType, CalculateReturn checkoutReturn, string paymentVcode, RequestCheckOutSubmitDTO requestCheckOutSubmitDTO, List<CheckoutTypeAmount> checkoutTypes)
         {
-            PayTypeEnum payType = PayTypeEnum.微信支付;
+            PayTypeEnum payType = PayTypeEnum.WXPay;
 
             CheckoutDatas checkoutDatas = checkoutReturn.CheckoutDatas;
             SnacksDto snacksDto = null;
@@ -817,14 +820,14 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             PrintManager printManager = new PrintManager();
             printManager.CheckoutPrint(new Order()
             {
-                Action = PrintActionEnum.结账,
+                Action = PrintActionEnum.Check,
                 CreateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                 DeviceId = ConfigManager.Instance.Config.GUID,
                 FinalPrice = decimal.Parse(orderInfo.FinalPrice),
                 From = TakeawayService.GetThirdPartyOrderFrom(requestCheckOutSubmitDTO.OrderFrom),
                 Goods = printGoods,
                 OrderId = orderInfo.OrderId,
-                OrderType = OrderTypeEnum.外卖,
+                OrderType = OrderTypeEnum.Takeaway,
                 PayType = payType,
                 SN = orderInfo.SN,
                 Snack = snacksDto,

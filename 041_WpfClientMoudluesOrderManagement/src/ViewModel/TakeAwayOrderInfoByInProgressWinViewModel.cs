@@ -17,6 +17,7 @@ using System.Reactive.Linq;
 using LorveZo.Tool.JsonConvertTool;
 using LorveZo.WpfClient.Transport.ClientService;
 using WpfClient.Moudlues.OrderManagement.Model;
+using WpfClient.Moudlues.OrderManagement.Service;
 using System.Windows.Input;
 using LorveZo.Tool.TraceManager;
 using Newtonsoft.Json;
@@ -1044,7 +1045,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             get { return _isSaving; }
             set
             {
-                NotifyPropertyChanged(() => this.IsSaving);
+                RaisePropertyChanged(() => this.IsSaving);
                 SetProperty(ref _isSaving, value, () => this.IsSaving);
             }
         }

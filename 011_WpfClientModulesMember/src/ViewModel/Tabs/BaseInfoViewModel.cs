@@ -57,7 +57,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                 try
                 {
                     //判断当前登录用户是否有操作权限
-                    bool isPermit = UserService.OperatePermitCheck(MemberFeatureType.editMemberPwd);
+                    bool isPermit = UserService.OperatePermitCheck(MemberFeatureType.xghymm);
                     if (!isPermit)
                     {
                         this.messageBoxService.Show("当前登录用户没有权限");

@@ -5,7 +5,6 @@ using System;
 using System.Collections.ObjectModel;
 using LorveZo.Service.Core.Helpers;
 using LorveZo.Service.Core.Dto;
-using LorveZo.Service.Core.Expand;
 using LorveZo.WpfClient.Transport.ClientService;
 using LorveZo.Tool.Config;
 using LorveZo.Service.Core.Condto;

@@ -24,7 +24,8 @@ using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
 using LorveZo.Tool.ViewTool;
 using LorveZo.WpfClient.Business;
-using LorveZo.WpfClient.UI.Resources.WpfTool;
+using LorveZo.Tool.DataTool;
+using WpfClient.Modules.Coupon;
 
 namespace WpfClient.Modules.Member.ViewModel.Tabs
 {
@@ -77,7 +78,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
 
         #region 用户交款权限验证
 
-        private LorveZo.Service.Core.Enums.PayType _payType = PayType.Cash;
+        private LorveZo.Service.Core.Enums.PayType _payType = PayType.cash;
         private int _customId = 0;
         private UserLoginViewModel userLoginViewModel;
 
@@ -178,7 +179,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                     _customId = int.Parse(obj.ToString());
                     // _payType and _customId must be set before ValidUserFeature, because the
                     // recharge may run later from the login callback, which reads them.
-                    _payType = PayType.Cash;
+                    _payType = PayType.cash;
  
                     // Either recharges at once or opens a permission login and defers the recharge
                     // to Evt_Refresh.
@@ -217,7 +218,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                     }
 
 
-                    _payType = PayType.MobileWxPay;
+                    _payType = PayType.wxpay;
                     ValidUserFeature();
                 }
                 catch (Exception e)
@@ -250,7 +251,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                     return;
                 }
 
-                _payType = PayType.MobileAliPay;
+                _payType = PayType.alipay;
                 ValidUserFeature();
             });
 
@@ -463,7 +464,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
             else
             {
                 //判断当前登录用户是否由权限
-                var verifyResult = UserService.PermitCheck(SystemValue.LoginAdminerId, MemberFeatureType.Chongzhi.ToString(), out message);
+                var verifyResult = UserService.PermitCheck(SystemValue.LoginAdminerId, MemberFeatureType.hycz.ToString(), out message);
                 // A null result counts as no permission and leads to the login prompt.
                 if (verifyResult.HasValue && verifyResult.Value)
                 {
@@ -475,7 +476,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                     UserLoginViewModel = new UserLoginViewModel
                     {
                         EatingName = "会员充值验证权限",
-                        Alias = MemberFeatureType.Chongzhi.ToString()
+                        Alias = MemberFeatureType.hycz.ToString()
                     };
 
                     // The recharge continues only when the login window raises Evt_Refresh after a
@@ -501,7 +502,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
             }
 
             // A positive id is submitted as a custom pay type with that id; zero means plain cash.
-            var result = vm.RechargeSubmit(customId > 0 ? PayType.CustomPay.ToString() : PayType.Cash.ToString(),
+            var result = vm.RechargeSubmit(customId > 0 ? PayType.custom.ToString() : PayType.cash.ToString(),
                 customId.ToString(), 0, MemberName, "");
 
             Application.Current.Dispatcher.Invoke(new Action(() =>
@@ -593,13 +594,13 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
             // nothing.
             switch (_payType)
             {
-                case PayType.Cash:
+                case PayType.cash:
                     CashRecharge(_customId);
                     break;
-                case PayType.MobileAliPay:
+                case PayType.alipay:
                     MobilePayRecharge(false);
                     break;
-                case PayType.MobileWxPay:
+                case PayType.wxpay:
                     MobilePayRecharge(true);
                     break;
             }
@@ -630,7 +631,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
             rechargeCond.Param = new MemberRechargeCondDto();
             rechargeCond.Param.MemberId = MemberId;
 
-            rechargeCond.Param.PayType = LorveZo.Service.Core.Enums.PayType.Cash.ToString();
+            rechargeCond.Param.PayType = LorveZo.Service.Core.Enums.PayType.cash.ToString();
             // Parsed as double after the two-decimal format check above.
             rechargeCond.Param.Value = double.Parse(RechargeValue);
             rechargeCond.Param.Mark = Mark;

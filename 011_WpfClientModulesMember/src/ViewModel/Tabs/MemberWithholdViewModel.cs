@@ -13,7 +13,6 @@ using LorveZo.Service.Core.Dto;
 using System.Threading;
 using LorveZo.Tool.ViewTool;
 using LorveZo.SqlServiceHelper.Services;
-using LorveZo.Service.Core.DtoEx;
 using LorveZo.Service.Core.Enums;
 using WpfClient.Modules.CommonWindow.ViewModel;
 using LorveZo.Tool.Common;
@@ -21,6 +20,7 @@ using LorveZo.SqlServiceHelper.Model;
 using WpfClient.Modules.Member.View;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
+using WpfClient.Modules.Coupon;
 
 namespace WpfClient.Modules.Member.ViewModel.Tabs
 {
@@ -312,13 +312,13 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
             var msg = string.Empty;
             // Only a confirmed true lets the deduction go ahead directly. Both false and null open
             // the permission login prompt.
-            var permitIsSuccess = UserService.PermitCheck(SystemValue.LoginAdminerId, MemberFeatureType.AddOrCutPoint.ToString(), out msg);
+            var permitIsSuccess = UserService.PermitCheck(SystemValue.LoginAdminerId, MemberFeatureType.kcye.ToString(), out msg);
             if (!(permitIsSuccess.HasValue && permitIsSuccess.Value == true))
             {
                 UserLoginViewModel = new UserLoginViewModel
                 {
                     EatingName = "会员增/扣积分验证权限",
-                    Alias = MemberFeatureType.AddOrCutPoint.ToString()
+                    Alias = MemberFeatureType.kcye.ToString()
                 };
                 // The deduction then runs only when the prompt raises Evt_Refresh. The handler is
                 // added to a fresh prompt each time.
@@ -369,7 +369,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
             // "-12.50".
             rewin.RechargeValue = "-" + RechargeValue;
             rewin.StaffId = _staffSelected.Id;
-            BaseDto<RechargeSuccessWinViewModel> result = rewin.RechargeSubmit(_customId > 0 ? PayType.CustomPay.ToString() : PayType.CashPay.ToString(),_customId.ToString(), numTypeId: 0, memberName: MemberName, mark: "");
+            BaseDto<RechargeSuccessWinViewModel> result = rewin.RechargeSubmit(_customId > 0 ? PayType.custom.ToString() : PayType.cash.ToString(),_customId.ToString(), memberRechargeRecordId: 0, memberName: MemberName, vcode: "");
             
             // All UI work and the operation log happen on the dispatcher thread, after the
             // blocking submit returns.

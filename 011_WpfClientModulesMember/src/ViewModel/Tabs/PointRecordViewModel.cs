@@ -7,10 +7,8 @@ using LorveZo.Service.Core.Helpers;
 using LorveZo.Service.Core.BaseDto;
 using LorveZo.Service.Core.Dto;
 using WpfClient.Modules.Member.Model;
-using LorveZo.Tool.Helper;
 using LorveZo.Service.Core.Condto;
 using System.Windows;
-using LorveZo.Service.Core.DtoEx;
 using LorveZo.SqlServiceHelper.Services;
 using LorveZo.WpfClient.Transport.ClientService;
 

@@ -23,6 +23,7 @@ using LorveZo.WpfClient.Business;
 using LorveZo.WpfClient.Transport.ClientService;
 using MiviDor.Client;
 using MiviDor.PrintHelper;
+using WpfClient.Modules.Coupon;
 
 namespace WpfClient.Modules.Member.ViewModel.Tabs
 {
@@ -347,7 +348,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
             string errorInfo;//验证错误返回信息
             // The permission asked for follows IsAddPoint: memberAddPoint when adding,
             // memberSubPoint when deducting. A null result counts as not permitted.
-            bool? isFeature = UserService.PermitCheck(SystemValue.LoginAdminerId, IsAddPoint ? MemberFeatureType.memberAddPoint.ToString() : MemberFeatureType.memberSubPoint.ToString(), out errorInfo);
+            bool? isFeature = UserService.PermitCheck(SystemValue.LoginAdminerId, IsAddPoint ? MemberFeatureType.zjjf.ToString() : MemberFeatureType.kcjf.ToString(), out errorInfo);
             if (!(isFeature.HasValue && isFeature.Value))
             {
                 // Without permission, a login prompt is shown and the update runs only when its
@@ -356,7 +357,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                 {
                     EatingName = "会员增/扣积分验证权限"
                 };
-                UserLoginViewModel.Alias = IsAddPoint ? MemberFeatureType.memberAddPoint.ToString() : MemberFeatureType.memberSubPoint.ToString();
+                UserLoginViewModel.Alias = IsAddPoint ? MemberFeatureType.zjjf.ToString() : MemberFeatureType.kcjf.ToString();
                 UserLoginViewModel.Evt_Refresh += UserLoginViewModel_Evt_Refresh;
                 UserLoginViewModel.IsShowCreatOrderWindow = true;
             }

@@ -64,12 +64,12 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                             Token = SystemValue.Token,
                             Id = memberRechargeRecordExViewModel.RechargeId
                         };
-                        string req = JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString(asd);
+                        string req = SingleJsonConvertHelper.Instance.ConvertToString(asd);
                         RechargeReprintStatuses responseCode = RechargeReprintStatuses.networkError;
                         string message = null;
                         // Asks the server for the print content of this top-up, waiting up to 2000
                         // for a reply; on a null reply any message from the server is shown.
-                        RechargeReprintReturn ss = CheckoutRemoteService.RemoteRechargeReprint(req, ref responseCode, ref message, 2000);
+                        RechargeReprintReturn ss = CheckoutRemoteService.RemoteRechargeReprint(req, out responseCode, out message, 2000);
                         if (ss != null)
                         {
                             try
