@@ -22,12 +22,6 @@ namespace QUADETRA.Tests.KitchenWin
 
         public KitchenStore()
         {
-            // Mono looks for SQLite's native library beside System.Data.SQLite.dll, which the test
-            // runner may have shadow-copied away from the build output.
-            string shadow = Path.GetDirectoryName(typeof(System.Data.SQLite.SQLiteConnection).Assembly.Location);
-            string native = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SQLite.Interop.dll");
-            if (File.Exists(native) && !File.Exists(Path.Combine(shadow, "SQLite.Interop.dll")))
-                File.Copy(native, Path.Combine(shadow, "SQLite.Interop.dll"));
             SqliteDB.DbPath = Path.Combine(Path.GetTempPath(), "kitchen_" + Guid.NewGuid().ToString("N") + ".db");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();

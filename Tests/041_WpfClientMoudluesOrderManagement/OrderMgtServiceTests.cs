@@ -21,6 +21,7 @@ namespace QUADETRA.Tests.OrderManagement
                 "CREATE OR REPLACE VIEW C_ORDER AS SELECT * FROM c_order",
                 "CREATE TABLE IF NOT EXISTS c_order_goods_audit (id INT AUTO_INCREMENT PRIMARY KEY, order_id INT, is_delete TINYINT DEFAULT 0, active TINYINT DEFAULT 0)",
                 "CREATE TABLE IF NOT EXISTS takeaway_order (id INT AUTO_INCREMENT PRIMARY KEY, order_id INT, come_from VARCHAR(20), deliver_type VARCHAR(20), active_arr INT, earnest DECIMAL(10,2) DEFAULT 0)",
+                "ALTER TABLE takeaway_order ADD COLUMN IF NOT EXISTS deliver_type VARCHAR(20), ADD COLUMN IF NOT EXISTS earnest DECIMAL(10,2) DEFAULT 0",
                 "CREATE TABLE IF NOT EXISTS c_payment_record (id INT AUTO_INCREMENT PRIMARY KEY, platform_id INT, status VARCHAR(20), payment VARCHAR(20), created INT, action TINYINT DEFAULT 0)",
                 "DELETE FROM c_order", "DELETE FROM c_order_goods_audit", "DELETE FROM takeaway_order", "DELETE FROM c_payment_record"
             })
