@@ -12,7 +12,7 @@ namespace WpfClient.Modules.MeiDa {
         /// User parameters with empty values are dropped. A key that appears in both dictionaries
         /// throws on Add. Keys are sorted with the default culture-aware string order. The text to
         /// sign is SIGN_KEY followed by each key and its value: {a:"1", b:"x"} signs key+"a1bx".
-        /// Each pair is also added to the out string as "&amp;key=value".
+        /// Each pair is also added to the out string as "key=value", joined by "&amp;".
         /// </summary>
         public static string GetSign(Dictionary<string, string> sysParamsDic, Dictionary<string, string> userParamsDic, out string mailParamsString) {
             Dictionary<string, string> stra_z_dic = new Dictionary<string, string>(sysParamsDic);
@@ -32,7 +32,7 @@ namespace WpfClient.Modules.MeiDa {
                 mailParamsString = mailParamsString + string.Format("&{0}={1}", item.Key, item.Value);
             }
             if (mailParamsString.Length > 0) {
-                mailParamsString.Remove(0, 1);
+                mailParamsString = mailParamsString.Remove(0, 1);
             }
             content_str_for_sign = MeidaConfigHelper.SIGN_KEY + content_str_for_sign;
             string sign = GetUtf8(EncryptToSHA1(content_str_for_sign));

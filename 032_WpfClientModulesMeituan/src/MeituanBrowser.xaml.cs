@@ -47,6 +47,7 @@ namespace WpfClient.Modules.Meituan
             _wb.Load(MeituanBusiness.Homepage);
             host.Child = _wb;
 
+            InitDevTools();
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System;
 using WpfClient.Modules.MeiDa.MeidaInterfaces;
 using WpfClient.Modules.MeiDa.MessagePushAnalyze;
 using WpfClient.Modules.MeiDa.Models;
-using WpfClient.Modules.CommonWindow.Services;
+using LorveZo.SqlServiceHelper.Services;
 using System.Reactive.Linq;
 using MiviDor.Speech;
 using LorveZo.Tool.Config;
@@ -16,6 +16,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LorveZo.Tool.JsonConvertTool;
 using MiviDor.XMPP;
+using MeituanPushData = WpfClient.Modules.MeiDa.Models.MeituanPushData;
 
 namespace WpfClient.Modules.MeiDa.Init {
     public class MeidaInit {
@@ -195,7 +196,7 @@ namespace WpfClient.Modules.MeiDa.Init {
         private void CancelOrder(string serverCOrderId, string cancelReasonStr) {
 
             // The back-office reply is not checked, so a cancel that fails is silent.
-            var orderID = OrderService.GetCOrderId(serverCOrderId);
+            var orderID = OrderService.GetCOrderId(serverCOrderId, "meituan");
             var infoDTO = new RequestTakeAwayOrderInfoCancelReasonDTO();
             infoDTO.CancelReason = cancelReasonStr;
             infoDTO.OrderID = orderID;

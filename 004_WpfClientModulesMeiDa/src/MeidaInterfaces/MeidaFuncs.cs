@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WpfClient.Modules.MeiDa.Models;
 using LorveZo.Tool;
+using TraceManager = LorveZo.Tool.TraceManager;
 
 namespace WpfClient.Modules.MeiDa.MeidaInterfaces
 {

@@ -7,7 +7,7 @@ namespace WpfClient.Modules.MeiDa.MessagePushAnalyze
     using System.Linq;
     using System.Reactive.Linq;
     using System.Text;
-    using WpfClient.Modules.CommonWindow.Services;
+    using LorveZo.SqlServiceHelper.Services;
     using WpfClient.Modules.MeiDa.MeidaInterfaces;
     using WpfClient.Modules.MeiDa.Models;
     using WpfClient.Modules.MeiDa.Models.Order;
@@ -177,7 +177,7 @@ namespace WpfClient.Modules.MeiDa.MessagePushAnalyze
                         ContactPhone = meidaOrder.RecipientPhone,
                         Mark = meidaOrder.Caution + sb.ToString(),
                         OnTime = onTime,
-                        OrderStatus = SystemValue.IsTakeAwayNeedCheck ? "0" : "2",
+                        OrderStatus = (SystemValue.TakeawayNeedCheck ?? true) ? "0" : "2",
                         CancelReason = "",
                         ComeFrom = "meituan",
                         From = "meituan",
@@ -193,7 +193,7 @@ namespace WpfClient.Modules.MeiDa.MessagePushAnalyze
                     bool isResultTrue = false;
                     string errmsg = null;
 
-                    respondTakeAwayInfoDTOViewModel = requestTakeAwayInfoDTO.Excute<RequestTakeAwayInfoDTO, RespondTakeAwayInfoDTO, RespondTakeAwayInfoDTOViewModel>(requestTakeAwayInfoDTO, respondTakeAwayInfoDTO, UrlPathInfo.Instance.ScreenTakeawayOnSaveOrderGoodsClick, ref isResultTrue, ref errmsg);
+                    respondTakeAwayInfoDTOViewModel = requestTakeAwayInfoDTO.Excute<RequestTakeAwayInfoDTO, RespondTakeAwayInfoDTO, RespondTakeAwayInfoDTOViewModel>(requestTakeAwayInfoDTO, respondTakeAwayInfoDTO, UrlPathInfo.Instance.ScreenTakeawayOnSaveOrderGoodsClick, out isResultTrue, out errmsg);
                     // When the save fails, the log lists the dish ids that were sent so that
                     // unmapped dishes can be traced. Nothing is announced and the list is not
                     // refreshed.
@@ -223,7 +223,7 @@ namespace WpfClient.Modules.MeiDa.MessagePushAnalyze
                         {
                             // The server order is accepted only after the platform confirms it, so
                             // a failed confirmation leaves it unaccepted and unprinted.
-                            if (!SystemValue.IsTakeAwayNeedCheck)
+                            if (!(SystemValue.TakeawayNeedCheck ?? true))
                             {
                                 if (this.meidaFunc.OrderConfirm(meidaOrder.OrderId))
                                 {
@@ -310,7 +310,7 @@ namespace WpfClient.Modules.MeiDa.MessagePushAnalyze
             string requestJson = SingleJsonConvertHelper.Instance.ConvertToString<RequestTakeAwayOrderInfoCancelReasonDTO>(request);
             string url = string.Empty;
             // Fast-food shops cancel through a different endpoint than other shop types.
-            bool IsKc = SystemValue.UserType == (int)UserTypes.kuaiCan;
+            bool IsKc = SystemValue.UserType == (int)enumUserType.Snack;
             if (IsKc)
             {
                 url = UrlPathInfo.Instance.KcSnackCancel;

@@ -2633,10 +2633,12 @@ namespace LorveZo.SqlServiceHelper.Services
         /// </summary>
         public static bool ExistUncheckMeidaOrder(long thirdpartId)
         {
-            string strSql = @"select 1 from takeaway_order where thirdpart_id=@ThirdpartId and come_from='meituan' and active_arr='0' limit 1;";
+            string strSql = @"select 1 from takeaway_order where thirdpart_id=@ThirdpartId and come_from=@From and active_arr=@ActiveArr limit 1;";
             MySqlParameter[] paramers = new MySqlParameter[]
             {
-               new MySqlParameter("@ThirdpartId", MySqlDbType.String){Value=thirdpartId.ToString()}
+               new MySqlParameter("@ThirdpartId", MySqlDbType.String){Value=thirdpartId.ToString()},
+               new MySqlParameter("@From", MySqlDbType.String){Value="meituan"},
+               new MySqlParameter("@ActiveArr", MySqlDbType.String){Value="0"}
             };
             object obj = MySqlHelper.ExecuteScalar(strSql, paramers);
             return obj != null && obj.ToString().Equals("1");

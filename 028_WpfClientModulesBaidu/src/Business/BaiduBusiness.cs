@@ -10,6 +10,8 @@ namespace WpfClient.Modules.Baidu.Business
     using System.IO;
     using System.Linq;
     using WpfClient.Modules.Baidu.Util;
+    using LorveZo.Tool.TraceManager;
+    using Newtonsoft.Json;
 
     public static class BaiduBusiness
     {
@@ -671,6 +673,25 @@ $.merge($('input'), $('textarea')).onScreenKeyboard();
         }
 
         #region new print content from Order
+        /// <summary>
+        /// 解析页面打印时传出的订单JSON，为空或解析出错时返回null（错误写入日志）
+        /// </summary>
+        public static Order DeserializeOrder(string json)
+        {
+            if (!string.IsNullOrEmpty(json))
+            {
+                try
+                {
+                    return JsonConvert.DeserializeObject<Order>(json);
+                }
+                catch (Exception ex)
+                {
+                    SysLogsManager.Instance.AddLogs(string.Format("反序列化百度订单出错：{0}:", ex.Message));
+                }
+            }
+            return null;
+        }
+
         /// <summary>
         /// 构造前台出餐内容
         /// </summary>

@@ -1,6 +1,5 @@
 using System;
 using CefSharp;
-using LorveZo.Tool.Net;
 
 namespace WpfClient.Modules.Meituan.CEF
 {
