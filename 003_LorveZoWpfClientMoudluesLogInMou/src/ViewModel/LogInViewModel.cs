@@ -125,6 +125,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
             Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
             {
                 this.RequestLoginDTOViewModel = new RequestLoginModel() { Domain = BackStageProcess.BackStageService.SystemConfig.CurrentConfig.DomainName, Password = string.Empty, IsRemember = true };
+                RaisePropertyChangedEvent("RequestLoginDTOViewModel");
                 if (!MySqlHelper.IsConnectionWithSocket(ConfigManager.Instance.Config.Server.Address, 6307, 5000))
                 {
 
