@@ -1,13 +1,22 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.DataTransportObject.Print;
+using LorveZo.Tool.MefTool;
 using MiviDor.PrintHelper;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.ServiceLocation;
+using QUADETRA.Tests.Common;
 using Xunit;
+using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 
 namespace QUADETRA.Tests.MiviDor
 {
@@ -74,6 +83,66 @@ namespace QUADETRA.Tests.MiviDor
                 Assert.DoesNotContain("<", Gb2312.GetString(bytes));
                 // Ends with the feed and cut.
                 Assert.Equal(new byte[] { 0x0A, 0x0A, 0x0A, 0x0A, 0x0A, 0x1D, 0x56, 0x00 }, bytes.Skip(bytes.Length - 8).ToArray());
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        /// <summary>
+        /// A fast-food order sent to the kitchen (PrintManager.OrderKitchenPrint, as the hall checkout and the
+        /// fast-food screen call it): the network kitchen printer of c_printer whose range takes snack orders gets
+        /// the snack kitchen template filled from the order, with only the dishes of its categories.
+        /// </summary>
+        [Fact]
+        public void OrderKitchenPrint_FillsTheSnackKitchenTemplateFromTheOrderOnTheNetworkPrinter()
+        {
+            MySqlHelper.ConnectionString = TestDb.ConnectionString;
+            MySqlHelper.ExecuteNonQuery("DROP TABLE IF EXISTS c_printer, c_printer_setting, c_printer_cates, c_printer_task");
+            Assert.NotEqual(-1, MySqlHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "schema.sql"))));
+            MySqlHelper.ExecuteNonQuery("DELETE FROM print_template");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer (id, ip, type, name, paper_width, times) VALUES (1, '127.0.0.1', 'network', '热菜', '80mm', 1)");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer_setting VALUES (1, 'full_order', 'cate', 'c_seat_order,c_snack', '')");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer_cates (printer_id, cate_id) VALUES (1, 7)");
+            var container = new CompositionContainer();
+            container.ComposeExportedValue<IEventAggregator>(new EventAggregator());
+            ServiceLocator.SetLocatorProvider(() => new MefServiceLocator(container));
+
+            var listener = new TcpListener(IPAddress.Loopback, 9100);
+            listener.Start();
+            try
+            {
+                var received = ReceiveOnePrintJob(listener);
+                PrintManager.Instance.OrderKitchenPrint(new Order
+                {
+                    Action = PrintActionEnum.Order,
+                    OrderType = OrderTypeEnum.Snack,
+                    From = FromEnum.pc,
+                    OrderId = "88",
+                    SN = "20260801088",
+                    StaffName = "小王",
+                    CreateTime = "2026-08-01 12:30:00",
+                    Snack = new SnacksDto { Serial = 36 },
+                    IsPrintKitchen = true,
+                    Goods = new List<OrderGoods>
+                    {
+                        new OrderGoods { GoodsName = "宫保鸡丁", Number = 2, Unit = "份", Price = 28M, CategoryId = "7", CategoryName = "热菜", Mark = "少辣", IsNotHistory = true },
+                        new OrderGoods { GoodsName = "鱼香肉丝", Number = 1, Unit = "份", Price = 22M, CategoryId = "7", CategoryName = "热菜", IsNotHistory = true },
+                        new OrderGoods { GoodsName = "冰可乐", Number = 3, Unit = "瓶", Price = 5M, CategoryId = "9", CategoryName = "饮料", IsNotHistory = true }
+                    }
+                });
+
+                Assert.True(received.Wait(10000));
+                var text = Gb2312.GetString(received.Result);
+                foreach (var value in new[] { "店内下单", "36", "单号：20260801088", "操作人：小王", "下单时间:2026-08-01 12:30:00", "宫保鸡丁", "2份", "鱼香肉丝", "1份", "※备注:少辣", "合计数量：3" })
+                {
+                    Assert.Contains(value, text);
+                }
+                // One slip: the header once, the dish rows in the template's dish line.
+                Assert.Equal(2, text.Split(new[] { "单号：20260801088" }, StringSplitOptions.None).Length);
+                Assert.DoesNotContain("冰可乐", text);
+                Assert.DoesNotContain("{", text);
             }
             finally
             {

@@ -39,6 +39,8 @@ namespace QUADETRA.Tests.InitConfigTool
             var output = new StringWriter();
             try
             {
+                // ConfigManager fixes its file path from the working directory when it is first used: keep it out of the temporary one.
+                LorveZo.Tool.Config.ConfigManager.Instance.ToString();
                 Environment.CurrentDirectory = _install;
                 Console.SetIn(new StringReader(typed + "\n\n"));
                 Console.SetOut(output);

@@ -32,6 +32,8 @@ namespace QUADETRA.Tests.BackStage
         {
             _dir = Path.Combine(Path.GetTempPath(), "backstage_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_dir);
+            // ConfigManager fixes its file path from the working directory when it is first used: keep it out of the temporary one.
+            LorveZo.Tool.Config.ConfigManager.Instance.ToString();
             Environment.CurrentDirectory = _dir;
         }
 

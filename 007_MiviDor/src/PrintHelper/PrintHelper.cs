@@ -2733,10 +2733,10 @@ namespace MiviDor.PrintHelper
         /// </summary>
         private static string GetGoodContentTemplate(string template)
         {
-            // The dish line is the first non-empty CRLF-separated line that has a price,
-            // quantity/unit or unit tag. Templates must use "\r\n" line breaks for it to be found.
-            // The result is null when no line matches.
-            var contentTemplate = template.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(p => p.Contains("{单价}") || p.Contains("{数量/单位}") || p.Contains("{单位}"));
+            // The dish line is the first non-empty line that has a price, quantity/unit or unit
+            // tag. Templates may break lines with "\r\n" or "\n" (the built-in defaults carry the
+            // line breaks of this source file). The result is null when no line matches.
+            var contentTemplate = template.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(p => p.Contains("{单价}") || p.Contains("{数量/单位}") || p.Contains("{单位}"));
             return contentTemplate;
         }
         /// <summary>

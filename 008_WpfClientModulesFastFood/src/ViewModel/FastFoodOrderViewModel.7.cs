@@ -132,7 +132,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                                 From = FromEnum.pc,
                                 Goods = orderGoods,
                                 OrderId = snackOrder.OrderId,
-                                OrderType = OrderTypeEnum.Dining,
+                                OrderType = OrderTypeEnum.Snack,
                                 PayType = PayTypeEnum.Cash,
                                 SN = snackOrder.SN,
                                 Snack = snackResultDto,

@@ -111,47 +111,47 @@ namespace LorveZo.DataTransportObject.Print
         /// <summary>
         /// 堂食
         /// </summary>
-        Dining,
+        Dining = c_seat_order,
         /// <summary>
         /// 快餐
         /// </summary>
-        Snack,
+        Snack = c_snack,
         /// <summary>
         /// 快餐现金结账
         /// </summary>
-        SnackCashCheckout,
+        SnackCashCheckout = c_snack_cash,
         /// <summary>
         /// 外卖
         /// </summary>
-        Takeaway,
+        Takeaway = c_takeaway,
         /// <summary>
         /// 会员
         /// </summary>
-        VIP,
+        VIP = c_combine + 1,
         /// <summary>
-        /// 店内下单（无桌台）
+        /// 店内下单（同 c_seat_order）
         /// </summary>
-        Seat_NoSeat,
+        Seat_NoSeat = c_seat_order,
         /// <summary>
-        /// 店内下单（有桌台）
+        /// 多订单（同 c_combine）
         /// </summary>
-        Seat_Seat,
+        Seat_Seat = c_combine,
         /// <summary>
-        /// 快餐（无桌台）
+        /// 快餐（同 c_snack）
         /// </summary>
-        Snack_NoSeat,
+        Snack_NoSeat = c_snack,
         /// <summary>
-        /// 快餐（有桌台）
+        /// 快餐现金（同 c_snack_cash）
         /// </summary>
-        Snack_Seat,
+        Snack_Seat = c_snack_cash,
         /// <summary>
-        /// 外卖（TWM）
+        /// 外卖（同 c_takeaway）
         /// </summary>
-        Takeaway_TWM,
+        Takeaway_TWM = c_takeaway,
         /// <summary>
-        /// 外卖（YM）
+        /// 外卖现金（同 c_takeaway_cash）
         /// </summary>
-        Takeaway_YM
+        Takeaway_YM = c_takeaway_cash
     }
     /// <summary>
     /// 打印模块操作行为
