@@ -1,3 +1,4 @@
+using MySql.Data.MySqlClient;
 using System.Collections.ObjectModel;
 using LorveZo.DataTransportObject.GoodsModel;
 using LorveZo.SqlServiceHelper.Model;
@@ -31,7 +32,8 @@ namespace QUADETRA.Tests.HallModule
             foreach (var seat in new[] { "901,0,0", "901,0,0", "901,0,1", "901,2,0", "901,3,0", "901,1,0", "901,5,0", "902,2,0" })
             {
                 var v = seat.Split(',');
-                MySqlHelper.ExecuteNonQuery(string.Format("INSERT INTO c_seat (no, active, c_room_type_id, is_del) VALUES ('A', '{1}', {0}, {2})", v[0], v[1], v[2]));
+                MySqlHelper.ExecuteNonQuery("INSERT INTO c_seat (no, active, c_room_type_id, is_del) VALUES ('A', @active, @room, @del)",
+                    new MySqlParameter("@room", v[0]), new MySqlParameter("@active", v[1]), new MySqlParameter("@del", v[2]));
             }
 
             var count = new HallService().GetSeatCount(901);

@@ -1,3 +1,4 @@
+using QUADETRA.Tests.Common;
 using System.Runtime.Serialization;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.Config;

@@ -1,12 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.RegisterSteps;
+using QUADETRA.Tests.Common;
 using Xunit;
 
 namespace QUADETRA.Tests.LogInMoudule
@@ -23,7 +18,7 @@ namespace QUADETRA.Tests.LogInMoudule
         [Fact]
         public void AdministratorStep_ChecksThePhoneWithTheService_AndRefusesShortOrUnequalPasswordsAndAWrongCode()
         {
-            using (var service = new RegisterService())
+            using (var service = new LocalHttpServer("{\"result\":false,\"msg\":\"unknown\"}"))
             {
                 service.Replies["/ScreenRegister/check_mobile"] = "{\"result\":true,\"msg\":\"\"}";
                 UrlPathInfo.Instance.LoadUrl("127.0.0.1", service.Port);
@@ -51,7 +46,7 @@ namespace QUADETRA.Tests.LogInMoudule
         [Fact]
         public void AdministratorStep_RefusesAPhoneThatIsRegisteredOrMalformed()
         {
-            using (var service = new RegisterService())
+            using (var service = new LocalHttpServer("{\"result\":false,\"msg\":\"unknown\"}"))
             {
                 service.Replies["/ScreenRegister/check_mobile"] = "{\"result\":false,\"msg\":\"\"}";
                 UrlPathInfo.Instance.LoadUrl("127.0.0.1", service.Port);
@@ -63,53 +58,6 @@ namespace QUADETRA.Tests.LogInMoudule
 
                 step.PhoneNumber = "2380000567";
                 Assert.Equal("手机号错误", step["PhoneNumber"]);
-            }
-        }
-
-        /// <summary>Answers each request path with its reply and keeps the last body posted to each path.</summary>
-        private sealed class RegisterService : IDisposable
-        {
-            private readonly HttpListener _listener = new HttpListener();
-            public readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
-            public readonly Dictionary<string, string> Bodies = new Dictionary<string, string>();
-            public int Port { get; private set; }
-
-            public RegisterService()
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                _listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", Port));
-                _listener.Start();
-                Task.Run(() => Serve());
-            }
-
-            private void Serve()
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = _listener.GetContext(); }
-                    catch { return; }
-                    var path = ctx.Request.Url.AbsolutePath;
-                    using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
-                    {
-                        lock (Bodies) { Bodies[path] = reader.ReadToEnd(); }
-                    }
-                    string reply;
-                    if (!Replies.TryGetValue(path, out reply)) reply = "{\"result\":false,\"msg\":\"unknown\"}";
-                    var bytes = Encoding.UTF8.GetBytes(reply);
-                    ctx.Response.ContentType = "application/json; charset=utf-8";
-                    ctx.Response.ContentLength64 = bytes.Length;
-                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    ctx.Response.Close();
-                }
-            }
-
-            public void Dispose()
-            {
-                _listener.Close();
             }
         }
     }

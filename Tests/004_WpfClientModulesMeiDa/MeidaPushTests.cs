@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -63,7 +62,7 @@ namespace QUADETRA.Tests.MeiDa
         [Fact]
         public void NewOrderPush_IsSavedAsATakeawayOrderAwaitingReview()
         {
-            using (var server = new RecordingServer("{\"result\":true,\"data\":{\"order_id\":\"501\"},\"msg\":\"\"}"))
+            using (var server = new LocalHttpServer("{\"result\":true,\"data\":{\"order_id\":\"501\"},\"msg\":\"\"}"))
             {
                 UrlPathInfo.Instance.LoadUrl("127.0.0.1", server.Port);
                 var aggregator = new EventAggregator();
@@ -96,7 +95,7 @@ namespace QUADETRA.Tests.MeiDa
         public void RepeatedPush_ForAnOrderAwaitingReview_IsDropped()
         {
             MySqlHelper.ExecuteNonQuery("INSERT INTO takeaway_order (order_id, come_from, active_arr, thirdpart_id) VALUES (77, 'meituan', 0, '88002')");
-            using (var server = new RecordingServer("{\"result\":true,\"data\":{\"order_id\":\"502\"},\"msg\":\"\"}"))
+            using (var server = new LocalHttpServer("{\"result\":true,\"data\":{\"order_id\":\"502\"},\"msg\":\"\"}"))
             {
                 UrlPathInfo.Instance.LoadUrl("127.0.0.1", server.Port);
                 var aggregator = new EventAggregator();
@@ -114,7 +113,7 @@ namespace QUADETRA.Tests.MeiDa
         public void NewOrderPush_WithoutReview_IsConfirmedOnThePlatformThenAcceptedAndPrinted()
         {
             string apiBase = MeidaConfigHelper.API_BASEURL, token = SystemValue.MeidaToken;
-            using (var server = new RecordingServer("{\"result\":true,\"data\":{\"order_id\":\"503\"},\"msg\":\"\"}"))
+            using (var server = new LocalHttpServer("{\"result\":true,\"data\":{\"order_id\":\"503\"},\"msg\":\"\"}"))
             using (var platform = new PlatformServer("{\"data\":\"OK\"}"))
             {
                 try
@@ -157,7 +156,7 @@ namespace QUADETRA.Tests.MeiDa
             MySqlHelper.ExecuteNonQuery("INSERT INTO takeaway_order (order_id, come_from, active_arr, thirdpart_id) VALUES (78, 'meituan', 2, '88004')");
             var push = JsonConvert.SerializeObject(new { type = "2", content = "{\"orderId\":88004,\"reason\":\"用户取消\"}" });
             int userType = SystemValue.UserType;
-            using (var server = new RecordingServer("{\"result\":true,\"data\":[],\"msg\":\"\"}"))
+            using (var server = new LocalHttpServer("{\"result\":true,\"data\":[],\"msg\":\"\"}"))
             {
                 try
                 {
@@ -174,51 +173,6 @@ namespace QUADETRA.Tests.MeiDa
                 {
                     SystemValue.UserType = userType;
                 }
-            }
-        }
-
-        /// <summary>The back office: answers every request with one reply and keeps each path's last body.</summary>
-        private sealed class RecordingServer : IDisposable
-        {
-            private readonly HttpListener _listener = new HttpListener();
-            private readonly string _reply;
-            public readonly ConcurrentDictionary<string, string> Bodies = new ConcurrentDictionary<string, string>();
-            public int Port { get; private set; }
-
-            public RecordingServer(string reply)
-            {
-                _reply = reply;
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                _listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", Port));
-                _listener.Start();
-                Task.Run(() => Serve());
-            }
-
-            private void Serve()
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = _listener.GetContext(); }
-                    catch { return; }
-                    using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
-                    {
-                        Bodies[ctx.Request.Url.AbsolutePath] = reader.ReadToEnd();
-                    }
-                    var bytes = Encoding.UTF8.GetBytes(_reply);
-                    ctx.Response.ContentType = "application/json; charset=utf-8";
-                    ctx.Response.ContentLength64 = bytes.Length;
-                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    ctx.Response.Close();
-                }
-            }
-
-            public void Dispose()
-            {
-                _listener.Close();
             }
         }
 

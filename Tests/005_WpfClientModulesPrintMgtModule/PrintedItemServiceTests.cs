@@ -1,6 +1,6 @@
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.Config;
-using QUADETRA.Tests.Transport;
+using QUADETRA.Tests.Common;
 using WpfClient.Modules.PrintMgtModule.Model;
 using Xunit;
 

@@ -5,7 +5,6 @@ using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.SqlServiceHelper.Services;
 using MySql.Data.MySqlClient;
 using QUADETRA.Tests.Tool;
-using QUADETRA.Tests.Transport;
 using Xunit;
 using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;
 

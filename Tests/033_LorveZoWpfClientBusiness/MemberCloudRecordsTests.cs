@@ -2,7 +2,7 @@ using System;
 using LorveZo.Service.Core.BaseDto;
 using LorveZo.Service.Core.Condto;
 using LorveZo.WpfClient.Business;
-using QUADETRA.Tests.Transport;
+using QUADETRA.Tests.Common;
 using Xunit;
 
 namespace QUADETRA.Tests.WpfClientBusiness

@@ -1,7 +1,6 @@
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.Config;
 using QUADETRA.Tests.Common;
-using QUADETRA.Tests.Transport;
 using WpfClient.Moudlues.Message.Model;
 using Xunit;
 using MySqlHelper = LorveZo.Tool.Common.MySqlHelper;

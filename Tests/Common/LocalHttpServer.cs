@@ -1,15 +1,17 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 
-namespace QUADETRA.Tests.Transport
+namespace QUADETRA.Tests.Common
 {
     /// <summary>
     /// The local back-office HTTP service as the tests need it: an HttpListener on 127.0.0.1 that
-    /// answers every request with one fixed reply and keeps the last request it saw.
+    /// answers every request with one fixed reply (or the reply set for its path) and keeps the
+    /// last request it saw and the last body posted to each path.
     /// </summary>
     public sealed class LocalHttpServer : IDisposable
     {
@@ -20,6 +22,8 @@ namespace QUADETRA.Tests.Transport
         public string LastMethod { get; private set; }
         public string LastPath { get; private set; }
         public string LastBody { get; private set; }
+        public readonly ConcurrentDictionary<string, string> Replies = new ConcurrentDictionary<string, string>();
+        public readonly ConcurrentDictionary<string, string> Bodies = new ConcurrentDictionary<string, string>();
 
         public LocalHttpServer(string reply)
         {
@@ -46,7 +50,9 @@ namespace QUADETRA.Tests.Transport
                 }
                 LastMethod = ctx.Request.HttpMethod;
                 LastPath = ctx.Request.Url.AbsolutePath;
-                var bytes = Encoding.UTF8.GetBytes(_reply);
+                Bodies[LastPath] = LastBody;
+                string reply;
+                var bytes = Encoding.UTF8.GetBytes(Replies.TryGetValue(LastPath, out reply) ? reply : _reply);
                 ctx.Response.ContentType = "application/json; charset=utf-8";
                 ctx.Response.ContentLength64 = bytes.Length;
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
