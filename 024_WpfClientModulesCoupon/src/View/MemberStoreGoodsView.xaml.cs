@@ -312,7 +312,7 @@ private void Food_OnChecked(object sender, RoutedEventArgs e)
         #endregion
 
         /// <summary>
-        /// Only closes the member popup; no search runs here.
+        /// Only closes the member popup; the button's SearchSidCommand runs the search.
         /// </summary>
         private void btnSearchInfo_Click(object sender, RoutedEventArgs e)
         {
