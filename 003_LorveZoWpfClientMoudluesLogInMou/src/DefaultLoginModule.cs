@@ -101,10 +101,9 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule
 		/// </summary>
 		private void ShowRegisterWindow(WpfClientMessageEventArg obj)
 		{
-			// RegisterWindow is exported NonShared, so every ShowRegister message builds a fresh
-			// window and view model.
-			RegisterWindow = serviceLocator.GetInstance<Window>("RegisterWindow");
-			RegisterWindow.DataContext = serviceLocator.GetInstance<RegisterViewModel>();
+			// Every ShowRegister message builds a fresh registration wizard (administrator, first
+			// branch, completion); each step sets its own view model.
+			RegisterWindow = new View.NewRegisterWindow();
 			// ShowDialog blocks this handler until the window closes; RegisterWindow keeps
 			// pointing at the closed window afterwards.
 			RegisterWindow.ShowDialog();

@@ -344,6 +344,9 @@ namespace MiviDor
                                 // follow-up actions.
                                 flag = true;
                                 break;
+                            case "system.msg": //系统消息
+                                SystemMessage.SystemMessageHandler.Instance.MessageHandler(pushMsg.Custom_Content.Data.ToString());
+                                break;
                             case "mt.ysh":
                                 SysLogsManager.Instance.AddLogs("*************收到mt.ysh消息***********");
                                 // Runs on its own task, so the paged lookups do not hold lock_obj.

@@ -144,6 +144,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
                     }
                     SystemValue.EngineGroupId = result.EngineGroupId;
                     this.ReCreateQrcodeCommand = new RelayCommand(ReGenerateQrcode);
+                    RaisePropertyChangedEvent("ReCreateQrcodeCommand");
                     StartQrcodeScanThread();
 
                 }

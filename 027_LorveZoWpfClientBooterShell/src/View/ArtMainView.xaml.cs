@@ -62,6 +62,14 @@ using LorveZo.Tool.Common;
                 }));
         }
 
+        /// <summary>
+        /// 菜单项被选中（点击或视图模型设置 IsChecked）时执行该项的命令
+        /// </summary>
+        private void RibbonToolbarItem_OnChecked(object sender, RoutedEventArgs e)
+        {
+            ((RibbonToolbarItemModel)((FrameworkElement)sender).DataContext).Command.Execute(null);
+        }
+
         private void CbxEnableOsk_OnClick(object sender, RoutedEventArgs e)
         {
             // Opening the keyboard is marshalled back to the UI thread. The box stays disabled for
