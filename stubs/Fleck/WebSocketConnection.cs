@@ -1,6 +1,6 @@
 // Stand-in for the Fleck WebSocket server library: one client connection. It answers the opening
 // handshake (RFC 6455), then reads frames on its own thread: text messages (also fragmented) go to
-// OnMessage, pings are answered, a close frame or a broken link ends it with OnClose.
+// OnMessage, pings are answered, a close frame, a broken link or a handler's exception ends it with OnClose.
 using System;
 using System.IO;
 using System.Net.Sockets;
@@ -186,6 +186,11 @@ namespace Fleck
             catch (SocketException)
             {
                 Finish();
+            }
+            catch (Exception ex)
+            {
+                FleckLog.Write(LogLevel.Error, "A handler failed; the connection is closed.", ex);
+                Close();
             }
         }
 

@@ -452,7 +452,10 @@ namespace Microsoft.Practices.Prism.Regions
         }
     }
 
-    /// <summary>The regions of one region manager; adding a region fills it with the views registered for its name.</summary>
+    /// <summary>
+    /// The regions of one region manager; adding a region fills it with the views registered for its name. A lookup
+    /// first creates the regions of marked elements that can now find their region manager.
+    /// </summary>
     internal sealed class RegionCollection : IRegionCollection
     {
         private readonly RegionManager owner;
@@ -467,6 +470,7 @@ namespace Microsoft.Practices.Prism.Regions
         {
             get
             {
+                RegionManager.UpdateRegions();
                 var region = this.Find(regionName);
                 if (region == null)
                 {
@@ -509,6 +513,7 @@ namespace Microsoft.Practices.Prism.Regions
 
         public bool ContainsRegionWithName(string regionName)
         {
+            RegionManager.UpdateRegions();
             return this.Find(regionName) != null;
         }
 

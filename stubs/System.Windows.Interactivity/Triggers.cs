@@ -436,7 +436,7 @@ namespace System.Windows.Interactivity
         }
     }
 
-    /// <summary>Executes Command (with CommandParameter, else the trigger's argument) when it can execute.</summary>
+    /// <summary>Executes Command with CommandParameter (not the trigger's argument) when it can execute.</summary>
     public sealed class InvokeCommandAction : TriggerAction<DependencyObject>
     {
         public static readonly DependencyProperty CommandProperty =
@@ -460,7 +460,7 @@ namespace System.Windows.Interactivity
         protected override void Invoke(object parameter)
         {
             ICommand command = Command;
-            object argument = CommandParameter ?? parameter;
+            object argument = CommandParameter;
             if (AssociatedObject != null && command != null && command.CanExecute(argument))
             {
                 command.Execute(argument);

@@ -386,7 +386,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel
         /// </summary>
         private void DoUpgradeCmd()
         {
-            RegionManage.LoadRegionView("CommonSettingView", "ArtMainRegion");
+            NavigateView("CommonSettingView");
         }
         /// <summary>
         /// DoSyncData

@@ -100,7 +100,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Kitchen
             GoodSortSettingArrayDTOViewModel tmpGoodSortViewModel = GoodSortSettingDTOViewModel.ListDatas.ToList().First(x => x.ID == id);
             int intTmpSort = tmpGoodSortViewModel.Sort;
             // The dish swaps places with the one whose Sort is one less. If it is already first,
-            // nothing matches that Sort and it drops out of the rebuilt list.
+            // nothing matches that Sort and it would drop out, so the view disables 上移 there.
             tmpGoodSortViewModel.Sort = tmpGoodSortViewModel.Sort - 1;
             tmpGoodSortViewModel.bolTair = false;
             tmpGoodSortViewModel.bolFirst = false;
@@ -136,7 +136,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Kitchen
             GoodSortSettingArrayDTOViewModel tmpGoodSortViewModel = GoodSortSettingDTOViewModel.ListDatas.ToList().First(x => x.ID == id);
             int intTmpSort = tmpGoodSortViewModel.Sort;
             // It swaps with the one whose Sort is one more. If it is already last, no partner is
-            // found and it is left out of the new list.
+            // found and it would be left out, so the view disables 下移 there.
             tmpGoodSortViewModel.Sort = tmpGoodSortViewModel.Sort + 1;
             tmpGoodSortViewModel.bolTair = false;
             tmpGoodSortViewModel.bolFirst = false;

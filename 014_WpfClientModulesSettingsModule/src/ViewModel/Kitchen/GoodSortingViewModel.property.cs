@@ -108,8 +108,8 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Kitchen
         }
 
         /// <summary>
-        /// Marks Sort 1 as first and Sort equal to Count as last. A single dish gets only the first
-        /// flag, and flags are only set here, never cleared.
+        /// Marks Sort 1 as first and Sort equal to Count as last. A single dish gets both flags, and
+        /// flags are only set here, never cleared.
         /// </summary>
         private void SetFirstTair()
         {
@@ -119,7 +119,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Kitchen
                 {
                     X.bolFirst = true;
                 }
-                else if (X.Sort == GoodSortSettingDTOViewModel.ListDatas.Count)
+                if (X.Sort == GoodSortSettingDTOViewModel.ListDatas.Count)
                 {
                     X.bolTair = true;
                 }
