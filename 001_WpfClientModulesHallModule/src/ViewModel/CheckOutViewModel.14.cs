@@ -237,7 +237,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             set
             {
                 _ShowPointToCash = value;
-                if (SystemValue.CheckoutSource == CheckoutEnum.RefundOrder)
+                if (SystemValue.CheckoutSource == CheckoutEnum.AccountPayment)
                 {
                     IsUsePointToCash = false;
                     _ShowPointToCash = Visibility.Collapsed;
@@ -445,9 +445,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 EatingName = args.Item1[1];
                 isRefundFirstInit = false;
                 SystemValue.CheckoutSource = (CheckoutEnum) Enum.Parse(typeof (CheckoutEnum), args.Item1[2]);
-                // A refund checkout after payment marks the first refund initialisation. The
-                // ShowPointToCash setter also hides points-to-cash for this source.
-                if (SystemValue.CheckoutSource == CheckoutEnum.RefundOrder)
+                // A debt repayment (order management's AccountPayment) marks the first refund
+                // initialisation. The ShowPointToCash setter also hides points-to-cash for it.
+                if (SystemValue.CheckoutSource == CheckoutEnum.AccountPayment)
                 {
                     isRefundFirstInit = true; 
                 }

@@ -259,7 +259,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             yid = yid.Replace(" ", "");
             if (yid.Length > 0)
             {
-                // Retail looks the voucher up through VoucherService and stores it locally. Hotel
+                // Retail looks the voucher up through VoucherService and stores it locally. Hall
                 // and every other industry type go through the HTTP search below.
                 if (this._industryType == IndustryType.Retail)
                 {
@@ -333,7 +333,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         }
                     }
                 }
-                else if (this._industryType == IndustryType.Hotel)
+                else if (this._industryType == IndustryType.Hall)
                 {
                     var requestData = new RequestSearchVoucherDTO()
                     {
@@ -360,7 +360,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 else
                 {
 
-                    // Every industry type other than Retail and Hotel uses the takeaway request,
+                    // Every industry type other than Retail and Hall uses the takeaway request,
                     // which carries no seat id.
                     var requestData = new RequestTakeAwaySearchVoucherDTO()
                     {

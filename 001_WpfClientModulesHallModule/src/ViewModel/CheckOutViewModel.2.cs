@@ -360,7 +360,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // were.
             switch (_industryType)
             {
-                case IndustryType.Hotel:
+                case IndustryType.Hall:
                     _getOrderInfoUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "ScreenCheckout/getOrderInfo");
                     _pageInitUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "ScreenCheckout/init");
                     _checkoutUrl = UrlPathInfo.Instance.ScreenCheckoutOnCheckoutClick;

@@ -157,9 +157,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         return;
                     this.IsShowWaiting = true;
                     this.Message = "预结账中，请稍等...";
-                    // Hotel orders send the seat id along with the order id. The other branch
+                    // Hall orders send the seat id along with the order id. The other branch
                     // sends only the order id held by this view model.
-                    if (this._industryType == IndustryType.Hotel)
+                    if (this._industryType == IndustryType.Hall)
                     {
                         var dto = new RequestCPrintersManagerCallPrintDTO
                         {
@@ -426,9 +426,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     }
 
                     SaveVoucherInfo("");
-                    // Hotel orders cancel by seat and order. Other orders cancel by order only.
+                    // Hall orders cancel by seat and order. Other orders cancel by order only.
                     // Both use the same voucher-cancel URL and response type.
-                    if (this._industryType == IndustryType.Hotel)
+                    if (this._industryType == IndustryType.Hall)
                     {
                         var cancelMOVPostBody = new RequestCancelMemberOrVoulerDTO
                         {
@@ -514,7 +514,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     // The member account is cleared before the server call, whatever its result.
                     this.MemberAccount = string.Empty;
 
-                    if (this._industryType == IndustryType.Hotel)
+                    if (this._industryType == IndustryType.Hall)
                     {
                         var cancelMOVPostBody = new RequestCancelMemberOrVoulerDTO
                         {

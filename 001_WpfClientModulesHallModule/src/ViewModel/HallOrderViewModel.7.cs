@@ -306,7 +306,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             {
                 _orderid = HallService.GetOrderIdBySeatId(SeatDTOViewModel.Id);
             }
-            var successParms = new List<string>() { _orderid, DeskName, CheckoutEnum.HallOrder.ToString() };
+            var successParms = new List<string>() { _orderid, DeskName, CheckoutEnum.HallAddGoods.ToString() };
             _eventAggregator.GetEvent<HallCheckoutMessageEvent>().Publish(new Tuple<List<string>, string>(successParms, SeatDTOViewModel.Id));
         }
         /// <summary>

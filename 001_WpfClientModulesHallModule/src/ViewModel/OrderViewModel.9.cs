@@ -185,7 +185,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             else
             {
                 _eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg("ShowFullScreenCheckOutView"));
-                string[] data = { _orderId, "", CheckoutEnum.TakeawayOrder.ToString(), RequestSaveTakeAwayInfoDTOViewModel.ContactPhone };
+                string[] data = { _orderId, "", CheckoutEnum.Takeaway.ToString(), RequestSaveTakeAwayInfoDTOViewModel.ContactPhone };
                 _eventAggregator.GetEvent<TakeoutCheckoutMessageEvent>().Publish(data);
             }
 
@@ -216,7 +216,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             else
             {
                 _eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg("ShowFullScreenCheckOutView"));
-                string[] data = { _orderId, "", CheckoutEnum.TakeawayOrder.ToString(), RequestSaveTakeAwayInfoDTOViewModel.ContactPhone };
+                string[] data = { _orderId, "", CheckoutEnum.Takeaway.ToString(), RequestSaveTakeAwayInfoDTOViewModel.ContactPhone };
                 _eventAggregator.GetEvent<TakeoutCheckoutMessageEvent>().Publish(data);
             }
             _isCommandCompleted = true;

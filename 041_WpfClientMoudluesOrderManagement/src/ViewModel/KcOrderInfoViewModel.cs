@@ -128,7 +128,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             HallOrderCancelReasonViewModel = new HallOrderCancelReasonViewModel(eventAggregator) { WindowUri = new Uri(@"QUADETRA.Modules.OrderManagement;component/View/HallOrderCancelReasonWin.xaml", UriKind.RelativeOrAbsolute) };
             HallOrderCancelReasonViewModel.Evt_Close += HallOrderCancelReasonViewModel_Evt_Close;
             BackSettleAccountsViewModel = new BackSettleAccountsViewModel(eventAggregator) { WindowUri = new Uri(@"QUADETRA.Modules.OrderManagement;component/View/BackSettleAccountsWin.xaml", UriKind.RelativeOrAbsolute) };
-            this.WeightConfirm = new WeightConfirmViewModel(this.eventAggregator) { WindowUri = new Uri(@"QUADETRA.Modules.HallModule;component/View/WeightConfirm.xaml", UriKind.RelativeOrAbsolute) };
+            this.WeightConfirm = new WeightConfirmViewModel(this.eventAggregator) { WindowUri = new Uri(@"QUADETRA.Modules.HallModule;component/View/Checkout/WeightConfirm.xaml", UriKind.RelativeOrAbsolute) };
             RePrintInvoiceCommand = new RelayCommand(DoRePrintInvoiceCommand);
             PrintInvoiceViewModel = new PrintInvoiceViewModel(eventAggregator) { WindowUri = new Uri(@"QUADETRA.CommonWindow;component/View/PrintInvoiceWin.xaml", UriKind.RelativeOrAbsolute) };
             InitCommand();
