@@ -2,6 +2,7 @@ using System.Linq;
 using Kitchen.Data;
 using Kitchen.Model;
 using Kitchen.ServiceView.DishesGrouping;
+using Kitchen.ServiceView.DishesSelect;
 using Kitchen.ServiceView.Public;
 using Xunit;
 
@@ -44,6 +45,20 @@ namespace QUADETRA.Tests.KitchenWin
                 Assert.InRange(list[1].LeftTime, -660, -540);
                 Assert.Equal(2, recom.GetCount(Recom.CountType.CookCount, 0, "0"));
                 Assert.Equal(2, recom.GetCount(Recom.CountType.StewCount, 0, "0"));
+            }
+        }
+
+        [Fact]
+        public void FastFoodDishDetail_CountsTheRowsItLists()
+        {
+            using (new KitchenStore())
+            {
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_Order (Order_ID, Order_Name, Order_Type) VALUES ('o3','快餐12',3)");
+                Dish("d1", "o3", "g1", "", 0, 5);
+
+                // the fast-food detail page is paged by this count
+                Assert.Single(new DishesService().SelectDishes("g1", "0", "10", "", "", "k1", ""));
+                Assert.Equal(1, new Recom().GetCount(Recom.CountType.FastFoodDishesID, 0, "g1", "0", "", ""));
             }
         }
     }

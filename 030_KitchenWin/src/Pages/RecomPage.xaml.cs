@@ -88,7 +88,7 @@ namespace Kitchen.Win.Pages
                 // grouped by order, so each branch counts a different set.
                 if (OrderType == "1"||OrderType=="3")
                     allCount = UIDate.RecomData.GetCount(
-                        Kitchen.ServiceView.DishesGrouping.Recom.CountType.未下单菜品明细总数,
+                        OrderType == "3" ? Kitchen.ServiceView.DishesGrouping.Recom.CountType.FastFoodDishesID : Kitchen.ServiceView.DishesGrouping.Recom.CountType.未下单菜品明细总数,
                         UIDate.NoCookingDataGridCount, new string[] { _OD_DishesID,  UIDate.IsPassDish, UIDate.IsKichenSQL,TextCode });
                 else
                     allCount = UIDate.RecomData.GetCount(Kitchen.ServiceView.DishesGrouping.Recom.CountType.已下单分组明细总数, UIDate.NoCookingDataGridCount, new string[] { _OD_DishesID,  UIDate.IsPassDish, UIDate.IsKichenSQL,TextCode });

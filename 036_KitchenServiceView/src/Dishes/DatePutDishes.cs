@@ -25,7 +25,7 @@ namespace Kitchen.ServiceView.Dishes
           // If the id is missing, res is null and ToString throws.
           object res=  SqliteDB.ExecuteScalar("select od.OD_IsPassDish  from Kit_OrderDishes  as od where od.od_id=@ID", new SQLiteParameter[] { new SQLiteParameter("@ID", DbType.String) { Value = _OD_ID } });
           // Passing a dish that is already passed returns -2 and writes nothing. Every other call
-          // sets the flag and forces OD_DishesState to 3.
+          // sets the flag, forces OD_DishesState to 3 and stamps the serving time.
           if (res.ToString() == "1" && _OD_IsPassDish == 1)
           {
               return -2;
@@ -33,7 +33,7 @@ namespace Kitchen.ServiceView.Dishes
           else
           {
               SQLiteParameter[] _Parameter = new SQLiteParameter[2];
-              _SQLString = @"UPDATE Kit_OrderDishes SET OD_IsPassDish=@ODIsPassDish,OD_DishesState=3 WHERE OD_ID=@ID";
+              _SQLString = @"UPDATE Kit_OrderDishes SET OD_IsPassDish=@ODIsPassDish,OD_DishesState=3,OD_ServingTime=datetime('now','localtime') WHERE OD_ID=@ID";
               _Parameter[0] = new SQLiteParameter("@ODIsPassDish", DbType.Int32);
               _Parameter[1] = new SQLiteParameter("@ID", DbType.String);
               _Parameter[0].Value = _OD_IsPassDish;
@@ -55,7 +55,7 @@ namespace Kitchen.ServiceView.Dishes
             string _SQLString = "";
             // Matches only unpassed rows with the same dish, spec id and remark text. A null
             // remark or spec never matches with "=", so those rows stay unpassed.
-            _SQLString = @"UPDATE Kit_OrderDishes SET OD_IsPassDish=1,OD_DishesState=3 WHERE OD_DishesID=@DishesID AND OD_IsPassDish=0 and OD_SpecsID=@SpecsID and OD_DishesRemarks=@DishesRemarks";
+            _SQLString = @"UPDATE Kit_OrderDishes SET OD_IsPassDish=1,OD_DishesState=3,OD_ServingTime=datetime('now','localtime') WHERE OD_DishesID=@DishesID AND OD_IsPassDish=0 and OD_SpecsID=@SpecsID and OD_DishesRemarks=@DishesRemarks";
             SQLiteParameter[] _Parameter = new SQLiteParameter[]{
                                    new SQLiteParameter("@DishesID",DbType.String){Value=_DishesID},
                                    new SQLiteParameter("@SpecsID",DbType.String){Value=_OD_Specs},
@@ -73,7 +73,7 @@ namespace Kitchen.ServiceView.Dishes
         {
             string _SQLString = "";
             // Unlike the other pass updates, this leaves OD_DishesState unchanged.
-            _SQLString = @"UPDATE Kit_OrderDishes SET OD_IsPassDish=1 WHERE Order_ID=@OrderID AND OD_IsPassDish=0";
+            _SQLString = @"UPDATE Kit_OrderDishes SET OD_IsPassDish=1,OD_ServingTime=datetime('now','localtime') WHERE Order_ID=@OrderID AND OD_IsPassDish=0";
             return SqliteDB.ExecuteNonQuery(_SQLString, new SQLiteParameter[] { new SQLiteParameter("@OrderID", DbType.String) { Value = _OrderID } });
         }
 

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Data;
 using Kitchen.Win.UIHande;
 using Kitchen.Model.News;
+using Kitchen.Model;
 
 namespace Kitchen.ServiceView.InsertData
 {
@@ -290,10 +291,13 @@ namespace Kitchen.ServiceView.InsertData
                 _SQLString = @"INSERT INTO Kit_OrderDishes 
                         (OD_ID, Order_ID,OD_DishesID,OD_DishesSort,OD_DishesCode,OD_DishesName,
                         OD_OrderDate,OD_DishesRemarks,OD_DishesMeasure,OD_DishesServiceState,OD_DishesMeasurement,
-                        DT_ID,OD_DishesState,OD_IsMeasure,OD_IsPackage,OD_Specs,OD_IsPassDish,OD_SpecsID,OD_PinYinCode,OD_IsDone)
+                        DT_ID,OD_DishesState,OD_IsMeasure,OD_IsPackage,OD_Specs,OD_IsPassDish,OD_SpecsID,OD_PinYinCode,OD_IsDone,OD_DishesTimeout,OD_OrderTimeout)
                         VALUES (@ODID, @OrderID,@ODDishesID,@ODDishesSort,@ODDishesCode,@ODDishesName,
                         @ODOrderDate,@ODDishesRemarks,@ODDishesMeasure,@ODDishesServiceState,@ODDishesMeasurement,
-                        @DTID,@ODDishesState,@ODIsMeasure,@ODIsPackage,@ODSpecs,@ODIsPassDish,@ODSpecsID,@ODPinYinCode,@OD_IsDone);";
+                        @DTID,@ODDishesState,@ODIsMeasure,@ODIsPackage,@ODSpecs,@ODIsPassDish,@ODSpecsID,@ODPinYinCode,@OD_IsDone,@ODDishesTimeout,@ODOrderTimeout);";
+                // 菜品超时=下单时间+超时时间(C2); 订单超时=下单时间+桌台订单超时报警时间(C5, 堂食)或外卖报警时间(C3, 其他单)
+                DateTime _OrderDate = PublicHande.StampToDateTime(item.COrderGood_update_time);
+                object _OrderType = SqliteDB.ExecuteScalar("SELECT Order_Type FROM Kit_Order WHERE Order_ID=@OrderID", new SQLiteParameter[] { new SQLiteParameter("@OrderID", DbType.String) { Value = item.COrder_id } });
                 _Parameter = new SQLiteParameter[]{
                                    new SQLiteParameter("@ODID",DbType.String){Value=item.COrderGood_id},//订单菜品ID 
                                    new SQLiteParameter("@OrderID",DbType.String){Value=item.COrder_id},//订单ID
@@ -301,7 +305,7 @@ namespace Kitchen.ServiceView.InsertData
                                    new SQLiteParameter("@ODDishesSort",DbType.String){Value="0"},//菜品排序
                                    new SQLiteParameter("@ODDishesCode",DbType.String){Value=item.CGood_good_sn},//菜品代码
                                    new SQLiteParameter("@ODDishesName",DbType.String){Value=item.CGood_name},//菜品名称
-                                   new SQLiteParameter("@ODOrderDate",DbType.DateTime){Value=PublicHande.StampToDateTime(item.COrderGood_update_time)},//下单时间
+                                   new SQLiteParameter("@ODOrderDate",DbType.DateTime){Value=_OrderDate},//下单时间
                                    new SQLiteParameter("@ODDishesRemarks",DbType.String){Value=item.COrderGood_remark},//菜品备注
                                    new SQLiteParameter("@ODDishesMeasure",DbType.Double),//菜品称重重量/数量
                                    new SQLiteParameter("@ODDishesServiceState",DbType.Int32){Value=ConvertDishState(item.COrderGood_reminder_status) },//服务提示状态
@@ -314,7 +318,9 @@ namespace Kitchen.ServiceView.InsertData
                                    new SQLiteParameter("@ODIsPassDish",DbType.Int32){Value=int.Parse(item.COrderGood_is_chuancai)},//是否传菜0/1
                                    new SQLiteParameter("@ODSpecsID",DbType.Int32),//规格ID
                                    new SQLiteParameter("@ODPinYinCode",DbType.String){Value=item.CGood_pynumber}, //菜品编码
-                                   new SQLiteParameter("@OD_IsDone",DbType.Boolean){Value=item.COrder_is_done}//是否已完成
+                                   new SQLiteParameter("@OD_IsDone",DbType.Boolean){Value=item.COrder_is_done},//是否已完成
+                                   new SQLiteParameter("@ODDishesTimeout",DbType.DateTime){Value=_OrderDate.AddMinutes(GlobalConfig.TotalTime)},//菜品超时时间
+                                   new SQLiteParameter("@ODOrderTimeout",DbType.DateTime){Value=_OrderDate.AddMinutes(Convert.ToString(_OrderType) == "1" ? GlobalConfig.HallTimeAlarm : GlobalConfig.TakeoutTimeAlarm)}//订单超时时间
     };
                 // Weighed goods store their weight in OD_DishesMeasure and all other goods store
                 // their count. OD_IsMeasure is set to match in the next switch.

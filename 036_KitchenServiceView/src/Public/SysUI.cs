@@ -84,7 +84,7 @@ namespace Kitchen.ServiceView.Public
                             FROM Kit_OrderDishes as od 
                             WHERE (CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout END)>='{0}'
                             group by CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end 
-                            ORDER BY CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end", DateTime.Now.ToString("yyyy-MM-dd H:mm:ss"));
+                            ORDER BY CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             DataSet ds = SqliteDB.ExecuteDataset(sql);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
