@@ -43,6 +43,7 @@ namespace LorveZo.WpfClient.Booter.Shell
             base.AggregateCatalog.Catalogs.Add(new AssemblyCatalog(typeof(RegionNavigationScopedContentLoader).Assembly));
             base.AggregateCatalog.Catalogs.Add(new AssemblyCatalog(base.GetType().Assembly));
             base.AggregateCatalog.Catalogs.Add(new AssemblyCatalog(typeof(global::WpfClient.Modules.CommonWindow.DefaultCommonModel).Assembly));
+            base.AggregateCatalog.Catalogs.Add(new AssemblyCatalog(typeof(ElemeLib.Init.ElemeInit).Assembly));
             base.AggregateCatalog.Catalogs.Add(new AggregateCatalog());
             // The plug-in folder is optional; without it only the assemblies added above are
             // composed.

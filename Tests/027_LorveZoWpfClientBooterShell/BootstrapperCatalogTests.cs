@@ -19,7 +19,7 @@ using Xunit;
 namespace QUADETRA.Tests.BooterShell
 {
     /// <summary>
-    /// The catalogs that the shell's bootstrapper names (tool assembly, shell, common windows and the ./Modules
+    /// The catalogs that the shell's bootstrapper names (tool assembly, shell, common windows, Eleme and the ./Modules
     /// folder that the shell's build fills) composed without showing a window. WPF does not run on Mono, so only
     /// the types of those assemblies that load here take part in the composition.
     /// </summary>
@@ -43,7 +43,7 @@ namespace QUADETRA.Tests.BooterShell
             }
 
             var assemblies = catalogs.OfType<AssemblyCatalog>().Select(c => c.Assembly.GetName().Name).ToList();
-            Assert.Equal(new[] { "QUADETRA.Tool", "QUADETRA.Booter.Shell", "QUADETRA.CommonWindow" }, assemblies);
+            Assert.Equal(new[] { "QUADETRA.Tool", "QUADETRA.Booter.Shell", "QUADETRA.CommonWindow", "ElemeLib" }, assemblies);
             var modules = catalogs.OfType<DirectoryCatalog>().Single();
             Assert.Contains(modules.LoadedFiles, f => Path.GetFileName(f) == "QUADETRA.Modules.LogInMoudule.dll");
 
@@ -63,6 +63,8 @@ namespace QUADETRA.Tests.BooterShell
                 .Single(m => (string)m.Metadata["ModuleName"] == typeof(DefaultCommonModel).Name);
             common.Value.Initialize();
             Assert.IsType<DefaultCommonModel>(common.Value);
+            // The Eleme start that the shell takes after login.
+            Assert.NotNull(container.GetExportedValue<ElemeLib.Init.ElemeInit>());
         }
 
         /// <summary>The first step of Bootstrapper.Run: a new aggregate catalog filled by ConfigureAggregateCatalog.</summary>

@@ -684,6 +684,8 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
 
             #endregion
 
+            //饿了么：加载配置，开放平台接单模式下轮询新订单
+            serviceLocator.GetInstance<ElemeLib.Init.ElemeInit>().Init();
         }
 
         private void StartSocketConnect()
