@@ -2,7 +2,6 @@ using System;
 using System.Data.Entity;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Infrastructure;
-using System.Data.Entity.Infrastructure.DependencyResolution;
 using System.Data.Entity.SqlServer;
 using System.Linq;
 using LorveZo.Service.Core.Entity;
@@ -12,29 +11,35 @@ using Xunit;
 namespace QUADETRA.Tests.ServiceRepository
 {
     /// <summary>
-    /// BaseDbContext builds its model from the mapping classes in QUADETRA.Service.EntityMaps.dll, found by
-    /// file name in the base directory. EF6's MySQL provider is not served, so the model is built for the
-    /// SQL Server provider that ships with EntityFramework, with a fixed manifest token: no server is reached.
+    /// The EF6 configuration of the test assembly (named by its config, codeConfigurationType), so it is in force
+    /// whichever test uses EF6 first: the SQL Server provider that ships with EntityFramework, with a fixed manifest
+    /// token for SQL Server connections, so no server is reached. The MySQL provider comes from the config file.
     /// </summary>
-    public class BaseRepositoryTests
+    public class SqlServerModelConfiguration : DbConfiguration
     {
-        static BaseRepositoryTests()
+        public SqlServerModelConfiguration()
         {
-            DbConfiguration.Loaded += (sender, e) =>
-            {
-                e.AddDependencyResolver(new SingletonDependencyResolver<DbProviderServices>(SqlProviderServices.Instance, "System.Data.SqlClient"), true);
-                e.ReplaceService<IManifestTokenResolver>((service, key) => new FixedManifestTokenResolver());
-            };
+            SetProviderServices("System.Data.SqlClient", SqlProviderServices.Instance);
+            SetManifestTokenResolver(new FixedManifestTokenResolver());
         }
 
         private class FixedManifestTokenResolver : IManifestTokenResolver
         {
+            private readonly IManifestTokenResolver _default = new DefaultManifestTokenResolver();
+
             public string ResolveManifestToken(System.Data.Common.DbConnection connection)
             {
-                return "2008";
+                return connection is System.Data.SqlClient.SqlConnection ? "2008" : _default.ResolveManifestToken(connection);
             }
         }
+    }
 
+    /// <summary>
+    /// BaseDbContext builds its model from the mapping classes in QUADETRA.Service.EntityMaps.dll, found by
+    /// file name in the base directory. Here the model is built for the SQL Server provider (SqlServerModelConfiguration).
+    /// </summary>
+    public class BaseRepositoryTests
+    {
         [Fact]
         public void RepositoryQueriesTheTableNamedByTheEntityMapsAssembly()
         {
