@@ -8,8 +8,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using LorveZo.DataTransportObject.Hall;
 using LorveZo.DataTransportObject.OrderManagementModel;
 using LorveZo.DataTransportObject.Print;
+using LorveZo.SqlServiceHelper.Services;
 using LorveZo.Tool.MefTool;
 using MiviDor.PrintHelper;
 using Microsoft.Practices.Prism.Events;
@@ -48,6 +50,24 @@ namespace QUADETRA.Tests.MiviDor
                 if (!needle.Where((b, j) => haystack[i + j] != b).Any()) return i;
             }
             return -1;
+        }
+
+        /// <summary>
+        /// The printing tables with the default templates and one network kitchen printer on 127.0.0.1 that takes
+        /// the snack orders of category 7; the event aggregator that PrintHandle takes from the service locator.
+        /// </summary>
+        private static void SetUpNetworkKitchenPrinter()
+        {
+            MySqlHelper.ConnectionString = TestDb.ConnectionString;
+            MySqlHelper.ExecuteNonQuery("DROP TABLE IF EXISTS c_printer, c_printer_setting, c_printer_cates, c_printer_task, c_reception_print_setting, c_reception_print_range");
+            Assert.NotEqual(-1, MySqlHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "schema.sql"))));
+            MySqlHelper.ExecuteNonQuery("DELETE FROM print_template");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer (id, ip, type, name, paper_width, times) VALUES (1, '127.0.0.1', 'network', '热菜', '80mm', 1)");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer_setting VALUES (1, 'full_order', 'cate', 'c_seat_order,c_snack', '')");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer_cates (printer_id, cate_id) VALUES (1, 7)");
+            var container = new CompositionContainer();
+            container.ComposeExportedValue<IEventAggregator>(new EventAggregator());
+            ServiceLocator.SetLocatorProvider(() => new MefServiceLocator(container));
         }
 
         [Fact]
@@ -98,16 +118,7 @@ namespace QUADETRA.Tests.MiviDor
         [Fact]
         public void OrderKitchenPrint_FillsTheSnackKitchenTemplateFromTheOrderOnTheNetworkPrinter()
         {
-            MySqlHelper.ConnectionString = TestDb.ConnectionString;
-            MySqlHelper.ExecuteNonQuery("DROP TABLE IF EXISTS c_printer, c_printer_setting, c_printer_cates, c_printer_task");
-            Assert.NotEqual(-1, MySqlHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "schema.sql"))));
-            MySqlHelper.ExecuteNonQuery("DELETE FROM print_template");
-            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer (id, ip, type, name, paper_width, times) VALUES (1, '127.0.0.1', 'network', '热菜', '80mm', 1)");
-            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer_setting VALUES (1, 'full_order', 'cate', 'c_seat_order,c_snack', '')");
-            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer_cates (printer_id, cate_id) VALUES (1, 7)");
-            var container = new CompositionContainer();
-            container.ComposeExportedValue<IEventAggregator>(new EventAggregator());
-            ServiceLocator.SetLocatorProvider(() => new MefServiceLocator(container));
+            SetUpNetworkKitchenPrinter();
 
             var listener = new TcpListener(IPAddress.Loopback, 9100);
             listener.Start();
@@ -143,6 +154,60 @@ namespace QUADETRA.Tests.MiviDor
                 Assert.Equal(2, text.Split(new[] { "单号：20260801088" }, StringSplitOptions.None).Length);
                 Assert.DoesNotContain("冰可乐", text);
                 Assert.DoesNotContain("{", text);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The fast-food cash checkout (MoneyCheckOutViewModel.CashCheckoutNew) prints through PrintManager.OrderPrint
+        /// with the order it builds: the bill with its cash collection line goes to the device's front printer (a
+        /// driver printer, so it is recorded in c_printer_task) and the new dishes to the kitchen printer.
+        /// </summary>
+        [Fact]
+        public void OrderPrint_CashCheckoutPrintsTheBillWithTheCollectionAndTheKitchenSlip()
+        {
+            SetUpNetworkKitchenPrinter();
+            MySqlHelper.ExecuteNonQuery("CREATE TABLE IF NOT EXISTS user (merchant_name VARCHAR(50), support_tel VARCHAR(20))");
+            MySqlHelper.ExecuteNonQuery("DELETE FROM user; INSERT INTO user (merchant_name, support_tel) VALUES ('小店', '400-1')");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_reception_print_setting (id, unique_identifier, paper_width, name, device_sid) VALUES (1, 'POS-80', '80mm', 'POS-80', 'dev-1')");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_reception_print_range (c_reception_print_setting_id, alias) VALUES (1, 'check_out')");
+            var newOrderList = new List<OrderGoodDTO> { new OrderGoodDTO { GoodsName = "宫保鸡丁", Number = "2", Price = "29", Unit = "份", CategoryId = 7, Action = "ADD", IsNotHistory = true } };
+
+            var listener = new TcpListener(IPAddress.Loopback, 9100);
+            listener.Start();
+            try
+            {
+                var received = ReceiveOnePrintJob(listener);
+                new PrintManager().OrderPrint(new Order
+                {
+                    Action = PrintActionEnum.Order,
+                    CreateTime = "2026-08-01 12:30:00",
+                    CheckTime = "2026-08-01 12:31:00",
+                    DeviceId = "dev-1",
+                    FinalPrice = 58M,
+                    From = FromEnum.pc,
+                    Goods = CommonServices.GetPrintOrderGoods(newOrderList, "88", "window"),
+                    OrderId = "88",
+                    OrderType = OrderTypeEnum.SnackCashCheckout,
+                    PayType = PayTypeEnum.Cash,
+                    SN = "20260801088",
+                    Snack = new SnacksDto { Serial = 36 },
+                    StaffName = "小王",
+                    TotalPrice = 58M,
+                    DiscountDetail = "",
+                    CollectionDetail = "现金收款：100，找零：42"
+                });
+
+                Assert.True(received.Wait(10000));
+                Assert.Contains("宫保鸡丁", Gb2312.GetString(received.Result));
+                var bill = Convert.ToString(MySqlHelper.ExecuteScalar("SELECT content FROM c_printer_task WHERE print_type = 1 AND ip = 'POS-80'"));
+                foreach (var value in new[] { "36", "单号：20260801088   收银员：小王", "结账时间:2026-08-01 12:31:00", "实收：58", "现金收款：100，找零：42" })
+                {
+                    Assert.Contains(value, bill);
+                }
             }
             finally
             {

@@ -1866,9 +1866,9 @@ namespace MiviDor.PrintHelper
                         int.TryParse(row["times"].ToString(), out printCount);
                     }
                     string printIp = string.Empty;
-                    PrintTypeEnum printType = PrintTypeEnum.Front;
+                    PrintTypeEnum printType = PrintTypeEnum.Kitchen;
                     // Network printers are addressed by IP, and driver printers by name with a
-                    // local print type. Any other type leaves the address empty.
+                    // kitchen print type. Any other type leaves the address empty.
                     switch (row["type"].ToString())
                     {
                         case "network":

@@ -152,7 +152,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
         //新的收银方法
         private void CashCheckoutNew()
         {
-            OrderTypeEnum orderType = OrderTypeEnum.Snack;
+            OrderTypeEnum orderType = OrderTypeEnum.SnackCashCheckout;
             BlackOpacityVisible = Visibility.Collapsed;
             // The window closes before saving, so a failed save reports through a message box
             // after the dialog is gone.
