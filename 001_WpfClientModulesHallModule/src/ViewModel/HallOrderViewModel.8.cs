@@ -50,6 +50,8 @@ namespace WpfClient.Modules.HallModule.ViewModel {
                     regionManager.Regions["HallWinRegion"].Add(item, viewName);
                 }
                 regionManager.Regions["HallWinRegion"].Activate(item);
+                // The pop-up's 关闭 (CloseWindowCommand) hides the panel as this screen's own close does.
+                if ((item as FrameworkElement)?.DataContext is ScViewModelBase popModel) popModel.CloseWindowCommand = CloseCheckOutInfoCommand;
                 
                 setTrueFalseflag(false);
                 

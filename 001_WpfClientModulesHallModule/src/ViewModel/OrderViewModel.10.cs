@@ -434,6 +434,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 }
 
                 regionManager.Regions["TakeoutWinRegion"].Activate(view);
+                // The pop-up's 关闭 (CloseWindowCommand) hides the panel as this screen's own close does.
+                if ((view as FrameworkElement)?.DataContext is ScViewModelBase popModel) popModel.CloseWindowCommand = CloseCheckOutInfoCommand;
                 Settruefalseflag(false);
 
 

@@ -560,6 +560,8 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 regionManager.Regions["SnackWinRegion"].Add(view, viewName);
             }
             regionManager.Regions["SnackWinRegion"].Activate(view);
+            // The pop-up's 关闭 (CloseWindowCommand) hides the panel as this screen's own close does.
+            if ((view as FrameworkElement)?.DataContext is ScViewModelBase popModel) popModel.CloseWindowCommand = CloseCheckOutInfoCommand;
             // Resets the four operation flags to false before the window opens.
             settruefalseflag(false);
             var addSeatEvent = _eventAggregator.GetEvent<WpfClientMessageEvent>();
