@@ -137,6 +137,11 @@ namespace LorveZo.Tool.DataTool
 
         #endregion
 
-        public ICommand CloseWindowCommand { get; set; }
+        private ICommand closeWindowCommand;
+        public ICommand CloseWindowCommand
+        {
+            get { return closeWindowCommand; }
+            set { SetProperty(ref closeWindowCommand, value, () => CloseWindowCommand); }
+        }
     }
 }
