@@ -14,8 +14,8 @@ namespace WpfClient.Modules.HallModule.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             decimal balance;
-            // A null value throws here, since ToString is called before any check.
-            bool flag = decimal.TryParse(value.ToString(),
+            // A null value yields an empty string, which does not parse.
+            bool flag = decimal.TryParse(System.Convert.ToString(value),
                                          out balance);
             if (flag)
             {
