@@ -53,6 +53,8 @@ namespace WpfClient.Modules.HallModule.DataService
 
         string orderId;
 
+        bool _loadSucc;
+
         #endregion
 
         public RespondPrivilegeDTO RespondPrivilegeDTO { get; set; }
@@ -76,10 +78,11 @@ namespace WpfClient.Modules.HallModule.DataService
                 //加载订单信息
                 LoadHistoryCheckoutData(seatId, dealObj.PlatformId, ((dynamic)x.MessageData).PageInitUrl, ((dynamic)x.MessageData).PrivilegeUrl);
                 //推送结账结果
-                bool checkoutSucc;
+                bool checkoutSucc = false;
                 // Only the payment code "yee_wx_micro" is submitted as "wxpay"; every other
                 // payment value, including null-free unknown codes, is submitted as "alipay".
-                CheckoutSubmit(dealObj.Payment.Equals("yee_wx_micro") ? "wxpay" : "alipay", ((dynamic)x.MessageData).CheckoutUrl, out checkoutSucc);
+                if (_loadSucc)
+                    CheckoutSubmit(dealObj.Payment.Equals("yee_wx_micro") ? "wxpay" : "alipay", ((dynamic)x.MessageData).CheckoutUrl, out checkoutSucc);
                 if (checkoutSucc)//推送结账数据成功
                 {
                     // The payment record is marked successful and the log synced only after the
@@ -100,13 +103,14 @@ namespace WpfClient.Modules.HallModule.DataService
         /// <param name="_orderid"></param>
         private void LoadHistoryCheckoutData(int _seatId, int _orderid, string _pageInitUrl, string _privilegeUrl)
         {
+            _loadSucc = false;
             string postData = string.Format("seat_id={0}&order_id={1}", _seatId, _orderid);
             JObject post = HttpBaseHelper.Instance.GetRequestJObjectSync(_pageInitUrl, postData);
             RespondCheckOutDTO t;
             string errInfo;
             // When the response fails validation the load stops early, leaving the view model,
             // flags and seat/order ids from any previous order untouched, and the checkout that
-            // follows still submits.
+            // follows is skipped.
             if (!SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult<RespondCheckOutDTO>(post, out t, out errInfo) || t == null) return;
             //转换数据
             DtoAndViewModelMapper.MapDTOToViewModel(RespondCheckOutDTOViewModel, t);
@@ -160,6 +164,7 @@ namespace WpfClient.Modules.HallModule.DataService
             orderId = _orderid.ToString();
 
             UpdatePrice(_privilegeUrl);
+            _loadSucc = true;
         }
 
         /// <summary>
@@ -174,9 +179,9 @@ namespace WpfClient.Modules.HallModule.DataService
             if (!bFlag) return;
             string reqData = SingleJsonConvertHelper.Instance.ConvertToString<RequestCheckOutSubmitDTO>(checkOutDto);
             var result = HttpBaseHelper.Instance.GetRequestJObjectSync(_checkoutUrl, reqData);
-            // A response without a "result" field, or with a non-boolean one, makes this cast
-            // throw instead of returning false.
-            checkoutSucc = (bool)result["result"];
+            // A missing response, or one without a boolean "result" field, counts as failure.
+            var resultToken = result == null ? null : result["result"];
+            checkoutSucc = resultToken != null && resultToken.Type == JTokenType.Boolean && (bool)resultToken;
         }
 
         #region 计算价格
