@@ -106,7 +106,7 @@ ORDER BY s.`code`,s.`no` LIMIT @fromLimit,@endLimit;
         /// nothing, and their seats keep whatever HasPaid they had.
         /// </summary>
         private const string SqlCombineSeat = @"SELECT cs.combine_id,
-	CASE WHEN SUM(sor.earnest) > 0  AND SUM(sor.earnest) >= SUM(cor.total_price - if(cor.discount,null,0) + 
+	CASE WHEN SUM(sor.earnest) > 0  AND SUM(sor.earnest) >= SUM(cor.total_price - IFNULL(cor.discount,0) + 
 		(
 			CASE csp.service_type 
 	    WHEN 'static' THEN csp.`value`
@@ -267,11 +267,10 @@ DELETE FROM c_reserve_product_component_log WHERE reservation_id=@reservation_id
         public static bool InsertPreOrderFoods(string reserveId,string goodsId,string price,string number,string mark,string kindsId,string weight)
         {
             try {
-                // The @weight parameter is bound, but this INSERT has no weight column, so the
-                // weight is not stored. A null kindsId is stored as 0, the value the goods queries
+                // The weight is stored from @weight. A null kindsId is stored as 0, the value the goods queries
                 // use to mean the plain dish name without a kind.
-                const string sql = @"INSERT INTO c_reserve_product(reservation_id,goods_id,price,number,mark,kinds_id)
-                    VALUES(@reservation_id,@goods_id,@price,@number,@mark,@kinds_id);";
+                const string sql = @"INSERT INTO c_reserve_product(reservation_id,goods_id,price,number,mark,kinds_id,weight)
+                    VALUES(@reservation_id,@goods_id,@price,@number,@mark,@kinds_id,@weight);";
                 var paras = new[]
                                 {
                                     new MySqlParameter("@reservation_id",MySqlDbType.VarChar){Value = reserveId},
