@@ -180,6 +180,14 @@ namespace WpfClient.Modules.HallModule.View.Checkout
                         SysLogsManager.Instance.AddLogs(string.Format("!!!带有未知开头字符的扫码结果：{0}",authCode));
                     }
                 }
+                else
+                {
+                    SetPageStatus(true);
+                }
+            }
+            else
+            {
+                SetPageStatus(true);
             }
             TxtWxCode.Text = string.Empty;
         }
@@ -251,6 +259,11 @@ namespace WpfClient.Modules.HallModule.View.Checkout
                 catch (Exception ex)
                 {
                     SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message);
+                    this.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        waitControl.IsShowWaiting = false;
+                        btnBackToCamera_Click(null, null);
+                    }));
                 }
 
             });
@@ -271,6 +284,11 @@ namespace WpfClient.Modules.HallModule.View.Checkout
                 catch (Exception ex)
                 {
                     SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message);
+                    this.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        waitControl.IsShowWaiting = false;
+                        btnBackToCamera_Click(null, null);
+                    }));
                 }
             });
         }
