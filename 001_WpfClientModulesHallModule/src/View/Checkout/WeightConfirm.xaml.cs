@@ -68,24 +68,26 @@ namespace WpfClient.Modules.HallModule.View.Checkout
 		{
 			// Readings are ignored until a row is selected and the grid source is a
 			// List<WeightModel>.
-			if (intCurentIndex < 0 || _weightGoodsList==null) return;
+			int index = intCurentIndex;
+			if (index < 0 || _weightGoodsList==null) return;
 
 			try
 			{
+				var row = _weightGoodsList[index];
 				double dubLast;
 				double.TryParse(weight, out dubLast);
 				// Scale reading is taken as kilograms and scaled to the row's unit: 1.5 kg becomes
 				// 1500 克, 30 两 or 3 斤. Any other unit keeps the kilogram value; unparsable text
 				// gives 0.
-				if (_weightGoodsList[intCurentIndex].Unit == "克")
+				if (row.Unit == "克")
 				{
 					dubLast = dubLast*1000;
 				}
-				else if (_weightGoodsList[intCurentIndex].Unit == "两")
+				else if (row.Unit == "两")
 				{
 					dubLast = dubLast*20;
 				}
-				else if (_weightGoodsList[intCurentIndex].Unit == "斤")
+				else if (row.Unit == "斤")
 				{
 					dubLast = dubLast * 2;
 				}
@@ -96,7 +98,7 @@ namespace WpfClient.Modules.HallModule.View.Checkout
 						// Formats to two decimals although typed entry allows three, so a scale
 						// reading overwrites the row with two places: 0.4567 kg in jin gives
 						// "0.91".
-						_weightGoodsList[intCurentIndex].GoodsWeight = dubLast.ToString("F2");
+						row.GoodsWeight = dubLast.ToString("F2");
 					}));
 			}
 			catch (Exception ex)
