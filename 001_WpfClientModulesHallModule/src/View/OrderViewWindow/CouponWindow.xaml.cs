@@ -466,7 +466,7 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
                 else
                 {
                     PopupMember.IsOpen = true;
-                    var strarry = value.ToLower().Split(new[] { "sid", "sid=" }, StringSplitOptions.None);
+                    var strarry = value.ToLower().Split(new[] { "sid=", "sid" }, StringSplitOptions.None);
                     TxtMemberNum.Text = (strarry.Length == 2 ? strarry[1] : strarry[0]).TrimStart('*', '#');
                     var memberlist = DataSource.GetMembersList(TxtMemberNum.Text.Trim());
                     DataSource.SearchText = TxtMemberNum.Text.Trim();
