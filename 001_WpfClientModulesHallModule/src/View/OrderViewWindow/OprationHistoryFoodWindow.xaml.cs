@@ -31,20 +31,25 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
 
         /// <summary>
         /// Keeps WEIGHT within four integer digits and three decimals; e.g. "123456" becomes
-        /// "12345" and "1.23456" becomes "1.234".
+        /// "1234" and "1.23456" becomes "1.234".
         /// </summary>
         private void WEIGHT_TextChanged(object sender, TextChangedEventArgs e)
         {
             if (!ValidationHelper.ValidateNumber(WEIGHT.Text, 4, 3))
             {
-                // Double.Parse throws on text that is not a number, such as an empty box or a lone
-                // "-".
-                if (Double.Parse(WEIGHT.Text) > 100000)
+                // Text that is not a number, such as an empty box or a lone "-", is left for the
+                // user to finish.
+                double weight;
+                if (!Double.TryParse(WEIGHT.Text, out weight))
+                {
+                    e.Handled = false;
+                }
+                else if (weight >= 10000)
                 {
                     string[] da = WEIGHT.Text.Split('.');
-                    // Keeps only the first five integer digits; the decimal part is appended
+                    // Keeps only the first four integer digits; the decimal part is appended
                     // unchanged.
-                    string str = da[0].Substring(0, 5);
+                    string str = da[0].Substring(0, 4);
                     if (da.Length > 1)
                         str = str + "." + da[1];
                     WEIGHT.Text = str;
@@ -81,11 +86,16 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
         {
             if (!ValidationHelper.ValidateNumber(TPRICE.Text, 5, 2))
             {
-                if (Double.Parse(TPRICE.Text) > 1000000)
+                double price;
+                if (!Double.TryParse(TPRICE.Text, out price))
+                {
+                    e.Handled = false;
+                }
+                else if (price >= 100000)
                 {
                     string[] da = TPRICE.Text.Split('.');
-                    // Trims to six integer digits when the value exceeds 1000000.
-                    string str = da[0].Substring(0, 6);
+                    // Trims to five integer digits when the value reaches 100000.
+                    string str = da[0].Substring(0, 5);
                     if (da.Length > 1)
                         str = str + "." + da[1];
                     TPRICE.Text = str;
