@@ -61,6 +61,23 @@ namespace WpfClient.Modules.HallModule.View.SetChooser {
                 // Adds the last, possibly partial, column or page that the loop did not close.
                 maxWidth = Math.Max(maxWidth, height);
                 totalHeight += maxWidth;
+            } else if (Orientation == Orientation.Horizontal) {
+                // Follows the same row advance as the arrange pass and reports the lowest child edge.
+                Size size = new Size(constraint.Width / this.Rows, Double.PositiveInfinity);
+                Double y = 0, maxHeight = 0;
+
+                for (Int32 i = 0; i < count; i++) {
+                    UIElement element = InternalChildren[i];
+                    element.Measure(size);
+                    Size desiredSize = element.DesiredSize;
+
+                    totalHeight = Math.Max(totalHeight, y + desiredSize.Height);
+
+                    if (i != 0 && IndexCanBeMod(i, this.Rows)) {
+                        maxHeight = Math.Max(maxHeight, desiredSize.Height);
+                        y += maxHeight;
+                    }
+                }
             }
 
             // Always reports at least the full offered width, so the panel fills its space
