@@ -235,6 +235,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 _unitecustom = value;
                 RaisePropertyChangedEvent("UniteCustom");
 
+                DifferencePrice = FinalPrice.ToString(CultureInfo.InvariantCulture);
                 if (Trydouble(UniteCustom))
                 {
                     if (!string.IsNullOrEmpty(UniteCustom))
@@ -273,7 +274,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
         /// 手动输入打折值
         /// </summary>
         [System.ComponentModel.DataAnnotations.Required(ErrorMessage = "请输入打折额度")]
-        [System.ComponentModel.DataAnnotations.RegularExpression("^[1-9]\\d*\\.\\d*|0\\.\\d*[1-9]\\d*$", ErrorMessage = "仅能输入数字类型")]
+        [System.ComponentModel.DataAnnotations.RegularExpression("^([1-9]\\d*(\\.\\d*)?|0\\.\\d*[1-9]\\d*)$", ErrorMessage = "仅能输入数字类型")]
         public string Privilege { get { return _privilege; } set { _privilege = value; RaisePropertyChangedEvent("Privilege"); } }
 
         #endregion
