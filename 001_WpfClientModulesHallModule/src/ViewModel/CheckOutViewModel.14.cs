@@ -338,8 +338,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // while polling, so the UI thread is never held up.
             Observable.ToAsync(() =>
             {
-                // _orderid is static, so a later checkout on any instance overwrites it while this
-                // chain is still polling.
+                // _orderid is static, so a later checkout on any instance may overwrite it while this
+                // chain is still polling; the polling and desk cleanup below read args instead.
                 _seatId = args.Item1;
                 _orderid = args.Item2;
                 RealPrice = "0";
@@ -367,7 +367,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 int count = 10;
                 while (count > 0)
                 {
-                    decimal price = OrderService.GetOrderTotalPrice(_orderid);
+                    decimal price = OrderService.GetOrderTotalPrice(args.Item2);
                     if (price <= 0)
                     {
                         Thread.Sleep(200);
@@ -391,13 +391,13 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 bool result = false;
                 string json = JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToString(requestCheckOutDTO);
                 // Posts the checkout up to 4 times, 500 ms apart. The same serialized json is
-                // resent on every try, so the server sees identical requests. A missing or
-                // non-boolean "result" makes the cast throw inside the subscribe callback.
+                // resent on every try, so the server sees identical requests. A missing reply or a
+                // missing or non-boolean "result" counts as a failed try.
                 while (len > 0)
                 {
                     JObject jsonData = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(_checkoutUrl, json);
 
-                    if (!(bool)jsonData["result"])
+                    if (jsonData == null || jsonData["result"] == null || jsonData["result"].Type != JTokenType.Boolean || !(bool)jsonData["result"])
                     {
                         Thread.Sleep(500);
                         len--;
@@ -409,11 +409,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     }
                 }
                 // Desk cleanup and the log sync run only after a confirmed server result.
-                // int.Parse throws if _seatId is empty, which is the value the snack path sets.
+                // int.Parse throws if the seat id is empty, which is the value the snack path sets.
                 if(result)
                 {
                     //结算完成，将订单可用餐厅设置为未就餐状态
-                    SeatService.AutoCleanDesk(int.Parse(_orderid),int.Parse(_seatId));
+                    SeatService.AutoCleanDesk(int.Parse(args.Item2),int.Parse(args.Item1));
                     //同步结算操作记录
                     CommonServices.PhpOperateLogSync(requestCheckOutDTO.OrderId);
                 }
