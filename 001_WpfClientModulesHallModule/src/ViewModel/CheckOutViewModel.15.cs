@@ -68,7 +68,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     //调用底层称重服务
                     CheckWeight();
 
-                })().Subscribe(prop => { });
+                })().Subscribe(prop => { }, ex => { });
         }
     }
 }
