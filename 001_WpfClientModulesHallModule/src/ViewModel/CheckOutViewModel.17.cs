@@ -178,9 +178,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     orderInfoDto.DiscountDetail = orderInfoDto.DiscountDetail.Length > 0 ? string.Format("[{0}]", orderInfoDto.DiscountDetail) : "";
 
                     List<LorveZo.DataTransportObject.Print.OrderGoods> gs = new List<LorveZo.DataTransportObject.Print.OrderGoods>();
-                    // The goods list is fetched with the static CheckOutViewModel.OrderId, and
-                    // that same value is printed as OrderId.
-                    gs = CommonServices.GetPrintOrderGoods(result.OrderGoodsList, CheckOutViewModel.OrderId);
+                    // The goods list is fetched with the order id from the message, and that
+                    // same value is printed as OrderId.
+                    gs = CommonServices.GetPrintOrderGoods(result.OrderGoodsList, orderId.ToString());
 
                     string collectionDetail = string.Empty;
                     if (dispresult.Earnest > decimal.Zero)
@@ -223,7 +223,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         FinalPrice = realpayamount,
                         From = from,
                         Goods = gs,
-                        OrderId = CheckOutViewModel.OrderId,
+                        OrderId = orderId.ToString(),
                         OrderType = LorveZo.DataTransportObject.Print.OrderTypeEnum.Takeaway,
                         PayType = pay,
                         SN = dispresult.OrderSn,
