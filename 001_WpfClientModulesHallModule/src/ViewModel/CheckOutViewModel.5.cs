@@ -294,6 +294,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 // refused by CanMobilePay until a different code is used.
                 _waitTime = 16;
                 _prePayCode = authCode;
+                bool isPaid = false;
                 // Ticks once a second and only ever lowers _waitTime, stopping at 1; the payment
                 // loop reads that value to decide when to ask the cashier whether to keep waiting.
                 var timer = Observable.Interval(TimeSpan.FromSeconds(1)).Subscribe(A =>
@@ -358,6 +359,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                 WePayView.CloseWindow();
                                 _eventAggregator.GetEvent<ShowWxPayImgEvent>().Publish("hideImg");
                                 CheckOutSumbitCommandAction("wxpay");
+                                isPaid = true;
                                 timer.Dispose();
                                 ClearPayingVcode(result.Data.VCode);
                             }
@@ -376,15 +378,16 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                         WePayView.CloseWindow();
                                         _eventAggregator.GetEvent<ShowWxPayImgEvent>().Publish("hideImg");
                                         CheckOutSumbitCommandAction("wxpay");
+                                        isPaid = true;
                                         break;
                                     }
                                     // This only writes a log line for a failed or internal_error
                                     // status; the loop keeps polling either way and ends only on
                                     // success or a declined timeout.
-                                    if (!(queryResult.Data != null && queryResult.Data.Status != null && !queryResult.Data.Status.Equals("fail"))
+                                    if (queryResult == null || !(queryResult.Data != null && queryResult.Data.Status != null && !queryResult.Data.Status.Equals("fail"))
                                         || queryResult.Data.Status.Equals("internal_error"))
                                     {
-                                        SysLogsManager.Instance.AddLogs("微信支付失败原因：" + info + "\r\n" + queryResult.Msg);
+                                        SysLogsManager.Instance.AddLogs("微信支付失败原因：" + info + "\r\n" + queryResult?.Msg);
                                     }
                                     // The one-second timer counts _waitTime down from 16 to 1 and
                                     // stops there, so the timeout prompt appears only once the
@@ -445,7 +448,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 }).Subscribe(task =>
                 {
                     IsShowWaiting = false;
-                    FinalPrice = 0;
+                    if (isPaid)
+                        FinalPrice = 0;
                     Message = string.Empty;
                     timer.Dispose();
                     WePayView.SetPageStatus(true);
@@ -534,7 +538,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                 while (true)
                                 {
                                     var queryResult = PayService.Instance.AliPayQueryOrderByPlatform(result.Data);
-                                    if (queryResult.Data != null && queryResult.Data.Status != null && queryResult.Data.Status.Equals("success"))
+                                    if (queryResult != null && queryResult.Data != null && queryResult.Data.Status != null && queryResult.Data.Status.Equals("success"))
                                     {
                                         BlackOpacityVisible2 = Visibility.Collapsed;
                                         WePayView.CloseWindow();
@@ -542,10 +546,10 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                         CheckOutSumbitCommandAction("alipay");
                                         break;
                                     }
-                                    if (!(queryResult.Data != null && queryResult.Data.Status != null && !queryResult.Data.Status.Equals("fail"))
+                                    if (queryResult == null || !(queryResult.Data != null && queryResult.Data.Status != null && !queryResult.Data.Status.Equals("fail"))
                                         || queryResult.Data.Status.Equals("internal_error"))
                                     {
-                                        SysLogsManager.Instance.AddLogs("支付宝失败原因：" + info + "\r\n" + queryResult.Msg);
+                                        SysLogsManager.Instance.AddLogs("支付宝失败原因：" + info + "\r\n" + queryResult?.Msg);
                                     }
                                     if (_waitTime > 1)
                                     {
@@ -720,7 +724,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             {
                 var url = $"{UrlPath.UrlPathInfo.Instance.UrlBasePath}{"Other/keepOnline"}";
                 JObject retOnline = HttpBaseHelper.Instance.GetRequestJObjectSync(url, "", 0);
-                SystemValue.IsOnline = (bool)retOnline["result"];
+                SystemValue.IsOnline = retOnline != null && (bool)retOnline["result"];
                 if (!SystemValue.IsOnline)
                 {
                     ShowMessageBox("网络好像不通，请稍后再试", "提示");
