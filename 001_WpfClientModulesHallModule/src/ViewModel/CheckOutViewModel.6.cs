@@ -201,9 +201,16 @@ namespace WpfClient.Modules.HallModule.ViewModel
             }
             else
             {
-                // Printing comes before submission. A print exception here would stop the
-                // submission of an order that has already been paid by card.
-                PrintPosReceipt(msg);
+                // Printing comes before submission. A print exception here is logged so it does
+                // not stop the submission of an order that has already been paid by card.
+                try
+                {
+                    PrintPosReceipt(msg);
+                }
+                catch (Exception ex)
+                {
+                    SysLogsManager.Instance.AddLogs(ex);
+                }
                 CheckOutSumbitCommandAction(type);
             }
         }
@@ -693,7 +700,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
                 //订单量检查
                 if (!CanUseVoucher(respond.Ret.Rule,
-                    (from m in CheckoutInitModel.CheckoutOrderModel from n in m.ConsumeList where n.IsGift == 1 select n.ItemPrice * n.ItemCount).Sum()))
+                    (from m in CheckoutInitModel.CheckoutOrderModel from n in m.ConsumeList where n.IsGift != 1 select n.ItemPrice * n.ItemCount).Sum()))
                 {
                     return;
                 }
