@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows;
@@ -146,9 +147,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     HttpBaseHelper.Instance.ShowMessage("金额输入不正确!", "提示");
                     return false;
                 }
-                // The "N" format adds group separators under the current culture. For example,
-                // 1234.5 may become "1,234.50", and the server must accept that form.
-                requestCheckOutSubmitDTO.RealPrice = FinalPrice.ToString("N");
+                // The amount is sent with two decimals, a dot mark and no group separators. For
+                // example, 1234.5 becomes "1234.50".
+                requestCheckOutSubmitDTO.RealPrice = FinalPrice.ToString("F2", CultureInfo.InvariantCulture);
                 requestCheckOutSubmitDTO.DebtsMark = DebtsMark;
                 requestCheckOutSubmitDTO.DebtsMobile = RespondCheckOutDTOViewModel.Member.Mobile;
                 requestCheckOutSubmitDTO.DebtsName = RespondCheckOutDTOViewModel.Member.Name;
