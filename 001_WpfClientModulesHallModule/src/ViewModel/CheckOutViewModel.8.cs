@@ -138,9 +138,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
             }
             else
             {
-                // The status and certificate arguments are passed in the opposite order from every
-                // other call, so "error" lands in the certificate position here.
-                CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, "", "error", certificateCode.ToString(), "");
+                // The status and certificate arguments are passed in the same order as every
+                // other call.
+                CommonServices.UpdatePaymentResponseAndStatus(paymentVcode, "", certificateCode.ToString(), "error", "");
                 HttpBaseHelper.Instance.ShowMessage("积分抵扣失败，请检查网络", "提示");
                 CheckoutExceUIRefresh();
                 return false;
