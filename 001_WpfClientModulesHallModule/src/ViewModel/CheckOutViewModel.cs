@@ -619,7 +619,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 CustomPayId = "0",
                 Invoice = respondCheckOutDTOViewModel.Discount.InvoicePrice,
                 WipePrice = respondCheckOutDTOViewModel.Discount.WipePrice,
-                SeatId = _seatId,
+                SeatId = "0",
                 OrderId = respondCheckOutDTOViewModel.OrderId,
                 PrivilegeBeans = privilegeBeans,
                 ClearSeat = "0",
