@@ -216,7 +216,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                             OperationlogModel operationlogModel = new OperationlogModel
                                             {
                                                 OperatorId = string.IsNullOrEmpty(RequestCreateOrderDTOViewModel.WorkerNum) ? OperationLogService.GetLoginStuffId() : EmployeeService.GetEmployeeId(RequestCreateOrderDTOViewModel.WorkerNum),
-                                                OrderId = int.Parse(OrderWaiterRelationModel.OrderId),
+                                                OrderId = string.IsNullOrEmpty(orderid) ? 0 : int.Parse(orderid),
                                                 Type = "kd",
                                                 Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
                                                 ComeFrom = "pc",
