@@ -242,7 +242,7 @@ namespace WpfClient.Modules.HallModule.ViewModel {
             if (CurrentGoods != null) {
                 // The unsent lines must be captured here, before CurrentGoods is replaced below.
                 List<HistoryGoodDTOViewModel> notHistoryGoods =
-                    CurrentGoods.ToList().FindAll(X => X.IsNotHistory);
+                    CurrentGoods.ToList().FindAll(X => X.IsNotHistory && (!_isAudit || X.AuditId == null));
                 RespondGetHistoryGoodDTOViewModel.Goods.ToList().ForEach(X => {
                     X.Index = _sortIndex++;
                     X.IsGive = X.Icon == "give";
