@@ -97,8 +97,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         IsShowWaiting = true;
                         Message = "正在打印预结账单,请稍等...";
                         // The print request runs off the UI thread. The waiting overlay is cleared
-                        // only on success, and on failure only the server message is shown, so
-                        // IsShowWaiting stays true on that path.
+                        // on both success and failure, and on failure the server message is shown.
                         Observable.ToAsync(new Action(() =>
                         {
                             string message;
@@ -113,6 +112,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
                             }
                             else
                             {
+                                IsShowWaiting = false;
+                                Message = "";
                                 HttpBaseHelper.Instance.ShowMessage(message, "提示");
                             }
                         }))();
