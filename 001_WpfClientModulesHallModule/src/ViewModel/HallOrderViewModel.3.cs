@@ -131,8 +131,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 //预订的除了开台的菜，并且如果这个位置没有菜，就普通开台的估计
                 HallService hallService = new HallService();
                 var list = hallService.GetReservationOrQueueGoods(reservationId,queueId);
-                // Unlike the queue branch, a null list here is tolerated and the order stays
-                // empty.
+                // A null list here is tolerated and the order stays empty, as in the queue
+                // branch.
                 if (list != null)
                 {
                     list.ForEach(item =>
@@ -208,8 +208,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
             {
                 HallService hallService = new HallService();
                 var list = hallService.GetReservationOrQueueGoods(reservationId, queueId);
-                // No null check here, so a null list from the service throws.
-                list.ForEach(item =>
+                // A null list from the service leaves the order empty.
+                list?.ForEach(item =>
                 {
                     HistoryGoodDTOViewModel goods = new HistoryGoodDTOViewModel()
                     {
