@@ -393,11 +393,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         }
                     }
                 }
-                // The new row is added only when no unsent row for this dish and kind exists, and
-                // only with a quantity other than "0". Its quantity is CurrentNumber.
+                // The new row is added only when no unsent row for this dish, kind and Sn exists,
+                // and only with a quantity other than "0". Its quantity is CurrentNumber.
                 if (
                     !CurrentGoods.Any(
-                        x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory))
+                        x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory && x.Sn == model.Sn))
                 {
                     newmodel.Number = (int.Parse(num.ToString())).ToString();
                     if (newmodel.Number != "0")
@@ -418,16 +418,16 @@ namespace WpfClient.Modules.HallModule.ViewModel
         }
 
         /// <summary>
-        /// Removes the first row matching the dish, kind and sent state. Its AuditId is recorded
+        /// Removes the first row matching the dish, kind, sent state and Sn. Its AuditId is recorded
         /// once, and then totals and the display for that dish are refreshed.
         /// </summary>
         private void DeleteGood(HistoryGoodDTOViewModel model)
         {
             if (CurrentGoods.Any(
-                        x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory))
+                        x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory && x.Sn == model.Sn))
             {
                 HistoryGoodDTOViewModel noHistoryGood = CurrentGoods.ToList().Find(
-                    x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory);
+                    x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory && x.Sn == model.Sn);
                 CurrentGoods.Remove(noHistoryGood);
                 if (!string.IsNullOrEmpty(noHistoryGood.AuditId) && !_removedAuditIds.Contains(noHistoryGood.AuditId))
                 {
