@@ -110,7 +110,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 RefreshGoodListStatus();
             }
             var screenChangeOrderGoods = string.Format("goods={0}&staff_id={1}",
-                JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(orderGoods),
+                System.Net.WebUtility.UrlEncode(JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(orderGoods)),
                  LorveZo.SqlServiceHelper.Services.EmployeeService.GetStaffId());
             var rtnStr = "";
             if (_isAudit)
@@ -362,7 +362,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 return;
             //赠菜和退菜权限操作
             _strGiveUrl = UrlPathInfo.Instance.ScreenChangeOrderGoods;
-            _strGiveParam = string.Format("goods={0}&sub_kitch_print={1}&staff_id={2}", JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(goods), status, LorveZo.SqlServiceHelper.Services.EmployeeService.GetStaffId());
+            _strGiveParam = string.Format("goods={0}&sub_kitch_print={1}&staff_id={2}", System.Net.WebUtility.UrlEncode(JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(goods)), status, LorveZo.SqlServiceHelper.Services.EmployeeService.GetStaffId());
             var response = HttpBaseHelper.Instance.GetRequestJObjectSync(_strGiveUrl, _strGiveParam, 0);
             string resultInfo;
             if (JsonConvertTool.SingleJsonConvertHelper.Instance.CheckJsonResult(response, out resultInfo))
@@ -510,7 +510,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 return;
             }
             var url = UrlPathInfo.Instance.ScreenChangeOrderGoods;
-            JObject jobject = HttpBaseHelper.Instance.GetRequestJObjectSync(url, string.Format("goods={0}&staff_id={1}", JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(goods), LorveZo.SqlServiceHelper.Services.EmployeeService.GetStaffId()), 0);
+            JObject jobject = HttpBaseHelper.Instance.GetRequestJObjectSync(url, string.Format("goods={0}&staff_id={1}", System.Net.WebUtility.UrlEncode(JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(goods)), LorveZo.SqlServiceHelper.Services.EmployeeService.GetStaffId()), 0);
 
             string message = "";
             if (JsonConvertTool.SingleJsonConvertHelper.Instance.CheckJsonResult(jobject, out message))
