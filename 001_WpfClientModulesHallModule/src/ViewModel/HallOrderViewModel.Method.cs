@@ -437,7 +437,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                     return;
                                 }
                                 
-                                if (int.Parse(goodPackageDetailModel.Number) < int.Parse(goodModel.Total))
+                                if (curDishNumber < Convert.ToDecimal(goodModel.Total))
                                 {
                                     goodPackageDetailModel.Number = (curDishNumber + 1).ToString();
                                 }
