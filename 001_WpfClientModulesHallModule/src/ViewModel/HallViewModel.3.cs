@@ -40,19 +40,25 @@ namespace WpfClient.Modules.HallModule.ViewModel
         /// </summary>
         private void NoticeOtherMachineRresh()
         {
-            // The flag is cleared only after the notice has been sent, so calls made while a
+            // The flag is cleared only after the notice attempt has finished, so calls made while a
             // notice is in flight are dropped rather than queued.
             if (_isSocketRresh)
                 return;
 
+            _isSocketRresh = true;
             Observable.Start(() =>
             {
-                _isSocketRresh = true;
-                if (SystemValue.IsMainHost)
-                    SocketServer.Instance.NoticeClientMsg("refresh_sub_seat", "主机");
-                else
-                    SubMachineSocket.Instance.NoticeServe("refresh_main_seat");
-                _isSocketRresh = false;
+                try
+                {
+                    if (SystemValue.IsMainHost)
+                        SocketServer.Instance.NoticeClientMsg("refresh_sub_seat", "主机");
+                    else
+                        SubMachineSocket.Instance.NoticeServe("refresh_main_seat");
+                }
+                finally
+                {
+                    _isSocketRresh = false;
+                }
             });
         }
 
