@@ -249,7 +249,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         }                     
                         // GoodId is a string here and int.Parse throws on a non-numeric value, so
                         // the second screen is only updated when the id is numeric.
-                        UpdateSecondScreenOrder(int.Parse(cc.GoodId));
+                        int goodId;
+                        if (int.TryParse(cc.GoodId, out goodId))
+                        {
+                            UpdateSecondScreenOrder(goodId);
+                        }
                         return;
                     }
                 }, true);
