@@ -308,9 +308,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     }
                 }
 
-                // The new line is added only if no unsent line for this dish and kind exists. A
+                // The new line is added only if no unsent line for this dish, kind and Sn exists. A
                 // change of zero adds nothing.
-                if (!CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == true))
+                if (!CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == true && x.Sn == model.Sn))
                 {
                     editModel.Number = int.Parse(num.ToString()).ToString();
                     if (editModel.Number != "0")
@@ -334,11 +334,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
         #region 删除菜品
         private void DeleteGood(HistoryGoodDTOViewModel model)
         {
-            if (CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory))
+            if (CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory && x.Sn == model.Sn))
             {
-                // Only the first line matching dish, kind and history flag is removed, even when
+                // Only the first line matching dish, kind, history flag and Sn is removed, even when
                 // duplicates share them.
-                var deleteItem = CurrentGoods.ToList().Find(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory);
+                var deleteItem = CurrentGoods.ToList().Find(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory && x.Sn == model.Sn);
                 CurrentGoods.Remove(deleteItem);
                 CalOrderAmount();
                 DishesViewVisible = Visibility.Collapsed;
