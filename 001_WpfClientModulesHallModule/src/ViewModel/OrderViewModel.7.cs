@@ -91,11 +91,10 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     }
                 });
 
-                // CustomerShow gets TakeAwayTotalPrice before the queued CalOrderAmount has run,
-                // so the customer display can show the previous total.
+                // CustomerShow is queued after CalOrderAmount, so it reads the new total.
                 UpdateGoodsNum(0);
                 CalOrderAmount();
-                CustomerShow(TakeAwayTotalPrice,2);
+                Dispatcher.BeginInvoke(new Action(() => CustomerShow(TakeAwayTotalPrice, 2)));
 
             }
             );
@@ -167,11 +166,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
                        HttpBaseHelper.Instance.ShowMessage("请输入正确的手机号码！", "");
                        return;
                    }
-                   // The values go into the query string without escaping. An '&' or '=' in the
-                   // address, name or note would split or change the fields.
+                   // The values are escaped, so an '&' or '=' in the address, name or note stays
+                   // inside its field.
                    var paras = string.Format("address={0}&contect_name={1}&contect_phone={2}&mark={3}&ontime={4}&order_id={5}",
-                   RequestSaveTakeAwayInfoDTOViewModel.Address, RequestSaveTakeAwayInfoDTOViewModel.ContactName,
-                   RequestSaveTakeAwayInfoDTOViewModel.ContactPhone, RequestSaveTakeAwayInfoDTOViewModel.Mark,
+                   Uri.EscapeDataString(RequestSaveTakeAwayInfoDTOViewModel.Address ?? ""), Uri.EscapeDataString(RequestSaveTakeAwayInfoDTOViewModel.ContactName ?? ""),
+                   RequestSaveTakeAwayInfoDTOViewModel.ContactPhone, Uri.EscapeDataString(RequestSaveTakeAwayInfoDTOViewModel.Mark ?? ""),
                        onTime, _orderId);
                    HttpBaseHelper.Instance.GetRequestJObjectAsync(UrlPathInfo.Instance.ScreenTakeawaySaveTakeawayInfo, paras, (jb) => SaveSuccess(jb), null);
                }
@@ -235,17 +234,17 @@ namespace WpfClient.Modules.HallModule.ViewModel
                        // The member id and mobile come from MemberInfoModel, so a member has to be
                        // loaded before an address can be added. New addresses are always sent as
                        // the default.
-                       var param = $"address={NewAddress}&name={NewContactName}&is_default=1&member_id={MemberInfoModel.Id}" +
+                       var param = $"address={Uri.EscapeDataString(NewAddress ?? "")}&name={Uri.EscapeDataString(NewContactName ?? "")}&is_default=1&member_id={MemberInfoModel.Id}" +
                            $"&mobile={MemberInfoModel.Mobile}&province_id={data["data"]["province_id"]}" +
                            $"&city_id={data["data"]["city_id"]}&district_id={data["data"]["district_id"]}";
 
                        var result = HttpBaseHelper.Instance.GetRequestJObjectSync(append, param, 0);
 
                        // The cast assumes the reply has a boolean "result" field. A missing field
-                       // or a null reply would throw here.
-                       if ((bool)result["result"] == false)
+                       // would throw here.
+                       if (result == null || (bool)result["result"] == false)
                        {
-                           messageBoxService.Show("增加会员地址失败：" + result["msg"], "提示");
+                           messageBoxService.Show("增加会员地址失败：" + result?["msg"], "提示");
                            return;
                        }
                        SearchMember();
@@ -256,13 +255,13 @@ namespace WpfClient.Modules.HallModule.ViewModel
                    else
                    {
                        var append = $"{UrlPathInfo.Instance.UrlBasePath}ScreenMember/editMemberAddress";
-                       var param = $"address={NewAddress}&address_id={_edittingAddressItem.Id}&member_id={_edittingAddressItem.MemberId}&name={NewContactName}";
+                       var param = $"address={Uri.EscapeDataString(NewAddress ?? "")}&address_id={_edittingAddressItem.Id}&member_id={_edittingAddressItem.MemberId}&name={Uri.EscapeDataString(NewContactName ?? "")}";
 
                        var result = HttpBaseHelper.Instance.GetRequestJObjectSync(append, param, 0);
 
-                       if ((bool)result["result"] == false)
+                       if (result == null || (bool)result["result"] == false)
                        {
-                           messageBoxService.Show("修改会员地址失败：" + result["msg"], "提示");
+                           messageBoxService.Show("修改会员地址失败：" + result?["msg"], "提示");
                            return;
                        }
                        SearchMember();
@@ -443,7 +442,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     // message. Other dishes go up to the cap.
                     if (goodItem.JoinStore)
                     {
-                        if (int.Parse(curItem.Number) < int.Parse(goodItem.Total))
+                        if (int.Parse(curItem.Number) < int.Parse(goodItem.Total.Split('.')[0]))
                         {
                             curItem.Number = (currentNum + 1).ToString();
                         }
@@ -524,9 +523,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
                             var param = $"address_id={item.Id}&member_id={item.MemberId}";
                             var result = HttpBaseHelper.Instance.GetRequestJObjectSync(append, param, 0);
 
-                            if ((bool)result["result"] == false)
+                            if (result == null || (bool)result["result"] == false)
                             {
-                                messageBoxService.Show("删除会员地址失败：" + result["msg"], "提示");
+                                messageBoxService.Show("删除会员地址失败：" + result?["msg"], "提示");
                                 return;
                             }
                             SearchMember();
