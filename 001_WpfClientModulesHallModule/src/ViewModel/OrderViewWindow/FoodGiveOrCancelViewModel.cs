@@ -115,9 +115,13 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                         // GiveFoods runs only if the permission check passes, and it rereads
                         // TotalGoods itself, so the giveGoods list here serves only as the
                         // empty-selection guard.
-                        UserPrivilege.ValidateAuth(PrivilegeGroup.点菜权限, "zs", GiveFoods);
-                        // Read after ValidateAuth so the operator lookup in GiveFoods and
-                        // ReturnFoods can use the authorising account.
+                        UserPrivilege.ValidateAuth(PrivilegeGroup.点菜权限, "zs", () =>
+                            {
+                                AuthViewModel = UserPrivilege.AuthViewModel;
+                                GiveFoods();
+                            });
+                        // Read inside the callback so the operator lookup in GiveFoods and
+                        // ReturnFoods can use the authorising account, and again here afterwards.
                         AuthViewModel = UserPrivilege.AuthViewModel;
                     }
                     else
@@ -130,6 +134,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                         // the ones selected when Ensure was pressed.
                         UserPrivilege.ValidateAuth(PrivilegeGroup.点菜权限, "tc", () =>
                             {
+                                AuthViewModel = UserPrivilege.AuthViewModel;
                                 ReturnFoods(returnGoods);
                             });
                         AuthViewModel = UserPrivilege.AuthViewModel;
