@@ -500,6 +500,10 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                                              };
                            ShowFoodSet = true;
                        }
+                       else if (FoodSetViewModel != null)
+                       {
+                           FoodSetViewModel.FoodSet = null;
+                       }
                    }
                    else
                    {
