@@ -230,7 +230,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                  // Reached after a valid number or an allowed empty one, and set from the
                  // background thread.
                  IsShowRelateWaiterWindow = false;
-            });
+            }).Subscribe(_ => { }, ex => HttpBaseHelper.Instance.ShowMessage(ex.Message, "提示"));
         }
     }
 }
