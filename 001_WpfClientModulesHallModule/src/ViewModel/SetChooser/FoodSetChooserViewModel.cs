@@ -183,6 +183,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.SetChooser
             // back to 1 for each new request.
             this.FoodSet = messageEvent.MessageData.ItemSource;
             this.SetCount = 1;
+            this.CanDecreaseSetCount = this.SetCount > 1;
             // MessageData is read both dynamically and as a dictionary. The key checks avoid
             // reading a member that the sender never set.
             var eventDicArg = messageEvent.MessageData as IDictionary<string, object>;
@@ -219,8 +220,8 @@ namespace WpfClient.Modules.HallModule.ViewModel.SetChooser
                 {
                     this.SetCount++;
                     // CanDecreaseSetCount is kept true only above 1, so the decrease button cannot
-                    // take the count below one. RegisterEvent resets SetCount without updating
-                    // this flag.
+                    // take the count below one. RegisterEvent resets SetCount and this flag
+                    // together.
                     this.CanDecreaseSetCount = this.SetCount > 1;
                 });
             this.DecreaseSetCountCommand = new DelegateCommand(
