@@ -1020,6 +1020,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // list from the last successful load is grouped here, and if no load has ever
             // succeeded, CurrentGoods is still null.
             LoadHistoryOrderInfo(SeatDTOViewModel);
+            if (CurrentGoods == null)
+                return;
             // Entries with the same good, kind, price, gift flag, huacai flag, mark, history flag
             // and Id merge into one row, and their Number values are added up. Example: two rows
             // with Number "2" and "3" become one row with Number "5".
