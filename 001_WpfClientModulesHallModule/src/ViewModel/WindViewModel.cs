@@ -138,13 +138,12 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     RequestHurryDishesGoodDTO requestHurryDishesGoodDTO = new RequestHurryDishesGoodDTO()
                     {
                         SeatId = SeatDTOViewModel.Id,
-                        Page = (RespondHurryDishesGoodDTOViewModel.Paging.Page++).ToString(),
+                        Page = (RespondHurryDishesGoodDTOViewModel.Paging.Page - 1).ToString(),
                         Limit ="30"
                     };
-                    // Paging.Page++ is a post-increment, so the request carries the page value
-                    // held before the press and the stored value then rises by one; with Page at 2
-                    // the request asks for "2" and Page becomes 3. The response then replaces the
-                    // whole view model, including its paging.
+                    // The request asks for the page before the one held; with Page at 2 the
+                    // request asks for "1". The response then replaces the whole view model,
+                    // including its paging.
                     RespondHurryDishesGoodDTOViewModel = requestHurryDishesGoodDTO.Excute<RequestHurryDishesGoodDTO, RespondHurryDishesGoodDTO, RespondHurryDishesGoodDTOViewModel>(requestHurryDishesGoodDTO, respondHurryDishesGoodDTO, UrlPathInfo.Instance.ScreenOrderOnHurryDishesClick, out bool isSucess, out string strResultInfo);
                     if (!isSucess)
                     {
@@ -156,7 +155,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     RequestTakeAwayHurryDishesGoodDTO requestHurryDishesGoodDTO = new RequestTakeAwayHurryDishesGoodDTO()
                     {
                         OrderId = _orderid,
-                        Page = (RespondHurryDishesGoodDTOViewModel.Paging.Page++).ToString(),
+                        Page = (RespondHurryDishesGoodDTOViewModel.Paging.Page - 1).ToString(),
                         Limit = "30"
                     };
                     RespondHurryDishesGoodDTOViewModel = requestHurryDishesGoodDTO.Excute<RequestTakeAwayHurryDishesGoodDTO, RespondHurryDishesGoodDTO, RespondHurryDishesGoodDTOViewModel>(requestHurryDishesGoodDTO, respondHurryDishesGoodDTO, UrlPathInfo.Instance.ScreenTakeawayOnHurryDishesClick, out bool isSucess, out string strResultInfo);
@@ -185,11 +184,11 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     RequestHurryDishesGoodDTO requestHurryDishesGoodDTO = new RequestHurryDishesGoodDTO()
                     {
                         SeatId = SeatDTOViewModel.Id,
-                        Page = (RespondHurryDishesGoodDTOViewModel.Paging.Page--).ToString(),
+                        Page = (RespondHurryDishesGoodDTOViewModel.Paging.Page + 1).ToString(),
                         Limit = "30"
                     };
-                    // Same as the previous-page branch but with a post-decrement: with Page at 2
-                    // the request asks for "2" and the stored value becomes 1 before the response
+                    // Same as the previous-page branch but asking for the page after the one
+                    // held: with Page at 2 the request asks for "3" before the response
                     // replaces it.
                     RespondHurryDishesGoodDTOViewModel = requestHurryDishesGoodDTO.Excute<RequestHurryDishesGoodDTO, RespondHurryDishesGoodDTO, RespondHurryDishesGoodDTOViewModel>(requestHurryDishesGoodDTO, respondHurryDishesGoodDTO, UrlPathInfo.Instance.ScreenOrderOnHurryDishesClick, out bool isSucess, out string strResultInfo);
                     if (!isSucess)
@@ -202,7 +201,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     RequestTakeAwayHurryDishesGoodDTO requestHurryDishesGoodDTO = new RequestTakeAwayHurryDishesGoodDTO()
                     {
                         OrderId = _orderid,
-                        Page = (RespondHurryDishesGoodDTOViewModel.Paging.Page--).ToString(),
+                        Page = (RespondHurryDishesGoodDTOViewModel.Paging.Page + 1).ToString(),
                         Limit = "30"
                     };
                     RespondHurryDishesGoodDTOViewModel = requestHurryDishesGoodDTO.Excute<RequestTakeAwayHurryDishesGoodDTO, RespondHurryDishesGoodDTO, RespondHurryDishesGoodDTOViewModel>(requestHurryDishesGoodDTO, respondHurryDishesGoodDTO, UrlPathInfo.Instance.ScreenTakeawayOnHurryDishesClick, out bool isSucess, out string strResultInfo);
