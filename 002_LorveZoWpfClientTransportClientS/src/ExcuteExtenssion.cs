@@ -103,6 +103,9 @@ namespace LorveZo.WpfClient.Transport.ClientService {
                         viewModel.IsShowWaiting = false;
                         onError(exception);
                     }
+                }, exception => {
+                    viewModel.IsShowWaiting = false;
+                    onError(exception);
                 });
         }
 
