@@ -328,11 +328,13 @@ namespace LorveZo.WpfClient.Transport.ClientService
         public void WorkerManHttpRequestAsync(string requestUrl, string inParams, Action<string> callback)
         {
             HttpWebRequest myHttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(requestUrl);
+            bool started = false;
             try
             {
                 RequestHttp(myHttpWebRequest, inParams);
                 var tuple = new Tuple<HttpWebRequest, Action<string>, string>(myHttpWebRequest, callback, inParams);
                 myHttpWebRequest.BeginGetResponse(WorkerManAsyncCallbackImpl, tuple);
+                started = true;
             }
             catch (Exception ex)
             {
@@ -349,7 +351,10 @@ namespace LorveZo.WpfClient.Transport.ClientService
                 {
                     SysLog.AddLog(EnumLogType.Message, $"接口{requestUrl}");
                 }
-                myHttpWebRequest.Abort();
+                if (!started)
+                {
+                    myHttpWebRequest.Abort();
+                }
             }
         }
 
@@ -399,7 +404,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             try
             {
                 webRequest.Timeout = 70000;
-                webRequest.GetResponse();
+                webRequest.GetResponse().Close();
                 return true;
             }
             catch
@@ -418,11 +423,13 @@ namespace LorveZo.WpfClient.Transport.ClientService
         public void GetRequestJObjectAsync(string requestUrl, string inParams, Action<JObject> callback, Action<Exception> exceptionCallBack = null)
         {
             HttpWebRequest myHttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(requestUrl);
+            bool started = false;
             try
             {
                 RequestHttp(myHttpWebRequest, inParams);
                 var tuple = new Tuple<HttpWebRequest, Action<JObject>, string, Action<Exception>>(myHttpWebRequest, callback, inParams, exceptionCallBack);
                 myHttpWebRequest.BeginGetResponse(AsyncCallbackImpl, tuple);
+                started = true;
             }
             catch (WebException webEx)
             {
@@ -465,7 +472,10 @@ namespace LorveZo.WpfClient.Transport.ClientService
                 {
                     SysLog.AddLog(EnumLogType.Message, $"接口{requestUrl}");
                 }
-                myHttpWebRequest.Abort();
+                if (!started)
+                {
+                    myHttpWebRequest.Abort();
+                }
             }
         }
 
@@ -478,11 +488,13 @@ namespace LorveZo.WpfClient.Transport.ClientService
         public void GetRequestJObjectAsync_WithTaskId(string requestUrl, string inParams, Action<JObject, object> callback, object callbackPara, Action<Exception> exceptionCallBack = null)
         {
             HttpWebRequest myHttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(requestUrl);
+            bool started = false;
             try
             {
                 RequestHttp(myHttpWebRequest, inParams);
                 var tuple = new Tuple<HttpWebRequest, Action<JObject, object>, string, Action<Exception>, object>(myHttpWebRequest, callback, inParams, exceptionCallBack, callbackPara);
                 myHttpWebRequest.BeginGetResponse(AsyncCallbackImpl_WithTaskId, tuple);
+                started = true;
             }
             catch (WebException webEx)
             {
@@ -525,7 +537,10 @@ namespace LorveZo.WpfClient.Transport.ClientService
                 {
                     SysLog.AddLog(EnumLogType.Message, string.Format(@"接口{0}", requestUrl));
                 }
-                myHttpWebRequest.Abort();
+                if (!started)
+                {
+                    myHttpWebRequest.Abort();
+                }
             }
         }
 
@@ -641,12 +656,14 @@ namespace LorveZo.WpfClient.Transport.ClientService
         public void HandleXmppMessage(string theRequestUrl, string inParams)
         {
             HttpWebRequest myHttpWebRequet = (HttpWebRequest)HttpWebRequest.Create(theRequestUrl);
+            bool started = false;
             try
             {
                 RequestHttp(myHttpWebRequet, inParams);
                 if (ConfigManager.Instance.Config.IsDebugMode)
                 {
                     myHttpWebRequet.BeginGetResponse(XmppAsyncCallbackImpl, myHttpWebRequet);
+                    started = true;
                 }
             }
             catch (WebException webEx)
@@ -681,7 +698,10 @@ namespace LorveZo.WpfClient.Transport.ClientService
             }
             finally
             {
-                myHttpWebRequet.Abort();
+                if (!started)
+                {
+                    myHttpWebRequet.Abort();
+                }
             }
         }
 
@@ -696,7 +716,16 @@ namespace LorveZo.WpfClient.Transport.ClientService
             WebRequest webRequest = ar.AsyncState as WebRequest;
             if (webRequest == null) return;
 
-            WebResponse webResponse = webRequest.EndGetResponse(ar);
+            WebResponse webResponse;
+            try
+            {
+                webResponse = webRequest.EndGetResponse(ar);
+            }
+            catch (Exception ex)
+            {
+                SysLogsManager.Instance.AddError(string.Format("XMPP 接口,错误信息：{0}", ex.Message));
+                return;
+            }
             var responseStream = webResponse.GetResponseStream();
             if (responseStream != null)
             {
