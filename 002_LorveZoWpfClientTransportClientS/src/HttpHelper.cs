@@ -207,7 +207,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             request.KeepAlive = false; // 请求完毕之后断开连接
             request.ProtocolVersion = HttpVersion.Version10; // 设置使用http1.0协议进行请求
 
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+            ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls | SecurityProtocolType.Tls12;
             request.Accept = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1;Csharp;  LORVEZO API; YN_PROJECT)";
             request.ContentType = "application/x-www-form-urlencoded"; //设置内容格式
             // 版本
