@@ -76,7 +76,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.View
                         TxtSystemName.Text = String.Empty;
                         // The configured product name and logo are used only when the logo file
                         // exists on disk; otherwise the default logo stays visible.
-                        if (System.IO.File.Exists(BackStageService.SystemConfig.CurrentConfig.LogoPath))
+                        if (BackStageService.SystemConfig.CurrentConfig != null && System.IO.File.Exists(BackStageService.SystemConfig.CurrentConfig.LogoPath))
                         {
                             TxtSystemName.Text = BackStageService.SystemConfig.CurrentConfig.ProductName;
                             ImgLogo.Source =new BitmapImage(new Uri(BackStageService.SystemConfig.CurrentConfig.LogoPath, UriKind.Absolute));
