@@ -212,7 +212,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
             var scanModel = GetHaoxiaoerScanLoginResult("init");
             Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() =>
             {
-                if (scanModel != null && scanModel.Data.Status.Equals("wait_user_check", StringComparison.OrdinalIgnoreCase))
+                if (scanModel != null && scanModel.Data != null && scanModel.Data.Status.Equals("wait_user_check", StringComparison.OrdinalIgnoreCase))
                 {
                     this.RequestLoginDTOViewModel.IsGeneratingQrcode = false;
                     var device_sid = ConfigManager.Instance.Config.GUID;
@@ -565,6 +565,8 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
             {
                 SysLogsManager.Instance.AddError(ex, "会员登录", "");
                 _isLogging = false;
+                IsShowWaiting = false;
+                ShowMsgBox(string.Format("登录失败：{0}", ex.Message));
             }
 
         }
