@@ -297,9 +297,10 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.RegisterSteps
             if (result)
             {
                 _rightAuthCode = jsonRootObject["data"]["code"].ToString();
+                CanGetAuthCode = false;
                 StartAuthCodeTimer();
                 
-                _sendedCodePhoneDuration.Add(PhoneNumber, DateTime.Now);
+                _sendedCodePhoneDuration[PhoneNumber] = DateTime.Now;
             }
             else
             {
