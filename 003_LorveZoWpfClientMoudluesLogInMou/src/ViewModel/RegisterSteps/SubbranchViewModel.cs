@@ -268,14 +268,19 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.RegisterSteps
         }
 
         /// <summary>
-        /// Stops quietly on an empty account or an account already taken. Province, City and
-        /// District are dereferenced with no null check, so all three must be chosen before this
-        /// runs.
+        /// Stops quietly on an empty account or an account already taken. A missing province,
+        /// city or district stops with a message to the user.
         /// </summary>
         protected override void Commit()
         {
             if (string.IsNullOrEmpty(Account))
             {
+                return;
+            }
+
+            if (Province == null || City == null || District == null)
+            {
+                MessageBoxModule.Show("请选择省市区", "提示");
                 return;
             }
 
@@ -296,7 +301,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.RegisterSteps
             Singleton<SubbranchModel>.Instance.Name = Principal; //负责人
             var mechineInfo = SingleJsonConvertHelper.Instance.ConvertToString(Singleton<AdministratorModel>.Instance);
 
-            var shopInfo = JsonConvert.SerializeObject(Singleton<SubbranchModel>.Instance);
+            var shopInfo = Uri.EscapeDataString(JsonConvert.SerializeObject(Singleton<SubbranchModel>.Instance));
             // Body layout: the machine info string, then merchant_data holding the branch JSON,
             // then the shared postfix, joined with '&'.
             var mechineInfoAndShopDetail = string.Format("{0}&merchant_data={1}&{2}", mechineInfo, shopInfo, RegisterHelper.Postfix);
