@@ -104,11 +104,13 @@ namespace WpfClient.Modules.MeiDa {
 
 
             // 返回服务器响应
-            HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-            Stream instream = response.GetResponseStream();
-            StreamReader sr = new StreamReader(instream, Encoding.UTF8);
-            string content = sr.ReadToEnd();
-            return content;
+            using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+            using (Stream instream = response.GetResponseStream())
+            using (StreamReader sr = new StreamReader(instream, Encoding.UTF8))
+            {
+                string content = sr.ReadToEnd();
+                return content;
+            }
         }
 
         /// <summary>
