@@ -597,7 +597,7 @@ namespace WpfClient.Modules.MeiDa.MeidaInterfaces
 
             #region 操作结果返回
             NormalResult result = JsonConvert.DeserializeObject<NormalResult>(returnStr);
-            return result != null && result.Data.ToString().Equals("OK", StringComparison.OrdinalIgnoreCase);
+            return result != null && result.Data != null && result.Data.ToString().Equals("OK", StringComparison.OrdinalIgnoreCase);
             #endregion
         }
         #endregion
