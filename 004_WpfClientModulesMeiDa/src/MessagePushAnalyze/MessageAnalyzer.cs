@@ -76,7 +76,7 @@ namespace WpfClient.Modules.MeiDa.MessagePushAnalyze
             catch (Exception ex)
             {
                 // Only exceptions thrown on this thread land here; the order work started with
-                // Observable.Start runs later on another thread and is not covered.
+                // Observable.Start runs later on another thread and logs its own errors.
                 SysLogsManager.Instance.AddError("美团消息解析异常: " + ex, "");
             }
         }
@@ -159,12 +159,12 @@ namespace WpfClient.Modules.MeiDa.MessagePushAnalyze
                     }
 
                     string onTime = "立即送达";
-                    // DeliveryTime is Unix seconds and is read as local time, so 3600 gives
-                    // 1970-01-01 01:00 local. Zero or less means deliver immediately.
+                    // DeliveryTime is Unix seconds counted from the UTC epoch and is shown as
+                    // local time. Zero or less means deliver immediately.
                     if (meidaOrder.DeliveryTime > 0)
                     {
-                        DateTime t = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Local);
-                        onTime = t.AddSeconds(meidaOrder.DeliveryTime).ToString();
+                        DateTime t = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                        onTime = t.AddSeconds(meidaOrder.DeliveryTime).ToLocalTime().ToString();
                     }
 
                     // OrderStatus "0" leaves the order awaiting review and "2" marks it accepted;
@@ -241,7 +241,7 @@ namespace WpfClient.Modules.MeiDa.MessagePushAnalyze
                         //通知刷新
                         _eventAggregator.GetEvent<RefreshMeituanOrderList>().Publish(true);
                     }
-                });
+                }).Subscribe(_ => { }, ex => SysLogsManager.Instance.AddError("美团新订单处理异常: " + ex, ""));
             }
         }
 
