@@ -222,10 +222,9 @@ namespace WpfClient.Modules.PrintMgtModule.ViewModel
                         HttpBaseHelper.Instance.ShowMessage("重打失败，找不到指定的打印机信息。","");
                         return;
                     }
-                    string tempContent = "";
+                    string tempContent = task.Content;
                     // Removes the first <ac:...>...</ac> block. If it is not found, tempContent
-                    // stays empty, the kitid step runs on that empty string, and the reprint
-                    // carries only the header.
+                    // keeps the whole content and the kitid step runs on it.
                     var match = Regex.Match(task.Content, string.Format("<{0}:[^>]*?>([^<]*)</{0}>", "ac"), RegexOptions.IgnoreCase);
                     if (match.Success)
                     {
