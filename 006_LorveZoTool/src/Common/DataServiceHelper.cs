@@ -48,7 +48,7 @@ where cg.goods_id={0}{1}{2};", good_id,string.IsNullOrEmpty(chooseParam)?"":" an
                     new MySqlParameter("@created",MySqlDbType.Int64,11){Value=time},
                     new MySqlParameter("@updated",MySqlDbType.Int64,11){Value=time},
                     new MySqlParameter("@type",MySqlDbType.String,100){Value=callRecords.Type},
-                    new MySqlParameter("@order_id",MySqlDbType.Int16,11){Value=orderid}
+                    new MySqlParameter("@order_id",MySqlDbType.Int32,11){Value=orderid}
                 };
                 return MySqlHelper.ExecuteSqlWithLastInsertedId(sql, parameters);
             }
