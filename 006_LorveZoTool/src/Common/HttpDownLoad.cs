@@ -45,8 +45,9 @@ namespace LorveZo.Tool.Common
             {
                 WebRequest webReq = WebRequest.Create(url);
                 WebResponse webResp = webReq.GetResponse();
+                long length = webResp.ContentLength;
                 webResp.Close();
-                return webResp.ContentLength;
+                return length;
             }
             catch (Exception ex)
             {
