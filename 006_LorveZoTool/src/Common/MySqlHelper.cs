@@ -120,6 +120,7 @@ namespace LorveZo.Tool.Common
             }
             catch (Exception e)
             {
+                conn.Dispose();
                 SysLogsManager.Instance.AddLogs(
                     string.Format("ExecuteReader:Message:{0},Source:{1},StackTrace:{2}", e.Message, e.Source,
                         e.StackTrace));
