@@ -413,20 +413,26 @@ namespace LorveZo.Tool.Common
                 RunExe("cmd.exe", string.Format("/c netstat -aon|findstr \"{0}\"", port), out output, out error);
                 if (!string.IsNullOrEmpty(output))
                 {
-                    // Only the first netstat line is used, and findstr matches the port anywhere
-                    // in a line, so another port or a PID containing the same digits can match
-                    // first.
+                    // findstr matches the port anywhere in a line, so the line whose local
+                    // address ends with the port is picked from the netstat output.
                     string[] lines = output.Trim().Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                     if (lines != null && lines.Length > 0)
                     {
-                        // Splitting on single spaces keeps the column padding as empty items;
-                        // index 36 assumes netstat's fixed-width layout puts the PID there. Other
-                        // widths leave a short array and nothing is killed, without logging.
-                        lines = lines[0].Split(new char[] { ' ' });
-                        if (lines != null && lines.Length >= 37)
+                        // Columns are split on runs of spaces; the local address is the second
+                        // column and the PID is the last one.
+                        string taskid = null;
+                        foreach (string line in lines)
                         {
-                            string taskid = lines[36];
-                            RunExe("cmd.exe", "/c tasklist|findstr \"" + lines[36] + "\"", out output, out error);
+                            string[] cols = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                            if (cols.Length >= 4 && cols[1].EndsWith(":" + port))
+                            {
+                                taskid = cols[cols.Length - 1];
+                                break;
+                            }
+                        }
+                        if (taskid != null)
+                        {
+                            RunExe("cmd.exe", "/c tasklist|findstr \"" + taskid + "\"", out output, out error);
                             if (!string.IsNullOrEmpty(output))
                             {
                                 SysLogsManager.Instance.AddLogs(string.Format("占用端口的进程信息:{0}",output));
@@ -440,6 +446,10 @@ namespace LorveZo.Tool.Common
                                 return;
                             }                            
                             SysLogsManager.Instance.AddLogs(string.Format("成功关闭被占用的端口:{0}", port));
+                        }
+                        else
+                        {
+                            SysLogsManager.Instance.AddLogs(string.Format("关闭端口失败:{0},cmd result:{1}", port, output));
                         }
                     }
                     else
