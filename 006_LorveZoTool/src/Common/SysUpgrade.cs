@@ -103,7 +103,7 @@ namespace LorveZo.Tool.Common
                 // place.
                 if (Directory.Exists(strFolder))
                 {
-                    Directory.Delete(strFolder);
+                    Directory.Delete(strFolder, true);
                 }
                 if (!RarHandler.UnRar(zipPackage.FullName, targetFolder))
                 {
@@ -202,11 +202,11 @@ namespace LorveZo.Tool.Common
         {
             // A failed request yields an empty string, which deserializes to null, so null is
             // returned. A top-level JSON array or value throws InvalidCastException at this cast.
-            JObject msgPacket = (JObject)JsonConvert.DeserializeObject(GetHttpData(requestUrl));
+            JObject msgPacket = (JObject)JsonConvert.DeserializeObject(GetHttpData(requestUrl, inParams));
             return msgPacket;
         }
 
-        private static string GetHttpData(string requestUrl)
+        private static string GetHttpData(string requestUrl, string inParams)
         {
             System.Net.HttpWebResponse webResponse = null;
             System.Net.HttpWebRequest webRequest = null;
@@ -221,12 +221,12 @@ namespace LorveZo.Tool.Common
                 webRequest.KeepAlive = false;
                 webRequest.Accept = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1;Csharp;  LORVEZO API; YN_PROJECT)";
                 webRequest.ContentType = "application/x-www-form-urlencoded";
-                string param = string.Empty;
+                string param = inParams ?? string.Empty;
                 //  将Form数据，转换为字节流  
                 byte[] byteArray = dataType.GetBytes(param);
                 //  设置数据以表单的方式提交  
                 webRequest.ContentLength = byteArray.Length;
-                // Sends an empty form body. ContentLength must be set before the request stream is
+                // Sends inParams as the form body. ContentLength must be set before the request stream is
                 // written.
                 webRequest.GetRequestStream().Write(byteArray, 0, byteArray.Length);
                 //  执行请求  
