@@ -14,12 +14,6 @@ namespace LorveZo.Tool.Common
     /// </summary>
     public class SmtpHelper
     {
-        /// <summary>
-        /// A single static field shared by concurrent sends; each send overwrites it with a new
-        /// client.
-        /// </summary>
-        private static SmtpClient client;
-
         // QQ企业邮箱SMTP服务参数
         private static readonly string host = "smtp.exmail.qq.com";
         private static readonly string account = "alerts@mailer.example";
@@ -49,7 +43,7 @@ namespace LorveZo.Tool.Common
         {
             try
             {
-                client = new SmtpClient();
+                SmtpClient client = new SmtpClient();
                 MessageContent mc = data as MessageContent;
                 MailMessage mail = new MailMessage();
                 client.Host = host;
