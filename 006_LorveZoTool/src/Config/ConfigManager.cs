@@ -23,6 +23,8 @@ namespace LorveZo.Tool.Config
 
         private ConfigElement emt_Config;
 
+        private bool _readBackupOnly;
+
         #region 构造函数
 
         private ConfigManager()
@@ -102,10 +104,11 @@ namespace LorveZo.Tool.Config
         /// </summary>
         private void ReadConfig()
         {
+            string readConfigName = null;
             try
             {
                 // 当前配置文件被删掉可能性不大，但为了增强可靠性，预判标记使用备份文件
-                var readConfigName = File.Exists(_configFileFullName) ? _configFileFullName : _configFileBackupName;
+                readConfigName = File.Exists(_configFileFullName) && !_readBackupOnly ? _configFileFullName : _configFileBackupName;
 
 
                 using (var read = new StreamReader(File.OpenRead(readConfigName)))
@@ -190,8 +193,21 @@ namespace LorveZo.Tool.Config
             catch (Exception ee)
             {
                 SysLogsManager.Instance.AddLogs("ReadConfig 错误：" + ee.Message);
-                // Any read or parse error replaces the settings with defaults plus whatever of the
-                // current config is kept, then rewrites both files.
+                if (readConfigName == _configFileFullName && File.Exists(_configFileBackupName))
+                {
+                    _readBackupOnly = true;
+                    try
+                    {
+                        ReadConfig();
+                    }
+                    finally
+                    {
+                        _readBackupOnly = false;
+                    }
+                }
+                // A main file that cannot be read is first answered from the backup; the settings
+                // are then rebuilt from whatever config is held, with defaults for the rest, and
+                // both files are rewritten.
                 CreateConfig();
             }
         }
@@ -380,7 +396,7 @@ namespace LorveZo.Tool.Config
             {
                 SysLogsManager.Instance.AddLogs("CreateConfig 错误：" + ee.Message);
                 // 有可能错误发生点位于主配置文件，如果备份文件存在，抹除主文件，复制备份回去
-                if (File.Exists(_configFileFullName))
+                if (File.Exists(_configFileFullName) && File.Exists(_configFileBackupName))
                 {
                     File.Delete(_configFileFullName);
                 }
