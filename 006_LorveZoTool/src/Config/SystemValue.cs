@@ -412,7 +412,7 @@ namespace LorveZo.Tool.Config
             "hotline-site.example",
             "ecodeapi.cloud-portal.example",
             "ecodeapi.waiter-app.example",
-            "idn-two.example ",
+            "idn-two.example",
             "idn-two-cn.example",
             "w2.short-link.example",
             "shop-portal2.example",
