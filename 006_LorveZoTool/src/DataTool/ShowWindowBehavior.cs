@@ -94,7 +94,7 @@ namespace LorveZo.Tool.DataTool
         private void ShowWindow()
         {
             //初始化窗体
-            window = (Window)Application.LoadComponent(WindowUri);     
+            window = WindowIntance != null ? WindowIntance() : (Window)Application.LoadComponent(WindowUri);     
             // LoadComponent throws rather than return null for a bad Uri, and the cast throws if
             // the root is not a Window.
             if (window == null) return;    
