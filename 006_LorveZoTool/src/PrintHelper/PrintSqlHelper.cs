@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MySql.Data.MySqlClient;
 using System.Data;
 using LorveZo.Tool.Config;
@@ -76,19 +77,19 @@ namespace LorveZo.Tool.PrintHelper
         {
             try
             {
-                string sql = @"select c_room_type_id where id in(select seat_id from seat_order where order_id=@id) &&c_room_type_id in({0})";
+                string sql = @"select c_room_type_id from c_seat where id in(select seat_id from seat_order where order_id=@id) &&c_room_type_id in({0})";
                 string id = orderId;
                 if (string.IsNullOrEmpty(seatId))
                 {
                     // The area values are joined straight into the SQL text, so each element of
                     // areas must already be a valid SQL literal; an empty array yields "in()".
-                    sql = string.Format(sql, string.Join(",", areas));
+                    sql = string.Format(sql, string.Join(",", areas.Cast<object>()));
                 }
                 else
                 {
                     // With a seat given, the seat id replaces the order id as the @id parameter.
-                    sql = @"select c_room_type_id where id=@id) &&c_room_type_id in({0})";
-                    sql = string.Format(sql, string.Join(",", areas));
+                    sql = @"select c_room_type_id from c_seat where id=@id &&c_room_type_id in({0})";
+                    sql = string.Format(sql, string.Join(",", areas.Cast<object>()));
                     id = seatId;
                 }
 
