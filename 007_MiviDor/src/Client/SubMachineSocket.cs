@@ -199,6 +199,11 @@ namespace MiviDor.Client
                     var msg = BuildSendJson("reg", "");
                     client.Send(msg, msg.Length);
                 }
+                else
+                {
+                    SetAppState(AppState.Stoped);
+                    return false;
+                }
             }
             catch (System.Net.Sockets.SocketException e)
             {
@@ -249,9 +254,8 @@ namespace MiviDor.Client
         /// <returns></returns>
         public byte[] BuildSendJson(string strAction, string strValue)
         {
-            // Built by plain concatenation, with no escaping. Action and value must not contain
-            // quotes or backslashes, or the JSON breaks.
-            string jsonstr = "{\"action\":\"" + strAction + "\",\"value\":\"" + strValue + "\",\"device_sid\":\"" + _deviceSid + "\"}";
+            // Built by concatenation, with each string escaped as a JSON string literal.
+            string jsonstr = "{\"action\":" + Newtonsoft.Json.JsonConvert.ToString(strAction ?? "") + ",\"value\":" + Newtonsoft.Json.JsonConvert.ToString(strValue ?? "") + ",\"device_sid\":" + Newtonsoft.Json.JsonConvert.ToString(_deviceSid ?? "") + "}";
             return System.Text.Encoding.UTF8.GetBytes(jsonstr);
         }
 
