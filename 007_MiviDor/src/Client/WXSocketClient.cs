@@ -162,7 +162,9 @@ namespace MiviDor.Client
                 // 将指针pData,进行赋值
                 Marshal.Copy(pData, byteArray, 0, length);
                 // 将字节码转换为字符串
-                var strText = Encoding.UTF8.GetString(byteArray);
+                var chars = new char[utf8Decoder.GetCharCount(byteArray, 0, length)];
+                utf8Decoder.GetChars(byteArray, 0, length, chars, 0);
+                var strText = new string(chars);
                 if (!strText.EndsWith("\n"))
                 {
                     msgBuffer.Append(strText);
@@ -466,6 +468,7 @@ namespace MiviDor.Client
                 {
                     SysLogsManager.Instance.AddLogs("【 WXSocketClient 】连接外网失败");
                     SetAppState(AppState.Stoped);
+                    return false;
                 }
             }
             catch (SocketException soex)
@@ -587,6 +590,13 @@ namespace MiviDor.Client
             SysLogsManager.Instance.AddLogs(string.Format("【 WXSocketClient 】申请 Param:{0}", wxResponseData.Method));
             string data = HttpBaseHelper.Instance.GetHttpData(TokenApi, jsonStr1, "post");
             SysLogsManager.Instance.AddLogs(string.Format("【 WXSocketClient 】申请token:{0}", string.IsNullOrEmpty(data) ? "失败" : "成功"));
+            if (string.IsNullOrEmpty(data))
+            {
+                Stop();
+                // 重连
+                Connect(command);
+                return;
+            }
             //返回的数据解析成实体类
             TokenData jsonToData = JsonConvert.DeserializeObject<TokenData>(data);
             if (jsonToData != null)
@@ -669,5 +679,7 @@ namespace MiviDor.Client
         private IDisposable pongTimer;
 
         private StringBuilder msgBuffer = new StringBuilder();
+
+        private readonly Decoder utf8Decoder = Encoding.UTF8.GetDecoder();
     }
 }
