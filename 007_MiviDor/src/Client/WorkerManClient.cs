@@ -31,6 +31,7 @@ namespace MiviDor.Client
         private static WorkerManClient instance;
         private string _token;
         private readonly StringBuilder _msgBuffer = new StringBuilder();
+        private readonly Decoder _utf8Decoder = Encoding.UTF8.GetDecoder();
 
         #region 构造函数，属性
         /// <summary>
@@ -118,7 +119,9 @@ namespace MiviDor.Client
                 {
                     var buffer = new byte[length];
                     System.Runtime.InteropServices.Marshal.Copy(pData, buffer, 0, length);
-                    var str = Encoding.UTF8.GetString(buffer);
+                    var chars = new char[_utf8Decoder.GetCharCount(buffer, 0, length)];
+                    _utf8Decoder.GetChars(buffer, 0, length, chars, 0);
+                    var str = new string(chars);
                     // Frames end with SEPARATOR, and a chunk that doesn't end with it is buffered
                     // whole. For example, "{a}<separator>{b" is held. When "}<separator>" arrives,
                     // the joined text splits into "{a}" and "{b}", and both are handled.
