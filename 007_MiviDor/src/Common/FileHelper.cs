@@ -13,20 +13,19 @@ namespace MiviDor.Common
     {
         /// <summary>
         /// Replaces the whole file with text in the system's default ANSI code page. The directory
-        /// part is taken up to the last forward slash, so a path written only with backslashes has
-        /// no '/' and fails before anything is written. Every exception is swallowed, so a failed
+        /// part is taken with Path.GetDirectoryName, so the platform's separators are accepted and
+        /// a bare file name needs no directory. Every exception is swallowed, so a failed
         /// write is silent.
         /// </summary>
         public static void Write(string text, string path)
         {
             try
             {
-                // With no '/' in the path, LastIndexOf returns -1 and Substring throws; the catch
-                // below hides that.
-                var diir = path.Substring(0, path.LastIndexOf("/", StringComparison.Ordinal));
+                // A path with no directory part gives an empty string, and no folder is created.
+                var diir = Path.GetDirectoryName(path);
 
                 //判断文件夹不存在
-                if (!Directory.Exists(diir))
+                if (!string.IsNullOrEmpty(diir) && !Directory.Exists(diir))
                 {
                     //创建文件夹
                     Directory.CreateDirectory(diir);
