@@ -106,13 +106,13 @@ namespace MiviDor.Common
         /// <returns>true or false</returns>
         public static bool IsPingIP(string strIP)
         {
-            // Returns true whenever Send does not throw, even on a timeout or an unreachable host.
-            // The reply status is never read.
+            // Returns true only when the reply status is Success; a timeout, an unreachable host
+            // or an exception gives false.
             try
             {
                 var p = new System.Net.NetworkInformation.Ping();
                 var t = p.Send(strIP, 1000); //超时 1s
-                return true;
+                return t.Status == IPStatus.Success;
             }
             catch
             {
