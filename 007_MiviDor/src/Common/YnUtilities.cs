@@ -240,8 +240,8 @@ namespace MiviDor.Common
         }
 
         /// <summary>
-        /// Blocks until the batch file exits. Its output is redirected but never read, so a batch
-        /// that writes a lot can fill the pipe and never exit.
+        /// Blocks until the batch file exits. Its output and error streams are redirected and
+        /// drained in the background, so a batch that writes a lot does not block on the pipe.
         /// </summary>
         public static void RunBat(string batPath)
         {
@@ -255,6 +255,8 @@ namespace MiviDor.Common
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
+            p.BeginOutputReadLine();
+            p.BeginErrorReadLine();
             p.WaitForExit();
         }
 
@@ -289,7 +291,8 @@ namespace MiviDor.Common
             p.StartInfo.CreateNoWindow = true;
             p.Start();
             // Reading all the output before WaitForExit keeps a full stdout pipe from blocking the
-            // child. Stderr is redirected but never read.
+            // child. Stderr is drained in the background.
+            p.BeginErrorReadLine();
             var output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return output;
@@ -307,6 +310,7 @@ namespace MiviDor.Common
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
+            p.BeginErrorReadLine();
             var output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return output;
@@ -323,6 +327,7 @@ namespace MiviDor.Common
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
+            p.BeginErrorReadLine();
             // Blocks until the program closes its stdout, but does not wait for the process to
             // exit.
             return p.StandardOutput.ReadToEnd();
@@ -378,20 +383,20 @@ namespace MiviDor.Common
 
 
         /// <summary>
-        /// Opens the "Enabled" path as a subkey and sets a value with the same full-path name
-        /// inside it. Failures, including missing rights, are only logged.
+        /// Opens the FipsAlgorithmPolicy key and sets its "Enabled" value to 0.
+        /// Failures, including missing rights, are only logged.
         /// </summary>
         public static void SetFIPSRegedit()
         {
 
             try
             {
-                const string registryKeyPath = @"SYSTEM\CurrentControlSet\Control\Lsa\FipsAlgorithmPolicy\Enabled";
+                const string registryKeyPath = @"SYSTEM\CurrentControlSet\Control\Lsa\FipsAlgorithmPolicy";
                 using (var registryKey = Registry.LocalMachine.OpenSubKey(registryKeyPath, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl))
                 {
                     if (registryKey != null)
                     {
-                        registryKey.SetValue(registryKeyPath, 0);
+                        registryKey.SetValue("Enabled", 0);
                         registryKey.Flush();
                     }
                 }
