@@ -157,11 +157,8 @@ namespace MiviDor.POS
                 {
                     if (readByte == 0x1C)
                     {
-                        if (_tmpBytes.Count > 0)
-                        {
-                            _printStrings.Add(Encoding.GetEncoding("GBK").GetString(_tmpBytes.ToArray()));
-                            _tmpBytes.Clear();
-                        }
+                        _printStrings.Add(Encoding.GetEncoding("GBK").GetString(_tmpBytes.ToArray()));
+                        _tmpBytes.Clear();
                     }
                     else
                         _tmpBytes.Add(readByte);
