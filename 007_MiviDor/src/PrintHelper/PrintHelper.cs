@@ -2462,9 +2462,8 @@ namespace MiviDor.PrintHelper
                             var num = item.Number;
                             for (var i = 0; i < num; i++)
                             {
-                                // The original dish object is set to 1 and added once per portion.
-                                // All portion slips share that same object.
-                                item.Number = 1;
+                                // Each portion slip gets its own copy with Number 1, so the
+                                // original dish keeps its quantity for other printers.
                                 if (item.ChooseDetail != null && item.ChooseDetail.Any() && isPrintComparent)
                                 {
 
@@ -2489,7 +2488,37 @@ namespace MiviDor.PrintHelper
                                 }
                                 else
                                 {
-                                    result.Add(Guid.NewGuid().ToString(), new List<OrderGoods>() { item });
+                                    result.Add(Guid.NewGuid().ToString(), new List<OrderGoods>() { new OrderGoods
+                                    {
+                                        Id = item.Id,
+                                        Number = 1,
+                                        GoodsId = item.GoodsId,
+                                        GoodsName = item.GoodsName,
+                                        CategoryId = item.CategoryId,
+                                        CategoryName = item.CategoryName,
+                                        ChooseDetail = item.ChooseDetail,
+                                        Price = item.Price,
+                                        MemberPrice = item.MemberPrice,
+                                        Unit = item.Unit,
+                                        Weight = item.Weight,
+                                        GoodType = item.GoodType,
+                                        IsAlertPrice = item.IsAlertPrice,
+                                        IsGive = item.IsGive,
+                                        IsDelete = item.IsDelete,
+                                        IsNotHistory = item.IsNotHistory,
+                                        KitchenSort = item.KitchenSort,
+                                        Mark = item.Mark,
+                                        Action = item.Action,
+                                        JoinStore = item.JoinStore,
+                                        KindsId = item.KindsId,
+                                        Staff = item.Staff,
+                                        OperateStaffId = item.OperateStaffId,
+                                        Reminder_Status = item.Reminder_Status,
+                                        OperateFrom = item.OperateFrom,
+                                        OperateRemark = item.OperateRemark,
+                                        OperateUserId = item.OperateUserId,
+                                        OrderId = item.OrderId
+                                    }});
 
                                 }
 
