@@ -301,7 +301,7 @@ namespace MiviDor.PrintHelper
                                 string strFont = strAlign.Substring(otherFontIndex);
                                 if (strFont.IndexOf('>') > 0)
                                 {
-                                    FontName = strAlign.Substring(0, strFont.IndexOf('>')).Split(':')[1];
+                                    FontName = strFont.Substring(0, strFont.IndexOf('>')).Split(':')[1];
                                     // Any other font name is replaced with 宋体, so the <f:...> tag
                                     // is stripped only when it names 宋体.
                                     if (FontName != "宋体")//注意 只能支持宋体
@@ -310,7 +310,7 @@ namespace MiviDor.PrintHelper
                                     }
                                     strAlign = strAlign.Replace("<f:" + FontName + ">", "");
                                 }
-                                strAlign = strAlign.Substring(otherFontIndex + 1, strAlign.Length - otherFontIndex - 1).Replace("</f>", "");
+                                strAlign = strAlign.Replace("</f>", "");
                             }
                             //粗体
                             if (strAlign.Contains("<b>"))
@@ -393,7 +393,8 @@ namespace MiviDor.PrintHelper
                         }
                         else
                         {
-                            string qrstr = strAlign.Replace("<c>", "").Replace("</c>", "").Substring(otherFontIndex + 4);
+                            string qrstr = strAlign.Replace("<c>", "").Replace("</c>", "");
+                            qrstr = qrstr.Substring(qrstr.IndexOf("<qr>") + 4);
                             otherFontIndex = qrstr.IndexOf("</qr>");
                             // An empty <qr></qr> prints nothing, and the trailing line feed is
                             // skipped as well.
