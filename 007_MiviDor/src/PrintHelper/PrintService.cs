@@ -51,6 +51,7 @@ namespace MiviDor.PrintHelper
         private double dubTop = 10, dubLeft = 45;
         private double dubPagerWidth = 0, dubPagerHeight = 0;
         private bool _isTagPrint = false;
+        private bool _keepQrImage = false;
 
         public PrintService(int printTaskId = 0)
         {
@@ -296,14 +297,14 @@ namespace MiviDor.PrintHelper
                                 string fontstr = strContent.Substring(nIndex);
                                 if (fontstr.IndexOf('>') > 0)
                                 {
-                                    strFontFamily = strContent.Substring(0, fontstr.IndexOf('>')).Split(':')[1];
+                                    strFontFamily = fontstr.Substring(0, fontstr.IndexOf('>')).Split(':')[1];
                                     if (strFontFamily != "宋体")
                                     {
                                         strFontFamily = "宋体";
                                     }
                                     strContent = strContent.Replace("<f:" + strFontFamily + ">", "");
                                 }
-                                strContent = strContent.Substring(nIndex + 1, strContent.Length - nIndex - 1).Replace("</f>", "");
+                                strContent = strContent.Replace("</f>", "");
                             }                                                      
 
                             if (strContent.Contains("<b>"))//加粗
@@ -345,7 +346,8 @@ namespace MiviDor.PrintHelper
                         {
                             // The <c> tags are removed before slicing, and the +4 skips "<qr>". A
                             // line whose QR tag is empty adds nothing.
-                            string strContent2 = strContent.Replace("<c>", "").Replace("</c>", "").Substring(nIndex + 4);
+                            string strContent2 = strContent.Replace("<c>", "").Replace("</c>", "");
+                            strContent2 = strContent2.Substring(strContent2.IndexOf("<qr>") + 4);
                             nIndex = strContent2.IndexOf("</qr>");
                             if (nIndex == 0)
                                 continue;
@@ -353,7 +355,7 @@ namespace MiviDor.PrintHelper
                             int qrImgWidth = 0;
                             int qrImgHeight = 0;
                             // The generated image file is drawn as type 2 and deleted after the
-                            // page prints. The logo is type 3 and its file is kept.
+                            // last copy prints. The logo is type 3 and its file is kept.
                             string qrcodeImg = LorveZo.Tool.Common.BuildQrCode.BuildQrCodeImage(qrContent, ref qrImgWidth, ref qrImgHeight);
 
 
@@ -426,6 +428,7 @@ namespace MiviDor.PrintHelper
                         // Each copy is a separate Print call over the same contList.
                         for (int times = 0; times < list.Times; times++)
                         {
+                            _keepQrImage = times < list.Times - 1;
                             _printDoc.Print();
                         }
                     }
@@ -602,7 +605,8 @@ namespace MiviDor.PrintHelper
             {
                 string strFirst = strList[0];
                 InitWidthBl(strList.Length);
-                float flLeft = (float)(dubPagerWidth * storeWidthBl[0]);
+                double[] widthBl = strList.Length == 3 ? storeWidthBl : intWidthBl;
+                float flLeft = (float)(dubPagerWidth * widthBl[0]);
 
                 int intByeLen = GetLineCharCount(strList[0]);
                 double dubTH = 0;
@@ -618,7 +622,7 @@ namespace MiviDor.PrintHelper
                 for (int i = 1; i < strList.Length; i++)//i=1,跳过标头
                 {
                     AddLineList(strList[i].Trim(), size, fs, strFont, flInsertWidth, flLineHeight, 1, false, ref fly, ref lstContent);
-                    flInsertWidth = (float)(dubPagerWidth * storeWidthBl[i]) + flInsertWidth;
+                    flInsertWidth = (float)(dubPagerWidth * widthBl[i]) + flInsertWidth;
                     if (i < strList.Length - 1)
                     {
                         fly -= (float)flLineHeight;
@@ -754,7 +758,7 @@ namespace MiviDor.PrintHelper
 
 
                 }
-                if (strImage != "")
+                if (strImage != "" && !_keepQrImage)
                 {
                     System.IO.File.Delete(strImage);
                 }
