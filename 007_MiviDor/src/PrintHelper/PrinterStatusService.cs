@@ -36,6 +36,7 @@ namespace MiviDor.PrintHelper
                         // Parse throws for a host name, which the outer catch turns into "异常".
                         var printIpObj = IPAddress.Parse(printIp);
                         var printSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                        printSocket.ReceiveTimeout = 1000;
                         try
                         {
                             printSocket.Connect(printIpObj, 9100);
