@@ -319,7 +319,7 @@ namespace MiviDor.Printer
                                 //看能否取字号
                                 if (strY.IndexOf('>') > 0)
                                 {
-                                    strFont = text.Substring(0, strY.IndexOf('>')).Split(':')[1];
+                                    strFont = strY.Substring(0, strY.IndexOf('>')).Split(':')[1];
                                     if (strFont != "宋体")
                                     {
                                         strFont = "宋体";
@@ -327,7 +327,7 @@ namespace MiviDor.Printer
                                     text = text.Replace("<f:" + strFont + ">", "");
                                 }
                                 //传函数给外壳
-                                text = text.Substring(indexQr + 1, text.Length - indexQr - 1).Replace("</f>", "");
+                                text = text.Replace("</f>", "");
                             }
                             if (text.Contains("<b>")) //粗体
                             {
@@ -359,7 +359,8 @@ namespace MiviDor.Printer
                         else
                         {
                             // 去掉二维码格式
-                            string txt = text.Replace("<c>", "").Replace("</c>", "").Substring(indexQr + 4);
+                            string txt = text.Replace("<c>", "").Replace("</c>", "");
+                            txt = txt.Substring(txt.IndexOf("<qr>") + 4);
                             indexQr = txt.IndexOf("</qr>");
                             // 二维码为null,直接跳过
                             if (indexQr == 0)
