@@ -108,34 +108,41 @@ namespace MiviDor.Printer
             OVERLAPPED overlapped = new OVERLAPPED();
             int fBytes = 0;
 
-            // Only the first <yn_qr>…</yn_qr> pair is handled; a closing tag missing or placed
-            // before the opening one gives Substring a negative length, which throws out of this
-            // method without closing the handle.
-            if (text.Contains("<yn_qr>"))
+            bool bResult = true;
+            try
             {
-                //截取字符串
-                string qrCode = text.Substring(text.IndexOf("<yn_qr>", StringComparison.Ordinal) + 7, text.IndexOf("</yn_qr>", StringComparison.Ordinal) - text.IndexOf("<yn_qr>", StringComparison.Ordinal) - 7);
-                // Text before the tag is sent first, so the QR image lands at the tag's position
-                // on the receipt.
-                byte[] bStart = Encoding.GetEncoding("GB2312").GetBytes(text.Substring(0, text.IndexOf("<yn_qr>", StringComparison.Ordinal)));
-                WriteFile(iHandle, bStart, bStart.Length, ref fBytes, ref overlapped);
-                Bitmap bmpQr = new QRHandler().qrEncode(qrCode);
-                //处理二维码
-                PrintPicThread(bmpQr, iHandle);
-                // 8 is the length of "</yn_qr>"; the trailing blank lines feed the paper past the
-                // tear bar.
-                byte[] bEnd = Encoding.GetEncoding("GB2312").GetBytes(text.Substring(text.IndexOf("</yn_qr>", StringComparison.Ordinal) + 8, text.Length - text.IndexOf("</yn_qr>", StringComparison.Ordinal) - 8) + "\r\n \r\n \r\n");
-                WriteFile(iHandle, bEnd, bEnd.Length, ref fBytes, ref overlapped);
+                // Only the first <yn_qr>…</yn_qr> pair is handled; a closing tag missing or placed
+                // before the opening one gives Substring a negative length, which throws out of this
+                // method after the handle is closed.
+                if (text.Contains("<yn_qr>"))
+                {
+                    //截取字符串
+                    string qrCode = text.Substring(text.IndexOf("<yn_qr>", StringComparison.Ordinal) + 7, text.IndexOf("</yn_qr>", StringComparison.Ordinal) - text.IndexOf("<yn_qr>", StringComparison.Ordinal) - 7);
+                    // Text before the tag is sent first, so the QR image lands at the tag's position
+                    // on the receipt.
+                    byte[] bStart = Encoding.GetEncoding("GB2312").GetBytes(text.Substring(0, text.IndexOf("<yn_qr>", StringComparison.Ordinal)));
+                    bResult &= WriteFile(iHandle, bStart, bStart.Length, ref fBytes, ref overlapped);
+                    Bitmap bmpQr = new QRHandler().qrEncode(qrCode);
+                    //处理二维码
+                    PrintPicThread(bmpQr, iHandle);
+                    // 8 is the length of "</yn_qr>"; the trailing blank lines feed the paper past the
+                    // tear bar.
+                    byte[] bEnd = Encoding.GetEncoding("GB2312").GetBytes(text.Substring(text.IndexOf("</yn_qr>", StringComparison.Ordinal) + 8, text.Length - text.IndexOf("</yn_qr>", StringComparison.Ordinal) - 8) + "\r\n \r\n \r\n");
+                    bResult &= WriteFile(iHandle, bEnd, bEnd.Length, ref fBytes, ref overlapped);
+                }
+                else
+                {
+                    byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(text);
+                    bResult &= WriteFile(iHandle, bytes, bytes.Length, ref fBytes, ref overlapped);
+                }
             }
-            else
+            finally
             {
-                byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(text);
-                WriteFile(iHandle, bytes, bytes.Length, ref fBytes, ref overlapped);
+                CloseHandle(iHandle);
             }
 
-            // Returns true once the port opened, whatever WriteFile reported.
-            CloseHandle(iHandle);
-            return true;
+            // Returns true only when every WriteFile call reported success.
+            return bResult;
         }
 
         /// <summary>
@@ -146,9 +153,9 @@ namespace MiviDor.Printer
             try
             {
                 int iHandle = CreateFile(prnPort, 0x40000000, 0, 0, OPEN_EXISTING, 0, 0);
-                // SafeFileHandle owns the handle, so closing it closes iHandle; the CloseHandle
-                // call below then runs on an already closed handle value.
-                var safeHandle = new SafeFileHandle(new IntPtr(iHandle), true);
+                // SafeFileHandle does not own the handle, so iHandle is closed once by the
+                // CloseHandle call below.
+                var safeHandle = new SafeFileHandle(new IntPtr(iHandle), false);
                 if (iHandle == -1)
                 {
                     return false;
@@ -214,6 +221,8 @@ namespace MiviDor.Printer
                 int errorCode = GetLastError();
                 if (errorCode != 0)
                 {
+                    if (iHandle != -1)
+                        CloseHandle(iHandle);
                     return "验证LPT失败，错误号" + errorCode;
                 }
 
