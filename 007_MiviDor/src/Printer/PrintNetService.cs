@@ -114,7 +114,7 @@ namespace MiviDor.Printer
                 Width = (int)jobj["width"]
             }))
             {
-                _printQueue.Enqueue(printBean);
+                lock (_printQueue) _printQueue.Enqueue(printBean);
             }
             try
             {
@@ -151,7 +151,7 @@ namespace MiviDor.Printer
                     Width = jobj.Width
                 }))
                 {
-                    _printQueue.Enqueue(printBean);
+                    lock (_printQueue) _printQueue.Enqueue(printBean);
                 }
                 try
                 {
@@ -179,8 +179,8 @@ namespace MiviDor.Printer
                     var task = obj as TaskDTOViewModel;
                     if (task.PrintType == 3 || task.PrintType == 1)
                     {
-                        // An empty Ip skips printing but leaves the beans queued for the next job.
-                        if (task.Ip == "") return;
+                        // An empty Ip skips printing and discards the queued beans.
+                        if (task.Ip == "") { lock (_printQueue) _printQueue.Clear(); return; }
                         PrintDoc.PrinterSettings.PrinterName = task.Ip == "127.0.0.1" ? new PrintDocument().PrinterSettings.PrinterName : task.Ip;
                     }
                 }
@@ -198,6 +198,7 @@ namespace MiviDor.Printer
             float yPos = 0;
             // All queued beans go on one page; nothing sets HasMorePages, so content past the page
             // edge is lost.
+            lock (_printQueue)
             while (_printQueue.Count > 0)
             {
                 var printBean = _printQueue.Dequeue();
@@ -238,6 +239,7 @@ namespace MiviDor.Printer
             var printJarray = new JArray();
 
             // Reading drains the queue, so a second call returns an empty array.
+            lock (_printQueue)
             while (_printQueue.Count > 0)
             {
                 var printBean = _printQueue.Dequeue();
@@ -281,7 +283,7 @@ namespace MiviDor.Printer
                     Font = font,
                     JiacuFlag = jiacuFlag,
                 };
-                _printQueue.Enqueue(printBean);
+                lock (_printQueue) _printQueue.Enqueue(printBean);
             }
             catch (Exception)
             {
@@ -311,7 +313,7 @@ namespace MiviDor.Printer
                     Width = width,
                     X = x
                 };
-                _printQueue.Enqueue(printBean);
+                lock (_printQueue) _printQueue.Enqueue(printBean);
             }
             catch (Exception)
             {
