@@ -257,6 +257,7 @@ namespace MiviDor
                                 // 0. A failed insert drops the message without processing it.
                                 if (taskState == -1 && TaskService.AddTaskRequest(pushMsg.TaskId, 0) <= 0)
                                 {
+                                    UpdateMemoryTaskLists(pushMsg.TaskId, false);
                                     return;
                                 }
                                 FengNiaoPushMsg fengNiaoMsg = JsonConvert.DeserializeObject<FengNiaoPushMsg>(pushMsg.Custom_Content.Data.ToString());
@@ -473,14 +474,17 @@ namespace MiviDor
             MeituanPushData pushData = JsonConvert.DeserializeObject<MeituanPushData>(pushMsg.Custom_Content.Data.ToString());
             pushData.TaskId = pushMsg.TaskId;
             // The task row is inserted before any processing. If the insert fails, the message is
-            // dropped and stays in WorkingTasks.
+            // dropped and released from WorkingTasks, so a redelivery is handled again.
             if (taskState == -1 && TaskService.AddTaskRequest(pushMsg.TaskId, 0) <= 0)
             {
+                UpdateMemoryTaskLists(pushMsg.TaskId, false);
                 return;
             }
             //IO线程
             Action action = () =>
             {
+                try
+                {
                 // Type "1" is a new order. The UI is notified before the state handling announces
                 // it.
                 if (pushData.Type == "1" && !string.IsNullOrEmpty(pushData.ServerOrderId)) //新订单
@@ -493,6 +497,12 @@ namespace MiviDor
                 if (pushData.Type != "1")
                 {
                     FinishTask(pushData.TaskId, true);
+                }
+                }
+                catch (Exception ex)
+                {
+                    SysLogsManager.Instance.AddLogs("MeituanMsgHandler： " + ex.Message);
+                    UpdateMemoryTaskLists(pushData.TaskId, false);
                 }
             };
             // Runs off the calling thread, so lock_obj is released before the database and HTTP
@@ -612,11 +622,14 @@ namespace MiviDor
             pushData.TaskId = pushMsg.TaskId;
             if (taskState == -1 && TaskService.AddTaskRequest(pushMsg.TaskId, 0) <= 0)
             {
+                UpdateMemoryTaskLists(pushMsg.TaskId, false);
                 return;
             }
             //IO线程
             Action action = () =>
             {
+                try
+                {
                 // Type "10" is a new Eleme order. As with Meituan, its task is left open here.
                 if (pushData.Type == "10" && !string.IsNullOrEmpty(pushData.ServerOrderId)) //新订单
                 {
@@ -627,6 +640,12 @@ namespace MiviDor
                 {
                     //收到非新订单信息，可以向服务器回复.
                     FinishTask(pushData.TaskId, true);
+                }
+                }
+                catch (Exception ex)
+                {
+                    SysLogsManager.Instance.AddLogs("ElemeMsgHandler： " + ex.Message);
+                    UpdateMemoryTaskLists(pushData.TaskId, false);
                 }
             };
             action.ToAsync().Invoke();
@@ -739,11 +758,14 @@ namespace MiviDor
             pushData.TaskId = pushMsg.TaskId;
             if (taskState == -1 && TaskService.AddTaskRequest(pushMsg.TaskId, 0) <= 0)
             {
+                UpdateMemoryTaskLists(pushMsg.TaskId, false);
                 return;
             }
             //IO线程
             Action action = () =>
             {
+                try
+                {
                 // Type "20" is a new Baidu order. Its task is left open here, and other types are
                 // finished.
                 if (pushData.Type == "20" && !string.IsNullOrEmpty(pushData.ServerOrderId)) //新订单
@@ -755,6 +777,12 @@ namespace MiviDor
                 {
                     //收到非新订单信息，可以向服务器回复.
                     FinishTask(pushData.TaskId, true);
+                }
+                }
+                catch (Exception ex)
+                {
+                    SysLogsManager.Instance.AddLogs("BaiduMsgHandler： " + ex.Message);
+                    UpdateMemoryTaskLists(pushData.TaskId, false);
                 }
             };
             action.ToAsync().Invoke();
