@@ -50,7 +50,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
 
             // A note of only spaces is stored as null, so an empty note is never kept. Only space
             // characters are trimmed, not tabs or line breaks.
-            currentFoodModel.Mark = model.Mark.Trim(' ') == "" ? null : model.Mark.Trim(' ');
+            currentFoodModel.Mark = model.Mark == null || model.Mark.Trim(' ') == "" ? null : model.Mark.Trim(' ');
 
             // Options are replaced only when the incoming list has items. A null or empty list
             // keeps the options already chosen.
@@ -103,9 +103,9 @@ namespace WpfClient.Modules.FastFood.ViewModel
             else
             {
                 //修改历史订单的菜，分2种情况，1.菜单中中已有修改的菜，2，进账只能修改为新菜，赠与改价都支持
-                if (CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory && x.Sn == model.Sn))
+                if (CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory))
                 {
-                    HistoryGoodDTOViewModel tempFood = CurrentGoods.First(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory && x.Sn == model.Sn);
+                    HistoryGoodDTOViewModel tempFood = CurrentGoods.First(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory);
                     tempFood.Number = (int.Parse(tempFood.Number) + int.Parse(cNumber.ToString())).ToString();
 
                     // A pending model replaces the summed quantity with its own Number plus
@@ -211,11 +211,11 @@ namespace WpfClient.Modules.FastFood.ViewModel
         {
             // IsNotHistory must match too, so a past-order line and a pending line of the same
             // dish are deleted separately, one per call.
-            if (CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory))
+            if (CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory && x.Sn == model.Sn))
             {
                 // Only the first matching line is removed. The total and the display are updated
                 // only when something matched.
-                HistoryGoodDTOViewModel g = CurrentGoods.ToList().Find(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory);
+                HistoryGoodDTOViewModel g = CurrentGoods.ToList().Find(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory == model.IsNotHistory && x.Sn == model.Sn);
 
                 CurrentGoods.Remove(g);
 
