@@ -52,9 +52,8 @@ namespace WpfClient.Modules.FastFood.ViewModel
             set
             {
                 _OrderInfo = value;
-                // The event names SnackInfo rather than OrderInfo, so bindings to OrderInfo are
-                // not told of the new value.
-                RaisePropertyChangedEvent("SnackInfo");
+                // The event names OrderInfo, so bindings to OrderInfo are told of the new value.
+                RaisePropertyChangedEvent("OrderInfo");
             }
         }
 
@@ -251,8 +250,9 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 {
                     Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        // A null list with CurrentPageGoods also null reaches this line.
-                        CurrentPageGoods.Clear();
+                        // CurrentPageGoods may be null here too, so it is checked first.
+                        if (CurrentPageGoods != null)
+                            CurrentPageGoods.Clear();
                         if (_totalFoodList != null)
                             _totalFoodList.Clear();
                     }));
