@@ -163,7 +163,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                         GoodSn = find.GoodSn,
                         Icon = isGiveFood,
                         Id = x.Id,
-                        IsGive = x.IsGive != "0",
+                        IsGive = isGiveFood == "give",
                         IsNotHistory = isGuaDan,
                         KindId = x.KindsId,
                         Mark = x.Mark,
