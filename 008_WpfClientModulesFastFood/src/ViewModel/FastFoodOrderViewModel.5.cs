@@ -80,9 +80,9 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 if (model == null || model.Goods_type == "is_weight")
                     return;//菜品为称重菜品时点击无效
 
-                // Weighed dishes were already rejected above, so Number here is a whole count; a
-                // non-numeric Number throws from int.Parse.
-                if(int.Parse(model.Number) >= SystemValue.MaxSingleDishNumber)
+                // Weighed dishes were already rejected above. Number may hold a decimal count such
+                // as "2.5" from keyword entry; a non-numeric Number throws from decimal.Parse.
+                if(decimal.Parse(model.Number) >= SystemValue.MaxSingleDishNumber)
                     return;
 
                 var goodId = int.Parse(model.GoodId);
@@ -94,7 +94,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
 
                 if (food != null)
                 {
-                    var number = Convert.ToInt32(model.Number);
+                    var number = Convert.ToDecimal(model.Number);
                     // Unreachable after the earlier check unless Number is at MaxSingleDishNumber
                     // - 1 or lower; with max 99 and Number 99 the earlier return fires first.
                     if (number + 1 > SystemValue.MaxSingleDishNumber)
@@ -106,7 +106,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     {
                         // Dishes that join stock cannot exceed the remaining stock Total; at the
                         // limit the click silently does nothing.
-                        if (int.Parse(model.Number) < int.Parse(food.Total))
+                        if (number + 1 <= decimal.Parse(food.Total))
                         {
                             model.Number = (number + 1).ToString();
                         }
