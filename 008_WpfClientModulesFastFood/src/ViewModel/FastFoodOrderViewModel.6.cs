@@ -316,8 +316,9 @@ namespace WpfClient.Modules.FastFood.ViewModel
         public MoneyCheckOutViewModel MoneyCheckOut { get; set; }
         private void PopupMoneyCheckOut()
         {
-            // This handler is added on every call to the shared imported view model, so repeated
-            // checkouts attach RefreshDatas more than once.
+            // The handler is removed before being added to the shared imported view model, so
+            // repeated checkouts keep RefreshDatas attached only once.
+            MoneyCheckOut.Evt_Refresh -= this.RefreshDatas;
             MoneyCheckOut.Evt_Refresh += this.RefreshDatas;
             MoneyCheckOut.OrderId = _orderId;
             MoneyCheckOut.strGdId = _hangOrderId;
