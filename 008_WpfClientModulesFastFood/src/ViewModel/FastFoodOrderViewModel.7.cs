@@ -45,13 +45,6 @@ namespace WpfClient.Modules.FastFood.ViewModel
             //临时订单ID
             int tmpOrderId = 0;
 
-            // The hang order id is deleted on the server before any check on the goods, so it is
-            // deleted even if the method then returns early with nothing saved.
-            if (_hangOrderId != "")
-            {
-                //如果挂单id存在，保存错单上菜品要先删掉这个挂单id
-                DeleteGd();
-            }
             // When changing an order, _hangOrderId holds the existing order id. A value that is
             // not a number falls back to 0, and that 0 is then stamped on every line and later
             // copied into _orderId.
@@ -121,6 +114,11 @@ namespace WpfClient.Modules.FastFood.ViewModel
                         }
                         else
                         {
+                            if (_hangOrderId != "")
+                            {
+                                //如果挂单id存在，保存错单上菜品要先删掉这个挂单id
+                                DeleteGd();
+                            }
                             var snackOrder = result.Result;
                             var orderGoods = CommonServices.GetPrintOrderGoods(orderList, snackOrder.OrderId);
                             var order = new Order
@@ -178,10 +176,15 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     url = UrlPathInfo.Instance.KcSubmit;
                 }
             }
-            // tmp_id is "0" when there is no hang order. The goods JSON is joined into the
-            // parameter string as is, without escaping.
+            if (_hangOrderId != "")
+            {
+                //如果挂单id存在，保存错单上菜品要先删掉这个挂单id
+                DeleteGd();
+            }
+            // tmp_id is "0" when there is no hang order. The goods JSON is URL-encoded before it
+            // is joined into the parameter string.
             requestResult = HttpBaseHelper.Instance.GetRequestJObjectSync(url,
-                "goods=" + JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(orderList) + "&tmp_id=" + (_hangOrderId == "" ? "0" : _hangOrderId) + "&serial=" + SNum);
+                "goods=" + System.Net.WebUtility.UrlEncode(JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(orderList)) + "&tmp_id=" + (_hangOrderId == "" ? "0" : _hangOrderId) + "&serial=" + SNum);
             if (!JsonConvertTool.SingleJsonConvertHelper.Instance.CheckJsonResult(requestResult, out message))
             {
                 HttpBaseHelper.Instance.ShowMessage(message);
