@@ -200,9 +200,9 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 // The quantity is truncated to a whole number, and zero or negative becomes 1. For
                 // example, 2.7 adds 2 and -1 adds 1.
                 addNum = addNum <= 0 ? 1 : addNum;
-                int addedNumber = Convert.ToInt32(good.Number) + addNum;
+                decimal addedNumber = Convert.ToDecimal(good.Number) + addNum;
                 //超上限点菜提示
-                if (addedNumber >= SystemValue.MaxSingleDishNumber)
+                if (addedNumber >= (decimal)SystemValue.MaxSingleDishNumber)
                 {
                     HttpBaseHelper.Instance.ShowMessage(string.Format("已到单个菜品数量上限{0}", SystemValue.MaxSingleDishNumber), "提示");
                     return;
