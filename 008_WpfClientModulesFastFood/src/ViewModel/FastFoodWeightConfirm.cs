@@ -98,8 +98,8 @@ namespace WpfClient.Modules.FastFood.ViewModel
         /// <param name="tmpGoods"></param>
         public void InitData(List<HistoryGoodDTOViewModel> tmpGoods)
         {
-            // The list is cleared in place rather than replaced, so the view keeps its binding and
-            // no change notification is raised here.
+            // The list is cleared and refilled, then handed to the view as a new list so the
+            // binding is notified and refreshes.
             IsShowing = false;
             CurrentTempGoods.Clear();
             tmpGoods.ForEach(x =>
@@ -129,6 +129,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     CurrentTempGoods.Add(tmpa);
                 }
             });
+            CurrentTempGoods = new List<WeightGoods>(CurrentTempGoods);
         }
 
         /// <summary>
