@@ -103,6 +103,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                         Y.IsCancelGive = false;
                         Y.CurrentNumber = "1";
                     });
+                    ShowSend = true;
                 }
             });
 
@@ -135,6 +136,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
 
                     Action returnFrood = () =>
                                              {
+                                                 AuthViewModel = UserPrivilege.AuthViewModel;
                                                  ReturnFoods(returnGoods);
                                              };
 
