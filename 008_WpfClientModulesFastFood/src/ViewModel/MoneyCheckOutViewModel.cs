@@ -710,6 +710,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     // e.g. 30 − 25 gives 5.
                     if (Earnest <= final)
                     {
+                        RefundEarnest = 0;
                         ShowEarnest = Visibility.Visible;
                         ShowRefundEarnest = Visibility.Collapsed;
                         lastReceipt = final - Earnest;
@@ -722,8 +723,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                         lastReceipt = 0;
                     }
                     // The quick amounts use what is left to pay after the deposit. An existing
-                    // order with a deposit of 0 or less keeps the Earnest and RefundEarnest values
-                    // from earlier use of this shared instance.
+                    // order with a deposit of 0 or less clears the Earnest and RefundEarnest values.
                     ChangeCash(lastReceipt.ToString());
                     return;
                 }
@@ -731,6 +731,8 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 {
                     ShowEarnest = Visibility.Collapsed;
                     ShowRefundEarnest = Visibility.Collapsed;
+                    Earnest = 0;
+                    RefundEarnest = 0;
                 }
             }
             else
