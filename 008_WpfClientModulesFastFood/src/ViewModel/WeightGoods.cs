@@ -141,9 +141,9 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     this._weight = value;
 
                     // Price must be parsed before the first positive weight arrives, or this
-                    // throws. The amount here is unrounded, e.g. 0.35 × 28 gives "9.8", while the
-                    // initial amount from the window uses two decimals, "9.80".
-                    CurrentNumber = ((tempdou*double.Parse(this.Price)).ToString());
+                    // throws. The amount here uses two decimals, e.g. 0.35 × 28 gives "9.80", like
+                    // the initial amount from the window.
+                    CurrentNumber = ((tempdou*double.Parse(this.Price)).ToString("0.00"));
                 }
 
                 this.RaisePropertyChangedEvent("Weight");
