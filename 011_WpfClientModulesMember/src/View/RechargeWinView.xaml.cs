@@ -35,6 +35,7 @@ namespace WpfClient.Modules.Member.View
           
             // Focus goes to the code box first so a barcode scanner's keystrokes land there.
             TxtWxCode.Focus();
+            TxtWxCode.TextChanged += TxtWxCode_OnTextChanged;
             this.Loaded += RechargeWinView_Loaded;
             this.Closed += RechargeWinView_Closed;
         }
@@ -137,6 +138,21 @@ namespace WpfClient.Modules.Member.View
                     }
                 }), null);
             }
+        }
+
+        private void TxtWxCode_OnTextChanged(object sender, TextChangedEventArgs e)
+        {
+            var authCode = this.TxtWxCode.Text.Trim().Replace("*", string.Empty);
+            if (authCode.Length != 18) return;
+            this.Dispatcher.BeginInvoke((Action)(() =>
+            {
+                this.TxtWxCode.Text = string.Empty;
+                var vm = this.DataContext as RechargeWinViewModel;
+                if (vm != null)
+                {
+                    vm.NetPay(authCode);
+                }
+            }));
         }
         #endregion
 
