@@ -300,9 +300,9 @@ namespace WpfClient.Modules.Member.ViewModel
                         // An empty birthday is sent as 2001-01-01. A non-empty value must be
                         // parsable by DateTime.Parse, or the save throws.
                         memberDto.Param.Birthday = !string.IsNullOrEmpty(MemberInfoDetailViewModelObj.Birthday)?DateTime.Parse(MemberInfoDetailViewModelObj.Birthday):DateTime.Parse("2001-01-01");
-                        // Only null falls back to now. An empty string is passed to
+                        // A null or empty value falls back to now. Anything else is passed to
                         // DateTime.Parse.
-                        memberDto.Param.Lunar_birthday = MemberInfoDetailViewModelObj.Lunar_birthday==null ? DateTime.Now : DateTime.Parse(MemberInfoDetailViewModelObj.Lunar_birthday);
+                        memberDto.Param.Lunar_birthday = string.IsNullOrEmpty(MemberInfoDetailViewModelObj.Lunar_birthday) ? DateTime.Now : DateTime.Parse(MemberInfoDetailViewModelObj.Lunar_birthday);
                         memberDto.Param.Is_lunar_birthday = MemberInfoDetailViewModelObj.Is_lunar_birthday;                        
                         memberDto.Param.Serial_number = MemberInfoDetailViewModelObj.Serial_number;
                         memberDto.Param.Member_level_id = this.MemberLevelIdViewModelSelected!=null?this.MemberLevelIdViewModelSelected.Id:0;
