@@ -189,7 +189,16 @@ namespace WpfClient.Modules.Member.ViewModel
                                  },
                                  result =>
                                  {
-                                     if (result != null) MemberInfoDetailViewModelObj = LorveZo.Service.Core.Helpers.Util.TransSourceToDes<MemberInfoDetailViewModel>(result);
+                                     if (result != null)
+                                     {
+                                         MemberInfoDetailViewModelObj = LorveZo.Service.Core.Helpers.Util.TransSourceToDes<MemberInfoDetailViewModel>(result);
+                                         foreach (TabItemBaseVM item in TabItemVmList)
+                                         {
+                                             var infoModel = item as BaseInfoViewModel;
+                                             if (infoModel != null)
+                                                 infoModel.MemberInfoDetailViewModelObj = MemberInfoDetailViewModelObj;
+                                         }
+                                     }
                                  });
             });
             //订阅会员信息
@@ -368,8 +377,11 @@ namespace WpfClient.Modules.Member.ViewModel
                     // Only balance and total points are overwritten in place. Count_point keeps
                     // its local value, unlike the point refresh event, which updates both point
                     // fields.
-                    MemberInfoDetailViewModelObj.Account_amount = rsp.Account_amount;
-                    MemberInfoDetailViewModelObj.Total_point = rsp.Total_point;
+                    if (MemberInfoDetailViewModelObj.Sid == sid)
+                    {
+                        MemberInfoDetailViewModelObj.Account_amount = rsp.Account_amount;
+                        MemberInfoDetailViewModelObj.Total_point = rsp.Total_point;
+                    }
                 }
                 else
                 {
