@@ -462,7 +462,7 @@ namespace WpfClient.Modules.Member.ViewModel
                                 if (result1 != null && result1.Count > 0)
                                     memberVm.LevelPointName = result1[0].Name;
                                 //显示过期时间，如果是有交钱并且不是免费会员等级
-                                if (result1.Any(it => it.Is_Pay > 0 && it.Id == item.Member_level_id))
+                                if (result1 != null && result1.Any(it => it.Is_Pay > 0 && it.Id == item.Member_level_id))
                                 {
                                     memberVm.ExpiryDate = item.member_level_expired.Date.ToString("yyyy-MM-dd");
                                     memberVm.ShowExpireDate = System.Windows.Visibility.Visible;
