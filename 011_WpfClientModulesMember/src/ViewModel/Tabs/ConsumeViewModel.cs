@@ -28,11 +28,11 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
             set
             {
 
-                // Setting a different MemberId reloads at once using the current PageIndex, which
-                // is not reset to 1 here.
+                // Setting a different MemberId resets PageIndex to 1 and reloads at once.
                 if (_memberId != value)
                 {
                     _memberId = value;
+                    PageViewModel.PageIndex = 1;
                     LoadData();
 
                     RaisePropertyChangedEvent("MemberId");
