@@ -390,7 +390,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                     }
 
                     //注册关闭会员充值窗体事件
-                    EventAggregatorRepository.Instance.EventAggregator.GetEvent<CloseMemberRechargeWinEvent>().
+                    var closeToken = EventAggregatorRepository.Instance.EventAggregator.GetEvent<CloseMemberRechargeWinEvent>().
                         Subscribe((rechargeSuccessVM) =>
                         {
                             //关闭充值表单
@@ -437,6 +437,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                         });
                     //显示充值窗体
                     rechargeWin.ShowDialog();
+                    EventAggregatorRepository.Instance.EventAggregator.GetEvent<CloseMemberRechargeWinEvent>().Unsubscribe(closeToken);
 
                     //遮罩层去除
                     if (groundGrid != null)
