@@ -39,6 +39,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                     RaisePropertyChangedEvent("MemberId");
 
                     //重新加载积分记录数据
+                    PageViewModel.PageIndex = 1;
                     LoadData();
                 }
             }
@@ -169,9 +170,9 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                     {
                         // On failure a connection probe decides which message to show: the
                         // server's own message, or a network warning if the probe fails. This
-                        // branch also runs when result is null, and then result.Message is read.
+                        // branch also runs when result is null, and then the default message is shown.
                         bool isSuccess = MiviDor.Client.WorkerManClient.Instance.ConnectToWorkMan();
-                        HttpBaseHelper.Instance.ShowMessage(isSuccess ? (!string.IsNullOrEmpty(result.Message) ? result.Message : "获取积分记录失败")
+                        HttpBaseHelper.Instance.ShowMessage(isSuccess ? (result != null && !string.IsNullOrEmpty(result.Message) ? result.Message : "获取积分记录失败")
                             : ("当前网络不可用，请检查你的网络设置"), "");
                     }
                 });
