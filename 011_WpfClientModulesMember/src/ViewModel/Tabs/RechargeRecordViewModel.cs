@@ -128,6 +128,7 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                 if (_memberId != value)
                 {
                     _memberId = value;
+                    this.PageViewModel.PageIndex = 1;
                     RaisePropertyChangedEvent("MemberId");
                     // Changing the member reloads the list; setting the same id again does not
                     // reload.
