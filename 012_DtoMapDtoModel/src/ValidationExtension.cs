@@ -12,6 +12,18 @@ namespace DtoMapDtoModel
     /// </summary>
     public static class ValidationExtension
     {
+        private static readonly HashSet<System.Tuple<System.Type, System.Type>> registeredProviders =
+            new HashSet<System.Tuple<System.Type, System.Type>>();
+
+        private static void RegisterMetadata(System.Type objType, System.Type metadataType)
+        {
+            lock (registeredProviders)
+            {
+                if (registeredProviders.Add(System.Tuple.Create(objType, metadataType)))
+                    TypeDescriptor.AddProviderTransparent(
+                        new AssociatedMetadataTypeTypeDescriptionProvider(objType, metadataType), objType);
+            }
+        }
 
         /// <summary>
         /// Validate the specified property and return an error message
@@ -25,13 +37,11 @@ namespace DtoMapDtoModel
             System.Type objType = obj.GetType();
 
             // When obj is not itself the metadata type, the metadata class's attributes are
-            // attached to obj's type so Validator sees them. Each call adds another provider.
+            // attached to obj's type so Validator sees them. The provider is added once per type pair.
             if (objType != typeof(MetadataType))
             {
                 // apply the meta data to the class
-                TypeDescriptor.AddProviderTransparent(
-                new AssociatedMetadataTypeTypeDescriptionProvider(objType, typeof(MetadataType))
-            , objType);
+                RegisterMetadata(objType, typeof(MetadataType));
 
             }
 
@@ -58,12 +68,9 @@ namespace DtoMapDtoModel
 
         public static bool IsPropertyValid<Metadata>(this object obj, object value, ref Dictionary<string, string> errors)
         {
-            // Registers the metadata type on every call, as ValidateProperty does when the types
+            // Registers the metadata type once per type pair, as ValidateProperty does when the types
             // differ.
-            TypeDescriptor.AddProviderTransparent(
-                new AssociatedMetadataTypeTypeDescriptionProvider(obj.GetType(), typeof(Metadata)),
-                obj.GetType()
-                );
+            RegisterMetadata(obj.GetType(), typeof(Metadata));
 
             ValidationContext vc = new ValidationContext(obj, null, null);
             var results = new List<ValidationResult>();
