@@ -9,11 +9,14 @@ namespace LorveZo.Service.Core.Condto
     public class MemberCondDto:PageCondDto
     {
         /// <summary>
-        /// These properties carry no DataMember, and the class is a DataContract, so
-        /// DataContractSerializer does not include them on the wire.
+        /// These properties carry DataMember, and the class is a DataContract, so
+        /// DataContractSerializer includes them on the wire.
         /// </summary>
+        [DataMember]
         public string Key { get; set; }
+        [DataMember]
         public string Token { get; set; }
+        [DataMember]
         public string DeviceId { get; set; }
         
     }
