@@ -222,25 +222,29 @@ namespace LorveZo.Service.Core
             List<string> lineArr = new List<string>();
             List<string> valueArr = new List<string>();
 
+            list = list.ToList();
+            foreach (var entity in list)
+            {
+                foreach (var prop in entity.GetType().GetProperties())
+                {
+                    if (!columns.Contains(prop.Name) && prop.GetValue(entity, null) != null)
+                    {
+                        columns.Add(prop.Name);
+                    }
+                }
+            }
+
             foreach (var entity in list)
             {
                 var type = entity.GetType();
-                var properties = type.GetProperties();
-                foreach (var prop in properties)
+                foreach (var column in columns)
                 {
-                    var value = prop.GetValue(entity, null);
-                    if (value != null)
-                    {
-                        if (i == 0)
-                        {
-                            columns.Add(prop.Name);
-                        }
+                    var prop = type.GetProperty(column);
+                    var value = prop?.GetValue(entity, null) ?? DBNull.Value;
 
-                        string paramName = $"@{prop.Name}{i}";
-                        parameters.Add(new MySqlParameter(paramName, value));
-                        valueArr.Add(paramName);
-
-                    }
+                    string paramName = $"@{column}{i}";
+                    parameters.Add(new MySqlParameter(paramName, value));
+                    valueArr.Add(paramName);
                 }
 
                 lineArr.Add($"({string.Join(",", valueArr)})");
