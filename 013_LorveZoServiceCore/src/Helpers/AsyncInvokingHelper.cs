@@ -74,9 +74,16 @@ namespace LorveZo.Service.Core.Helpers
                 };
                 bw.RunWorkerCompleted += (sender, e) =>
                 {
-                    // If getDataMethod threw, reading e.Result rethrows and completionHandler is
+                    // If getDataMethod threw, the error is logged and completionHandler is
                     // not called. The callback runs on the context captured by RunWorkerAsync.
-                    completionHandler((T)e.Result);
+                    if (e.Error != null)
+                    {
+                        LogHelper.Instance.LogError("AsyncInvokingHelper->AsyncTaskCall:发生异常:", e.Error);
+                    }
+                    else
+                    {
+                        completionHandler((T)e.Result);
+                    }
                     bw.Dispose();
                     bw = null;
                 };
