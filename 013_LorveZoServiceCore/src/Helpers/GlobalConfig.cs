@@ -24,10 +24,9 @@ namespace LorveZo.Service.Core.Helpers
         private void InitAppSetting()
         {
             // 先实例化配置文件，才能初始化_appSettingsCollection变量的值
-            string serverConFile = Path.Combine(ExeParentDir, Path.GetFullPath("..\\config"), "server.config");
-            // GetFullPath returns a rooted path, so Combine discards ExeParentDir and the path
-            // resolves against the current directory. A working directory of C:\svc\bin gives
-            // C:\svc\config\server.config.
+            string serverConFile = Path.Combine(Path.GetFullPath(Path.Combine(ExeDir, "..")), "config", "server.config");
+            // The path resolves against the parent of the executable folder. A BaseDirectory of
+            // C:\svc\bin\ gives C:\svc\config\server.config.
             if (!File.Exists(serverConFile))
             {
                 // Fallback beside the executable. With BaseDirectory C:\svc\bin\ the trailing
