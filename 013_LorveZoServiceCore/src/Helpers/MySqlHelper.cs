@@ -83,6 +83,7 @@ namespace LorveZo.Service.Core.Helpers
             }
             catch (Exception ex)
             {
+                conn.Close();
                 LogHelper.Instance.LogError("访问数据库异常", ex);
                 return null;
             }
