@@ -130,7 +130,7 @@ namespace LorveZo.Service.Core.Helpers
                     try
                     {
                         //1,属性相同的直接拷贝                      
-                                string ss = (string)sP.GetValue(source, null);
+                                string ss = sP.GetValue(source, null) as string;
                         if (sP.PropertyType == dP.PropertyType)
                         {
                             dP.SetValue(des, sP.GetValue(source, null), null);
