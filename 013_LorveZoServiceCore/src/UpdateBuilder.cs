@@ -73,7 +73,7 @@ namespace LorveZo.Service.Core
         {
             // Members of the lambda parameter become bare column names. Any other member access is
             // evaluated now and passed as an argument.
-            if (m.Expression.NodeType == ExpressionType.Parameter)
+            if (m.Expression != null && m.Expression.NodeType == ExpressionType.Parameter)
             {
                 Expression expr = Visit(m.Expression);
                 m_conditionParts.Enqueue(m.Member.Name);
@@ -160,8 +160,8 @@ namespace LorveZo.Service.Core
                     throw new NotSupportedException(b.NodeType + "is not supported.");
             }
             Visit(b.Left);
-            Visit(b.Right);
             object left = this.m_conditionParts.Dequeue();
+            Visit(b.Right);
             object right = this.m_conditionParts.Dequeue();
             string condition = String.Format("({0} {1} {2})", left, operand, right);
             m_conditionParts.Enqueue(condition);
