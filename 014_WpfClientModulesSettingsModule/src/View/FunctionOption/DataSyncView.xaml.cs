@@ -246,13 +246,12 @@ SELECT jobtype,failed FROM queued_tasks;";
                 // cmd is appended unquoted as the queue subcommand.
                 var command = string.Format("\"{0}\\MiroVelServiceTemp\\websever\\php\\php.exe\" \"{0}\\MiroVelServiceTemp\\csharpphp\\webapp\\Console\\cake.php\" queue.queue {1}",Environment.CurrentDirectory, cmd);
                 var result = LorveZo.Tool.Common.StartProgram.ExcuteCmd(command);
-                return result;
+                return result ?? string.Empty;
             }
             catch (Exception)
             {
-                // On failure the UI is restored here and an empty string is returned. The
-                // subscriber then also calls HandleCmdResutl, which overwrites the log with the
-                // empty result and the success message.
+                // On failure the UI is restored here and null is returned. The subscriber then
+                // also calls HandleCmdResutl, which leaves the log untouched for a null result.
                 Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)(() =>
                 {
                     GridProgressBar.Visibility = Visibility.Collapsed;
@@ -261,12 +260,16 @@ SELECT jobtype,failed FROM queued_tasks;";
                     SetButtonStatus(true);
                     _timer.Start();
                 }));
-                return string.Empty;
+                return null;
             }
         }
 
         private void HandleCmdResutl(string result, string msg)
         {
+            if (result == null)
+            {
+                return;
+            }
             // Posted back to the UI thread because this is called from the background thread that
             // Observable.Start uses.
             Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action) (() =>
