@@ -131,9 +131,9 @@ namespace WpfClient.Modules.SettingsModule.View.Help
                 HttpBaseHelper.Instance.ShowMessage("跳转页数只能为大于的整数", "提示");
                 return;
             }
-            // The typed number is moved on by one before it is handed to the panel, so typing 3
-            // requests page 4.
-            this.moonPdfPanel.GotoPage(page + 1);
+            // The typed number is handed to the panel as is, so typing 3
+            // requests page 3.
+            this.moonPdfPanel.GotoPage(page);
         }
     }
 }
