@@ -348,7 +348,13 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.DCBSettings
                 // zero-padded to 4 digits, followed by the seat number.
                 string commandText = "limit=2000&page=1&" + "room_id=" + item.Id;
                 JObject jObject = HttpBaseHelper.Instance.GetRequestJObjectSync(url, commandText);
-                var jArray = (JArray)JsonConvert.DeserializeObject(jObject["data"]["seat"].ToString());
+                JToken seat = jObject != null && jObject["data"] is JObject ? jObject["data"]["seat"] : null;
+                if (seat == null || seat.Type == JTokenType.Null)
+                {
+                    HttpBaseHelper.Instance.ShowMessage(string.Format("获取座位出错:{0}", jObject != null ? jObject["msg"] : string.Empty), "提示");
+                    return false;
+                }
+                var jArray = (JArray)JsonConvert.DeserializeObject(seat.ToString());
                 foreach (var item1 in jArray)
                 {
                     sbRooms.AppendLine(string.Format("{0}{1}", item1["code"].Value<string>().PadLeft(4, '0'), item1["no"]));
