@@ -223,8 +223,8 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Kitchen
                           Sort = item.Sort
                       }).ToList();
                 string _tmpDatas = SingleJsonConvertHelper.Instance.ConvertToJsonString(tmpList);
-                // The JSON is appended to the body as it is, without URL encoding.
-                JObject _backRun = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.SaveGoodSort, "json_data=" + _tmpDatas);
+                // The JSON is URL encoded before it is appended to the body.
+                JObject _backRun = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.SaveGoodSort, "json_data=" + Uri.EscapeDataString(_tmpDatas));
                 string Msg;
                 if (!SingleJsonConvertHelper.Instance.CheckJsonResult(_backRun, out Msg))
                 {
