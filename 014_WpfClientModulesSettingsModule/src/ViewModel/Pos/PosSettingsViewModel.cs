@@ -331,6 +331,10 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Pos
             {
                 return false;
             }
+            finally
+            {
+                CloseEmvPort();
+            }
 
 
         }
@@ -391,12 +395,13 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Pos
 
         private void InstanceEmvPos()
         {
-            // The port object is created only once, and its PortName is fixed at that point, so a
-            // later change to PosPort does not reach an existing instance.
-            if (serialPort != null)
+            // The port object is reused while its PortName matches PosPort; after a change to
+            // PosPort a new instance is created for the new name.
+            if (serialPort != null && serialPort.PortName.Equals(ConfigManager.Instance.Config.HardwarePort.PosPort))
             {
                 return;
             }
+            CloseEmvPort();
             serialPort = new SerialPort
             {
                 PortName = ConfigManager.Instance.Config.HardwarePort.PosPort,
@@ -439,7 +444,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Pos
                 }
                 // Converts to cents rounded down and pads to 12 digits, e.g. "12.345" becomes
                 // 1234, then "000000001234".
-                var moneyStr = (Math.Floor(tempmoney * 100)).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(12, '0');
+                var moneyStr = ((long)Math.Floor((decimal)tempmoney * 100)).ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(12, '0');
                 //3. 进行消费
                 eMvpost = new EMVPos(serialPort);
                 // The handler is removed as soon as sale returns, so the result is taken to be
