@@ -301,6 +301,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
             RespondPrintSettingsDTOViewModel.Cata.Clear();
 
             //菜品 false
+            if (PrintSettingsTreeViewNodeDTOViewModel.DataSource != null)
             PrintSettingsTreeViewNodeDTOViewModel.DataSource.ToList().ForEach((X) =>
             {
                 X.IsSelect = false;
@@ -498,8 +499,10 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
                 foreach (var item in this.PrintSettingsTreeViewNodeDTOViewModel.DataSource)
                 {
                     // A fully ticked category contributes every dish in it; otherwise only the
-                    // ticked dishes. A category with no dishes has a null DataSource and would
-                    // throw here.
+                    // ticked dishes. A category with no dishes has a null DataSource and is
+                    // skipped.
+                    if (item.DataSource == null)
+                        continue;
                     if (item.IsSelect)
                     {
                         // Ids may repeat only if the same dish sits under two categories; no
@@ -791,9 +794,12 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
                     PrintSettingsTreeViewNodeDTOViewModel.DataSource.ToList().ForEach((X) =>
                     {
                         X.IsSelect = false;
-                        foreach (var p in X.DataSource)
+                        if (X.DataSource != null)
                         {
-                            p.IsSelect = false;
+                            foreach (var p in X.DataSource)
+                            {
+                                p.IsSelect = false;
+                            }
                         }
                     });
                     //是否打印编号
@@ -1155,7 +1161,14 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
                         {
                             printDrive.PrintByDriver(object_for_print);
                         }
-                    }).Subscribe(r => { IsLoading = false; });
+                    }).Subscribe(r => { IsLoading = false; }, ex =>
+                    {
+                        IsLoading = false;
+                        Dispatcher.BeginInvoke(new Action(() =>
+                        {
+                            HttpBaseHelper.Instance.ShowMessage("测试页打印失败", "");
+                        }));
+                    });
                 }
             }
         }
