@@ -298,8 +298,10 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
                 // is set in the constructor, so it is never null here.
                 if (RespondPrintSettingsForTemplateDTOViewModel != null)
                 {
-                    // BindingTags and BindingCommonTags are appended to and never reset, so each
-                    // reload for the same instance adds the lists again.
+                    // BindingTags and BindingCommonTags are cleared and rebuilt from the loaded
+                    // lists on each load.
+                    RespondPrintSettingsForTemplateDTOViewModel.BindingTags = string.Empty;
+                    RespondPrintSettingsForTemplateDTOViewModel.BindingCommonTags = string.Empty;
                     foreach (var item in RespondPrintSettingsForTemplateDTOViewModel.Tags)
                     {
                         RespondPrintSettingsForTemplateDTOViewModel.BindingTags += item + "\n";
