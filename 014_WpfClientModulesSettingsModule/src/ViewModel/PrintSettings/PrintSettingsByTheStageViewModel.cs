@@ -182,8 +182,9 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
                 HttpBaseHelper.Instance.ShowMessage("保存成功", "消息提示");
             #endregion
                 // 适配保存收银打印范围中的储值单
-                var valueChoice = RespondPrintSettingsForTheStageDTOViewModel.Range.First(s => s.Alias.Equals("member_recharge"));
-                ConfigManager.Instance.Config.IsPrintRecharge = valueChoice.IsSelect ? "1" : "0";
+                var valueChoice = RespondPrintSettingsForTheStageDTOViewModel.Range.FirstOrDefault(s => s.Alias.Equals("member_recharge"));
+                if (valueChoice != null)
+                    ConfigManager.Instance.Config.IsPrintRecharge = valueChoice.IsSelect ? "1" : "0";
 
                 //预约打印
                 var c_reservation = RespondPrintSettingsForTheStageDTOViewModel.Range.FirstOrDefault(s => s.Alias.Equals("reservation"));
@@ -238,8 +239,8 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
 
 
             IsLoading = true;
-            // Printing runs off the UI thread; IsLoading is reset only in OnNext, so a failed
-            // print leaves it true.
+            // Printing runs off the UI thread; IsLoading is reset when the print completes or
+            // fails.
             Observable.Start(() =>
             {
                 using (PrintDriveService driveService = new PrintDriveService(0))
@@ -249,6 +250,10 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
             }).Subscribe(r => 
             {
                 IsLoading = false;
+            }, ex =>
+            {
+                IsLoading = false;
+                Dispatcher.BeginInvoke(new Action(() => HttpBaseHelper.Instance.ShowMessage(string.Format("打印测试失败：{0}", ex.Message), "错误提示")), null);
             });
         }
       
@@ -258,8 +263,8 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
         /// </summary>
         private void LoadTheStageInit()
         {
-            // Every failure, including a network error, is swallowed, leaving the screen partly
-            // filled with no message.
+            // Any failure, including a network error, is reported with a message; the screen may
+            // stay partly filled.
             try
             {
                 string url = UrlPathInfo.Instance.ScreenPrintSettingOnCReceptionPrintSettingClick;
@@ -326,9 +331,9 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
                 });
                 #endregion
             }
-            catch
+            catch (Exception ex)
             {
-
+                HttpBaseHelper.Instance.ShowMessage(string.Format("加载打印设置失败：{0}", ex.Message), "错误提示");
             } 
         }
     }
