@@ -155,7 +155,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
         /// Imported by contract name; it may stay null, and then only network printers get a status
         /// refresh.
         /// </summary>
-        [Import("GetPrinterStaus", typeof(Func<string, string>))]
+        [Import("GetPrinterStaus", typeof(Func<string, string>), AllowDefault = true)]
         public Func<string, string> RefreshNetPrinterStatus { get; set; }
 
         public void LoadInitDatas(bool isTagPrinter = false)
@@ -169,7 +169,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.PrintSettings
                 Observable.Start(() =>
                 {
                     // Type 2 lists label printers and type 1 lists kitchen printers.
-                    Printers = new PrinterService().GetPrinterList(IsTagPrinter ? 2 : 1);
+                    Printers = new PrinterService().GetPrinterList(IsTagPrinter ? 2 : 1) ?? new List<PrinterModel>();
 
                     // A null or empty result sets HasPrinter to false, so the view can show its
                     // empty state.
