@@ -131,11 +131,13 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Sellout
                             var res = GoodsDataService.ClearAllSellOff();
                             if (res)
                             {
-                                // The list is copied before Refersh replaces SellOffGoods. Unlike
-                                // a single restore, this path does not notify other terminals.
+                                // The list is copied before Refersh replaces SellOffGoods. Like
+                                // a single restore, this path also notifies other terminals.
                                 CommonServices.GoodsSaleSync(SellOffGoods.ToList(), true);
                                 this.Refersh();
                                 SendRefreshCacheEvent();
+
+                                NoticeOtherMachineRefresh();
                             }
                             else
                             {
@@ -421,16 +423,14 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Sellout
                                 else
                                 {
                                     // Upper-casing both sides makes the match case-insensitive. A
-                                    // null PyNumber, Name or GoodSn throws here, and the outer
-                                    // catch cannot see that exception because it is raised on the
-                                    // dispatcher.
+                                    // null PyNumber, Name or GoodSn simply does not match.
                                     var kw = CurrentKeyWord.ToUpper();
                                     // Clearing the category first makes its setter call
                                     // RefershGoodsOfCategory(null), which clears Goods before the
                                     // search result replaces it.
                                     SelectedCategory = null;
                                     var searchResultGoods = from p in _GoodsCache
-                                                            where (p.PyNumber.ToUpper().Contains(kw) || p.Name.ToUpper().Contains(kw) || p.GoodSn.ToUpper().Contains(kw))
+                                                            where ((p.PyNumber ?? string.Empty).ToUpper().Contains(kw) || (p.Name ?? string.Empty).ToUpper().Contains(kw) || (p.GoodSn ?? string.Empty).ToUpper().Contains(kw))
                                                             orderby p.IsSellOff descending, p.IsSale descending
                                                             select p;
                                     this.Goods = new ObservableCollection<GoodSaleInfo>(searchResultGoods);
@@ -672,6 +672,8 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Sellout
                 // The flag is set inside the background work, so two calls made before it starts
                 // can both get past the check above.
                 _isSocketRresh = true;
+                try
+                {
                 // The main host broadcasts to its sub-terminals, while a sub-terminal notifies the
                 // main host. The message names differ per direction.
                 if (SystemValue.IsMainHost)
@@ -684,8 +686,11 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Sellout
                     MiviDor.Client.SubMachineSocket.Instance.NoticeServe("refresh_main_goods");
                     CheckoutRemoteService.ReportDingding(string.Format("沽清同步测试：从机{0}发起菜品更新通知", ConfigManager.Instance.Config.GUID));
                 }
-
+                }
+                finally
+                {
                 _isSocketRresh = false;
+                }
             });
         }
         #endregion
