@@ -1,12 +1,12 @@
+using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 
 namespace Kitchen.Model.Dishes
 {
     /// <summary>
-    /// Each instance starts a background loop in its constructor that never ends. It changes the
-    /// timers once a second for the rest of the process's life, even after the dish leaves the
-    /// screen.
+    /// Each instance starts a background loop in its constructor. It changes the timers once a
+    /// second until the dish is no longer referenced and has been collected.
     /// </summary>
     public class MDishes : INotifyPropertyChanged
     {
@@ -242,27 +242,30 @@ namespace Kitchen.Model.Dishes
             set { _ButIsVisi = value; }
         }
         public MDishes() {
-            // This is one long-running task per dish, holding a pool thread asleep. Many dishes on
-            // screen mean many blocked threads.
-            Task t = new Task(() => {
+            // This is one task per dish, ticking while the dish is still referenced.
+            WeakReference self = new WeakReference(this);
+            Task t = Task.Run(async () => {
                 while (true)
                 {
+                    MDishes dish = self.Target as MDishes;
+                    if (dish == null)
+                        break;
                     // These timers are changed off the UI thread, so PropertyChanged fires on a
                     // worker thread.
-                    this.WaitingTime++;
-                    this.LeftTime--;
+                    dish.WaitingTime++;
+                    dish.LeftTime--;
                     // The check stops the countdown at -1. Below that it is no longer lowered.
-                    if (this.AwaitedTime > -1)
-                        this.AwaitedTime--;
-                    // The one-second sleep sets the tick. A tick can only drift later, so the
+                    if (dish.AwaitedTime > -1)
+                        dish.AwaitedTime--;
+                    dish = null;
+                    // The one-second delay sets the tick. A tick can only drift later, so the
                     // counts run slightly behind real time.
-                    System.Threading.Thread.Sleep(1000);
+                    await Task.Delay(1000);
                 }
 
 
 
             });
-            t.Start();
         }
         
     }
@@ -317,7 +320,7 @@ namespace Kitchen.Model.Dishes
     }
 
     /// <summary>
-    /// This mirrors MDishes for takeout lines and adds an int OrderType. It has the same endless
+    /// This mirrors MDishes for takeout lines and adds an int OrderType. It has the same
     /// per-instance one-second timer.
     /// </summary>
     public class TakeOutOrderDishes : INotifyPropertyChanged
@@ -536,24 +539,27 @@ namespace Kitchen.Model.Dishes
         public string Table_Name { get; set; }
 
         public TakeOutOrderDishes() {
-            Task t = new Task(() => {
-                // The loop has no exit, so the task keeps the instance alive and ticking for the
-                // whole process.
+            WeakReference self = new WeakReference(this);
+            Task t = Task.Run(async () => {
+                // The loop holds the instance only weakly and exits once it has been collected.
                 while (true)
                 {
-                    this.WaitingTime++;
-                    this.LeftTime--;
+                    TakeOutOrderDishes dish = self.Target as TakeOutOrderDishes;
+                    if (dish == null)
+                        break;
+                    dish.WaitingTime++;
+                    dish.LeftTime--;
                     // As in MDishes, AwaitedTime counts down only to -1, while LeftTime keeps
                     // going negative.
-                    if (this.AwaitedTime > -1)
-                        this.AwaitedTime--;
-                    System.Threading.Thread.Sleep(1000);
+                    if (dish.AwaitedTime > -1)
+                        dish.AwaitedTime--;
+                    dish = null;
+                    await Task.Delay(1000);
                 }
 
 
 
             });
-            t.Start();
         }
     }
 }
