@@ -19,24 +19,24 @@ namespace Kitchen.Model.DishesGrouping
             }
         }
 
+        private System.Threading.Timer _Timer;
+
         /// <summary>
-        /// The constructor starts a timer loop that never ends: WaitingTime goes up by 1 and
+        /// The constructor starts a timer that runs until the item is collected: WaitingTime goes up by 1 and
         /// LeftTime goes down by 1 each second, with no lower limit.
         /// </summary>
         public IsCookingList()
         {
-            Task t = new Task(() =>
+            System.WeakReference weakSelf = new System.WeakReference(this);
+            _Timer = new System.Threading.Timer(state =>
             {
-                while (true)
-                {
-                    // This is changed on a worker thread, so handlers must marshal to the UI
-                    // thread themselves.
-                    this.WaitingTime++;
-                    this.LeftTime--;
-                    System.Threading.Thread.Sleep(1000);
-                }
-            });
-            t.Start();
+                IsCookingList self = weakSelf.Target as IsCookingList;
+                if (self == null) return;
+                // This is changed on a worker thread, so handlers must marshal to the UI
+                // thread themselves.
+                self.WaitingTime++;
+                self.LeftTime--;
+            }, null, 0, 1000);
         }
 
         /// <summary>
