@@ -25,18 +25,22 @@ namespace Kitchen.Model.DishesGrouping
         /// </summary>
         public RecomList()
         {
-            Task t = new Task(() =>
+            WeakReference<RecomList> weak = new WeakReference<RecomList>(this);
+            Task t = Task.Run(async () =>
             {
                 while (true)
                 {
+                    RecomList self;
+                    if (!weak.TryGetTarget(out self))
+                        break;
                     // Since this rises by 1 each second, a start of 0 reads as the seconds since
                     // creation.
-                    this.MixTimeout++;
-                    this.LeftTime--;
-                    System.Threading.Thread.Sleep(1000);
+                    self.MixTimeout++;
+                    self.LeftTime--;
+                    self = null;
+                    await Task.Delay(1000);
                 }
             });
-            t.Start();
         }
 
 
