@@ -20,21 +20,23 @@ namespace Kitchen.Model.DishesGrouping
         }
 
         /// <summary>
-        /// This has the same endless one-second ticker as IsCookingList, started in the constructor
-        /// and never stopped.
+        /// This has a one-second ticker like IsCookingList, started in the constructor
+        /// and running until the item is no longer referenced.
         /// </summary>
         public TakeList()
         {
-            Task t = new Task(() =>
+            var self = new System.WeakReference<TakeList>(this);
+            Task t = Task.Run(async () =>
             {
-                while (true)
+                TakeList item;
+                while (self.TryGetTarget(out item))
                 {
-                    this.WaitingTime++;
-                    this.LeftTime--;
-                    System.Threading.Thread.Sleep(1000);
+                    item.WaitingTime++;
+                    item.LeftTime--;
+                    item = null;
+                    await Task.Delay(1000);
                 }
             });
-            t.Start();
         }
 
         /// <summary>
