@@ -2,8 +2,8 @@ namespace Kitchen.Model.ISMode
 {
     public class MRegister
     {
-        string Device_sid { get; set; }
-        string IP { get; set; }
-        string Port { get; set; }
+        public string Device_sid { get; set; }
+        public string IP { get; set; }
+        public string Port { get; set; }
     }
 }
