@@ -519,7 +519,7 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
                 RespondPredetermineByStateDTOViewModel.Order.ToList().ForEach(x =>
                 {
                     intTemp++;
-                    x.CReservation.Index = intTemp;
+                    if (x.CReservation != null) x.CReservation.Index = intTemp;
                 });
             }
             IsShowWaiting = false;
@@ -582,7 +582,8 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
         /// </summary>
         private void DoSearch()
         {
-            // A search keeps the current page number; only a tab switch resets it to 1.
+            // A search starts again from page 1, as a tab switch does.
+            RequestPredetermineRecordDTO.PageID = 1;
             SetRequestActive(_tabIndex);
             RequestData(true);
         }
