@@ -237,7 +237,7 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
                 } 
                 #endregion
 
-                // Cleared only in OnNext after the background action finishes. Every return inside
+                // Cleared in OnNext or OnError after the background action finishes. Every return inside
                 // the action still completes the observable.
                 IsShowWaiting = true;
                 //Rx处理异步任务(从线程池中获取线程执行异步任务,完成之后关闭等待提示)
@@ -254,8 +254,8 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
                         foreach (var item in result)
                         {
                             // Convert.ToDateTime throws on an unparseable Ontime, and there is no
-                            // catch inside Observable.Start. The subscription below has only an
-                            // OnNext handler, so that path never reaches the line that clears
+                            // catch inside Observable.Start. The subscription below handles that
+                            // error in its OnError handler, which logs it and clears
                             // IsShowWaiting.
                             var tempTime3 = Convert.ToDateTime(item.Ontime);
                             if (tempTime1 < tempTime3 && tempTime3 < tempTime2)
@@ -335,7 +335,7 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
                                             Number = resultDTO.Number,
                                             OnTime = resultDTO.OnTime,
                                             Use = resultDTO.Use ,
-                                            Earnest =  string.IsNullOrEmpty(resultDTO.Earnest) ? 0m : Decimal.Parse(resultDTO.Earnest)
+                                            Earnest =  Decimal.TryParse(resultDTO.Earnest, out decimal earnest) ? earnest : 0m
                                         }
                                     });
                                 }
@@ -380,6 +380,10 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
                     }).Subscribe(prop =>
                     {
                         IsShowWaiting = false;
+                    }, ex =>
+                    {
+                        IsShowWaiting = false;
+                        SystemValue.RecordAlertInfoLog(ex.StackTrace, ex.Message, false);
                     });
             }
 
@@ -414,7 +418,7 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
                                            Number = PredetermineDTO.Number,
                                            OnTime = PredetermineDTO.OnTime,
                                            Use = PredetermineDTO.Use,
-                                           Earnest =  string.IsNullOrEmpty(PredetermineDTO.Earnest) ? 0m : Decimal.Parse(PredetermineDTO.Earnest)
+                                           Earnest =  Decimal.TryParse(PredetermineDTO.Earnest, out decimal earnest) ? earnest : 0m
                                        }
                                    });
                 }
