@@ -13,14 +13,15 @@ namespace WpfClient.UI.Resources.Behaviour
         {
             base.OnAttached();
             this.AssociatedObject.Click += new System.Windows.RoutedEventHandler(AssociatedObject_Click);
-           // The window is looked up once at attach time, so the button must already be in a
-           // window's visual tree then, or Window stays null.
+           // The window is looked up at attach time, and again on click if the button was not
+           // yet in a window's visual tree then.
            Window = this.AssociatedObject.GetAncestor<Window>();
         }
 
         void AssociatedObject_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             // Close only the window that holds the button, not the whole application.
+            this.Window = this.Window ?? this.AssociatedObject.GetAncestor<Window>();
             this.Window.Close();
         }
 
