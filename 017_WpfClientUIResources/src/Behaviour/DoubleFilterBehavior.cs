@@ -58,9 +58,8 @@ namespace WpfClient.UI.Resources.Behaviour
                     return;
                 }
             }
-            // The input is checked as if appended at the end of the text; caret position and
-            // selection are not considered.
-            currenttext = string.Format("{0}{1}", currenttext, e.Text);
+            // The input is checked as it would stand in place of the selection at the caret.
+            currenttext = currenttext.Remove(txt.SelectionStart, txt.SelectionLength).Insert(txt.SelectionStart, e.Text);
             if (!RegexIntegerFilter.IsMatch(currenttext))
             {
                 e.Handled = true;
@@ -85,9 +84,11 @@ namespace WpfClient.UI.Resources.Behaviour
         /// </summary>
         void textBox_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            // Only digits, numpad digits, Decimal, Delete, Back, and OemPeriod while there is no
-            // dot get through. Every other key is swallowed, including arrows and Tab.
+            // Only digits, numpad digits, Decimal, Delete, Back, Tab, arrow, Home and End keys,
+            // and OemPeriod while there is no dot get through. Every other key is swallowed.
             if (!((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9)
+                || e.Key == Key.Tab || e.Key == Key.Left || e.Key == Key.Right
+                || e.Key == Key.Up || e.Key == Key.Down || e.Key == Key.Home || e.Key == Key.End
                 || (e.Key >= Key.D0 && e.Key <= Key.D9)
                 || e.Key == Key.Decimal
                 || e.Key == Key.Delete
