@@ -137,13 +137,12 @@ namespace WpfClient.UI.Resources.Behaviour
           var mmi = (MINMAXINFO)Marshal.PtrToStructure(lParam, typeof(MINMAXINFO));
 
           RECT workingArea = monitorInfo.rcWork;
-          // Device pixels are turned into device-independent units; at 150% DPI a 1920x1040 work
-          // area becomes 1280x693.
-          Point maxSizePoint = matrix.Transform(new Point(workingArea.Right - workingArea.Left,
-                                                       workingArea.Bottom - workingArea.Top));
-          // MinWidth and MinHeight are already device-independent, yet they go through the same
-          // transform as the work area.
-          Point maxTrackSizePoint = matrix.Transform(
+          // The work area is already in device pixels, which is what ptMaxSize expects, so it is
+          // used without conversion.
+          Point maxSizePoint = new Point(workingArea.Right - workingArea.Left,
+                                                       workingArea.Bottom - workingArea.Top);
+          // MinWidth and MinHeight are device-independent, so they are turned into device pixels.
+          Point maxTrackSizePoint = this.hwndSource.CompositionTarget.TransformToDevice.Transform(
               new Point(this.AssociatedObject.MinWidth, this.AssociatedObject.MinHeight));
           mmi.ptMaxSize.x = (int) maxSizePoint.X;
           mmi.ptMaxSize.y = (int) maxSizePoint.Y;
