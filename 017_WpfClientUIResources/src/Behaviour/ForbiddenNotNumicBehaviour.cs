@@ -18,8 +18,8 @@ namespace WpfClient.UI.Resources.Behaviour
         }
 
         /// <summary>
-        /// This predicts the text by appending the input at the end, whatever the caret position;
-        /// with MaxValue 100 and "12", typing "3" gives 123 and is blocked.
+        /// This predicts the text by putting the input in place of the selection at the caret;
+        /// with MaxValue 100 and "12", typing "3" at the end gives 123 and is blocked.
         /// </summary>
         void AssociatedObject_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
@@ -27,7 +27,7 @@ namespace WpfClient.UI.Resources.Behaviour
 
             if (txt!=null)
             {
-                string b = String.Format("{0}{1}", txt.Text, e.Text);
+                string b = txt.Text.Remove(txt.SelectionStart, txt.SelectionLength).Insert(txt.SelectionStart, e.Text);
                 int tempValue = 0;
                 // Text that is not a whole number, such as one with a decimal point, skips this
                 // check and is left to TextChanged.
