@@ -34,13 +34,13 @@ namespace WpfClient.UI.Resources.Behaviour
             IList values = this.AssociatedObject.SelectedItems;
             List<SeatDTOViewModel> list = IEnumerableExtension.ToList<SeatDTOViewModel>(values);
 
-           // Except relies on the seat view models' equality; only one removal per event is
-           // handled, so clearing several seats at once leaves them in LIST.
+           // Except relies on the seat view models' equality; every seat cleared in this
+           // change is taken out of LIST.
            var OldItem= list2.Except(list).ToList();
-            if (OldItem.Count() == 1)
+            foreach (var old in OldItem)
             {
                 // The removal goes by Id, so an equal seat from an earlier load is also dropped.
-                LIST.Remove(LIST.Find((x)=>x.Id.Equals(OldItem[0].Id)));
+                LIST.Remove(LIST.Find((x)=>x.Id.Equals(old.Id)));
               
             }
             list2 = list;
