@@ -30,12 +30,12 @@ namespace WpfClient.UI.Resources.Behaviour
         }
 
         /// <summary>
-        /// Branches on IsFocused, not on the event's new value. Both commands must be set, since a
+        /// Branches on the event's new value, not on IsFocused. Both commands must be set, since a
         /// null one throws. Mark is passed to both, and CanExecute is never consulted.
         /// </summary>
         private void AssociatedObject_IsKeyboardFocusedChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            if (this.AssociatedObject.IsFocused)
+            if ((bool)e.NewValue)
                 this.FocusableChangedommand.Execute(Mark);
             else
                 UnFocusableChangedommand.Execute(Mark);
