@@ -92,6 +92,7 @@ public class Detector
 
         private static void StartSenProbePacket(object _Text)
         {
+            Retry:
             try
             {
                 while (IsUdpSenStart)
@@ -117,8 +118,8 @@ public class Detector
             {
                 Thread.Sleep(1000);
                 // Any send failure waits one second and re-enters the loop, so sending resumes
-                // without a caller; each retry adds a stack frame.
-                StartSenProbePacket(_Text);
+                // without a caller.
+                goto Retry;
             }
         }
     }
