@@ -283,15 +283,15 @@ namespace InitConfig
         /// <param name="targetPath"></param>
         private void StartMySql(string targetPath)
         {
-            // The counter is a field and is never reset between calls. It limits how many start
-            // attempts a single manager instance makes over its whole lifetime.
-            _mySqlCount++;
+            // The counter is a field and is set back to the first attempt on every call. It limits
+            // how many start attempts a single call makes.
+            _mySqlCount = 1;
 
             dge_DgeMessage("正在启动数据库");
 
             var isexit = StartProgram.CheckProcessExists("mysqld");
             // If mysqld is already running, nothing is launched. The counter has still been
-            // incremented.
+            // set.
             if (isexit)
             {
                 return;
@@ -300,11 +300,11 @@ namespace InitConfig
             var result = StartProgram.ExecuteProcess("正在启动数据库服务", fileName, false);
             System.Threading.Thread.Sleep(1000);
 
-            var checkResult = false;
+            var checkResult = StartProgram.CheckProcessExists("mysqld");
             // Each pass relaunches mysqld and checks for the process. Setting the counter to 20
             // when the process is found ends the loop, so a run makes at most 10 attempts in
             // total, counting the first one.
-            for (; _mySqlCount < 10; _mySqlCount++)
+            for (; !checkResult && _mySqlCount < 10; _mySqlCount++)
             {
                 dge_DgeMessage("正在重新启动数据库服务" + _mySqlCount);
                 result = StartProgram.ExecuteProcess("正在重新启动数据库服务", fileName, false);
