@@ -170,7 +170,6 @@ namespace LorveZo.Service.Repository
                     // From here oldEntry refers to the tracked row; if no row was found it stays
                     // on the detached entity and the IsModified calls below act on that entry.
                     oldEntry = dbContext.Entry<TEntity>(model);
-                    oldEntry.CurrentValues.SetValues(entity);
                 }
 
                 if (updateColumns != null && updateColumns.Length > 0)
@@ -184,6 +183,10 @@ namespace LorveZo.Service.Repository
                             // property are skipped silently.
                             if (item.Name.ToUpper() == property.ToUpper())
                             {
+                                if (model != null)
+                                {
+                                    oldEntry.Property(item.Name).CurrentValue = item.GetValue(entity, null);
+                                }
                                 oldEntry.Property(item.Name).IsModified = true;
                                 break;
                             }
