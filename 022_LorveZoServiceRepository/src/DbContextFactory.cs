@@ -105,6 +105,7 @@ namespace LorveZo.Service.Repository
                        
                     }
 
+                    return dbContext;
                 }
             }
           
