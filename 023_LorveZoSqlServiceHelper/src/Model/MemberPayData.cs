@@ -94,7 +94,7 @@ namespace LorveZo.SqlServiceHelper.Model
         /// <summary>
         /// 修改时间
         /// </summary>
-        [JsonProperty("data")]
+        [JsonProperty("modified")]
         public Int64 Modified { get; set; }
 
         /// <summary>
