@@ -436,7 +436,7 @@ namespace LorveZo.SqlServiceHelper.Model
                     // Text starting with "0." is kept so that a partly typed weight such as "0."
                     // or "0.0" is not reset while it is being entered. Any other zero, negative or
                     // unparsable text is stored as "0".
-                    _goodsWeight = value.StartsWith("0.") ? value : "0";
+                    _goodsWeight = value != null && value.StartsWith("0.") ? value : "0";
                     this.CurrentNumber = "0";
                 }
                 // CurrentNumber and Status have plain setters and do not notify on their own.
