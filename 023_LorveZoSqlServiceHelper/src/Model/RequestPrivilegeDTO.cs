@@ -58,7 +58,7 @@ namespace LorveZo.SqlServiceHelper.Model
         /// </summary>
         [DataMember(Name = "discount")]
         [Required(ErrorMessage = "请输入打折额度")]
-        [RegularExpression("^[1-9]\\d*\\.\\d*|0\\.\\d*[1-9]\\d*$", ErrorMessage = "仅能输入数字类型")]
+        [RegularExpression("^([1-9]\\d*(\\.\\d*)?|0\\.\\d*[1-9]\\d*)$", ErrorMessage = "仅能输入数字类型")]
         public double Discount { get; set; }
         [DataMember(Name = "id")]
         public string Id { get; set; }
