@@ -19,9 +19,9 @@ namespace LorveZo.SqlServiceHelper.Services
         /// <returns></returns>
         public static bool ExistWorkingRechargeActivity()
         {
-            // Only checks for a recharge_discount activity whose end_time is still in the future;
-            // start_time is not checked, so an activity that has not begun yet also counts.
-            string sql = @"select 1 from c_activity where active_type='recharge_discount' and end_time>now();";
+            // Only checks for a recharge_discount activity that has started and whose end_time is
+            // still in the future, so an activity that has not begun yet does not count.
+            string sql = @"select 1 from c_activity where active_type='recharge_discount' and start_time<=now() and end_time>now();";
 
             var obj = MySqlHelper.ExecuteScalar(sql.ToString());
 
@@ -42,7 +42,7 @@ namespace LorveZo.SqlServiceHelper.Services
         {
             // Picks the newest running activity by highest id when several overlap; the item
             // lookup below must use this id.
-            string sql = @"select * from c_activity where active_type='recharge_discount' and end_time>now() order by id desc limit 1;";
+            string sql = @"select * from c_activity where active_type='recharge_discount' and start_time<=now() and end_time>now() order by id desc limit 1;";
 
             DataSet ds = null;
             ds = MySqlHelper.ExecuteDataSet(sql);
