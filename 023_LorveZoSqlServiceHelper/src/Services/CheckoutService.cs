@@ -145,14 +145,14 @@ namespace LorveZo.SqlServiceHelper.Services
                     comod.TakeawayPrice = "打包费：" + boxToal.ToString("N2");
                 }
 
-                // BoxPrice and DeliverPrice are cleared only when this order has takeaway data, so
-                // an order without it inherits the values of the previous order in the loop.
+                // BoxPrice and DeliverPrice are cleared for every order and then set from its
+                // takeaway data, if any.
                 // IsTakeawayOrder below reads these shared fields.
+                comod.BoxPrice = "";
+                comod.DeliverPrice = "";
                 if (item.Takeaway != null)
                 {
 
-                    comod.BoxPrice = "";
-                    comod.DeliverPrice = "";
                     if (!string.IsNullOrEmpty(item.Takeaway.TakeawayPrice))
                     {
                         comod.BoxPrice = item.Takeaway.TakeawayPrice;
@@ -422,8 +422,8 @@ WHERE co.id=@orderId AND og.goods_type='is_weight' AND og.weight=0 AND og.is_del
                     sb.AppendFormat("UPDATE c_order_goods SET weight={0} WHERE id={1};", CastMilligramUnit(item.GoodsWeight, item.Unit), idName);
                     parameters.Add(new MySqlParameter(idName, MySqlDbType.VarChar) { Value = item.Id });
                 }
-                // Recomputes the order total from every line of the order, deleted lines included,
-                // because this query has no is_delete filter. Weighed lines count as stored
+                // Recomputes the order total from every line of the order that is not deleted.
+                // Weighed lines count as stored
                 // milligrams converted back to the dish unit times price, and other lines as
                 // goods_num times price. A weighed line with an unknown unit adds 0.
                 sb.Append(@"
@@ -459,7 +459,7 @@ INNER JOIN (
 			og.goods_num
 		FROM c_order_goods og
 		INNER JOIN c_goods cg ON og.goods_id = cg.id
-		WHERE og.order_id = @orderId
+		WHERE og.order_id = @orderId AND og.is_delete = 0
 		) t
 ) t1 ON cc.id = t1.order_id
 SET cc.total_price = t1.sum_money
@@ -509,9 +509,9 @@ WHERE 	id = @orderId;");
             }
             // The stored weight is in milligrams and the result is in the dish unit, with up to
             // two decimals and trailing zeros dropped. E.g. 250000 with 斤 gives 0.50, shown as
-            // "0.5", and 2000000 with 克 gives "2000" before trimming. An unknown unit or an
+            // "0.5", and 2000000 with 克 gives "2000". An unknown unit or an
             // unparsable weight gives 0.
-            return nWeight.ToString("F2").Replace(".00", string.Empty).TrimEnd(new char[] { '0' });
+            return nWeight.ToString("0.##");
         }
 
         /// <summary>
