@@ -51,7 +51,7 @@ namespace LorveZo.SqlServiceHelper.Services
                         break;
                 }
                 //ScreenMember/onAddClick2
-                string p = string.Format("device_sid={0}&mobile={1}&name={2}&address={3}&from={4}&level_id=0", ConfigManager.Instance.Config.GUID, reqTakeawayInfo.ContactPhone, reqTakeawayInfo.ContactName, reqTakeawayInfo.Address, memeberFrom);
+                string p = string.Format("device_sid={0}&mobile={1}&name={2}&address={3}&from={4}&level_id=0", ConfigManager.Instance.Config.GUID, Uri.EscapeDataString(reqTakeawayInfo.ContactPhone ?? ""), Uri.EscapeDataString(reqTakeawayInfo.ContactName ?? ""), Uri.EscapeDataString(reqTakeawayInfo.Address ?? ""), memeberFrom);
                 var url = UrlPathInfo.Instance.UrlBasePath + "ScreenMember/onAddClick2";
                 var result = HttpBaseHelper.Instance.GetRequestJObjectSync(url, p);
                 var result1 = SingleJsonConvertHelper.Instance.ConvertToJson<Object>(result.ToString());
