@@ -352,7 +352,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 sb.AppendFormat("&{0}={1}", "device_sn", device_sn);
                 sb.AppendFormat("&{0}={1}", "goods_json", goods_json);
                 sb.AppendFormat("&{0}={1}", "time_expire", time_expire.ToString());
-                sb.AppendFormat("&{0}={1}", "auth_code", pay.AuthCode);
+                sb.AppendFormat("&{0}={1}", "auth_code", Uri.EscapeDataString(pay.AuthCode));
                 sb.AppendFormat("&{0}={1}", "c_order_sn", codeNo);
 
                 try
@@ -635,7 +635,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 sb.AppendFormat("&{0}={1}", "device_sn", device_sn);
                 sb.AppendFormat("&{0}={1}", "goods_json", goods_json);
                 sb.AppendFormat("&{0}={1}", "time_expire", time_expire.ToString());
-                sb.AppendFormat("&{0}={1}", "auth_code", pay.AuthCode);
+                sb.AppendFormat("&{0}={1}", "auth_code", Uri.EscapeDataString(pay.AuthCode));
                 sb.AppendFormat("&{0}={1}", "c_order_sn", codeNo);
 
                 try
