@@ -64,9 +64,9 @@ namespace LorveZo.SqlServiceHelper.Services
 
         public Dictionary<string, string> Tag = new Dictionary<string, string>
         {
-            { " seat_tag", "堂食标签小票" },
-            { " takeaway_tag", "外卖标签小票" },
-            { " snack_tag", "快餐标签小票" }
+            { "seat_tag", "堂食标签小票" },
+            { "takeaway_tag", "外卖标签小票" },
+            { "snack_tag", "快餐标签小票" }
         };
         private static readonly object lockObj = new object();
         /// <summary>
@@ -378,8 +378,7 @@ namespace LorveZo.SqlServiceHelper.Services
 
             try
             {
-                // With no row, the dictionary is returned as it stands: the defaults on first use,
-                // otherwise the values left by the last alias that had a row.
+                // With no row, the dictionary is reset to the defaults and returned.
                 if (row != null)
                 {
                     Setting["id"] = row["id"].ToString();
@@ -393,6 +392,16 @@ namespace LorveZo.SqlServiceHelper.Services
                     Setting["is_add"] = (row["is_add"].ToString()=="1").ToString();
                     Setting["is_del"] = (row["is_del"].ToString()=="1").ToString();
                     Setting["Is_ShowPrivilegeName"] = (row["Is_ShowPrivilegeName"].ToString()=="1").ToString();
+                }
+                else
+                {
+                    Setting["id"] = "";
+                    Setting["is_package"] = "true";
+                    Setting["is_remark"] = "true";
+                    Setting["is_subtotal"] = "true";
+                    Setting["is_add"] = "false";
+                    Setting["is_del"] = "false";
+                    Setting["Is_ShowPrivilegeName"] = "false";
                 }
                 return Setting;
             }
