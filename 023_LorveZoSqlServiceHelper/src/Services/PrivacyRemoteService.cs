@@ -28,9 +28,9 @@ namespace LorveZo.SqlServiceHelper.Services
                 var url = string.Format("{0}/rest/MTPlatform/batchPullPhoneNumber", GlobalConfig.Instance.CloudIp);
                 var jObj = HttpBaseHelper.Instance.GetRequestJObjectSync(url, @params, _timeOut);
                 var result = JsonConvert.DeserializeObject<ResponseResult<object>>(jObj.ToString());
-                // Logs the full raw response, url and parameters on every call, whether or not it
+                // Logs the url and server message on every call, whether or not it
                 // succeeds.
-                SysLogsManager.Instance.AddLogs(string.Format("GetPrivateNumbers，%%%% 返回内容：{0}，接口：{1}，参数：{2}", jObj.ToString(), url, @params));
+                SysLogsManager.Instance.AddLogs(string.Format("GetPrivateNumbers，%%%% 返回消息：{0}，接口：{1}", result != null ? result.Msg : null, url));
                 if (result != null)
                 {
                     // A Data text of two characters or fewer, such as an empty object or array, is
