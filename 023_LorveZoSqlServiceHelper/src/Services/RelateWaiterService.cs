@@ -626,9 +626,9 @@ namespace LorveZo.SqlServiceHelper.Services
                         offset = mlist.IndexOf(item);
                         offset = offset >= 0 ? offset : 0;
 } 
-                    // The given _orderId is used here even when owr.OrderId fell back to an
-                    // earlier value. With an empty _orderId the lookup finds no line and yields 0.
-                    dor.COrderGoodsId = GetCOrderGoodsId(_orderId, item.GoodId, offset, _modifyHistoryFrom == 1, _modifyHistoryFrom == 2);
+                    // The resolved owr.OrderId is used here, so the lookup matches the order the
+                    // rows are logged under even when _orderId is empty.
+                    dor.COrderGoodsId = GetCOrderGoodsId(owr.OrderId, item.GoodId, offset, _modifyHistoryFrom == 1, _modifyHistoryFrom == 2);
                     dor.GoodsId = item.GoodId;
                     dor.GoodsName = item.Name;
                     if (isAdd)
