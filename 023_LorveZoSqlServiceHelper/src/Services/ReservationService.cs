@@ -173,10 +173,8 @@ AND crs.seat_id = @seatId ORDER BY cr.ontime LIMIT 1000;";
                         @"INSERT INTO c_reserve_product(reservation_id,goods_id,price,number,mark,kinds_id,weight,goods_type,has_component)
                     VALUES(@reservation_id,@goods_id,@price,@number,@mark,@kinds_id,@weight,@goods_type,@has_component);";
 
-                    int weight = 0;
-                    // Unlike InsertReserveProduct, the weight here is taken as a plain int with no
-                    // unit conversion. A non-numeric weight becomes 0.
-                    int.TryParse(goodsItem.Weight, out weight);
+                    // As in InsertReserveProduct, the stored weight is converted from the dish unit
+                    // by CheckoutService.CastMilligramUnit.
                     var paramsArray2 = new MySqlParameter[]
                     {
                         new MySqlParameter("@reservation_id", MySqlDbType.VarChar)
@@ -201,11 +199,11 @@ AND crs.seat_id = @seatId ORDER BY cr.ontime LIMIT 1000;";
                         },
                         new MySqlParameter("@kinds_id", MySqlDbType.Int32)
                         {
-                            Value = goodsItem.KindId??"0"
+                            Value = string.IsNullOrEmpty(goodsItem.KindId) ? "0" : goodsItem.KindId
                         },
                         new MySqlParameter("@weight", MySqlDbType.Int32)
                         {
-                            Value = weight
+                            Value = CheckoutService.CastMilligramUnit(goodsItem.Weight, goodsItem.Unit)
                         },
                         new MySqlParameter("@goods_type", MySqlDbType.String)
                         {
@@ -230,7 +228,7 @@ AND crs.seat_id = @seatId ORDER BY cr.ontime LIMIT 1000;";
                     sql += " values ";
 
                     //必选配件 拼接插入语句用
-                    var detailAll = goodsItem.ChooseGoodsDetail.Where(p => p.IsSelect);
+                    var detailAll = goodsItem.ChooseGoodsDetail?.Where(p => p.IsSelect);
                     // When no add-on is selected, the dish row stays but no log insert runs.
                     if (detailAll != null
                         && detailAll.Any())
