@@ -252,7 +252,7 @@ namespace LorveZo.SqlServiceHelper.Services
             // text cannot inject anything.
             if (orderId > 0)
             {
-                string sql = string.Format(@"select combine_id from c_seat where id=(select seat_id from seat_order where order_id={0});", orderId);
+                string sql = string.Format(@"select combine_id from c_seat where id=(select seat_id from seat_order where order_id={0} limit 1);", orderId);
                 object obj = MySqlHelper.ExecuteScalar(sql);
                 if (obj != null)
                 {
