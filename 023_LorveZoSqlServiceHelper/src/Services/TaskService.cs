@@ -125,7 +125,13 @@ namespace LorveZo.SqlServiceHelper.Services
                 };
                 var result = MySqlHelper.ExecuteScalar(strSql, paramList.ToArray());
                 if (result != null)
+                {
+                    // A failed task (-1) is reported as 0: callers read -1 as "no row yet".
+                    int state;
+                    if (int.TryParse(result.ToString(), out state))
+                        return state < 0 ? 0 : state;
                     return result.ToString().ToLower() == "true" ? 1 : 0;
+                }
             }
             catch (Exception ex)
             {
