@@ -207,7 +207,7 @@ namespace LorveZo.SqlServiceHelper.Services
                    new MySqlParameter("@CouponDiscountValue" ,MySqlDbType.Decimal) { Value = voucher.Coupon_discount_value },
                    new MySqlParameter("@CouponCashType" ,MySqlDbType.VarChar) { Value = voucher.Coupon_cash_type },
                    new MySqlParameter("@CouponCashValue" ,MySqlDbType.Decimal) { Value = voucher.Coupon_cash_value },
-                   new MySqlParameter("@Count" ,MySqlDbType.Int32) { Value = voucher.Coupon_cash_value },
+                   new MySqlParameter("@Count" ,MySqlDbType.Int32) { Value = voucher.Count },
                    new MySqlParameter("@Url" ,MySqlDbType.VarChar) { Value = voucher.Url }
                 };
 
