@@ -274,7 +274,12 @@ namespace WpfClient.Modules.Coupon.ViewModel
                 HttpBaseHelper.Instance.ShowMessage("取出数量不能大于剩余数量", "提示");
                 return;
             }
-            // staff_id is read from StaffSelected without a null check. The request needs a
+            if (StaffSelected == null)
+            {
+                HttpBaseHelper.Instance.ShowMessage("请选择经办员工", "提示");
+                return;
+            }
+            // staff_id is read from StaffSelected. The request needs a
             // handling staff member chosen by Init or by the user.
             var takeoutPara = new TakeOutStorePara
             {
