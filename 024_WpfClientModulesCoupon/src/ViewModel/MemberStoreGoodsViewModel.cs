@@ -479,7 +479,8 @@ namespace WpfClient.Modules.Coupon.ViewModel
             }
             foreach (ToStoreFood food in ToStoreFoods)
             {
-                if (string.IsNullOrEmpty(food.StoreNumber))
+                decimal storeNumber;
+                if (string.IsNullOrEmpty(food.StoreNumber) || !decimal.TryParse(food.StoreNumber, out storeNumber))
                 {
                     HttpBaseHelper.Instance.ShowMessage(string.Format("请填写商品‘{0}’的寄存数量", food.SearchFood.FullName), "提示");
                     return;
@@ -520,8 +521,8 @@ namespace WpfClient.Modules.Coupon.ViewModel
             // has already normalised.
             foreach (ToStoreFood food in ToStoreFoods)
             {
-                // The ids and quantity are parsed here and throw on non-numeric text. An empty
-                // kind becomes 0 and a unit of 0 becomes 1.
+                // The ids are parsed here and throw on non-numeric text; the quantity was checked
+                // above. An empty kind becomes 0 and a unit of 0 becomes 1.
                 var goodInfo = new GoodItem
                 {
                     goods_id = int.Parse(food.SearchFood.GoodId),
