@@ -36,8 +36,8 @@ namespace WpfClient.Modules.Coupon.ViewModel
         /// </summary>
         private IEventAggregator _eventAggregator;
         /// <summary>
-        /// One-based page number sent to the server. Only the page buttons change it, so a new
-        /// search keeps whatever page was last shown.
+        /// One-based page number sent to the server. The page buttons move it, and a new search
+        /// sets it back to the first page.
         /// </summary>
         private int _pageIndex = 1;
         /// <summary>
@@ -239,9 +239,8 @@ namespace WpfClient.Modules.Coupon.ViewModel
         {
             BackCommand = new RelayCommand(() => {
             });
-            // Searching does not reset _pageIndex, so a new keyword is searched from the page
-            // currently shown.
-            SearchCommand = new RelayCommand(() => LoadData());
+            // Searching resets _pageIndex, so a new keyword is searched from the first page.
+            SearchCommand = new RelayCommand(() => { _pageIndex = 1; LoadData(); });
             SummaryCommand = new RelayCommand(() =>
                 {
                     // Cleared first so a product picked in an earlier summary dialog is not
@@ -261,6 +260,7 @@ namespace WpfClient.Modules.Coupon.ViewModel
                         // for that product. The list is reloaded either way.
                         KeyWordTypeSelected = this.KeyWordTypes.Where(it=>it.TypeAlias=="goods_name").FirstOrDefault();
                         KeyWord = goodStorage.goods_name;
+                        _pageIndex = 1;
                     }
                     LoadData();
                 });
@@ -370,8 +370,8 @@ namespace WpfClient.Modules.Coupon.ViewModel
                     key_type = KeyWordTypeSelected.TypeAlias,
                     keywords = kw,
                     time_type = TimeTypeSelected.TypeAlias,
-                    start_time = StartTime.Value.ToString("yyyy-MM-dd 00:00:00"),
-                    end_time = EndTime.Value.ToString("yyyy-MM-dd 23:59:59"),
+                    start_time = StartTime.HasValue ? StartTime.Value.ToString("yyyy-MM-dd 00:00:00") : "",
+                    end_time = EndTime.HasValue ? EndTime.Value.ToString("yyyy-MM-dd 23:59:59") : "",
                     page = _pageIndex,
                     limit = _pageSize
                 };
@@ -470,9 +470,9 @@ namespace WpfClient.Modules.Coupon.ViewModel
                 storeView.DataContext = vm;
                 vm.FetchGoodsView = storeView;
                 storeView.ShowDialog();
-                // Runs the search again after the take-out dialog closes, so the remaining
+                // Reloads the current page after the take-out dialog closes, so the remaining
                 // quantities shown are up to date.
-                SearchCommand.Execute(null);
+                LoadData();
             }
         }
     }
