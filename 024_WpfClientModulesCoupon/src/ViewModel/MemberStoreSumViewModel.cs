@@ -162,8 +162,8 @@ namespace WpfClient.Modules.Coupon.ViewModel
                 DeviceSid = ConfigManager.Instance.Config.GUID,
                 Token = SystemValue.Token,
                 keywords = KeyWord,
-                start_time = StartTime.Value.ToString("yyyy-MM-dd 00:00:00"),
-                end_time = EndTime.Value.ToString("yyyy-MM-dd 23:59:59"),
+                start_time = StartTime.HasValue ? StartTime.Value.ToString("yyyy-MM-dd 00:00:00") : "",
+                end_time = EndTime.HasValue ? EndTime.Value.ToString("yyyy-MM-dd 23:59:59") : "",
             };
             this.IsShowWaiting = true;
             this.Message = "正在查询……";
