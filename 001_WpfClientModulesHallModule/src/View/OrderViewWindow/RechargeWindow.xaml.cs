@@ -65,6 +65,8 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
         public RechargeWindow()
         {
             InitializeComponent();
+            TxtWxCode.TextChanged += TxtWxCode_OnTextChanged;
+            TxtAliCode.TextChanged += TxtAliCode_OnTextChanged;
         }
 
         #region 事件
@@ -195,6 +197,28 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
                     AliPay(authCode);
                 }));
             }
+        }
+
+        private void TxtWxCode_OnTextChanged(object sender, TextChangedEventArgs e)
+        {
+            string authCode = TxtWxCode.Text.Trim().Replace("*", string.Empty);
+            if (authCode.Length != 18) return;
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                TxtWxCode.IsEnabled = false;
+                WePay(authCode);
+            }));
+        }
+
+        private void TxtAliCode_OnTextChanged(object sender, TextChangedEventArgs e)
+        {
+            string authCode = TxtAliCode.Text.Trim().Replace("*", string.Empty);
+            if (authCode.Length != 18) return;
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                TxtAliCode.IsEnabled = false;
+                AliPay(authCode);
+            }));
         }
 
         #endregion
