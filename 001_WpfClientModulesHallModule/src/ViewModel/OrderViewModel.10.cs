@@ -80,7 +80,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 // below) overwrites what a pending login will resend.
                 _strGiveUrl = UrlPathInfo.Instance.ScreenTakeawayOnChangeOrderGoods;
                 // sub_kitch_print=1 is sent with every add and weight change from this screen.
-                _strGiveParam = ("goods=" + SingleJsonConvertHelper.Instance.ConvertToJsonString(add)) + "&sub_kitch_print=1";
+                _strGiveParam = ("goods=" + System.Net.WebUtility.UrlEncode(SingleJsonConvertHelper.Instance.ConvertToJsonString(add))) + "&sub_kitch_print=1";
                 JObject j = HttpBaseHelper.Instance.GetRequestJObjectSync(_strGiveUrl, _strGiveParam);
 
                 string strMsg;
@@ -183,7 +183,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 // on permission and weighed dishes are also present, the post-login replay sends
                 // the weight update instead of the adds.
                 _strGiveUrl = UrlPathInfo.Instance.ScreenTakeawayOnChangeOrderGoods;
-                _strGiveParam = ("goods=" + SingleJsonConvertHelper.Instance.ConvertToJsonString(update))
+                _strGiveParam = ("goods=" + System.Net.WebUtility.UrlEncode(SingleJsonConvertHelper.Instance.ConvertToJsonString(update)))
                                 + "&sub_kitch_print=1";
                 JObject j = HttpBaseHelper.Instance.GetRequestJObjectSync(_strGiveUrl, _strGiveParam);
 
@@ -394,7 +394,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             {
                 string url = UrlPathInfo.Instance.ScreenTakeawayOnChangeOrderGoods;
                 var j = HttpBaseHelper.Instance.GetRequestJObjectSync(url,
-                        "goods=" + (SingleJsonConvertHelper.Instance.ConvertToJsonString(update)),0);
+                        "goods=" + System.Net.WebUtility.UrlEncode(SingleJsonConvertHelper.Instance.ConvertToJsonString(update)),0);
                 string strMsg = "";
                 if (SingleJsonConvertHelper.Instance.CheckJsonResult(j, out strMsg))
                 {

@@ -369,7 +369,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             _strGiveUrl = UrlPathInfo.Instance.ScreenTakeawayOnChangeOrderGoods;
             // sub_kitch_print passes printStatus through: "1" prints dishes whose kitchen printing
             // failed.
-            _strGiveParam = "goods=" + SingleJsonConvertHelper.Instance.ConvertToJsonString(orderListDTOs) + "&sub_kitch_print=" + printStatus;
+            _strGiveParam = "goods=" + System.Net.WebUtility.UrlEncode(SingleJsonConvertHelper.Instance.ConvertToJsonString(orderListDTOs)) + "&sub_kitch_print=" + printStatus;
 
             var currestJarray = HttpBaseHelper.Instance.GetRequestJObjectSync(_strGiveUrl, _strGiveParam, 0);
             string strMsgString;

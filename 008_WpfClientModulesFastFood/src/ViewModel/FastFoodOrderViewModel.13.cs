@@ -379,7 +379,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 // ScreenChangeOrderGoods stops containing that segment, the URL is used unchanged.
                 string url = UrlPathInfo.Instance.ScreenChangeOrderGoods.Replace("ScreenOrder/onChangeOrderGoodsClick", "Kc/onChangeOrderGoods");
                 var jObject = HttpBaseHelper.Instance.GetRequestJObjectSync(url, string.Format(@"goods={0}&staff_id={1}",
-                                       JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(lists), EmployeeService.GetStaffId()), 0);
+                                       System.Net.WebUtility.UrlEncode(JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(lists)), EmployeeService.GetStaffId()), 0);
 
                 string strModel;
                 if(JsonConvertTool.SingleJsonConvertHelper.Instance.CheckJsonResult(jObject, out strModel))

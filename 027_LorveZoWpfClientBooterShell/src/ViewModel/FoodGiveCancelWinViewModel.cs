@@ -325,6 +325,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     if (!result.Any()) return;
                     UserPrivilege.ValidateAuth(PrivilegeGroup.FOOD, "zs", () =>
                     {
+                        AuthViewModel = UserPrivilege.AuthViewModel;
                         GiveFoods();
                     });
                     // This reads UserPrivilege.AuthViewModel right after ValidateAuth returns, so
@@ -344,6 +345,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     if (!returnGoods.Any()) return;
                     UserPrivilege.ValidateAuth(PrivilegeGroup.FOOD, "tc", () =>
                     {
+                        AuthViewModel = UserPrivilege.AuthViewModel;
                         ReturnFoods(returnGoods);
                     });
                     AuthViewModel = UserPrivilege.AuthViewModel;
@@ -505,10 +507,10 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             }
             if (!goods.Any()) return;
             strGiveUrl = UrlPathInfo.Instance.ScreenChangeOrderGoods;
-            // The goods JSON is placed into the form body as it is, with no URL encoding.
+            // The goods JSON is URL-encoded into the form body.
             // sub_kitch_print takes the status argument, and staff_id is the current employee.
             string body = string.Format("goods={0}&sub_kitch_print={1}&staff_id={2}",
-                JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(goods), status, EmployeeService.GetStaffId());
+                System.Net.WebUtility.UrlEncode(JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(goods)), status, EmployeeService.GetStaffId());
             JObject json = HttpBaseHelper.Instance.GetRequestJObjectSync(strGiveUrl, body);
             string strError;
             if (JsonConvertTool.SingleJsonConvertHelper.Instance.CheckJsonResult(json, out strError))
