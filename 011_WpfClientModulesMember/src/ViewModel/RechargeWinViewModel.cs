@@ -235,7 +235,7 @@ namespace WpfClient.Modules.Member.ViewModel
             // the same pair is used by the status query below.
             string requestUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "CApiPay/yeeWXMicroPay");
 
-            string requestParam = string.Format("auth_code={0}&platform={1}&platform_id={2}&total_fee={3}", authCode, "client_scan_recharge", memberRechargeRecordDto.Id, this.RechargeValue);
+            string requestParam = string.Format("auth_code={0}&platform={1}&platform_id={2}&total_fee={3}", Uri.EscapeDataString(authCode), "client_scan_recharge", memberRechargeRecordDto.Id, this.RechargeValue);
 
             var jobj = HttpBaseHelper.Instance.GetRequestJObjectSync(requestUrl, requestParam, 0);
             LogHelper.Instance.LogSysInfo("云端支付返回结果：" + jobj.ToString());
@@ -322,7 +322,7 @@ namespace WpfClient.Modules.Member.ViewModel
             BaseDto<bool> baseDto = new BaseDto<bool>();
             string requestUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "CApiPay/aliMicroPay");
 
-            string requestParam = string.Format("auth_code={0}&platform={1}&platform_id={2}&total_fee={3}", authCode, "client_scan_recharge", memberRechargeRecordDto.Id, this.RechargeValue);
+            string requestParam = string.Format("auth_code={0}&platform={1}&platform_id={2}&total_fee={3}", Uri.EscapeDataString(authCode), "client_scan_recharge", memberRechargeRecordDto.Id, this.RechargeValue);
 
             var jobj = HttpBaseHelper.Instance.GetRequestJObjectSync(requestUrl, requestParam, 0);
             if ((bool)jobj["result"] == true)

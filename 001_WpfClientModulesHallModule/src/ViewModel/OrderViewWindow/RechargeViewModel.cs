@@ -1330,7 +1330,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
 
                 string payPath = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "CApiPay/aliMicroPay");
                 var params1 = string.Format("auth_code={0}&platform={1}&platform_id={2}&total_fee={3}",
-                    authCode, "client_scan_recharge", memberRechargeRecordId, RechargeAmount);
+                    Uri.EscapeDataString(authCode), "client_scan_recharge", memberRechargeRecordId, RechargeAmount);
                 var jObject1 = HttpBaseHelper.Instance.GetRequestJObjectSync(payPath, params1, SystemValue.PayTimeout);
                 if ((bool)jObject1["result"])
                 {
@@ -1497,7 +1497,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                 }
 
                 string payPath = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, "CApiPay/yeeWXMicroPay");
-                var params1 = string.Format("auth_code={0}&platform={1}&platform_id={2}&total_fee={3}", authCode, "client_scan_recharge", memberRechargeRecordId, RechargeAmount);
+                var params1 = string.Format("auth_code={0}&platform={1}&platform_id={2}&total_fee={3}", Uri.EscapeDataString(authCode), "client_scan_recharge", memberRechargeRecordId, RechargeAmount);
                 var jObject1 = HttpBaseHelper.Instance.GetRequestJObjectSync(payPath, params1, SystemValue.PayTimeout);
                 if ((bool)jObject1["result"])
                 {
