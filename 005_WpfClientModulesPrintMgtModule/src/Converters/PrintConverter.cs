@@ -9,12 +9,12 @@ namespace WpfClient.Modules.PrintMgtModule.Converters
     {
         /// <summary>
         /// Value is the total print count; 1 or unparsable shows nothing. Example: 3 shows 重打2次. A
-        /// null value throws.
+        /// null value shows nothing.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             int times;
-            int.TryParse(value.ToString(), out times);
+            int.TryParse(System.Convert.ToString(value), out times);
             if(times <= 1) return string.Empty;
             return  string.Format(CultureInfo.CurrentUICulture, "重打{0}次", times - 1);
         }
