@@ -15,6 +15,7 @@ namespace MiviDor.Client
         private static SocketClient instance;
         private readonly ClientBase _client;
         private readonly StringBuilder _msgBuffer = new StringBuilder();
+        private readonly Decoder _utf8Decoder = Encoding.UTF8.GetDecoder();
         private AppState appState = AppState.Stoped;
 
         private SocketClient()
@@ -88,7 +89,9 @@ namespace MiviDor.Client
             {
                 var buffer = new byte[length];
                 System.Runtime.InteropServices.Marshal.Copy(pData, buffer, 0, length);
-                var str = Encoding.UTF8.GetString(buffer);
+                var chars = new char[_utf8Decoder.GetCharCount(buffer, 0, length)];
+                _utf8Decoder.GetChars(buffer, 0, length, chars, 0);
+                var str = new string(chars);
                 // 一条消息以 SEPARATOR 结尾，不完整的部分先缓存
                 _msgBuffer.Append(str);
                 if (!str.EndsWith(SEPARATOR)) return HandleResult.Ok;
