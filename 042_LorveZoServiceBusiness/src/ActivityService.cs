@@ -187,10 +187,9 @@ namespace LorveZo.Service.Business
 
             try
             {
-                // Matches only activities whose type is exactly "recharge_discount" and whose
-                // End_time is later than the server's local clock; Start_time is not checked, so
-                // an activity that has not started yet can still match.
-                activity = this.Repository.GetDbSet().AsNoTracking().Where(o =>o.Active_type=="recharge_discount"&& o.End_time>DateTime.Now).Select(
+                // Matches only activities whose type is exactly "recharge_discount" that have
+                // started and whose End_time is later than the server's local clock.
+                activity = this.Repository.GetDbSet().AsNoTracking().Where(o =>o.Active_type=="recharge_discount"&& o.Start_time<=DateTime.Now&& o.End_time>DateTime.Now).Select(
                     o =>
                     new ActivityDto
                     {
