@@ -56,6 +56,37 @@ namespace QUADETRA.Tests.HallModule
             Assert.Equal(new[] { "大厅", "二楼", "包厢" }, rooms.ConvertAll(r => r.Name).ToArray());
             Assert.Equal(3, rooms[2].Id);
         }
+
+        [Fact]
+        public void AllSeats_CombinedGroupIsNotPaidWhenTheDepositMissesADiscountedOrder()
+        {
+            foreach (var sql in new[]
+            {
+                "ALTER TABLE c_seat ADD COLUMN IF NOT EXISTS combine_id INT DEFAULT 0, ADD COLUMN IF NOT EXISTS pre_check_flg TINYINT DEFAULT 0, ADD COLUMN IF NOT EXISTS maximum INT DEFAULT 4",
+                "CREATE TABLE IF NOT EXISTS c_order (id INT PRIMARY KEY, sn VARCHAR(30), order_type VARCHAR(20), check_type VARCHAR(20), anti_action TINYINT DEFAULT 0, is_syn TINYINT DEFAULT 0, is_done TINYINT DEFAULT 0, is_cancel TINYINT DEFAULT 0)",
+                "ALTER TABLE c_order ADD COLUMN IF NOT EXISTS service_charge DECIMAL(10,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS total_price DECIMAL(10,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS member_discount DECIMAL(10,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS discount DECIMAL(10,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS give_discount DECIMAL(10,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS persons INT DEFAULT 1, ADD COLUMN IF NOT EXISTS created DATETIME",
+                "CREATE TABLE IF NOT EXISTS seat_order (id INT AUTO_INCREMENT PRIMARY KEY, seat_id INT, order_id INT, earnest DECIMAL(10,2) DEFAULT 0)",
+                "CREATE TABLE IF NOT EXISTS c_room_service_prices (id INT AUTO_INCREMENT PRIMARY KEY, c_room_type_id INT, service_type VARCHAR(20), `value` DECIMAL(10,2))",
+                "CREATE TABLE IF NOT EXISTS c_reservation (id INT AUTO_INCREMENT PRIMARY KEY, mobile VARCHAR(20), name VARCHAR(30), number INT, ontime DATETIME, created DATETIME, active VARCHAR(2), earnest DECIMAL(10,2))",
+                "CREATE TABLE IF NOT EXISTS c_reservation_seat (id INT AUTO_INCREMENT PRIMARY KEY, reservation_id INT, seat_id INT)",
+                "CREATE TABLE IF NOT EXISTS c_order_goods (id INT AUTO_INCREMENT PRIMARY KEY, order_id INT, is_delete TINYINT DEFAULT 0)",
+                "DELETE FROM c_seat WHERE c_room_type_id = 951",
+                "DELETE FROM seat_order WHERE order_id IN (95101, 95102)",
+                "DELETE FROM c_order WHERE id IN (95101, 95102)",
+                "INSERT INTO c_order (id, total_price, discount, created) VALUES (95101, 100, 30, NOW()), (95102, 100, 0, NOW())",
+                "INSERT INTO c_seat (no, code, active, c_room_type_id, combine_id) VALUES ('A', 1, '2', 951, 77), ('B', 2, '2', 951, 77)",
+                "INSERT INTO seat_order (seat_id, order_id, earnest) SELECT id, IF(no = 'A', 95101, 95102), IF(no = 'A', 150, 0) FROM c_seat WHERE c_room_type_id = 951"
+            })
+            {
+                MySqlHelper.ExecuteNonQuery(sql);
+            }
+
+            // The group owes 100 - 30 + 100 = 170 against a deposit of 150.
+            var seats = new HallService().GetAllSeats(951, 0, 10, "2");
+
+            Assert.Equal(2, seats.Count);
+            Assert.All(seats, s => Assert.Equal(string.Empty, s.HasPaid));
+        }
     }
 
     [Collection("HallTables")]
