@@ -162,6 +162,52 @@ namespace QUADETRA.Tests.MiviDor
         }
 
         /// <summary>
+        /// Two kitchen printers take the same dish: the first prints one slip per portion, the second the whole
+        /// order. The second still gets the dish with its real quantity.
+        /// </summary>
+        [Fact]
+        public void OrderKitchenPrint_PerPortionPrinterLeavesTheQuantityForTheNextPrinter()
+        {
+            SetUpNetworkKitchenPrinter();
+            MySqlHelper.ExecuteNonQuery("UPDATE c_printer_setting SET print_cut_type = 'number' WHERE printer_id = 1");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer (id, ip, type, name, paper_width, times) VALUES (2, '127.0.0.1', 'network', '总单', '80mm', 1)");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer_setting VALUES (2, 'full_order', 'cate', 'c_seat_order,c_snack', '')");
+            MySqlHelper.ExecuteNonQuery("INSERT INTO c_printer_cates (printer_id, cate_id) VALUES (2, 7)");
+
+            var listener = new TcpListener(IPAddress.Loopback, 9100);
+            listener.Start();
+            try
+            {
+                // Two one-portion slips from the first printer, one whole-order slip from the second.
+                var received = Task.Run(() => Enumerable.Range(0, 3).Select(i => Gb2312.GetString(ReceiveOnePrintJob(listener).Result)).ToList());
+                PrintManager.Instance.OrderKitchenPrint(new Order
+                {
+                    Action = PrintActionEnum.Order,
+                    OrderType = OrderTypeEnum.Snack,
+                    From = FromEnum.pc,
+                    OrderId = "89",
+                    SN = "20260801089",
+                    StaffName = "小王",
+                    CreateTime = "2026-08-01 12:40:00",
+                    Snack = new SnacksDto { Serial = 37 },
+                    IsPrintKitchen = true,
+                    Goods = new List<OrderGoods>
+                    {
+                        new OrderGoods { GoodsName = "宫保鸡丁", Number = 2, Unit = "份", Price = 28M, CategoryId = "7", CategoryName = "热菜", IsNotHistory = true }
+                    }
+                });
+
+                Assert.True(received.Wait(10000));
+                Assert.Equal(2, received.Result.Count(text => text.Contains("合计数量：1")));
+                Assert.Single(received.Result, text => text.Contains("合计数量：2"));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        /// <summary>
         /// The fast-food cash checkout (MoneyCheckOutViewModel.CashCheckoutNew) prints through PrintManager.OrderPrint
         /// with the order it builds: the bill with its cash collection line goes to the device's front printer (a
         /// driver printer, so it is recorded in c_printer_task) and the new dishes to the kitchen printer.
@@ -208,6 +254,24 @@ namespace QUADETRA.Tests.MiviDor
                 {
                     Assert.Contains(value, bill);
                 }
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        /// <summary>A network printer that takes the connection but never answers the paper status query.</summary>
+        [Fact]
+        public void GetPrinterStatus_ReturnsWhenThePrinterDoesNotAnswerTheStatusQuery()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 9100);
+            listener.Start();
+            try
+            {
+                var status = Task.Run(() => PrinterStatusService.GetPrinterStatus("127.0.0.1"));
+                Assert.True(status.Wait(5000));
+                Assert.Equal("未知", status.Result);
             }
             finally
             {
