@@ -94,3 +94,30 @@ CREATE TABLE IF NOT EXISTS c_printer_task (
   device_sid VARCHAR(100) NULL,
   payment_id INT NULL
 ) DEFAULT CHARSET=utf8;
+-- Activities, vouchers and push tasks (ActivityService, VoucherService, TaskService).
+CREATE TABLE IF NOT EXISTS c_activity (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  name VARCHAR(100) NULL,
+  start_time DATETIME NULL,
+  end_time DATETIME NULL,
+  active_type VARCHAR(50) NULL
+) DEFAULT CHARSET=utf8;
+CREATE TABLE IF NOT EXISTS c_vouchers (
+  id INT NOT NULL PRIMARY KEY,
+  user_id INT NULL,
+  name VARCHAR(100) NULL,
+  start_time TIMESTAMP NULL,
+  end_time TIMESTAMP NULL,
+  consume_times INT NULL,
+  coupon_rule_type VARCHAR(50) NULL,
+  coupon_discount_value DECIMAL(10,2) NULL,
+  coupon_cash_type VARCHAR(50) NULL,
+  coupon_cash_value DECIMAL(10,2) NULL,
+  count INT NULL,
+  url VARCHAR(255) NULL
+) DEFAULT CHARSET=utf8;
+CREATE TABLE IF NOT EXISTS request_tasks (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  task_id VARCHAR(100) NULL,
+  is_done INT NOT NULL DEFAULT 0
+) DEFAULT CHARSET=utf8;
