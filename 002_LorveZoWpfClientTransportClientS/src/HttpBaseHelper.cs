@@ -558,8 +558,8 @@ namespace LorveZo.WpfClient.Transport.ClientService
             //同一个HttpWebRequest最多能创建两个连接，所以不能使用KeepAlive否则后续无法建立连接
             request.KeepAlive = false;
             request.ProtocolVersion = HttpVersion.Version10;
-            //开启支持TLS 1.0
-            ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls;
+            //开启支持TLS 1.0及TLS 1.2
+            ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls | SecurityProtocolType.Tls12;
             request.Accept = @"Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1;" +
                                 @"Csharp;  LORVEZO API; YN_PROJECT)";
             request.ContentType = @"application/x-www-form-urlencoded";
