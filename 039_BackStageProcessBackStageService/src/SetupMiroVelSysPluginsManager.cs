@@ -67,6 +67,7 @@ namespace BackStageProcess.BackStageService
                 // once the shell ends; without "exit" the read would block forever.
                 p.StandardInput.WriteLine(strFile + " /qn");
                 p.StandardInput.WriteLine("exit");
+                p.BeginErrorReadLine();
                 var result = p.StandardOutput.ReadToEnd();
                 p.Close();
                 SysLogsManager.Instance.AddLogs("插件安装结果:" + result);

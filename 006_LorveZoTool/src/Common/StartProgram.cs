@@ -364,6 +364,7 @@ namespace LorveZo.Tool.Common
             p.StandardInput.WriteLine("exit");
             // "exit" is written first so that cmd ends and ReadToEnd can return; without it the
             // read blocks forever.
+            p.BeginErrorReadLine();
             string strRst = p.StandardOutput.ReadToEnd();
             p.Close();
             return strRst;
@@ -390,10 +391,11 @@ namespace LorveZo.Tool.Common
                 // Verb is ignored when UseShellExecute is false, so this does not elevate.
                 p.StartInfo.Verb = "RunAs";
                 p.Start();
-                // Reading stdout fully before stderr can stall if the child fills the stderr pipe
-                // buffer first.
+                // Stderr is read in the background while stdout is read, so a child that fills
+                // the stderr pipe first does not stall.
+                var errorTask = p.StandardError.ReadToEndAsync();
                 output = p.StandardOutput.ReadToEnd();
-                error = p.StandardError.ReadToEnd();
+                error = errorTask.Result;
                 p.WaitForExit();
                 p.Close();
             }
