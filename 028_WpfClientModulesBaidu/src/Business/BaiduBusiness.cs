@@ -308,7 +308,7 @@ window.cefQuery = function(query) {
                 }
                 //右边不够选择右对齐
                 else {
-                    xPostion = xMiddle + width - oskWidth;
+                    xPostion = left + width - oskWidth;
                 }
             } else {
                 // 左边对齐右边也够，选择左对齐
