@@ -1,8 +1,17 @@
 using QUADETRA.Tests.Common;
+using System;
+using System.ComponentModel;
+using System.Reflection;
 using System.Runtime.Serialization;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using LorveZo.DataTransportObject.UrlPath;
 using LorveZo.Tool.Config;
 using LorveZo.WpfClient.Transport.ClientService;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace QUADETRA.Tests.Transport
@@ -85,6 +94,38 @@ namespace QUADETRA.Tests.Transport
                 Assert.Equal("GET", server.LastMethod);
                 Assert.Equal("", server.LastBody);
             }
+        }
+
+        [Fact]
+        public void BaseHelper_AsyncRequest_HandsTheReplyToTheCallback()
+        {
+            // A service that takes a moment to answer, as a real one does.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Task.Run(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    stream.Read(new byte[65536], 0, 65536);
+                    Thread.Sleep(500);
+                    var reply = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 36\r\n\r\n{\"result\":true,\"data\":[],\"msg\":\"ok\"}");
+                    stream.Write(reply, 0, reply.Length);
+                }
+            });
+            UrlPathInfo.Instance.LoadUrl("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            // LoadAsyncOperation also makes a WPF message box service, which Mono cannot load: only
+            // the operation that posts the reply back is set, made off the test's own context.
+            typeof(HttpBaseHelper).GetProperty("Operation", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, Task.Run(() => AsyncOperationManager.CreateOperation(null)).Result);
+            var replied = new ManualResetEventSlim();
+            JObject got = null;
+
+            HttpBaseHelper.Instance.GetRequestJObjectAsync(UrlPathInfo.Instance.ScreenMainInit, "a=1", j => { got = j; replied.Set(); });
+
+            Assert.True(replied.Wait(TimeSpan.FromSeconds(10)), "the callback got no reply");
+            Assert.Equal("ok", got["msg"].ToString());
+            listener.Stop();
         }
     }
 }

@@ -1,6 +1,11 @@
 using System.IO;
 using System.Reflection;
+using System.Text;
+using LorveZo.Tool.Common;
 using LorveZo.Tool.Config;
+using SharpCompress.Archives.Zip;
+using SharpCompress.Common;
+using SharpCompress.Writers;
 using Xunit;
 
 namespace QUADETRA.Tests.Tool
@@ -45,6 +50,39 @@ namespace QUADETRA.Tests.Tool
             cm.LoadConfig();
             Assert.Equal("backup", cm.Config.PrinterName);
             Assert.Contains("<PrinterName>backup</PrinterName>", File.ReadAllText(main2));
+        }
+
+        [Fact]
+        public void FirstLoad_TakesTheBackup_WhenTheMainFileCannotBeRead()
+        {
+            var cm = ConfigManager.Instance;
+            cm.Config.PrinterName = "厨房打印机";
+            cm.SaveConfig();
+            var main = (string)typeof(ConfigManager).GetField("_configFileFullName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cm);
+            File.WriteAllText(main, "not xml");
+            // As at start: nothing is loaded yet.
+            typeof(ConfigManager).GetField("emt_Config", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cm, null);
+
+            Assert.Equal("厨房打印机", cm.Config.PrinterName);
+        }
+
+        [Fact]
+        public void UnZip_ReplacesAFolderThatHoldsFiles()
+        {
+            var target = Path.Combine(Path.GetTempPath(), "quadetra_upgrade_test");
+            if (Directory.Exists(target)) Directory.Delete(target, true);
+            Directory.CreateDirectory(Path.Combine(target, "publish"));
+            File.WriteAllText(Path.Combine(target, "publish", "old.txt"), "old");
+            var zip = Path.Combine(target, "publish.zip");
+            using (var archive = ZipArchive.Create())
+            using (var output = File.Create(zip))
+            {
+                archive.AddEntry("publish/new.txt", new MemoryStream(Encoding.UTF8.GetBytes("new")), true);
+                archive.SaveTo(output, new WriterOptions(CompressionType.Deflate));
+            }
+
+            Assert.True(SysUpgrade.UnZip(new FileInfo(zip), target, "publish"));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(target, "publish", "new.txt")));
         }
     }
 }
