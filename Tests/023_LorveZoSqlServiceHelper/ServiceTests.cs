@@ -42,9 +42,7 @@ namespace QUADETRA.Tests.SqlServiceHelper
         [Fact]
         public void OrderDebtsService_ListsDistinctDebtorsFilteredByName()
         {
-            MySqlHelper.ConnectionString = TestDb.ConnectionString;
-            var schema = File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "sql", "schema.sql"));
-            Assert.NotEqual(-1, MySqlHelper.ExecuteNonQuery(schema));
+            LoadSchema();
             MySqlHelper.ExecuteNonQuery("DELETE FROM c_order_debts");
             foreach (var row in new[] { new[] { "张三", "13800000001" }, new[] { "张三", "13800000001" }, new[] { "李四", "13900000002" } })
             {

@@ -23,8 +23,6 @@ namespace LorveZo.Tool.Config
 
         private ConfigElement emt_Config;
 
-        private bool _readBackupOnly;
-
         #region 构造函数
 
         private ConfigManager()
@@ -102,13 +100,13 @@ namespace LorveZo.Tool.Config
         /// <summary>
         /// 读取配置文件
         /// </summary>
-        private void ReadConfig()
+        private void ReadConfig(bool fromBackup = false)
         {
             string readConfigName = null;
             try
             {
                 // 当前配置文件被删掉可能性不大，但为了增强可靠性，预判标记使用备份文件
-                readConfigName = File.Exists(_configFileFullName) && !_readBackupOnly ? _configFileFullName : _configFileBackupName;
+                readConfigName = File.Exists(_configFileFullName) && !fromBackup ? _configFileFullName : _configFileBackupName;
 
 
                 using (var read = new StreamReader(File.OpenRead(readConfigName)))
@@ -195,15 +193,7 @@ namespace LorveZo.Tool.Config
                 SysLogsManager.Instance.AddLogs("ReadConfig 错误：" + ee.Message);
                 if (readConfigName == _configFileFullName && File.Exists(_configFileBackupName))
                 {
-                    _readBackupOnly = true;
-                    try
-                    {
-                        ReadConfig();
-                    }
-                    finally
-                    {
-                        _readBackupOnly = false;
-                    }
+                    ReadConfig(true);
                 }
                 // A main file that cannot be read is first answered from the backup; the settings
                 // are then rebuilt from whatever config is held, with defaults for the rest, and
