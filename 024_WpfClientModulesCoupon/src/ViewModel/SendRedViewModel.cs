@@ -123,6 +123,11 @@ namespace WpfClient.Modules.Coupon.ViewModel
         private void SaveSuccess(JObject resultObj)
         {
             // On failure the guard is released and the tip counts are left unchanged.
+            if (resultObj == null)
+            {
+                bolComplete = false;
+                return;
+            }
             if (!(bool)resultObj["result"])
             {
                 bolComplete = false;
