@@ -67,6 +67,10 @@ namespace ElemeLib.Init
         /// 主动取单订单缓存
         /// </summary>
         private List<string> _tmpOrderIds = new List<string>();
+        /// <summary>
+        /// 第三方接单订阅是否已添加
+        /// </summary>
+        private bool _thirdpartTakeoutInited = false;
 
         /// <summary>
         /// 构造函数
@@ -333,7 +337,7 @@ namespace ElemeLib.Init
             _elemeTimer.Elapsed -= Timer_TimesUp;
             _elemeTimer.Elapsed += Timer_TimesUp;
             _elemeTimer.AutoReset = true;
-            // InitThirdpartTakeout adds new subscriptions on every call to this method.
+            // InitThirdpartTakeout adds its subscriptions only on the first call to this method.
             StartTimer();
             if (needShowOrders)
             {
@@ -406,11 +410,14 @@ namespace ElemeLib.Init
         }
 
         /// <summary>
-        /// Each call subscribes again. Prism event subscriptions keep the earlier handlers, so
-        /// repeated calls could handle the same event more than once.
+        /// Only the first call subscribes. Prism event subscriptions keep the earlier handlers, so
+        /// later calls return without subscribing again.
         /// </summary>
         private void InitThirdpartTakeout()
         {
+            if (_thirdpartTakeoutInited)
+                return;
+            _thirdpartTakeoutInited = true;
             //订阅新订单
             RecvElemeOrders();
             //订阅第三方接单操作
@@ -462,8 +469,8 @@ namespace ElemeLib.Init
         }
 
         /// <summary>
-        /// Both polled IDs and pushed IDs arrive here. Each ID is fetched at most once per process
-        /// because of _tmpOrderIds.
+        /// Both polled IDs and pushed IDs arrive here. Each ID is fetched successfully at most once
+        /// per process because of _tmpOrderIds.
         /// </summary>
         private void RecvElemeOrders()
         {
@@ -495,15 +502,24 @@ namespace ElemeLib.Init
                             if (_tmpOrderIds.Contains(id))
                                 continue;
 
-                            // The ID is recorded before the detail fetch, so a failed fetch or
-                            // parse is not retried.
+                            // The ID is recorded before the detail fetch and released again if the
+                            // fetch fails, so only a failed parse is not retried.
                             _tmpOrderIds.Add(id);
                             long order_id = -1;
                             // IDs that are not numeric are skipped without being logged.
                             bool b = long.TryParse(id, out order_id);
                             if (b)
                             {
-                                Order _order = ElemeConfigHelper.elemeFuncs.GetOrderDetail(order_id, 1);
+                                Order _order = null;
+                                try
+                                {
+                                    _order = ElemeConfigHelper.elemeFuncs.GetOrderDetail(order_id, 1);
+                                }
+                                finally
+                                {
+                                    if (_order == null)
+                                        _tmpOrderIds.Remove(id);
+                                }
                                 // Orders for a different third-party restaurant ID are dropped.
                                 if ((_order != null) && _order.Tp_restaurant_id.Equals(ElemeConfigHelper.tp_restaurant_id))
                                 {
@@ -542,8 +558,8 @@ namespace ElemeLib.Init
                 HttpBaseHelper.Instance.ShowMessage(mErrMsg, "提示");
                 return null;
             }
-            // This check throws if consumer_key or consumer_secret is null.
-            if (model.TakeOutThirdPartSetting.consumer_key.Length > 0 && model.TakeOutThirdPartSetting.consumer_secret.Length > 0 && model.TakeOutThirdPartSetting.restaurant_Id > 0)
+            // A null or empty consumer_key or consumer_secret gives null.
+            if (!string.IsNullOrEmpty(model.TakeOutThirdPartSetting.consumer_key) && !string.IsNullOrEmpty(model.TakeOutThirdPartSetting.consumer_secret) && model.TakeOutThirdPartSetting.restaurant_Id > 0)
             {
                 return model.TakeOutThirdPartSetting;
             }
@@ -805,10 +821,9 @@ namespace ElemeLib.Init
                     else
                     {
                         HttpBaseHelper.Instance.ShowMessage(mErrMsg, "提示");
-                        // The first failure stops the whole batch. Remaining orders are skipped
-                        // and the refresh events below are not published, even though their IDs
-                        // are already in _tmpOrderIds.
-                        return;
+                        // A failure skips only this order; the remaining orders of the batch are
+                        // still processed and the refresh events below are published.
+                        continue;
                     }
                 }
                 // This is always true at this point, because an empty list returned earlier. It
