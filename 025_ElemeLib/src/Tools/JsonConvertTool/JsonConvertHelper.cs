@@ -123,7 +123,7 @@ namespace ElemeLib.Tools.JsonConvertTool
                 if (CheckJsonResult(jObj, out error) && jObj["data"] != null)
                 {
                     result = ConvertToJson<TClassType>(jObj["data"].ToString());
-                    return true;
+                    return result != null;
                 }
                 return false;
             }
@@ -150,7 +150,7 @@ namespace ElemeLib.Tools.JsonConvertTool
             {
                 result = ConvertToJson<TClassType>(jObj["data"].ToString());
                 errorMessage = error;
-                return true;
+                return result != null;
             }
             // errorMessage holds "msg" even on success, and is empty when "msg" is missing.
             errorMessage = error;
