@@ -150,20 +150,30 @@ namespace WpfClient.Modules.HandOver.ViewModule
             // callback, and the DataSource assignment in it, run off the UI thread.
             callback.BeginInvoke((ar) =>
             {
-                Newtonsoft.Json.Linq.JObject result_jo = callback.EndInvoke(ar);
-                // If "result" is missing or not a boolean, this cast throws on the worker thread.
-                if (!(bool)result_jo["result"])
+                try
                 {
-                    string str_msg = string.Format("获取当班交班详细信息失败：{0}"
-                        , result_jo["msg"]);
+                    Newtonsoft.Json.Linq.JObject result_jo = callback.EndInvoke(ar);
+                    // If "result" is missing or not a boolean, this cast throws; the catch below logs
+                    // it and shows the failure.
+                    if (!(bool)result_jo["result"])
+                    {
+                        string str_msg = string.Format("获取当班交班详细信息失败：{0}"
+                            , result_jo["msg"]);
+                        SysLogsManager.Instance.AddError(str_msg);
+                        ShowMessageBox(str_msg, "错误提示");
+                        return;
+                    }
+
+                    // DataSource is replaced only on success, so a failed load leaves the previous
+                    // shift data on screen.
+                    DataSource = SingleJsonConvertHelper.Instance.ConvertToJson<WpfClient.Modules.HandOver.Model.CurrentHandOverDetailModel>(result_jo["data"].ToString());
+                }
+                catch (Exception ex)
+                {
+                    string str_msg = string.Format("获取当班交班详细信息失败：{0}", ex.Message);
                     SysLogsManager.Instance.AddError(str_msg);
                     ShowMessageBox(str_msg, "错误提示");
-                    return;
                 }
-
-                // DataSource is replaced only on success, so a failed load leaves the previous
-                // shift data on screen.
-                DataSource = SingleJsonConvertHelper.Instance.ConvertToJson<WpfClient.Modules.HandOver.Model.CurrentHandOverDetailModel>(result_jo["data"].ToString());
             }, null);
         }
     }
