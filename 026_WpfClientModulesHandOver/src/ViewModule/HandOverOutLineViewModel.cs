@@ -367,16 +367,18 @@ namespace WpfClient.Modules.HandOver.ViewModule
                     bool ConnectWorkManResult = WorkerManClient.Instance.ConnectToWorkMan();
                     if (!ConnectWorkManResult)
                     {
-                        // This dialog is shown from the background thread and not through the
-                        // dispatcher.
-                        var window = serviceLocator.GetInstance<NetErrorAlert>();
-                        window.Row2Info = "交班相关数据，更新延迟…";
-                        var result = window.ShowDialog().Value;
+                        // This dialog is shown on the UI thread through the dispatcher.
+                        Application.Current.Dispatcher.Invoke(new Action(() =>
+                        {
+                            var window = serviceLocator.GetInstance<NetErrorAlert>();
+                            window.Row2Info = "交班相关数据，更新延迟…";
+                            var result = window.ShowDialog().Value;
+                        }));
                         return;
                     }
 
                     msg = string.Format("数据获取失败，请稍后再试 {0}{1}", Environment.NewLine, msg);
-                    SysLogsManager.Instance.AddError(resultJobj.ToString(), "交班初始化");
+                    SysLogsManager.Instance.AddError(Convert.ToString(resultJobj), "交班初始化");
                     HttpBaseHelper.Instance.ShowMessage(msg, "错误提示"); return;
                 }
 
