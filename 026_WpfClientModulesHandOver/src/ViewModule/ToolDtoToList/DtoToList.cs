@@ -51,19 +51,19 @@ namespace WpfClient.Modules.HandOver.ViewModule.ToolDtoToList
             {
                 foreach (PropertyInfo fieldInfo in targetInstance.GetType().GetProperties())
                 {
-                    // A null source property value makes tValue.GetType() throw.
+                    // A null source property value is skipped.
                     foreach (PropertyInfo poder in instance.GetType().GetProperties())
                     {
                         if (poder.Name == fieldInfo.Name)
                         {
                             object tValue = poder.GetValue(instance, null);
+                            if (tValue == null) continue;
                             object tempInstance = null;
-                            // item is a PropertyInfo, so its own type is never primitive and the
-                            // check comes down to "not string"; the first non-string property
+                            // The first property whose type is neither primitive nor string
                             // wins.
                             foreach (var item in tValue.GetType().GetProperties())
                             {
-                                if (!item.GetType().IsPrimitive && item.PropertyType != (typeof(string)))
+                                if (!item.PropertyType.IsPrimitive && item.PropertyType != (typeof(string)))
                                 {
                                     tempInstance = item.GetValue(tValue, null);
                                     break;
@@ -82,8 +82,8 @@ namespace WpfClient.Modules.HandOver.ViewModule.ToolDtoToList
         }
         public static void ConvertToUIViewModel_New<TType>(object instance, ref TType targetInstance)
         {
-            // Unlike the older overload, both null arguments are tolerated here, though a null
-            // property value still throws further on.
+            // Unlike the older overload, both null arguments are tolerated here, and a null
+            // property value is skipped.
             if (instance!=null&&targetInstance!= null)
             {
                 var coll=typeof(IEnumerable<RespondHandOverElementDTO>);
@@ -99,10 +99,11 @@ namespace WpfClient.Modules.HandOver.ViewModule.ToolDtoToList
                             if (poder.Name == fieldInfo.Name)
                             {
                                 object tValue = poder.GetValue(instance, null);
+                                if (tValue == null) continue;
                                 object tempInstance = null;
                                 foreach (var item in tValue.GetType().GetProperties())
                                 {
-                                    if (!item.GetType().IsPrimitive && item.PropertyType != (typeof(string)))
+                                    if (!item.PropertyType.IsPrimitive && item.PropertyType != (typeof(string)))
                                     {
                                         tempInstance = item.GetValue(tValue, null);
                                         break;
