@@ -76,10 +76,10 @@ namespace LorveZo.WpfClient.Booter.Shell
                         // by this try block, and success is then not published.
                         Task.Factory.StartNew(() =>
                         {
-                            NetPrint(a.MessageData.PrintData, a.MessageData.Ip);
-                            // The event is published whatever NetPrint returns, so subscribers
-                            // learn only that the call finished.
-                            eventAggregator.GetEvent<NetPrintSuccessed>().Publish(true);
+                            var printed = NetPrint(a.MessageData.PrintData, a.MessageData.Ip);
+                            // The event carries the result NetPrint returns, so subscribers
+                            // learn whether the job was printed.
+                            eventAggregator.GetEvent<NetPrintSuccessed>().Publish(printed);
                         });
                     }
                     catch
