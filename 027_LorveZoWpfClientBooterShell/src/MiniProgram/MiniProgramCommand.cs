@@ -104,8 +104,8 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
             try
             {
                 //加入订单
-                var param = string.Format("seat_id={0}&number={1}&mark={2}&goods={3}", data.Data.Body.SeatId, data.Data.Body.People, data.Data.Body.remark,
-                    JsonConvert.SerializeObject(data.Data.Body.GoodsList));
+                var param = string.Format("seat_id={0}&number={1}&mark={2}&goods={3}", data.Data.Body.SeatId, data.Data.Body.People, Uri.EscapeDataString(data.Data.Body.remark ?? ""),
+                    Uri.EscapeDataString(JsonConvert.SerializeObject(data.Data.Body.GoodsList)));
                 JObject jObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(_addOrderUrl, param, 0);
                 if ((bool)jObject["result"])
                 {                    
@@ -432,7 +432,8 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                     {
                         Thread.Sleep(2000);
                         returnJObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(urlPath, "", 0);
-                        if (returnJObject == null || ((object)returnJObject != null && !(bool)returnJObject["result"]))
+                        if (returnJObject == null || !(bool)returnJObject["result"] ||
+                            (returnJObject["data"] != null && ((object)returnJObject["data"][(object)"status"]).ToString() != "SUCCESS"))
                         {
                             SysLogsManager.Instance.AddLogs(string.Format("小程序wxpay支付返回数据:{0}", Convert.ToString(returnJObject)));                          
                             WXSocketClient.Instance.Send(GetCheckoutRequestJson(json, new CheckoutRequestJson()
@@ -480,7 +481,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                         {
                             string errorMeg = string.Empty;
                             //支付金额做订金
-                            JObject returnDepositObject = SetWeimodToDeposit(orderId, type, data.Data.Body.amount);
+                            JObject returnDepositObject = SetWeimodToDeposit(orderId, type, payPrice);
                             if (returnDepositObject != null && (bool)returnDepositObject["result"])
                             {
                                 errorMeg = string.Format("结账失败:订单:{0}支付金额与订单金额不一致,支付金额已做订金,支付金额数据：{1}，初始化数据：{2}", orderId, ((object)returnJObject).ToString(), ((object)returnJObject).ToString());
@@ -648,7 +649,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                     }
                     else
                     {
-                        error = string.Format("结账发生异常:{0},支付金额做订金操作失败:{1}", error, returnDepositObject["msg"]);
+                        error = string.Format("结账发生异常:{0},支付金额做订金操作失败:{1}", error, returnDepositObject != null ? returnDepositObject["msg"] : null);
                     }
                 }
                 WXSocketClient.Instance.Send(GetCheckoutRequestJson(json, new CheckoutRequestJson()
@@ -700,7 +701,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                     isCheckout = 1;
                 }
                 var param = string.Format("seat_id={0}&is_checkout={1}&goods={2}&&vcode={3}&is_print={4}", data.Data.Body.SeatId,
-                    isCheckout, JsonConvert.SerializeObject(data.Data.Body.GoodsList), data.Data.Body.Vcode,1);
+                    isCheckout, Uri.EscapeDataString(JsonConvert.SerializeObject(data.Data.Body.GoodsList)), data.Data.Body.Vcode,1);
                 JObject returnJObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(_addOrderUrl, param, 0);
                 if (!(bool)returnJObject["result"])
                 {
