@@ -36,14 +36,24 @@ namespace LorveZo.WpfClient.Booter.Shell.Phone
             // member search.
             if (phoneNum.StartsWith("0"))//去除第一个0
                 phoneNum = phoneNum.TrimStart('0');
+            _callRecordId = null;
             Func<IncomingTelModel> searchAction = () => GetMemberInfo(phoneNum);
             // The lookup is a synchronous HTTP call, so it runs on a delegate thread pool thread
             // to keep the UI responsive; the window itself must be created on the dispatcher.
             searchAction.BeginInvoke(res =>
             {
-                var json = searchAction.EndInvoke(res);
+                IncomingTelModel json;
+                try
+                {
+                    json = searchAction.EndInvoke(res);
+                }
+                catch (Exception ex)
+                {
+                    SysLogsManager.Instance.AddLogs(string.Format("来电搜索会员异常：{0}", ex.Message));
+                    return;
+                }
                 // A null response or empty Data ends the call handling silently: no popup, and
-                // _callRecordId keeps the previous call's id.
+                // _callRecordId stays cleared.
                 if (json == null || json.Data == null)
                     return;
                 if (!json.Result)
