@@ -39,9 +39,10 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             // CanAntiCheckout guard decides when this can run.
             var orderId = RespondRollBackDTOViewModel.Orders.List.First(s => s.COrder.IsSelected).COrder.Id;
             RequestScreenRollbackOnClickRollbackDTO request = new RequestScreenRollbackOnClickRollbackDTO() { OrderId = orderId };
-            // Kept in a field so RefreshDatas can resend the same rollback request after the
-            // permission login succeeds.
+            // Kept in fields so RefreshDatas can resend the same rollback request and log it after
+            // the permission login succeeds.
             _rollbackParam = SingleJsonConvertHelper.Instance.ConvertToString(request);
+            _rollbackOrderId = orderId;
             JObject j = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenRollbackOnClickRollback, _rollbackParam, 0);
             // The cast throws if the response has no "result" key or it is not a boolean.
             if ((bool)j["result"])
@@ -60,8 +61,8 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                 operationlogModel.Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now);
                 operationlogModel.ComeFrom = "pc";
                 operationlogModel.Content = String.Format("反结账原因：{0}", "无");
-                // Zero marks the direct path; the authorised path through RefreshDatas writes no
-                // log entry.
+                // Zero marks the direct path; the authorised path through RefreshDatas writes its
+                // own log entry.
                 operationlogModel.AuthorizerId = 0;
                 OperationLogService.Add(operationlogModel);
             }
@@ -104,6 +105,16 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             if ((bool)j["result"])
             {
                 _eventAggregator.GetEvent<RefreshSeatEvent>().Publish(true);
+
+                //增加一条反结日志
+                OperationlogModel operationlogModel = new OperationlogModel();
+                operationlogModel.OperatorId = OperationLogService.GetLoginStuffId();
+                operationlogModel.OrderId = int.Parse(_rollbackOrderId);
+                operationlogModel.Type = "fjz";
+                operationlogModel.Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now);
+                operationlogModel.ComeFrom = "pc";
+                operationlogModel.Content = String.Format("反结账原因：{0}", "无");
+                OperationLogService.Add(operationlogModel);
             }
         }
         /// <summary>

@@ -53,6 +53,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
         private bool _bolFirstSite;
         private bool _bolLinkGoTo = false;
         private string _rollbackParam = string.Empty;
+        private string _rollbackOrderId = string.Empty;
         private int _rollBackPageIndex = 1;
         private ReservationRecordModel _tmpSelectViewModel;
         private IEventAggregator _eventAggregator;
