@@ -60,7 +60,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
         private void CloseSystem(string action)
         {
             // The upgrade notice is shown before the dispatcher call so the user sees it while the
-            // wait below blocks.
+            // wait below runs.
             if (!SystemValue.WpfUpgradeStatus || !SystemValue.PhpUpgradeStatus)
             {
                 BlackOpacityVisible = Visibility.Visible;
@@ -69,15 +69,15 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             }
 
             //点击退出客户端提示预计1-5分钟就ok、
-            Dispatcher.Invoke(DispatcherPriority.Normal, (Action)delegate
+            Dispatcher.Invoke(DispatcherPriority.Normal, (Action)(async () =>
             {
                 // "shutdownnoconfirm" exits without asking; "shutdown" asks before exiting, and
                 // any other action is treated as re-login.
                 if (action == "shutdownnoconfirm")
                 {
-                    // This blocks the calling thread for up to about two minutes while the upgrade
-                    // finishes.
-                    WaitWpfAndPhpUpgraded();
+                    // This waits on a background thread for up to about two minutes while the
+                    // upgrade finishes.
+                    await Task.Run(() => WaitWpfAndPhpUpgraded());
                     Application.Current.Shutdown();
                 }
                 else
@@ -86,7 +86,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                     string tip = action.Equals("shutdown") ? (string.Format("确定退出{0}？", BackStageService.SystemConfig.CurrentConfig.ProductName)) : "确定重新登录吗？";
                     if (messageService.Show(tip, "提示", System.Windows.MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                     {
-                        WaitWpfAndPhpUpgraded();
+                        await Task.Run(() => WaitWpfAndPhpUpgraded());
                         if (action.Equals("shutdown"))
                         {
                             Application.Current.Shutdown();
@@ -112,7 +112,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                         Message = "";
                     }
                 }
-            });
+            }));
         }
 
         /// <summary>
@@ -197,10 +197,9 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                             continue;
                         }
 
-                        // A null reply or null task list is retried without a break, so the loop
-                        // only ends on an empty list, a repeated error, or after one printed
-                        // batch.
-                        if (res == null || res.Task == null) continue;
+                        // A null reply or null task list ends the poll, as does an empty list, a
+                        // repeated error, or one printed batch.
+                        if (res == null || res.Task == null) break;
                         if (!res.Task.Any())
                         {
                             //当打印队列为空的时候，自动退出等待
