@@ -154,8 +154,8 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             UpdateApplication();
 
             // Queued on the constructing thread's dispatcher so the second screen is set up after
-            // construction completes. Note DownloadHwbVideo runs inside SetSecondScreen and
-            // therefore on the UI thread.
+            // construction completes. Note SetSecondScreen runs DownloadHwbVideo on a background
+            // task and then shows the window on the UI thread.
             System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(SetSecondScreen));
 
         }
@@ -403,8 +403,15 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
         private void SetSecondScreen()
         {
             //启动视频
-            DownloadHwbVideo();
+            var dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+            Task.Factory.StartNew(DownloadHwbVideo).ContinueWith(t =>
+            {
+                dispatcher.BeginInvoke(new Action(ShowSecondScreen));
+            });
+        }
 
+        private void ShowSecondScreen()
+        {
             //展示第二屏
             if (System.Windows.Forms.Screen.AllScreens.Length < 2) return;
             SecondScreenWin win = SecondScreenWin.Instance;
