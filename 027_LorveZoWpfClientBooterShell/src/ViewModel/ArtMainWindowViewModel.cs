@@ -368,13 +368,16 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             // Matches any character from U+4E00 to U+9FA5, anywhere in the working directory path.
             bool isExecutePath = System.Text.RegularExpressions.Regex.IsMatch(Environment.CurrentDirectory, @"[\u4e00-\u9fa5]+");
             if (!isExecutePath) return;
-            var boxResult = new MessageBoxService().Show("安装路径不能包含中文，请重新安装系统。 ", "提示", MessageBoxButton.OK);
-            // Shutdown happens only when the box returns OK. This runs on the background thread
-            // started in the constructor.
-            if (boxResult == MessageBoxResult.OK)
+            base.Dispatcher.BeginInvoke(new Action(() =>
             {
-                App.Current.Shutdown();
-            }
+                var boxResult = new MessageBoxService().Show("安装路径不能包含中文，请重新安装系统。 ", "提示", MessageBoxButton.OK);
+                // Shutdown happens only when the box returns OK. The box and shutdown are
+                // marshalled to the UI thread from the background thread started in the constructor.
+                if (boxResult == MessageBoxResult.OK)
+                {
+                    App.Current.Shutdown();
+                }
+            }));
         }
 
         private void GetPhpVersionNum()
