@@ -96,12 +96,11 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             //确认
             this.EnsureCommand = new RelayCommand(() =>
             {
-                // An empty amount stays 0 and is rejected below; text that is not a number makes
-                // decimal.Parse throw inside the command.
+                // An empty amount or text that is not a number stays 0 and is rejected below.
                 decimal earnest = 0;
                 if (!string.IsNullOrEmpty(this.RechargeAmount))
                 {
-                    earnest = decimal.Parse(RechargeAmount);
+                    decimal.TryParse(RechargeAmount, out earnest);
                 }
                 if (earnest <= 0)
                 {
