@@ -189,8 +189,8 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                                 {
                                     // Failed or internal-error states are only logged; the loop
                                     // keeps querying until the cashier stops it.
-                                    if (queryResult.Data == null || queryResult.Data.Status == null
-                                        || queryResult.Data.Status.Equals("fail") || queryResult.Data.Status.Equals("internal_error"))
+                                    if (queryResult != null && (queryResult.Data == null || queryResult.Data.Status == null
+                                        || queryResult.Data.Status.Equals("fail") || queryResult.Data.Status.Equals("internal_error")))
                                     {
                                         SysLogsManager.Instance.AddLogs("微信支付失败原因：" + msg + "\r\n" + queryResult.Msg);
                                     }
@@ -312,7 +312,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                         while (true)
                         {
                             var queryResult = PayService.Instance.AliPayQueryOrderByPlatform(result.Data);
-                            if (queryResult.Data != null && queryResult.Data.Status != null && queryResult.Data.Status.Equals("success"))
+                            if (queryResult != null && queryResult.Data != null && queryResult.Data.Status != null && queryResult.Data.Status.Equals("success"))
                             {
                                 _eventAggregator.GetEvent<ShowWxPayImgEvent>().Publish("hideImg");
                                 paySuccess = true;
@@ -322,8 +322,8 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                             }
                             else //支付未成功，可以继续查询
                             {
-                                if (queryResult.Data == null || queryResult.Data.Status == null
-                                    || queryResult.Data.Status.Equals("fail") || queryResult.Data.Status.Equals("internal_error"))
+                                if (queryResult != null && (queryResult.Data == null || queryResult.Data.Status == null
+                                    || queryResult.Data.Status.Equals("fail") || queryResult.Data.Status.Equals("internal_error")))
                                 {
                                     SysLogsManager.Instance.AddLogs("支付宝失败原因：" + msg + "\r\n" + queryResult.Msg);
                                 }
