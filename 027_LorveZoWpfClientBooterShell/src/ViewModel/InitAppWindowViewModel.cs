@@ -93,6 +93,11 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                 {
                     IsShowWaiting = false;
                     _eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(new WpfClientMessageEventArg("ShowAppSplashViewMessage"));
+                },
+                ex =>
+                {
+                    IsShowWaiting = false;
+                    SysLogsManager.Instance.AddError(ex, "本机登录初始化", "");
                 });
 
         }
