@@ -54,7 +54,7 @@ namespace WpfClient.Modules.Baidu.NativeCode
             }
             // Builds a pack resource path inside this assembly's Sound folder, so each WAV must be
             // compiled in as a Resource there.
-            var volume = string.Format("/{0};component/Sound/{1}", Assembly.GetExecutingAssembly().FullName, soundName);
+            var volume = string.Format("/{0};component/Sound/{1}", Assembly.GetExecutingAssembly().GetName().Name, soundName);
             StreamResourceInfo streamInfo = Application.GetResourceStream(new Uri(volume, UriKind.RelativeOrAbsolute));
             if (streamInfo != null)
             {
