@@ -36,10 +36,10 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                     // The reply is published under the name the requester supplied, so only that
                     // screen's subscription receives it.
                     var eventArg = new WpfClientMessageEventArg(_strPublishName);
-                    // Only selected kinds with a positive count are sent. int.Parse throws on a
-                    // non-numeric CurrentNumber, so a selected kind with unparsable text can fail
-                    // the send.
-                    eventArg.MessageData.KindList = new List<GoodsKindModel>(CGoodsKindList.FindAll(x => x.IsSelected && int.Parse(x.CurrentNumber) > 0));
+                    // Only selected kinds with a positive count are sent. A selected kind with
+                    // non-numeric CurrentNumber text is skipped.
+                    int count;
+                    eventArg.MessageData.KindList = new List<GoodsKindModel>(CGoodsKindList.FindAll(x => x.IsSelected && int.TryParse(x.CurrentNumber, out count) && count > 0));
                     eventArg.MessageData.RemarkList = GoodsRemarkList.FindAll(x => x.IsSelected);
                     eventArg.MessageData.GoodsId = _goodsId;
                     eventArg.MessageData.AddNumber = _addNumber;
