@@ -78,6 +78,13 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                 return;
             }
 
+            decimal amount;
+            if (!decimal.TryParse(InvoiceAmount, out amount))
+            {
+                this.IsShowWaiting = false;
+                return;
+            }
+
             var orderDto = OrderLogic.Instance.GetOrder(orderId);
             if (orderDto == null)
             {
@@ -126,9 +133,8 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             if (invoiceInfo != null && status == (GetInvoiceQrcodeStatus)1)
             {
                 PrintInvoiceInfo(invoiceInfo.url);
-                // decimal.Parse throws if InvoiceAmount is not a plain number, after the receipt
-                // has already printed.
-                OrderService.SaveInfoiceInfo(invoiceInfo.url, decimal.Parse(InvoiceAmount), _orderId);
+                // The amount was parsed before the service call, so saving cannot fail on its text.
+                OrderService.SaveInfoiceInfo(invoiceInfo.url, amount, _orderId);
                 this.IsShowing = false;
             }
             else
