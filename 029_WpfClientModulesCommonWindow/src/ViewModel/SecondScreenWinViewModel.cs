@@ -405,10 +405,11 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                     };
                     if (s.IsGive)
                     {
-                        // The value of a gift line is Price × Number, with Number parsed as an
-                        // int, so gift counts must be whole. Example: Price "5", Number "2" adds
-                        // 10 to givePrice, and that amount is later taken off Payable.
-                        givePrice += (double.Parse(s.Price) * int.Parse(s.Number));
+                        // The value of a gift line is Price × Number × weight (weight 1 for
+                        // unweighed goods), with Number parsed as an int, so gift counts must be
+                        // whole. Example: Price "5", Number "2" adds 10 to givePrice, and that
+                        // amount is later taken off Payable.
+                        givePrice += (double.Parse(s.Price) * int.Parse(s.Number) * (s.Goods_type == "is_weight" ? (double.TryParse(s.Weight, out var giveWeight) ? giveWeight : 0) : 1));
                     }
                     double nums = 1;
                     // The count is added to dubAllNum before the Number text gets the weight
