@@ -39,7 +39,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             set
             {
                 _weightGoods = value;
-                RaisePropertyChangedEvent("CurrentTempGoods");
+                RaisePropertyChangedEvent("WeightGoods");
             }
         }
 
