@@ -159,15 +159,12 @@ namespace Kitchen.Win.Command.Com
             // page shows it.
             UIDate.CookingStatusCuont = UIDate.SysuiData.GetOrederDishesCount(UIDate.IsKichenSQL);
 
-            // Returns early when the main window is not showing the pending-dishes page with its
-            // recommendation subpage. In that case the server is never notified.
+            // The overtime count is only updated when the main window is showing the pending-dishes
+            // page with its recommendation subpage.
             NotCookingPage page = win.Content_Frame.Content as NotCookingPage;
-            if (page == null)
-                return;
-            RecomPage recom = page.Content_Frame.Content as RecomPage;
-            if (recom == null)
-                return;
-            recom.OvertimeDishesNameCount = UIDate.SysuiData.OvertimeDishesNameCount(dishes.OD_DishesID, 1, UIDate.IsKichenSQL, dishes.OD_SpecsID, dishes.OD_DishesRemarks);
+            RecomPage recom = page == null ? null : page.Content_Frame.Content as RecomPage;
+            if (recom != null)
+                recom.OvertimeDishesNameCount = UIDate.SysuiData.OvertimeDishesNameCount(dishes.OD_DishesID, 1, UIDate.IsKichenSQL, dishes.OD_SpecsID, dishes.OD_DishesRemarks);
             dishes.ButIsVisi = false;
             UHandle.Sys.RefreshMainPage();
             // The server is told last. A 0 reply throws after the local change and refresh.
