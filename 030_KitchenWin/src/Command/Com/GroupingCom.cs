@@ -124,7 +124,8 @@ namespace Kitchen.Win.Command.Com
         /// <summary> 分类单击事件:完成菜品 </summary>
         public static void CompleteClickEvents(GroupingCom gc, DataGrid dg)
         {
-            // Needs a selected row; its container must already be generated, or row is null.
+            // Needs a selected row; if its container is not generated, row is null and the dish is
+            // completed without the animation.
             if (dg.SelectedItem == null) return;
             var row = (DataGridRow)dg.ItemContainerGenerator.ContainerFromIndex(dg.SelectedIndex);
             // Zero duration means Completed fires almost at once; the state change runs from that
@@ -137,7 +138,10 @@ namespace Kitchen.Win.Command.Com
             {
                 gc.CompleteClickEvent(model);
             };
-            row.BeginAnimation(DataGridRow.HeightProperty, myDoubleAnimation);
+            if (row == null)
+                gc.CompleteClickEvent(model);
+            else
+                row.BeginAnimation(DataGridRow.HeightProperty, myDoubleAnimation);
         }
         /// <summary> 完成菜品名称单击事件 </summary>
         public static void CompleteNameClickEvent(GroupingCom gc, object obj)
