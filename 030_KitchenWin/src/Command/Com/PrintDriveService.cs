@@ -243,9 +243,9 @@ namespace Kitchen.Win.Command.Com
         {
             var contList = new   List<PrintContent>();
             string[] Strlist = text.Split(new string[] { "<|>" }, StringSplitOptions.RemoveEmptyEntries);  //分割数组
-            // More than 5 cells is not treated as a table. The separators become spaces and the
-            // text wraps as plain text.
-            if (Strlist.Length > 5)//数组过多则为非表格
+            // More than 5 cells, or fewer than 2, is not treated as a table. The separators become
+            // spaces and the text wraps as plain text.
+            if (Strlist.Length > 5 || Strlist.Length < 2)//数组过多则为非表格
             {
                 text = text.Replace("<|>", "    ");
                 contList.AddRange( AddLine(linelen, text, size, fs, strFont, flLineHeight, false, dubPagerWidth, ref fly));;
