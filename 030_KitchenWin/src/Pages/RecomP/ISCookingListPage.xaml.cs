@@ -273,7 +273,7 @@ namespace Kitchen.Win.Pages.RecomP
         /// </summary>
         public void GetList()
         {
-            PageNumber = 0;
+            PageNumber = 1;
 
             int newcount = 0;
             if (UIDate.BusinessType == "1")
