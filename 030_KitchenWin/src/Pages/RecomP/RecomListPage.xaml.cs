@@ -125,11 +125,11 @@ namespace Kitchen.Win.Pages.RecomP
                         UIDate.RecomList = UIDate.RecomData.SelectRecomList(((PageNumber - 1) * UIDate.ListGroupingHeightConut).ToString(),
                             UIDate.ListGroupingHeightConut.ToString());
                         TotalPageNumber = totalPageNumber;
-                        // The list shrank below the old selection, so the selection steps back one
-                        // row.
+                        // The list shrank below the old selection, so the selection moves to the
+                        // last remaining row.
                         if (index >= UIDate.RecomList.Count)
                         {
-                            Recom_ListBox.SelectedIndex = index - 1;
+                            Recom_ListBox.SelectedIndex = UIDate.RecomList.Count - 1;
                             GetNo1Row(Recom_ListBox.SelectedItem as RecomList);
                         }
                         else if (Recom_ListBox.SelectedIndex == -1)
