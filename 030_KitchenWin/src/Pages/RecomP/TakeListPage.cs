@@ -233,7 +233,7 @@ namespace Kitchen.Win.Pages.RecomP
         /// </summary>
         public void GetList()
         {
-            PageNumber = 0;
+            PageNumber = 1;
             var count = UIDate.RecomData.GetCount(Kitchen.ServiceView.DishesGrouping.Recom.CountType.TakeOrder, UIDate.ListGroupingHeightConut, UIDate.IsPassDish);
             TotalPageNumber = (int)Math.Ceiling(Convert.ToDouble(count) / UIDate.ListGroupingHeightConut);//重新计算当前总页数
             UIDate.TakeList = UIDate.RecomData.SelecrTakeLsit(((PageNumber - 1) * UIDate.ListGroupingHeightConut).ToString(),
