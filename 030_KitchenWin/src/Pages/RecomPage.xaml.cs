@@ -391,7 +391,8 @@ namespace Kitchen.Win.Pages
 
 
         /// <summary>
-        /// The popup is closed first, and empty input is then ignored without any update.
+        /// The popup is closed first, and empty or non-numeric input is then ignored without any
+        /// update.
         /// </summary>
         private void SysDigitalKey_YesKey(object sender, object obj)
         {
@@ -399,7 +400,9 @@ namespace Kitchen.Win.Pages
             MDishes mdh = (sender as System.Windows.Controls.Primitives.Popup).Tag as MDishes;
             if ((obj as TextBox).Text == "")
                 return;
-            double dh = Convert.ToDouble((obj as TextBox).Text);
+            double dh;
+            if (!double.TryParse((obj as TextBox).Text, out dh))
+                return;
             // The weight is written locally first. It is sent to the ordering system only when the
             // local update changed at least one row and the app is online. If that remote call
             // fails, a message is shown but the local weight stays.
@@ -431,7 +434,9 @@ namespace Kitchen.Win.Pages
             TakeOutOrderDishes mdh = (sender as System.Windows.Controls.Primitives.Popup).Tag as TakeOutOrderDishes;
             if ((obj as TextBox).Text == "")
                 return;
-            double dh = Convert.ToDouble((obj as TextBox).Text);
+            double dh;
+            if (!double.TryParse((obj as TextBox).Text, out dh))
+                return;
             if (UIDate.SysuiData.UpdateDishesMeasure(mdh.OD_ID, dh) >= 1)
             {
                 HomeMainWin.homeMainWin.OpenPrompt(string.Format("菜品【{0}】重量配置成功", mdh.OD_DishesName));
