@@ -170,6 +170,8 @@ namespace Kitchen.Win.UIHande
             // the UI. If a scan is slow, several scans can run at once.
             Thread n = new Thread(() =>
             {
+                try
+                {
                 if (UIDate.IsOnline)
                 {
                     #region 获取IP
@@ -198,6 +200,11 @@ namespace Kitchen.Win.UIHande
                             JsonDta(sJson);
                         }
                     }
+                }
+                }
+                catch (Exception)
+                {
+                    // 本次扫描失败，等待下次心跳重新扫描
                 }
             });
             n.Start();
