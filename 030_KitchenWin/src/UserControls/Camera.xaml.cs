@@ -143,7 +143,16 @@ namespace Kitchen.Win.UserControls
                     // The key is locked before the server call; every path that opens no window
                     // must remove it again or that code can never be scanned again.
                     UIDate.QRCodeListWin.Add(_key, _key);
-                    Root<QRCodeReturn> r = UIDate.IS.GetQRCodeReturn(UIDate.Address, "searchQrInfo", _key);
+                    Root<QRCodeReturn> r;
+                    try
+                    {
+                        r = UIDate.IS.GetQRCodeReturn(UIDate.Address, "searchQrInfo", _key);
+                    }
+                    catch
+                    {
+                        UIDate.QRCodeListWin.Remove(_key);
+                        throw;
+                    }
                     if (r == null)
                     {
                         UIDate.QRCodeListWin.Remove(_key);
