@@ -28,11 +28,16 @@ namespace Kitchen.Win.Wins
             {
 
             };
+            this.Closed += (s2, e2) =>
+            {
+                if (_DishesWin == this)
+                    _DishesWin = null;
+            };
         }
 
         /// <summary>
-        /// ShowDialog blocks until the window closes. The else branch runs only when a previous
-        /// close left _DishesWin set, because every handler shown here clears it first.
+        /// ShowDialog blocks until the window closes. The Closed handler clears _DishesWin on
+        /// every close, so a closed window is not reused by the else branch.
         /// </summary>
         public static void OpenDishesWin(MDishes _Dishes)
         {
