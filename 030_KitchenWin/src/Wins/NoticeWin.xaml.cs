@@ -38,10 +38,10 @@ namespace Kitchen.Win.Wins
         private string _NoticeText = "无提示文本";
 
         /// <summary>
-        /// Static, so it is shared by every NoticeWin. Closing any one of them stops the automatic
-        /// close for all later notices too, because nothing shown here sets it back to true.
+        /// Held by each NoticeWin on its own. Closing one of them stops the automatic close for
+        /// that window only.
         /// </summary>
-        private static bool Timebo = true; //自动关闭线程标识
+        private bool Timebo = true; //自动关闭线程标识
 
         public NoticeWin()
         {
