@@ -125,6 +125,8 @@ namespace Kitchen.Win.Wins
             NewsWind.OD_IDList = _OD_IDList;
             // N_ID must be set here because the Closing handler uses it as the key to remove from
             // QRCodeListWin.
+            if (NewsWind.N_ID != null && NewsWind.N_ID != _N_ID && UIDate.QRCodeListWin.ContainsKey(NewsWind.N_ID))
+                UIDate.QRCodeListWin.Remove(NewsWind.N_ID);
             NewsWind.N_ID = _N_ID;
             // The count is the number of IDs passed in, not the number of dish groups returned.
             NewsWind.Sum.Text = _OD_IDList.Count.ToString();
