@@ -42,7 +42,7 @@ namespace Kitchen.Win.Wins
             this.Closed += (s1, e1) =>
                 {
                     OrderWin = null;
-                    if (UIDate.QRCodeListWin.ContainsKey(this.CP_id))
+                    if (this.CP_id != null && UIDate.QRCodeListWin.ContainsKey(this.CP_id))
                         UIDate.QRCodeListWin.Remove(this.CP_id);
                 };
         }
@@ -77,6 +77,8 @@ namespace Kitchen.Win.Wins
             OrderWin.GetOrderDishes(_OrderID);
             // CP_id is assigned after loading, so a close raised during GetOrderDishes would find
             // CP_id unset.
+            if (OrderWin.CP_id != null && OrderWin.CP_id != _CP_id && UIDate.QRCodeListWin.ContainsKey(OrderWin.CP_id))
+                UIDate.QRCodeListWin.Remove(OrderWin.CP_id);
             OrderWin.CP_id = _CP_id;
         }
         /// <summary>
