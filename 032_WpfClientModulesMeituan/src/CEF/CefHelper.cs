@@ -28,8 +28,10 @@ namespace WpfClient.Modules.Meituan.CEF
         //资源回收
         public static void UnInit(Action action = null)
         {
-            // Only flushes the cookie store; the action argument is not used here.
+            // Flushes the cookie store, then runs the action. CEF itself shuts down at process exit
+            // (Init passes shutdownOnProcessExit), as it cannot be initialized again after Shutdown.
             Cef.FlushStore(null);
+            action?.Invoke();
         }
 
         #region Cookies Util
@@ -49,9 +51,9 @@ namespace WpfClient.Modules.Meituan.CEF
             {
                 foreach (var c in cookies)
                 {
-                    // Dictionary.Add throws if two cookies share a name, for example the same name
-                    // on two domains or paths.
-                    dic.Add(c.Name, c.Value);
+                    // If two cookies share a name, for example the same name on two domains or
+                    // paths, the last one visited is kept.
+                    dic[c.Name] = c.Value;
                 }
             });
             return dic;
@@ -72,7 +74,7 @@ namespace WpfClient.Modules.Meituan.CEF
                 {
                     // Cookie values containing characters that System.Net.Cookie rejects will
                     // throw here and abort the whole conversion.
-                    cc.Add(new Cookie(c.Name, c.Value, c.Path, c.Domain));
+                    cc.Add(new System.Net.Cookie(c.Name, c.Value, c.Path, c.Domain));
                 }
             });
             return cc;
@@ -83,7 +85,7 @@ namespace WpfClient.Modules.Meituan.CEF
        /// Waits only when the visit call reports it started; otherwise the handler still runs, with
        /// an empty list.
        /// </summary>
-       private static void HandleCefCookies(Func<ICookieVisitor, bool> visitFunc, Action<IEnumerable<Cookie>> cookiesHandler)
+       private static void HandleCefCookies(Func<ICookieVisitor, bool> visitFunc, Action<IEnumerable<CefSharp.Cookie>> cookiesHandler)
         {
             if (cookiesHandler != null)
             {
