@@ -14,10 +14,19 @@ namespace CefSharp
         public string UserAgent { get; set; }
     }
 
+    /// <summary>A cookie of the browser's cookie store.</summary>
+    public class Cookie
+    {
+        public string Name { get; set; }
+        public string Value { get; set; }
+        public string Domain { get; set; }
+        public string Path { get; set; }
+    }
+
     /// <summary>Visits the cookies of the cookie store one by one.</summary>
     public interface ICookieVisitor
     {
-        bool Visit(System.Net.Cookie cookie, int count, int total, ref bool deleteCookie);
+        bool Visit(Cookie cookie, int count, int total, ref bool deleteCookie);
     }
 
     /// <summary>The engine's global entry points.</summary>

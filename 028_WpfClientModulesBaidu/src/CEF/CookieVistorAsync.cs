@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using CefSharp;
 using System.Net;
+using Cookie = CefSharp.Cookie;
 
 namespace WpfClient.Modules.Baidu.CEF
 {

@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading;
+using Cookie = CefSharp.Cookie;
 
 namespace WpfClient.Modules.Meituan.CEF
 {
