@@ -83,7 +83,7 @@ namespace WpfClient.Modules.Meituan
         {
             // _wb.Address or e.Url can be null before the first navigation, and
             // StartsWith/EndsWith would then throw.
-            return url == MeituanBusiness.Homepage  || url.StartsWith(MeituanBusiness.LoginSuccessUrlPrefix);
+            return url == MeituanBusiness.Homepage  || (url != null && url.StartsWith(MeituanBusiness.LoginSuccessUrlPrefix));
         }
 
         private bool IsLoginPage(string url)
@@ -93,7 +93,7 @@ namespace WpfClient.Modules.Meituan
 
         private bool IsAcceptOrderPage(string url)
         {
-            return url.EndsWith(MeituanBusiness.AcceptOrderPostfix);
+            return url != null && url.EndsWith(MeituanBusiness.AcceptOrderPostfix);
         }
 
         private readonly ChromiumWebBrowser _wb;
