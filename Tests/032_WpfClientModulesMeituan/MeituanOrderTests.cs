@@ -66,7 +66,7 @@ namespace QUADETRA.Tests.Meituan
             Assert.Equal("人民路1号", info.RecipientAddress);
             Assert.Equal(new[] { "宫保鸡丁", "米饭" }, info.Foods.Select(f => f.FoodName));
             Assert.Equal(new[] { 2, 1 }, info.Foods.Select(f => f.Count));
-            Assert.Equal(23d, info.TotalAfter);
+            Assert.Equal(23.5d, info.TotalAfter);
             Assert.Equal("少辣", info.Remark);
             Assert.Contains("<s:12><b>合计2份</b></s>", info.BuildBackDeskPrintContent());
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace WpfClient.Modules.Meituan.Model
@@ -122,9 +123,9 @@ namespace WpfClient.Modules.Meituan.Model
                     else
                         if (item.StartsWith("合计"))
                         {
-                            // Only the first run of digits is taken, so "合计 ¥23.5" yields 23 and
-                            // the decimals are lost.
-                            info.TotalAfter = ExtarctDigit(item);
+                            // The first number, decimals included, is taken, so "合计 ¥23.5"
+                            // yields 23.5.
+                            info.TotalAfter = double.Parse(Regex.Match(item, @"\d+(\.\d+)?").Value, CultureInfo.InvariantCulture);
                         }
                         else
                         {
