@@ -79,7 +79,7 @@ namespace WpfClient.Modules.Meituan.Util
             // values.
             string boundary = "---------------" + DateTime.Now.Ticks.ToString("x");
             byte[] boundarybytes = Encoding.ASCII.GetBytes("--" + boundary + "\r\n");
-            byte[] b = Encoding.ASCII.GetBytes("--" + boundary + "--\r\n");
+            byte[] b = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
 
             request.Method = "POST";
             request.ContentType = "multipart/form-data; boundary=" + boundary;
@@ -95,7 +95,7 @@ namespace WpfClient.Modules.Meituan.Util
 
             // The leading CRLF ends the previous part before the next boundary begins.
             var stringKeyHeader =
-                "\r\n--" + boundary + "\r\nContent-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}\r\n";
+                "\r\n--" + boundary + "\r\nContent-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}";
 
             var formitems =
                 from String n in paramsDic.Keys select  string.Format(stringKeyHeader, n, paramsDic[n]);
