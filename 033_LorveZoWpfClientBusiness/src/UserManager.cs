@@ -142,8 +142,8 @@ namespace LorveZo.WpfClient.Business
             }
             if (_userDto != null && !string.IsNullOrEmpty(_userDto.User_id))
             {
-                // Adminers can be null when its lookup fails, which makes this line throw.
-                if (Adminers.Is_root == 1)
+                // Adminers can be null when its lookup fails; the feature lookup decides then.
+                if (Adminers != null && Adminers.Is_root == 1)
                 {
                     result = true;
                 }
