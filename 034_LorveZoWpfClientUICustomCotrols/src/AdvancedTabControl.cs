@@ -47,6 +47,10 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             base.OnApplyTemplate();
             header = this.GetTemplateChild("Part_HeaderPanel") as Border;
             content = this.GetTemplateChild("ContentPanel") as Border;
+            if (!ShowTabPanel)
+            {
+                OnShowChanged(this, default(DependencyPropertyChangedEventArgs));
+            }
         }
         public AdvancedTabControl()
             : base()
