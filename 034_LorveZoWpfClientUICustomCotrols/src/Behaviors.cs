@@ -50,11 +50,11 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             if (newValue != null)
             {
                 BehaviorCollection behaviorCollection = Interaction.GetBehaviors(d);
-                // The same item instances are added to each target, so a list shared by a style
-                // gives several elements the same behaviour objects.
+                // A copy of each item is added to each target, so a list shared by a style
+                // gives every element its own behaviour objects.
                 foreach (var item in newValue)
                 {
-                    behaviorCollection.Add(item);
+                    behaviorCollection.Add((Behavior)item.Clone());
                 }
             }
         }
