@@ -138,6 +138,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             // to be in place. A property left at its default None never raises a change callback.
             OnDeskStatusChanged(this, default(DependencyPropertyChangedEventArgs));
             OnDeskSelectedModeChanged(this, default(DependencyPropertyChangedEventArgs));
+            Click -= OnClick;
             Click += OnClick;
         }
 
