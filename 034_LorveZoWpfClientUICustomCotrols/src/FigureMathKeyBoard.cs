@@ -265,6 +265,14 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                     RetNumber = RetNumber.Substring(0, RetNumber.Length - 1);
                 }
             }
+            if (FigureTextBox != null && FigureTextBox.Text != RetNumber)
+            {
+                FigureTextBox.Text = RetNumber;
+                if (FigureTextBox.Text != "0")
+                {
+                    FigureTextBox.SelectionStart = FigureTextBox.Text.Length;
+                }
+            }
             // Carries the value after the decimal and cap trimming above.
             RaiseEvent(new FigureMathKeyBoardEventArgs(OnValueChangedEvent, e){RetNumber = RetNumber});
         }
