@@ -59,7 +59,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
         /// <summary>
         /// Runs only after the template parts are found. OnApplyTemplate calls it again for a value
         /// set earlier. Disabling shows the overlay, blocks input and greys the root background.
-        /// Enabling hides the overlay and restores input but does not touch the background.
+        /// Enabling hides the overlay, restores input and restores the root background.
         /// </summary>
         private static void OnFoodEnablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -71,6 +71,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 {
                     foodControl._borderOver.Visibility = Visibility.Hidden;
                     foodControl.IsEnabled = true;
+                    foodControl._borderRoot.ClearValue(Border.BackgroundProperty);
                 }
                 else
                 {
