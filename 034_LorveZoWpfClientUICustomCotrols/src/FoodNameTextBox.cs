@@ -196,7 +196,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 double d=0;
                 if (!double.TryParse(e.Text,out d))
                 {
-                    if (this.Text != null && !string.IsNullOrEmpty(e.Text) && this.Text.IndexOf(e.Text) >= 0)
+                    if (this.Text != null && !string.IsNullOrEmpty(e.Text) && e.Text != "." && this.Text.IndexOf(e.Text) >= 0)
                     {
                         this.Text = this.Text.Replace(e.Text, "");//删除已经输入的特殊字符
                     }
