@@ -13,6 +13,8 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
 		{
 			if (values.Length == 2)
 			{
+				if (values[0] == null || !(values[1] is bool))
+					return Binding.DoNothing;
 				string key = values[0].ToString();
 				bool isUpper = (bool)values[1];
 				if (isUpper)
