@@ -160,7 +160,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 double val;
                 if (!double.TryParse(e.Text, out val))
                 {
-                    if (this.Text != null && !string.IsNullOrEmpty(e.Text) && this.Text.IndexOf(e.Text) >= 0)
+                    if (this.Text != null && !string.IsNullOrEmpty(e.Text) && e.Text != "." && this.Text.IndexOf(e.Text) >= 0)
                     {
                         this.Text = this.Text.Replace(e.Text, "");
                     }
@@ -329,6 +329,13 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             // way: (80+5)*4-5 = 335.
             double canWidth = (width + split) * 4 - split;
             double canHeight = (height + split) * 4 - split;
+
+            if (outCanvas != null)
+            {
+                Panel oldPanel = outCanvas.Parent as Panel;
+                if (oldPanel != null)
+                    oldPanel.Children.Remove(outCanvas);
+            }
 
             outCanvas = new Canvas()
             {
