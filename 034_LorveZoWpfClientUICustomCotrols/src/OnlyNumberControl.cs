@@ -106,7 +106,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                     int pmax = int.Parse(MaxNumber);
                     // Example: HaveNumber 3, MaxNumber 10, typed 8 gives 11 > 10, so the previous
                     // accepted text comes back.
-                    if (inpnums + have > pmax)
+                    if (pmax != 0 && inpnums + have > pmax)
                     {
                         TEXT.Text = lastRightVal;
                         return;
