@@ -12,14 +12,14 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             try
             {
                 var path = value.ToString();
-                if (path.StartsWith("http://"))
+                if (path.StartsWith("http://") || path.StartsWith("https://"))
                 {
                     img = new BitmapImage(new Uri(path));
 
                 }
                 else
                 {
-                    var frame = BitmapFrame.Create(new Uri(path, UriKind.Relative),BitmapCreateOptions.DelayCreation, BitmapCacheOption.Default);
+                    var frame = BitmapFrame.Create(new Uri(path, UriKind.RelativeOrAbsolute),BitmapCreateOptions.DelayCreation, BitmapCacheOption.Default);
                     // Uses the embedded thumbnail when the image has one, otherwise the full
                     // frame.
                     img = frame.Thumbnail == null ? frame : frame.Thumbnail;
