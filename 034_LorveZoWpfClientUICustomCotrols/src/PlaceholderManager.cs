@@ -120,12 +120,12 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 // Replaces any Background the control had. Focus changes then switch it between
                 // this brush and null.
                 control.Background = visualBrush;
+                ControlBrushes.Add(control, visualBrush);
                 DoOnControl(control, p => p.OnPlaceholderChanged(control));
 
                 control.Unloaded += control_Unloaded;
                 control.GotFocus += control_GotFocus;
                 control.LostFocus += control_LostFocus;
-                ControlBrushes.Add(control, visualBrush);
             }
         }
 
@@ -137,9 +137,22 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 ControlBrushes.Remove(control);
                 DoOnControl(control, p => p.OnUnload(control));
 
-                // Once the entry is gone, the control gets a brush again only when its placeholder
-                // value next changes.
+                // Once the entry is gone, the control gets a brush again when it is loaded again
+                // or its placeholder value next changes.
                 control.Unloaded -= control_Unloaded;
+                control.GotFocus -= control_GotFocus;
+                control.LostFocus -= control_LostFocus;
+                control.Loaded += control_Loaded;
+            }
+        }
+
+        private static void control_Loaded(object sender, RoutedEventArgs e)
+        {
+            var control = sender as Control;
+            if (control != null)
+            {
+                control.Loaded -= control_Loaded;
+                OnPlaceholderChanged(control, new DependencyPropertyChangedEventArgs());
             }
         }
 
@@ -207,6 +220,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 // the same box.
                 txt.TextChanged -= txt_TextChanged;
                 txt.TextChanged += txt_TextChanged;
+                RefershPlaceholder(this, txt, p => string.IsNullOrEmpty(p.Text));
             }
         }
 
@@ -247,6 +261,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             {
                 passwordBox.PasswordChanged -= passwordBox_PasswordChanged;
                 passwordBox.PasswordChanged += passwordBox_PasswordChanged;
+                RefershPlaceholder(this, passwordBox, p => string.IsNullOrEmpty(p.Password));
             }
         }
 
