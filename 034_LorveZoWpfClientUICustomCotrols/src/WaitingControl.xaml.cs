@@ -12,6 +12,8 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
     {
         public Storyboard story;
 
+        private int startVersion;
+
         //设置是否显示等待控件标识
         public static readonly DependencyProperty IsShowWaitingProperty =
             DependencyProperty.Register("IsShowWaiting", typeof(bool), typeof(WaitingControl),
@@ -28,9 +30,11 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
         /// </summary>
         public void Stop()
         {
+            var version = startVersion;
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
-                Visibility = System.Windows.Visibility.Collapsed;
+                if (version == startVersion)
+                    Visibility = System.Windows.Visibility.Collapsed;
             }));
             // ObjectParentUC wins when it holds a UserControl. The window is touched only when it
             // does not, and nothing happens when neither is set.
@@ -54,6 +58,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
         /// </summary>
         public void Start()
         {
+            startVersion++;
             this.Visibility = System.Windows.Visibility.Visible;
 
             var objectUC = ObjectParentUC as UserControl;
