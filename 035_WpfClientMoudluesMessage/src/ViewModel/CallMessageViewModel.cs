@@ -29,6 +29,7 @@ namespace WpfClient.Moudlues.Message.ViewModel
         /// </summary>
         private readonly IEventAggregator _eventAggregator;
         private ObservableCollection<MessageBody> _messageItems;
+        private int _loadVersion;
         #region service
         private readonly MessageService _service = new MessageService();
         #endregion
@@ -171,6 +172,7 @@ namespace WpfClient.Moudlues.Message.ViewModel
             // Cleared on the calling thread before the request, so the old page disappears at
             // once.
             _messageItems.Clear();
+            var version = ++_loadVersion;
             // The service call runs on a thread-pool thread through the delegate's BeginInvoke,
             // which keeps the UI responsive.
             var func = new Func<CallMessageModelDTO>(() => _service.GetMessageList(_pageIndex, _type));//封装Service调用
@@ -180,6 +182,7 @@ namespace WpfClient.Moudlues.Message.ViewModel
                 // A null reply or null Data leaves the list empty and the visibility flags
                 // unchanged, with no message shown.
                 if (result == null||result.Data==null) return;
+                if (version != _loadVersion) return;
                 if (!result.Result)
                 {
                     HttpBaseHelper.Instance.ShowMessage("查询出错：" + result.Msg, "提示");
@@ -190,7 +193,7 @@ namespace WpfClient.Moudlues.Message.ViewModel
                     {
                         // Each item is added through the dispatcher because the bound
                         // ObservableCollection has to change on the UI thread.
-                        Application.Current.Dispatcher.Invoke(new Action<MessageBody>((msg) => _messageItems.Add(msg)), item);
+                        Application.Current.Dispatcher.Invoke(new Action<MessageBody>((msg) => { if (version == _loadVersion) _messageItems.Add(msg); }), item);
                     }
                     if (result.Data.List.Count==0)
                     {
