@@ -506,9 +506,9 @@ INNER JOIN (
                     // filters by remark and counts every matching order.
                     if (!string.IsNullOrEmpty(orderIds))
                     {
-                        // The remark filter is applied only in the fallback query below, so on
-                        // this path rows with any remark are counted.
-                        SQL = string.Format(@"SELECT OD_DishesMeasure,OD_IsMeasure  FROM Kit_OrderDishes where OD_DishesID=@OD_DishesID AND OD_IsPassDish=@OD_IsPassDish AND OD_SpecsID=@OD_SpecsID AND Order_ID not in ({0}) ", orderIds);
+                        // The remark filter is applied here as in the fallback query below,
+                        // and the listed takeout orders are excluded.
+                        SQL = string.Format(@"SELECT OD_DishesMeasure,OD_IsMeasure  FROM Kit_OrderDishes where OD_DishesID=@OD_DishesID AND OD_IsPassDish=@OD_IsPassDish AND OD_SpecsID=@OD_SpecsID AND OD_DishesRemarks=@OD_DishesRemarks AND Order_ID not in ({0}) ", orderIds);
                     }
                     else
                     {//没有获取到的外卖单号默认查询所有
@@ -517,7 +517,7 @@ INNER JOIN (
                 }
                 else
                 {
-                    SQL = @"SELECT OD_DishesMeasure,OD_IsMeasure FROM Kit_OrderDishes where OD_IsPassDish=@OD_IsPassDish AND Order_ID =@Order_ID AND OD_SpecsID=@OD_SpecsID ";
+                    SQL = @"SELECT OD_DishesMeasure,OD_IsMeasure FROM Kit_OrderDishes where OD_DishesID=@OD_DishesID AND OD_IsPassDish=@OD_IsPassDish AND Order_ID =@Order_ID AND OD_SpecsID=@OD_SpecsID ";
                 }
                 DataSet ds = SqliteDB.ExecuteDataset(SQL, SqliteParameter1);
                 int CookDishesCount = 0;
