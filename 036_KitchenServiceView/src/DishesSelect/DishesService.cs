@@ -120,7 +120,7 @@ namespace Kitchen.ServiceView.DishesSelect
                     // example, with an order at 12:00 and TotalTime 30, it reads 600 seconds at
                     // 12:20 and goes negative after 12:30.
                     mdish.LeftTime =
-                            (Convert.ToDateTime(dr["OD_OrderDate"].ToString()).AddMinutes(GlobalConfig.TotalTime) - DateTime.Now).TotalSeconds;
+                            ((dr["OD_OrderDate"].ToString() == "" ? Convert.ToDateTime("0001-01-01") : Convert.ToDateTime(dr["OD_OrderDate"])).AddMinutes(GlobalConfig.TotalTime) - DateTime.Now).TotalSeconds;
                     dishes_list.Add(mdish);
                 }
                 return dishes_list;
@@ -204,7 +204,7 @@ namespace Kitchen.ServiceView.DishesSelect
                     // including takeaway, uses GlobalConfig.TakeoutTimeAlarm as its allowance in
                     // minutes.
                     mdish.LeftTime = 
-                        (Convert.ToDateTime(dr["OD_OrderDate"].ToString()).AddMinutes(mdish.OrderType == 1 ? GlobalConfig.TotalTime : GlobalConfig.TakeoutTimeAlarm) - DateTime.Now).TotalSeconds;
+                        ((dr["OD_OrderDate"].ToString() == "" ? Convert.ToDateTime("0001-01-01") : Convert.ToDateTime(dr["OD_OrderDate"])).AddMinutes(mdish.OrderType == 1 ? GlobalConfig.TotalTime : GlobalConfig.TakeoutTimeAlarm) - DateTime.Now).TotalSeconds;
                     
                     ordtakedishes_list.Add(mdish);
                 }
