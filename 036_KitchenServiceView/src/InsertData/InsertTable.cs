@@ -84,9 +84,9 @@ namespace Kitchen.ServiceView.InsertData
                 };
                 _Parameter[0].Value = item.id;
                 // The name is the type name plus the table number plus "号", so type "大厅" and no
-                // "5" give "大厅5号". If the type id has no row, ExecuteScalar returns null and
-                // ToString throws.
-                _Parameter[1].Value = string.Format("{0}{1}号", SqliteDB.ExecuteScalar("SELECT TT_Name  FROM Kit_TableType WHERE TT_ID=@TTID", new SQLiteParameter[] { new SQLiteParameter("@TTID", DbType.String) { Value = item.c_room_type_id } }).ToString(), item.no);
+                // "5" give "大厅5号". If the type id has no row, the type name part is left
+                // empty.
+                _Parameter[1].Value = string.Format("{0}{1}号", Convert.ToString(SqliteDB.ExecuteScalar("SELECT TT_Name  FROM Kit_TableType WHERE TT_ID=@TTID", new SQLiteParameter[] { new SQLiteParameter("@TTID", DbType.String) { Value = item.c_room_type_id } })), item.no);
                 _Parameter[2].Value = item.c_room_type_id;
                 int count = SqliteDB.ExecuteNonQuery(_SQLString, _Parameter);
                 if (count < 1)
