@@ -61,7 +61,8 @@ namespace Kitchen.ServiceView.Service
                 return 0;
             Root<MReg> model = PublicHande.JsonDeserialize<Root<MReg>>(HttpRes);
             //更新本机时间
-            UpdateSystemTime.SetLocalTimeByStr(PublicHande.StampToDateTime(model.data.time).ToString());
+            if (model.data != null)
+                UpdateSystemTime.SetLocalTimeByStr(PublicHande.StampToDateTime(model.data.time).ToString());
             if (model.result)
             {
                 // Industry codes map to the return value: "1" gives 1 (catering), "16" gives 3
@@ -252,10 +253,10 @@ namespace Kitchen.ServiceView.Service
             string HttpRes = PublicHande.HttpPost(PublicHande.LinkAddress(_IP, _Address), _postString);
             if (HttpRes == null)//单据内容为空
                 return 0;
-            // The reply is parsed but its result flag is not read, so 1 is returned whenever any
-            // response arrives.
+            // The reply is parsed and its result flag decides the return: 1 on success, 0 when
+            // the server rejects the change.
             Root<object> model = PublicHande.JsonDeserialize<Root<object>>(HttpRes);
-            return 1;
+            return model.result ? 1 : 0;
         }
 
         /// <summary>
