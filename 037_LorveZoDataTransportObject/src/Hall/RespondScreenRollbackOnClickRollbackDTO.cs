@@ -12,6 +12,7 @@ namespace LorveZo.DataTransportObject.Hall
     /// <summary>
     /// 回滚返回
     /// </summary>
+    [DataContract]
     public class RespondScreenRollbackOnClickRollbackDTO
     {
         /// <summary>
