@@ -48,7 +48,13 @@ namespace LorveZo.DataTransportObject.Hall
         }
 
 
-        private Visibility _showReservation;
+        private Visibility _showReservation = Visibility.Collapsed;
+
+        [OnDeserializing]
+        private void OnDeserializingSeat(StreamingContext context)
+        {
+            _showReservation = Visibility.Collapsed;
+        }
 
         /// <summary>
         /// This is derived from HasReservation and is not serialized. Setting it directly is
