@@ -22,10 +22,10 @@ namespace LorveZo.DataTransportObject.Hall.TakeAway
             get { return _contactPhone; }
             set
             {
-                // A value containing any non-digit is silently dropped and the previous number
-                // kept. Null and empty strings are accepted. "138x" is ignored, while "138" is
-                // stored.
-                if (value != null && value.Any(c => !char.IsDigit(c))) return;
+                // A value containing any character other than digits, spaces, dashes or a plus
+                // sign is silently dropped and the previous number kept. Null and empty strings
+                // are accepted. "138x" is ignored, while "138" is stored.
+                if (value != null && value.Any(c => !char.IsDigit(c) && c != ' ' && c != '-' && c != '+')) return;
                 _contactPhone = value;
             }
         }
