@@ -109,10 +109,10 @@ namespace LorveZo.DataTransportObject.Member
     }
 
     /// <summary>
-    /// There is no [DataContract] attribute on this class, unlike its siblings. The [DataMember]
-    /// below therefore follows the data contract serializer's rules for plain classes, not the
-    /// explicit contract applied elsewhere.
+    /// This class carries a [DataContract] attribute, like its siblings. The [DataMember]
+    /// below therefore follows the same explicit contract applied elsewhere.
     /// </summary>
+    [DataContract]
     public class MemberOrderId
     {
         /// <summary>
