@@ -4,8 +4,9 @@ using System.Runtime.Serialization;
 namespace LorveZo.DataTransportObject.OrderManagementModel
 {
     /// <summary>
-    /// Price or payment log entry. The class has no DataContract attribute, unlike its neighbours.
+    /// Price or payment log entry. The class has a DataContract attribute, like its neighbours.
     /// </summary>
+    [DataContract]
     public class OrderPriceRecord
     {
         /// <summary>
