@@ -491,7 +491,7 @@ namespace LorveZo.DataTransportObject.UrlPath
             KcGetHistoryGoods = string.Format("{0}{1}", UrlBasePath, "Kc/getHistoryGood");
 
             //1. 点餐广告图
-            KcClickRollback = string.Format("{0}{1}", UrlBasePath, " Kc/onClickRollback");
+            KcClickRollback = string.Format("{0}{1}", UrlBasePath, "Kc/onClickRollback");
 
             // 2. 点餐打印条码，作用效果不详
             KcSnCodeGenerateSet = string.Format("{0}{1}", UrlBasePath, "ScreenMain/syncSystemSet");
