@@ -96,7 +96,11 @@ namespace BackStageProcess.BackStageService
                 }
                 RunMySql();
                 var result = ListenMySqlRunState();
-                if (result)
+                if (!result)
+                {
+                    return;
+                }
+                else
                 {
                     var phpVersion = DataServiceHelper.GetPhpVersion();
                     // An empty or differing PHP version triggers the database upgrade; the upgrade
@@ -201,9 +205,8 @@ namespace BackStageProcess.BackStageService
 
         public void RunApache(bool isStartBat, bool isRestart = false)
         {
-            // Spaces in the current directory are replaced with NUL characters before the path is
-            // used in the command line.
-            var partameter = Environment.CurrentDirectory.Replace(" ", "\0");
+            // The current directory is quoted where it is used in the command line.
+            var partameter = Environment.CurrentDirectory;
             if (isStartBat)
             {
                 string commad;
@@ -228,7 +231,7 @@ namespace BackStageProcess.BackStageService
                 var dirpath = string.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\", partameter);
                 // -f gives the config file and -d the server root, both under the bundled apache
                 // folder.
-                commad = string.Format("{0}bin\\httpd.exe  -w -f {0}conf\\httpd.conf -d {0}.", dirpath);
+                commad = string.Format("\"{0}bin\\httpd.exe\"  -w -f \"{0}conf\\httpd.conf\" -d \"{0}.\"", dirpath);
                 StartProgram.ExecuteProcess("Apache服务", commad, false, 1000);
             }
             else
@@ -237,7 +240,7 @@ namespace BackStageProcess.BackStageService
                 {
                     return;
                 }
-                var strjjj = string.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat  &&exit", partameter);
+                var strjjj = string.Format("\"{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat\"  &&exit", partameter);
                 StartProgram.ExecuteProcess("停止apache服务", strjjj, false, 1000);
             }
         }
