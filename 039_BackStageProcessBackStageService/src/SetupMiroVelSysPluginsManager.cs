@@ -65,7 +65,7 @@ namespace BackStageProcess.BackStageService
 
                 // The installer runs inside cmd and is followed by "exit", so ReadToEnd returns
                 // once the shell ends; without "exit" the read would block forever.
-                p.StandardInput.WriteLine(strFile + " /qn");
+                p.StandardInput.WriteLine("\"" + strFile + "\" /qn");
                 p.StandardInput.WriteLine("exit");
                 p.BeginErrorReadLine();
                 var result = p.StandardOutput.ReadToEnd();
