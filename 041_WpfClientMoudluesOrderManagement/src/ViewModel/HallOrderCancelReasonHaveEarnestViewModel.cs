@@ -65,6 +65,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
         {
             this.eventAggregator = eventAggregator;
             RespondOrderInfoCancelReasonDTOViewModel = new RespondOrderInfoCancelReasonDTOViewModel();
+            RespondHallOrderInfoCancelReasonDTOViewModel = new RespondHallOrderInfoCancelReasonDTOViewModel();
             ConfirmCancelCommand = new RelayCommand(DoConfirmCancelCommand);
             SelectLogCommand = new RelayCommand(DoSelectLogCommand);
             RespondMemberInfoDTOViewModel = new RespondMemberInfoDTOViewModel();
