@@ -178,7 +178,13 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                     AuthorizerId = 0,//授权人ID，一般为管理人员
                 });
 
+                if (SystemValue.IsSnackUser)
+                {
+                    CommonServices.OrderCancelRefundEarnest(int.Parse(str_OrderID), "c_snack");
+                    CommonServices.PhpOrderSync(str_OrderID);
+                }
                 IsShowing = false;
+                eventAggregator.GetEvent<RefreshSeatEvent>().Publish(true);
                 if (Evt_Close != null)
                     Evt_Close();
             }
@@ -288,6 +294,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
 
             if (result == "True")
             {
+                PayRecordsService.CleanOpenPriceRecord(str_OrderID);
                 IsShowing = false;
                 if (Evt_Close != null)
                     Evt_Close();
@@ -384,6 +391,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
 
             if (isKc)
             {
+                str_SeatID = null;
             }
             else if (isTakeAway)
             {
