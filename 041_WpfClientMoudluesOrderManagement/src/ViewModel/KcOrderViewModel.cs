@@ -160,6 +160,9 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             LoadDatas(new RequestHallOrderDTO
             {
                 Active = ConvertToActive(int_PageIndex),
+                ETime = this.EndDate,
+                Keyword = this.SearchContent,
+                STime = this.StartDate,
                 RequestPagingDTO = new RequestPagingDTO
                 {
                     Limit = int_Limit,
@@ -178,6 +181,9 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             LoadDatas(new RequestHallOrderDTO
             {
                 Active = ConvertToActive(int_PageIndex),
+                ETime = this.EndDate,
+                Keyword = this.SearchContent,
+                STime = this.StartDate,
                 RequestPagingDTO = new RequestPagingDTO
                 {
                     Limit = int_Limit,
@@ -418,8 +424,8 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
 
    
         /// <summary>
-        /// These are free-form date strings passed straight into the query. Only the search command
-        /// uses StartDate, EndDate and SearchContent. Tab switches and paging ignore them.
+        /// These are free-form date strings passed straight into the query. The search command
+        /// and paging use StartDate, EndDate and SearchContent. Tab switches ignore them.
         /// </summary>
         public string StartDate
         {
