@@ -369,7 +369,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
         {
             if (isInit)
             {
-                int retTotalCount = PayRecordsService.GetProblemDealsCount(_isErrorOrderMode ? _problemDeals : _problemRecharges);
+                int retTotalCount = PayRecordsService.GetProblemDealsCount(_isErrorOrderMode ? _problemDeals : _isErrorMemChargeMode ? _problemMemCharge : _problemRecharges);
                 // PageCount rounds up and is never below 1. For example, 45 records give 3 pages,
                 // 40 give 2, and 0 give 1.
                 int quotient = retTotalCount / _pageSize;
@@ -392,6 +392,11 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 // The offset is (Page - 1) * 20. For example, page 3 skips 40 records and takes
                 // 20.
                 ProblemDealModel.DealItems = PayRecordsService.GetProblemDealList(_problemDeals,
+                    (ProblemDealModel.Paging.Page - 1) * _pageSize, _pageSize);
+            }
+            else if (_isErrorMemChargeMode)
+            {
+                ProblemDealModel.DealItems = PayRecordsService.GetProblemDealList(_problemMemCharge,
                     (ProblemDealModel.Paging.Page - 1) * _pageSize, _pageSize);
             }
             else
