@@ -236,6 +236,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             set
             {
                 _showSnackOrderInfo = value;
+                RaisePropertyChangedEvent("ShowSnackOrderInfo");
             }
         }
 
@@ -250,6 +251,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             set
             {
                 _showMemRechargeInfo = value;
+                RaisePropertyChangedEvent("ShowMemRechargeInfo");
             }
         }
 
@@ -261,6 +263,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             set
             {
                 _showTakeawayOrderInfo = value;
+                RaisePropertyChangedEvent("ShowTakeawayOrderInfo");
             }
         }
 
@@ -439,6 +442,11 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                     return;
                 }
             }
+            if (ProblemMemModel == null)
+            {
+                BlackOpacityVisible2 = Visibility.Collapsed;
+                return;
+            }
             string url = "";
             string jsonData = "";
             RequestRechargeSubmitDTO mdl = new RequestRechargeSubmitDTO
@@ -585,9 +593,9 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                     }
                     else
                     {
-                        // errorInfo is set only when the query response could not be read. In that
-                        // case the local "error" record is left unchanged, so the order can be
-                        // queried again later.
+                        // errorInfo is set when the query response could not be read or gave an
+                        // unknown status. In that case the local "error" record is left unchanged,
+                        // so the order can be queried again later.
                         if (errorInfo.Length > 0)
                         {
                             OpenPlatformStatus = "查询失败";
@@ -617,7 +625,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
         private bool MemberPayStatusQuery(string payCode,string orderid,out string errorInfo)
         {
             errorInfo = "";
-            string param = $"device_sid={ConfigManager.Instance.Config.GUID} & pay_code={payCode}";
+            string param = $"device_sid={ConfigManager.Instance.Config.GUID}&pay_code={payCode}";
             JObject ret = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenMemberPayQuery, param);
             MemberPayData resultObj;
             bool rtIsOK = false;
@@ -648,6 +656,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                             break;
                         default:
                             rtIsOK = false;
+                            errorInfo = "未知状态";
                             break;
                     }
 
@@ -674,7 +683,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
         /// <returns></returns>
         private bool MemberPayRefund(string payCode)
         {
-            string param = $"device_sid={ConfigManager.Instance.Config.GUID} & pay_code={payCode}";
+            string param = $"device_sid={ConfigManager.Instance.Config.GUID}&pay_code={payCode}";
             JObject ret = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenMemberPayRefund, param);
             try
             {
@@ -802,7 +811,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 }
             }
             //查询平台
-            WxOrAliPayModel reObj = SearchWxPayStatus(_problemDeal.PlatformId);
+            WxOrAliPayModel reObj = problemDeal.Payment.Equals("ali_pay_micro") ? SearchAliPayStatus(_problemDeal.PlatformId) : SearchWxPayStatus(_problemDeal.PlatformId);
             if (reObj == null || reObj.Data == null)
             {
                 ClientService.HttpBaseHelper.Instance.ShowMessage("查询失败!", "提示");
