@@ -169,7 +169,11 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             RespondRefundOrderDTO searchDto = new RespondRefundOrderDTO();
             DtoAndViewModelMapper.MapViewModelToDTO(this.RespondRefundOrderDTOViewModel, searchDto);
 
-            // Nothing here stops the page number from going below 1.
+            // The page number does not go below 1.
+            if (this.RespondRefundOrderDTOViewModel.Paging.Page <= 1)
+            {
+                return;
+            }
             this.RespondRefundOrderDTOViewModel.Paging.Page = this.RespondRefundOrderDTOViewModel.Paging.Page - 1;
              
             LoadListOfServer();
