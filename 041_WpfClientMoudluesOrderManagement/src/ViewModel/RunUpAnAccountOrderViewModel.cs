@@ -438,10 +438,10 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                     {
                         //数量或单价无法解析时不计算小计
                         int int_skip;
-                        int int_tui;
-                        // The subtotal is only computed when both values parse as integers, e.g. 3
-                        // × 12 gives 36; a decimal price leaves it unset.
-                        if (int.TryParse(item.COrderGoodItems.RetailNumber, out int_skip) && int.TryParse(item.COrderGoodItems.RetailPrice, out int_tui))
+                        double int_tui;
+                        // The subtotal is only computed when the quantity parses as an integer and
+                        // the price as a number, e.g. 3 × 12.5 gives 37.5.
+                        if (int.TryParse(item.COrderGoodItems.RetailNumber, out int_skip) && double.TryParse(item.COrderGoodItems.RetailPrice, out int_tui))
                             item.CGood.SubTotal = int_skip * int_tui;
                     });
 
