@@ -259,7 +259,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
         private void InitBaidu()
         {
 
-            ShowElemeRelated = OrderManagementMainViewModel.BaiduChecked ? Visibility.Visible : Visibility.Collapsed;
+            ShowElemeRelated = OrderManagementMainViewModel.BaiduChecked ? Visibility.Visible : ShowElemeRelated;
 
             eventAggregator.GetEvent<RefreshBaiduOrderList>().Subscribe((model) =>
             {
@@ -1314,6 +1314,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                         catch (Exception ex)
                         {
                             SysLogsManager.Instance.AddLogs(ex.Message);
+                            HttpBaseHelper.Instance.ShowMessage("结账失败：" + ex.Message, "提示");
                         }
                     }
                 }
