@@ -34,9 +34,8 @@ namespace LorveZo.Service.Business
             {
                 if (goodscomponentchooseCondDto != null)
                 {
-                    var q = Repository.Query();
-                    // This query is paged without an OrderBy, unlike the other services, so page
-                    // contents rest on whatever order the query gives.
+                    var q = Repository.Query().OrderBy(c => c.Choose_id);
+                    // This query is ordered by Choose_id so that it can be paged.
                     var result = q.ToPagedList(goodscomponentchooseCondDto.CurrentPageIndex, goodscomponentchooseCondDto.PageSize);
                     baseDto.IsSuccess = true;
                     var pageDto = new PageDto<GoodsComponentChooseDto>
