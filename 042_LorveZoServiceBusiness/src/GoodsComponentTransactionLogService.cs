@@ -339,14 +339,14 @@ namespace LorveZo.Service.Business
                     {
                         throw new Exception("可选套餐加菜错误");
                     }
+                    retDto.IsSuccess = true;
 
                 }
             }
             catch (Exception ex)
             {
-                // Rethrowing with "throw ex" resets the stack trace. IsSuccess is never set to
-                // true on any path, so a normal return still reports false, and callers can only
-                // treat the absence of an exception as success.
+                // Rethrowing with "throw ex" resets the stack trace. IsSuccess is set to true
+                // only after the batch insert writes at least one row.
                 throw ex;
             }
             return retDto;
