@@ -233,8 +233,8 @@ namespace LorveZo.Service.Business
                         updateGoodsIds.Add(item.Goods_id);
                         var goodsNum = item.Goods_num * num;
 
-                        // The check uses the remaining count read by the query above, not the
-                        // count at update time, so two concurrent orders can both pass it.
+                        // The check uses the remaining count read by the query above; the update
+                        // below checks the count again at update time.
                         if (item.Remain_number < goodsNum)
                         {
                             string name = item.Name;
@@ -245,11 +245,15 @@ namespace LorveZo.Service.Business
                         // used 2 per set with num 3 drops by 6. Every component is checked in the
                         // loop before it is updated, but any updates already issued stay if a
                         // later one throws.
-                        CurrentDbContext.Update<GoodsSaleEntity>(p => new GoodsSaleEntity
+                        int updated = CurrentDbContext.Update<GoodsSaleEntity>(p => new GoodsSaleEntity
                         {
                             Remain_number = p.Remain_number - goodsNum,
                             Back_num = p.Back_num - goodsNum
-                        }, p => p.Goods_id == item.Goods_id);
+                        }, p => p.Goods_id == item.Goods_id && p.Remain_number >= goodsNum);
+                        if (updated <= 0)
+                        {
+                            throw new Exception(string.Format("更新套餐商品沽清数量错误，[{0}]数量不足", item.Name));
+                        }
 
 
                     }
@@ -317,9 +321,11 @@ namespace LorveZo.Service.Business
                             // Several entries with the same goods id are summed first, so the
                             // stock moves once by their total times num.
                             var number = goodlist.Sum(p => p.Number);
-                            // The new count is worked out in memory and then written as a fixed
-                            // value. For example, remain 10, number 2, num 3 and "-" gives 4.
+                            // The new count is checked in memory and then applied as a change in
+                            // the database. For example, remain 10, number 2, num 3 and "-" gives 4.
                             var remain_number = sign == "+" ? (item.Remain_number + number * num) : (item.Remain_number - number * num);
+                            var isAdd = sign == "+";
+                            var change = isAdd ? number * num : -(number * num);
                             if (remain_number < 0)
                             {
                                 string name = goodlist.FirstOrDefault().GoodsName;
@@ -327,15 +333,21 @@ namespace LorveZo.Service.Business
                             }
 
                             // Back_num is overwritten with the new remaining count, not adjusted
-                            // by the same amount as in the other overloads.
+                            // by the same amount as in the other overloads. It is assigned first, since
+                            // MySQL evaluates the SET assignments left to right.
                             var up = CurrentDbContext.Update<GoodsSaleEntity>(p => new GoodsSaleEntity
                             {
-                                Remain_number = remain_number,
-                                Back_num = remain_number
-                            }, p => p.Goods_id == goods_id);
+                                Back_num = p.Remain_number + change,
+                                Remain_number = p.Remain_number + change
+                            }, p => p.Goods_id == goods_id && (isAdd || p.Remain_number >= -change));
                             if (up < 0)
                             {
                                 throw new Exception("更新套餐商品沽清数量错误");
+                            }
+                            if (up == 0 && !isAdd)
+                            {
+                                string name = goodlist.FirstOrDefault().GoodsName;
+                                throw new Exception(string.Format("更新套餐商品沽清数量错误，[{0}]数量不足", name));
                             }
                         }
 
@@ -362,9 +374,10 @@ namespace LorveZo.Service.Business
         {
             BaseDto<Boolean> result = new BaseDto<bool> { IsSuccess = false };
             if (info != null && info.Id > 0) {
-                // FirstOrDefault returns null for an unknown Id, and the next line would then
-                // throw.
+                // FirstOrDefault returns null for an unknown Id, which is reported as a failure.
                 GoodsSaleEntity entity = Repository.GetDbSet().FirstOrDefault(p=>p.Id ==info.Id);
+                if (entity == null)
+                    return result;
                 entity.Number = info.Number;
                 entity.Remain_number = info.Remain_number;
                 entity.Back_num = info.Remain_number;
