@@ -84,24 +84,31 @@ namespace LorveZo.Service.Business.Logic
                         result.Message = memberRechargeCloud.msg;
 
                         // Balances are taken from the cloud reply rather than added locally, so
-                        // the cloud stays the source of truth; a malformed number throws and rolls
-                        // everything back.
-                        member.Account_amount = decimal.Parse(memberRechargeCloud.data.CMember.account_amount);
-                        member.Count_amount = decimal.Parse(memberRechargeCloud.data.CMember.count_amount);
-                        member.Count_point = int.Parse(memberRechargeCloud.data.CMember.count_point);
-                        member.Total_point = int.Parse(memberRechargeCloud.data.CMember.total_point);
-
-                        ServiceFactory.Intance.MemberServiceObj.Repository.Update(member, key => key.Id);
-
-                        // These changes land only on the returned DTO in memory; nothing in this
-                        // method writes them back to the database.
-                        if (memberRechargeRecord != null)
+                        // the cloud stays the source of truth; since the cloud has already applied
+                        // the top-up, a local failure here is logged and the recharge record is kept.
+                        try
                         {
-                            if (memberRechargeRecord.IsSuccess)
+                            member.Account_amount = decimal.Parse(memberRechargeCloud.data.CMember.account_amount);
+                            member.Count_amount = decimal.Parse(memberRechargeCloud.data.CMember.count_amount);
+                            member.Count_point = int.Parse(memberRechargeCloud.data.CMember.count_point);
+                            member.Total_point = int.Parse(memberRechargeCloud.data.CMember.total_point);
+
+                            ServiceFactory.Intance.MemberServiceObj.Repository.Update(member, key => key.Id);
+
+                            // These changes land only on the returned DTO in memory; nothing in this
+                            // method writes them back to the database.
+                            if (memberRechargeRecord != null)
                             {
-                                memberRechargeRecord.Result.Is_done = (int)MemberRechargeIsDone.True;
-                                memberRechargeRecord.Result.Balance = decimal.Parse(memberRechargeCloud.data.CMember.account_amount);//余额
+                                if (memberRechargeRecord.IsSuccess)
+                                {
+                                    memberRechargeRecord.Result.Is_done = (int)MemberRechargeIsDone.True;
+                                    memberRechargeRecord.Result.Balance = decimal.Parse(memberRechargeCloud.data.CMember.account_amount);//余额
+                                }
                             }
+                        }
+                        catch (System.Exception ex)
+                        {
+                            LogHelper.Instance.LogError("云端会员充值成功，本地会员更新错误", ex);
                         }
                     }
                     else
@@ -115,7 +122,7 @@ namespace LorveZo.Service.Business.Logic
             }
             catch (System.Exception ex)
             {
-                // Every failure, local or cloud, ends here; the exception is logged and the caller
+                // Every other failure, local or cloud, ends here; the exception is logged and the caller
                 // only sees IsSuccess false.
                 result.IsSuccess = false;
                 result.Result = false;
