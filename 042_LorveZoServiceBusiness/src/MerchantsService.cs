@@ -309,8 +309,7 @@ namespace LorveZo.Service.Business
             {
                 return 0;
             }
-            // When Lunchbox_Fee_Type is 0 or less, fee stays 0, so the flat Takeaway_price is
-            // never charged in that case.
+            // When Lunchbox_Fee_Type is 0 or less, the flat Takeaway_price is charged instead.
             if (info.Lunchbox_Fee_Type > 0) //开启了餐盒商品费的情况下
             {
                 int goods_num = 0; //购买菜品数量
@@ -362,6 +361,10 @@ namespace LorveZo.Service.Business
                     // This flat charge is used only when the order's goods could not be loaded.
                     fee = info.Takeaway_price;
                 }
+            }
+            else
+            {
+                fee = info.Takeaway_price;
             }
 
             return fee;
