@@ -702,9 +702,8 @@ namespace LorveZo.Service.Business
                 {
                     var goodsId = int.Parse(p.GoodsId);
                     var orderId = int.Parse(p.OrderId);
-                    // KindsId must be numeric here; an empty or null value makes int.Parse throw,
-                    // unlike the other methods, which default it to 0.
-                    var kindsId = int.Parse(p.KindsId);
+                    // An empty or null KindsId defaults to 0, as in the other methods.
+                    var kindsId = String.IsNullOrEmpty(p.KindsId) ? 0 : int.Parse(p.KindsId);
                     var id = int.Parse(p.Id);
                     var firstGoods = orderGoods.FirstOrDefault(og => og.Id == id);
                     if (firstGoods != null)
@@ -724,7 +723,8 @@ namespace LorveZo.Service.Business
                                     Goods_id = firstGoods.Goods_id,
                                     Order_id = firstGoods.Order_id,
                                     Goods_num = (decimal)p.Number,
-                                    Update_number = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
+                                    Update_number = p.Number,
+                                    Update_time = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
                                     Is_give = 1,
                                     Price = firstGoods.Price,
                                     Operate_from = "",
@@ -917,7 +917,8 @@ namespace LorveZo.Service.Business
                                 Goods_id = firstGoods.Goods_id,
                                 Order_id = firstGoods.Order_id,
                                 Goods_num = num2,
-                                Update_number = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
+                                Update_number = (int)num2,
+                                Update_time = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
                                 Is_give = 0,
                                 Price = goodsPrice,
                                 Operate_from = "",
@@ -1071,16 +1072,17 @@ namespace LorveZo.Service.Business
                     else
                     {
                         firstGoods.Goods_num = num1;
-                        // In the split branch the old row's Retail_price takes the value of the
-                        // retail count, and the new row copies that same Retail_price.
-                        firstGoods.Retail_price = (retailCount == null ? 0 : retailCount.Value);
+                        // In the split branch the old row keeps its retail count, and the new row
+                        // takes the new unit retail price.
+                        firstGoods.Retail_number = retailCount;
                         firstGoods.Is_temp_change_price = 1;
                         GetDbSet().Add(new OrderGoodsEntity
                             {
                                 Goods_id = firstGoods.Goods_id,
                                 Order_id = firstGoods.Order_id,
                                 Goods_num = num3,
-                                Update_number = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
+                                Update_number = (int)num3,
+                                Update_time = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
                                 Is_give = 0,
                                 Price = price,
                                 Operate_from = "",
@@ -1104,7 +1106,7 @@ namespace LorveZo.Service.Business
                                 Remark = p.Mark,
                                 Reminder_times = 0,
                                 Retail_number = num31,
-                                Retail_price = firstGoods.Retail_price,
+                                Retail_price = unitRetailPrice,
                                 Weight = firstGoods.Weight,
                                 Window_id = firstGoods.Window_id
                             });
