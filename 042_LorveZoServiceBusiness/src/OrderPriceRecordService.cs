@@ -139,12 +139,11 @@ namespace LorveZo.Service.Business
                     }
                     else if (obj.Pay_type == "custom")
                     {
-                        // Dictionary.Add throws on a repeated key, so two positive rows with the
-                        // same payment key make this method throw instead of summing.
-                        res.Add(obj.Payment_id, obj.Value);
+                        // Positive rows sharing the same payment key are summed under that key.
+                        res[obj.Payment_id] = (res.ContainsKey(obj.Payment_id) ? res[obj.Payment_id] : 0m) + obj.Value;
                     }
                     else {
-                        res.Add(obj.Pay_type, obj.Value);
+                        res[obj.Pay_type] = (res.ContainsKey(obj.Pay_type) ? res[obj.Pay_type] : 0m) + obj.Value;
                     }
                 }
             }
