@@ -1408,13 +1408,13 @@ namespace LorveZo.Service.Business
                     var orderGoods = kc.Set<OrderGoodsEntity>().AsNoTracking().Where(p => p.Order_id == order_id && p.Is_delete == 0).
                         Select(p => new { p.Order_id, p.Is_delete, p.Goods_type, p.Price, p.Goods_num, p.Retail_number, p.Retail_price, p.Weight, p.Goods_id, p.Is_give }).ToList();
                     // Retail_number * Retail_price is a nullable product. If either side is null
-                    // the row's whole term is null, and Sum over decimal? skips nulls, so that row
-                    // adds nothing to the total.
+                    // the retail part counts as 0, so the row still adds its dish price to the
+                    // total.
                     var normalPrice = orderGoods.Where(p => p.Order_id == order_id && p.Is_delete == 0 && p.Goods_type != "is_weight").Sum(p =>
                     {
                         decimal price = p.Goods_num * p.Price;
                         decimal? retailPrice = p.Retail_number * p.Retail_price;
-                        return price + retailPrice;
+                        return price + (retailPrice ?? 0);
                     });//仅处理非称重商品，称重商品只支持前场点菜，后面再加也只保存称重值，不保存总价
                     // Complimentary rows are summed with the same formula as the normal total. A
                     // complimentary dish therefore stays inside total_price and is also reported
@@ -1423,7 +1423,7 @@ namespace LorveZo.Service.Business
                     {
                         decimal price = p.Goods_num * p.Price;
                         decimal? retailPrice = p.Retail_number * p.Retail_price;
-                        return price + retailPrice;
+                        return price + (retailPrice ?? 0);
                     });//赠菜金额
 
                     var weightGoods = orderGoods.Where(p => p.Order_id == order_id && p.Is_delete == 0 && p.Goods_type == "is_weight").Select(p => new
@@ -1433,11 +1433,7 @@ namespace LorveZo.Service.Business
                         p.Goods_id,
                         p.Is_give
                     }).ToList();
-                    decimal giveDiscount = 0;
-                    if (givePrice.HasValue)
-                    {
-                        giveDiscount = givePrice.Value;
-                    }
+                    decimal giveDiscount = givePrice;
                     decimal totalWeightPrice = 0;
                     if (weightGoods != null && weightGoods.Any())
                     {
@@ -1459,11 +1455,7 @@ namespace LorveZo.Service.Business
                         }
                     }
 
-                    decimal lastTotalWeightPrice = 0;
-                    if (normalPrice.HasValue)
-                    {
-                        lastTotalWeightPrice = normalPrice.Value;
-                    }
+                    decimal lastTotalWeightPrice = normalPrice;
                     totalPrice = lastTotalWeightPrice + totalWeightPrice;
                     //更新总价和赠菜折扣
 
