@@ -150,19 +150,22 @@ namespace LorveZo.Service.Business
             // A candidate is in the same queue, comes after itemId, is not deleted, not skipped
             // and has not been notified yet (Notice_time below 1). itemId must be numeric text for
             // Int32.Parse.
+            int lastId = Int32.Parse(itemId);
             QueueItemsDto queueItem = CurrentDbContext.Set<QueueItemsEntity>()
                 .AsNoTracking()
             .Where(it => it.Queue_id == queueId
-                        && it.Id > Int32.Parse(itemId)
+                        && it.Id > lastId
                         && it.Is_delete == 0
                         && it.Is_pass == 0
                         && it.Notice_time < 1)
                 .OrderBy(it => it.Id)
+                .Take(limit)
                 .Select(o => new QueueItemsDto
                 {
                     Id = o.Id,
                     Tel = o.Tel
                 })
+                .ToList()
                 .LastOrDefault();
 
             // 0 means there is no entry to notify, and callers must read it that way.
