@@ -79,11 +79,11 @@ namespace LorveZo.Service.Business
                 if (seatorderCondDto == null)
                     return result;
 
-                // The query has no WHERE, ORDER BY or LIMIT, so every seat_order row is loaded
-                // whatever page is asked for; only the count and page fields reflect the paging
-                // input.
+                // The query has no WHERE; rows are ordered by id and only the requested page is
+                // loaded, with page numbers starting at 1.
                 var selectSql = "SELECT\r\n                    seat_order.client_id,\r\n                    seat_order.order_id,\r\n                    IFNULL(seat_order.id,0) as id,\r\n                    seat_order.seat_id,\r\n                    seat_order.persons,\r\n                    seat_order.earnest,\r\n                    seat_order.cancel_reason\r\n                    FROM\r\n                    seat_order";
-                var toListResult=Repository.GetDbContext().Database.SqlQuery<SeatOrderEntity>(selectSql);
+                selectSql += " ORDER BY seat_order.id LIMIT {0},{1}";
+                var toListResult=Repository.GetDbContext().Database.SqlQuery<SeatOrderEntity>(selectSql, (seatorderCondDto.CurrentPageIndex - 1) * seatorderCondDto.PageSize, seatorderCondDto.PageSize);
 
                 string countSql = string.Format("select count(1) as TotalCount from seat_order");
                 int totalCount = Repository.GetDbContext().Database.SqlQuery<int>(countSql).FirstOrDefault();
