@@ -39,9 +39,9 @@ namespace LorveZo.Service.Business
         public static void ReBuildFactory()
         {
             // The new instance is assigned only after its constructor finishes. If a service
-            // constructor throws, _instance is left null and later Intance reads return null.
-            _instance = null;
-            _instance = new ServiceFactory();
+            // constructor throws, _instance keeps the previous instance.
+            ServiceFactory rebuilt = new ServiceFactory();
+            _instance = rebuilt;
         }
         /// <summary>
         /// A private constructor keeps creation inside this class, through the static field and
