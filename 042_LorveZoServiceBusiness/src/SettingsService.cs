@@ -48,7 +48,7 @@ namespace LorveZo.Service.Business
                 if (settingsCondDto != null)
                 {
                     
-                    var settings = _repository.Query();
+                    var settings = _repository.Query().OrderBy(o => o.Name);
 
                     // PagedList throws when the page number or page size is below 1, and that
                     // exception is caught below. Example: 45 rows with page size 20 give PageCount
