@@ -188,12 +188,13 @@ namespace LorveZo.Service.Business
         {
             try
             {
-                // AsNoTracking keeps this read-only projection out of the context; Order_id is not
-                // projected, so it keeps its default value in the returned DTO.
+                // AsNoTracking keeps this read-only projection out of the context; Order_id is
+                // projected so the returned DTO carries the real order id.
                 var model = Repository.GetDbSet().AsNoTracking()
                     .Where(it => it.Order_id == takeawayOrderId)
                     .Select(oe => new TakeawayOrderDto
                     {
+                        Order_id = oe.Order_id,
                         User_id = oe.User_id,
                         Ontime = oe.Ontime,
                         Created = oe.Created,
@@ -247,9 +248,8 @@ namespace LorveZo.Service.Business
                 var data = GetTakeawayInfo(orderId);
                 if (null != data)
                 {
-                    // The OrderId here comes from the projection above, which does not copy
-                    // Order_id, so it is built from the DTO's default value; Ontime is formatted
-                    // down to the minute.
+                    // The OrderId here comes from the Order_id copied by the projection above;
+                    // Ontime is formatted down to the minute.
                     result.Result.TakeAwayInfo = new LorveZo.DataTransportObject.Hall.TakeAway.TakeAwayInfoDTO
                     {
                         OrderId = data.Order_id.ToString(),
