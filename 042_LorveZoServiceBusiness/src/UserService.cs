@@ -416,7 +416,7 @@ namespace LorveZo.Service.Business
                         var user = QueryUserByUserName(userCond.UserName);
                         if (user != null)
                         {
-                            if (user.Pwd == userCond.Password)
+                            if (csResult.result)
                             {
                                 int tId = user.Id;
                                 Util.TransSourceToDes(returnVal.Result, user);
@@ -510,7 +510,7 @@ namespace LorveZo.Service.Business
 
             if (localIp == "::1" || localIp == "0.0.0.0")
                 localIp = "127.0.0.1";
-            if (requestIP == "::1" || requestIP == "0.0.0.0")
+            if (requestIP == "::1" || requestIP == "0.0.0.0" || requestIP == "127.0.0.1")
             {
                 requestIP = "127.0.0.1";
                 isMaster = true;
