@@ -445,7 +445,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
         private bool MemberPayStatusQuery(string payCode,out string errorInfo)
         {
             errorInfo = "";
-            string parameters = string.Format("device_sid={0} & pay_code={1}", ConfigManager.Instance.Config.GUID, payCode);
+            string parameters = string.Format("device_sid={0}&pay_code={1}", ConfigManager.Instance.Config.GUID, payCode);
             JObject jobject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenMemberPayQuery, parameters, 0);
             // A null reply means the status is unknown. It is reported as not paid, and errorInfo
             // stays empty.
@@ -504,7 +504,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
         private bool MemberPayRefund(string payCode)
         {
-            string parameters = string.Format("device_sid={0} & pay_code={1}", ConfigManager.Instance.Config.GUID, payCode);
+            string parameters = string.Format("device_sid={0}&pay_code={1}", ConfigManager.Instance.Config.GUID, payCode);
             JObject jobject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenMemberPayRefund, parameters, 0);
             if (jobject == null)
             {
