@@ -47,6 +47,7 @@ namespace WpfClient.Modules.PrintMgtModule.ViewModel
         /// </summary>
         private string _contentType = "err";
         private ObservableCollection<PrintedItem> _printedItems;
+        private int _loadVersion;
         /// <summary>
         /// One-based page number; it is only moved by the page commands and reset to 1 on type
         /// change or refresh.
@@ -179,6 +180,7 @@ namespace WpfClient.Modules.PrintMgtModule.ViewModel
             // Cleared on the calling thread before the fetch, so the list is briefly empty while
             // the request runs.
             PrintedItems.Clear();
+            var version = ++_loadVersion;
 
             Func<PrintedItemsModel> dealFunc = () => _service.GetPrintedData(_pageIndex,_contentType);
             // The HTTP request runs on a pool thread via delegate BeginInvoke; rows are added back
@@ -186,6 +188,7 @@ namespace WpfClient.Modules.PrintMgtModule.ViewModel
             dealFunc.BeginInvoke((ar) =>
             {
                 var list = dealFunc.EndInvoke(ar);
+                if (version != _loadVersion) return;
                 // An empty or malformed response is dropped silently, leaving the list cleared.
                 if (list == null || list.Data == null || list.Data.List == null) return;
 
@@ -196,7 +199,7 @@ namespace WpfClient.Modules.PrintMgtModule.ViewModel
                 }
                 foreach (var printedItem in list.Data.List)
                 {
-                    Application.Current.Dispatcher.Invoke(new Action<PrintedItem>((msg) => _printedItems.Add(msg)),printedItem);
+                    Application.Current.Dispatcher.Invoke(new Action<PrintedItem>((msg) => { if (version == _loadVersion) _printedItems.Add(msg); }),printedItem);
                 }
                 // Paging is set from the pool thread; only the collection adds go through the
                 // dispatcher.

@@ -53,6 +53,7 @@ namespace WpfClient.Moudlues.Message.ViewModel
         /// </summary>
         private readonly IEventAggregator _eventAggregator;
         private ObservableCollection<PhoneRecords> _phoneRecords;
+        private int _loadVersion;
         private PagingDTO _paging;
         #region service
         private readonly MessageService _service = new MessageService();
@@ -242,12 +243,14 @@ namespace WpfClient.Moudlues.Message.ViewModel
             // Cleared on the calling thread before the request, so the previous page disappears at
             // once.
             _phoneRecords.Clear();
+            var version = ++_loadVersion;
             // The service call runs on a thread-pool thread through the delegate's BeginInvoke.
             // The argument order here is type first, then page.
             var func = new Func<PhoneCenterModel>(() => _service.GetPhoneRecords(_type, _pageIndex));//封装Service调用
             func.BeginInvoke(res =>
             {
                 var result = func.EndInvoke(res);
+                if (version != _loadVersion) return;
                 // A null reply, missing data or an empty list shows the tip. This check comes
                 // before Result, so a failed reply with no rows shows no error message.
                 if (null == result || null == result.Data || null == result.Data.List || !result.Data.List.Any())
@@ -267,7 +270,7 @@ namespace WpfClient.Moudlues.Message.ViewModel
                     {
                         // Each record is added through the dispatcher because the bound
                         // ObservableCollection has to change on the UI thread.
-                        Application.Current.Dispatcher.Invoke(new Action<PhoneRecords>((msg) => _phoneRecords.Add(msg)), item);
+                        Application.Current.Dispatcher.Invoke(new Action<PhoneRecords>((msg) => { if (version == _loadVersion) _phoneRecords.Add(msg); }), item);
                     }
                     if (result.Data.List.Count == 0)
                     {

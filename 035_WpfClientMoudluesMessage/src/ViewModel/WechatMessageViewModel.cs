@@ -30,6 +30,8 @@ namespace WpfClient.Moudlues.Message.ViewModel
         private readonly MessageService _service = new MessageService();
         private readonly ObservableCollection<WeChatBody> _messageItems = new ObservableCollection<WeChatBody>();
         private readonly ObservableCollection<ChatContent> _chatContents = new ObservableCollection<ChatContent>();
+        private int _loadVersion;
+        private int _chatVersion;
         private string _isNew = "1";
         private int _chatCount = ChatPageSize;
         private WeChatBody _currentUser;
@@ -171,10 +173,12 @@ namespace WpfClient.Moudlues.Message.ViewModel
         {
             _isNew = isNew;
             _messageItems.Clear();
+            var version = ++_loadVersion;
             var func = new Func<WeChatMessageModel>(() => _service.GetWechatDatas(_isNew, 1));//封装Service调用
             func.BeginInvoke(res =>
             {
                 var result = func.EndInvoke(res);
+                if (version != _loadVersion) return;
                 if (result == null || result.Data == null || result.Data.List == null || result.Data.List.Count == 0)
                 {
                     ShowData = Visibility.Collapsed;
@@ -187,7 +191,7 @@ namespace WpfClient.Moudlues.Message.ViewModel
                 }
                 foreach (var item in result.Data.List)
                 {
-                    Application.Current.Dispatcher.Invoke(new Action<WeChatBody>((msg) => _messageItems.Add(msg)), item);
+                    Application.Current.Dispatcher.Invoke(new Action<WeChatBody>((msg) => { if (version == _loadVersion) _messageItems.Add(msg); }), item);
                 }
                 ShowData = Visibility.Visible;
                 ShowTip = Visibility.Collapsed;
@@ -222,11 +226,13 @@ namespace WpfClient.Moudlues.Message.ViewModel
         private void LoadChat()
         {
             _chatContents.Clear();
+            var version = ++_chatVersion;
             var user = _currentUser;
             var func = new Func<ChattingRecordsModel>(() => _service.GetChatContents(user.Id, _chatCount));
             func.BeginInvoke(res =>
             {
                 var result = func.EndInvoke(res);
+                if (version != _chatVersion) return;
                 if (result == null || result.Data == null || result.Data.List == null) return;
                 if (!result.Result)
                 {
@@ -238,7 +244,7 @@ namespace WpfClient.Moudlues.Message.ViewModel
                     item.UserImgUrl = user.Headimgurl;
                     if ("image".Equals(item.MsgType)) item.ImageUrl = item.Content;
                     if ("voice".Equals(item.MsgType)) item.VoiceUrl = item.Content;
-                    Application.Current.Dispatcher.Invoke(new Action<ChatContent>((msg) => _chatContents.Add(msg)), item);
+                    Application.Current.Dispatcher.Invoke(new Action<ChatContent>((msg) => { if (version == _chatVersion) _chatContents.Add(msg); }), item);
                 }
                 // 查看后消息变为已读，通知重新统计数量
                 _eventAggregator.GetEvent<LorveZo.Tool.MefTool.MessageNotifyEvent>().Publish(true);
