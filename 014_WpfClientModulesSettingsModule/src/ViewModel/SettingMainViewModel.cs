@@ -181,19 +181,13 @@ namespace WpfClient.Modules.SettingsModule.ViewModel
                     bool serviceIsOK = SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult(jObject, out serviceModel);
                     if (serviceIsOK)
                     {
-                        // Versions are compared by stripping the dots and parsing the remaining
-                        // digits as one integer, for example "1.2.10" becomes 1210 and "1.3.1"
-                        // becomes 131. That only orders correctly when both sides have the same
-                        // number of digits per part. A value with other characters makes int.Parse
-                        // throw inside the callback.
-                        int localPhpVersion = int.Parse(SystemValue.PhpVersion.Replace(".", ""));
-                        int localWpfVersion = int.Parse(SystemValue.AppVersion.Replace(".", ""));
-                        int PhpVersion = int.Parse(serviceModel.PhpInfo.Version.Replace(".", ""));
-                        int WpfVersion = int.Parse(serviceModel.WpfInfo.Version.Replace(".", ""));
+                        // Versions are compared part by part as integers, for example "1.2.10" is
+                        // lower than "1.3.1"; missing parts count as 0. A value with other
+                        // characters makes int.Parse throw inside the callback.
                         // The upgrade badge shows when either the PHP side or the WPF side is
                         // behind the server; it stays hidden only when both local versions are at
                         // least the remote ones.
-                        ShowUpgradeNum = (localPhpVersion >= PhpVersion && localWpfVersion >= WpfVersion) ? Visibility.Collapsed : Visibility.Visible;
+                        ShowUpgradeNum = (CompareVersion(SystemValue.PhpVersion, serviceModel.PhpInfo.Version) >= 0 && CompareVersion(SystemValue.AppVersion, serviceModel.WpfInfo.Version) >= 0) ? Visibility.Collapsed : Visibility.Visible;
                     }
                 }
             }, ex =>
@@ -203,6 +197,22 @@ namespace WpfClient.Modules.SettingsModule.ViewModel
                 HttpBaseHelper.Instance.ShowMessage("CheckUpdateVersion发生异常:" + ex.Message, "");
                 SysLogsManager.Instance.AddError(ex, updateUrl);
             });
+        }
+
+        /// <summary>
+        /// 按段比较版本号
+        /// </summary>
+        private static int CompareVersion(string a, string b)
+        {
+            int[] x = Array.ConvertAll(a.Split('.'), int.Parse);
+            int[] y = Array.ConvertAll(b.Split('.'), int.Parse);
+            for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
+            {
+                int p = i < x.Length ? x[i] : 0;
+                int q = i < y.Length ? y[i] : 0;
+                if (p != q) return p.CompareTo(q);
+            }
+            return 0;
         }
 
         private void LoadCommand()
