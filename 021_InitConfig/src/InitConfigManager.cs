@@ -353,7 +353,7 @@ namespace InitConfig
             var currentPath = Environment.CurrentDirectory[0] + ":";
             p.StandardInput.WriteLine(currentPath);//获取盘符
             // The shutdown is sent to port 6307.
-            var exePath = filepath + " -uDB_USER -pDB_PASSWORD -P6307 shutdown mysql";
+            var exePath = "\"" + filepath + "\" -uDB_USER -pDB_PASSWORD -P6307 shutdown mysql";
             p.StandardInput.WriteLine(exePath);
             p.StandardInput.Flush();
             p.StandardInput.WriteLine("exit");
@@ -368,14 +368,14 @@ namespace InitConfig
         /// <param name="isStartBat">是否启动start_apache.bat</param>
         private void RunApache(string targetPath, bool isStartBat)
         {
-            var path = targetPath.Replace(" ", "\0");
+            var path = targetPath;
             if (isStartBat)
             {
                 dge_DgeMessage("启动Apache服务");
                 var httpdPath = String.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\", path);
                 // The {0} placeholder expands to the apache folder with a trailing backslash, so
                 // the server root passed with -d ends in "\.".
-                var exePathNew = String.Format("{0}bin\\httpd.exe  -w -f {0}conf\\httpd.conf -d {0}.", httpdPath);
+                var exePathNew = String.Format("\"{0}bin\\httpd.exe\"  -w -f \"{0}conf\\httpd.conf\" -d \"{0}.\"", httpdPath);
                 var result = StartProgram.ExecuteProcess("启动apache服务", exePathNew, false);
             }
             else
@@ -386,7 +386,7 @@ namespace InitConfig
                     return;
                 }
                 // The trailing "&&exit" closes the shell once the script has finished.
-                var exepath = string.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat  &&exit", path);
+                var exepath = string.Format("\"{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat\"  &&exit", path);
                 StartProgram.ExecuteProcess("停止apache服务", exepath, false);
                 System.Threading.Thread.Sleep(100);
             }
