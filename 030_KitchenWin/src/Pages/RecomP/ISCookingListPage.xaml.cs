@@ -137,11 +137,11 @@ namespace Kitchen.Win.Pages.RecomP
                             UIDate.ListGroupingHeightConut.ToString(), UIDate.BusinessType, UIDate.IsKichenSQL, UIDate.IsPassDish);
 
                         TotalPageNumber = totalPageNumber;
-                        // The list shrank below the old selection, so the selection steps back one
-                        // row.
+                        // The list shrank below the old selection, so the selection moves to the
+                        // last remaining row.
                         if (index >= UIDate.IsCookingList.Count)
                         {
-                            Recom_ListBox.SelectedIndex = index - 1;
+                            Recom_ListBox.SelectedIndex = UIDate.IsCookingList.Count - 1;
                             GetNo1Row(Recom_ListBox.SelectedItem as IsCookingList);
                         }
                         else if (Recom_ListBox.SelectedIndex == -1)

@@ -109,10 +109,10 @@ namespace Kitchen.Win.Pages.RecomP
                             UIDate.ListGroupingHeightConut.ToString(), UIDate.IsKichenSQL, UIDate.IsPassDish);//获取当前数据[堂食外带]
                         TotalPageNumber = newTP;//重新赋值总页数
                         // The selected row fell past the end of the reloaded page (an order left),
-                        // so the selection moves up one row.
+                        // so the selection moves to the last remaining row.
                         if (start >= UIDate.TakeList.Count)
                         {
-                            Recom_ListBox.SelectedIndex = start - 1;
+                            Recom_ListBox.SelectedIndex = UIDate.TakeList.Count - 1;
                             GetNo1Row(Recom_ListBox.SelectedItem as TakeList);
                         }
                         else
