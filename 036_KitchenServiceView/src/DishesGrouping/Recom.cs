@@ -182,7 +182,7 @@ INNER JOIN (
                 else
                 {
                     //已接订单剩余时间处理
-                    IsCookingItem.LeftTime = (Convert.ToDateTime(IsCookingItem.DishOrderDateTime).
+                    IsCookingItem.LeftTime = ((IsCookingItem.DishOrderDateTime == "" ? Convert.ToDateTime("0001-01-01") : Convert.ToDateTime(IsCookingItem.DishOrderDateTime)).
                         AddMinutes(_Order_Type == "1" ? GlobalConfig.TotalTime : GlobalConfig.TakeoutTimeAlarm) - DateTime.Now).TotalSeconds;
                 }
                 _IsCookingList.Add(IsCookingItem);
@@ -265,7 +265,7 @@ INNER JOIN (
                 else
                 {
                     //已接订单剩余时间处理
-                    IsCookingItem.LeftTime = (Convert.ToDateTime(IsCookingItem.DishOrderDateTime).
+                    IsCookingItem.LeftTime = ((IsCookingItem.DishOrderDateTime == "" ? Convert.ToDateTime("0001-01-01") : Convert.ToDateTime(IsCookingItem.DishOrderDateTime)).
                         AddMinutes(GlobalConfig.TakeoutTimeAlarm) - DateTime.Now).TotalSeconds;
                 }
                 _IsTakeoutList.Add(IsCookingItem);
