@@ -36,6 +36,10 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 PlacementTarget = this,
                 Placement = ConvertPlacement(PlaceMode)
             };
+            if (outCanvas != null && outCanvas.Parent is Panel)
+            {
+                ((Panel)outCanvas.Parent).Children.Remove(outCanvas);
+            }
             outCanvas = new Canvas { Name = "CustomerCan" };
             outCanvas.Children.Add(myPopup);
             if (gridParent != null)
