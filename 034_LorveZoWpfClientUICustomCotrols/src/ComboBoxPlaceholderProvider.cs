@@ -17,6 +17,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 // is set more than once.
                 c.SelectionChanged -= ComboBox_SelectionChanged;
                 c.SelectionChanged += ComboBox_SelectionChanged;
+                RefershPlaceholder(this, c, p => { return (p.SelectedItem == null); });
             }
         }
 
