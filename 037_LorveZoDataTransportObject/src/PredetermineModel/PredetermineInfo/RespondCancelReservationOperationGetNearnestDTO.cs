@@ -4,10 +4,9 @@ using System.Runtime.Serialization;
 namespace LorveZo.DataTransportObject.PredetermineModel.PredetermineInfo
 {
     /// <summary>
-    /// This class has no DataContract attribute, so under DataContractSerializer rules its
-    /// DataMember attributes are not honoured; a JSON library that reads DataMember names still
-    /// maps "list" to Logs.
+    /// Maps the reply's "list" to Logs.
     /// </summary>
+    [DataContract]
     public class RespondCancelReservationOperationGetNearnestDTO
     {
         [DataMember(Name="list")]
@@ -23,6 +22,7 @@ namespace LorveZo.DataTransportObject.PredetermineModel.PredetermineInfo
     /// <summary>
     /// Holds a single earlier cancel reason string taken from the "list" array.
     /// </summary>
+    [DataContract]
     public class RespondCancelReservationOperationGetNearnestArrayDTO
     {
         [DataMember(Name = "cancel_reason")]
