@@ -46,7 +46,7 @@ namespace LorveZo.Service.Business
                 {
                     // The repository comes from the base class, built from the optional DbContext
                     // passed to the constructor.
-                    var queryable = this.Repository.Query();
+                    var queryable = this.Repository.Query().OrderBy(o => o.Order_id);
 
                     IPagedList<OrderDiscountRecordEntity> list = queryable.ToPagedList(orderdiscountrecordCondDto.CurrentPageIndex, orderdiscountrecordCondDto.PageSize);
                     baseDto.IsSuccess = true;
