@@ -73,6 +73,32 @@ namespace QUADETRA.Tests.KitchenWin
         }
 
         [Fact]
+        public void Refusal_WithoutData_ReturnsZero()
+        {
+            using (KitchenStore store = new KitchenStore())
+            {
+                InterfaceService service = new InterfaceService();
+                // the listener answers result:false with data null
+                Assert.Equal(0, service.Register("127.0.0.1", "register", "dev1"));
+                Assert.Equal(0, service.UpdateDishesMeasure("127.0.0.1", "weight", "d1", "1.5"));
+            }
+        }
+
+        [Fact]
+        public void InitialTable_StoresATableWhoseTypeIsNotStored()
+        {
+            using (KitchenStore store = new KitchenStore())
+            {
+                store.Replies["initSeat"] = Seats;
+                InterfaceService service = new InterfaceService();
+                service.ClearData();
+
+                Assert.Equal(1, service.InitialTable("127.0.0.1", "initSeat"));
+                Assert.Equal("5号", SqliteDB.ExecuteScalar("SELECT Table_Name FROM Kit_Table WHERE Table_ID='s5'"));
+            }
+        }
+
+        [Fact]
         public void UpdateHasCheckedDishes_MarksDishesPassedElsewhereAsPassed()
         {
             using (KitchenStore store = new KitchenStore())

@@ -49,6 +49,36 @@ namespace QUADETRA.Tests.KitchenWin
         }
 
         [Fact]
+        public void DishWithoutOrderTime_IsStillListed()
+        {
+            using (new KitchenStore())
+            {
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_Order (Order_ID, Table_ID, Order_Name, Order_Type) VALUES ('o1','t1','堂食',1)");
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_OrderDishes (OD_ID, Order_ID, OD_DishesID, OD_DishesName, OD_SpecsID, OD_DishesRemarks, OD_IsPassDish) VALUES ('d1','o1','g1','菜g1','k1','',0)");
+
+                Assert.Single(new DishesService().SelectDishes("g1", "0", "10", "", "", "k1", ""));
+                Assert.Single(new Recom().SelectIsCookingList("0", "10", "1", "", "0"));
+            }
+        }
+
+        [Fact]
+        public void UncookedCount_CountsOnlyTheGroupsDishAndRemarks()
+        {
+            using (new KitchenStore())
+            {
+                SqliteDB.ExecuteNonQuery("INSERT INTO Sys_TemporarySortTable (Order_ID, Order_Type) VALUES ('o9',2)");
+                Dish("d1", "o1", "g1", "少辣", 0, 5);
+                Dish("d2", "o2", "g1", "", 0, 5);
+                Dish("d3", "o1", "g2", "少辣", 0, 5);
+                SqliteDB.ExecuteNonQuery("UPDATE Kit_OrderDishes SET OD_DishesMeasure='1'");
+
+                Recom recom = new Recom();
+                Assert.Equal(1, recom.GetUnCookDishesCountB("g1", 0, "1", "o1", "k1", "少辣"));
+                Assert.Equal(1, recom.GetUnCookDishesCountB("g1", 0, "2", "o1", "k1", "少辣"));
+            }
+        }
+
+        [Fact]
         public void FastFoodDishDetail_CountsTheRowsItLists()
         {
             using (new KitchenStore())
