@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LorveZo.DataTransportObject.Print;
+using LorveZo.Service.Business;
+using LorveZo.Service.Core.Entity;
+using MySql.Data.MySqlClient;
+using QUADETRA.Tests.Common;
+using Xunit;
+
+namespace QUADETRA.Tests.ServiceBusiness
+{
+    /// <summary>
+    /// Order money through the EF6 service layer on MariaDB (defaultConnectDB): the payment map of an
+    /// order, the flat takeaway fee and a partial price change of an order row.
+    /// </summary>
+    public class OrderGoodsEfTests
+    {
+        private static object Sql(string sql)
+        {
+            using (var connection = new MySqlConnection(TestDb.ConnectionString))
+            {
+                connection.Open();
+                return new MySqlCommand(sql, connection).ExecuteScalar();
+            }
+        }
+
+        /// <summary>Recreates the table with one column per property of the entity EF maps to it.</summary>
+        private static void CreateTable(string table, Type entity)
+        {
+            var columns = entity.GetProperties().Where(p => p.CanWrite && p.Name != "Id").Select(p =>
+            {
+                var type = Nullable.GetUnderlyingType(p.PropertyType);
+                var sqlType = new Dictionary<Type, string>
+                {
+                    { typeof(int), "INT" }, { typeof(long), "BIGINT" }, { typeof(decimal), "DECIMAL(18,4)" },
+                    { typeof(bool), "TINYINT(1)" }, { typeof(DateTime), "DATETIME" }, { typeof(string), "VARCHAR(200)" }
+                }[type ?? p.PropertyType];
+                return "`" + p.Name + "` " + sqlType + (type != null || p.PropertyType == typeof(string) ? " NULL" :
+                    p.PropertyType == typeof(DateTime) ? " NOT NULL DEFAULT '2020-01-01'" : " NOT NULL DEFAULT 0");
+            });
+            Sql("DROP TABLE IF EXISTS " + table);
+            Sql("CREATE TABLE " + table + " (id INT AUTO_INCREMENT PRIMARY KEY, " + string.Join(", ", columns) + ")");
+        }
+
+        [Fact]
+        public void PaymentsOfOneCustomPayTypeAreSummed()
+        {
+            CreateTable("c_order_price_record", typeof(OrderPriceRecordEntity));
+            Sql("INSERT INTO c_order_price_record (order_id, pay_type, payment_id, value, is_delete) VALUES" +
+                " (5, 'custom', 3, 10, 0), (5, 'custom', 3, 5.5, 0), (5, 'cash', 0, 20, 0), (5, 'custom', 3, 7, 1)");
+
+            var record = new OrderPriceRecordService().GetOrderRecordInfo(5);
+
+            Assert.Equal(2, record.Count);
+            Assert.Equal(15.5m, record[3]);
+            Assert.Equal(20m, record["cash"]);
+        }
+
+        [Fact]
+        public void OwnTakeawayOrderPaysTheFlatTakeawayPriceWhenNoBoxFeeIsSet()
+        {
+            CreateTable("c_merchants", typeof(MerchantsEntity));
+            CreateTable("takeaway_order", typeof(TakeawayOrderEntity));
+            Sql("INSERT INTO c_merchants (name, takeaway_price, free_takeaway_price, lunchbox_fee_type) VALUES ('店', 8, 0, 0)");
+            Sql("INSERT INTO takeaway_order (order_id) VALUES (77)");
+
+            Assert.Equal(8m, new MerchantsService().TakeawayPrice(50m, 77));
+        }
+
+        [Fact]
+        public void RepricingPartOfARowKeepsTheOldRetailPriceAndGivesTheNewRowTheNewOne()
+        {
+            CreateTable("c_goods", typeof(GoodsEntity));
+            CreateTable("c_order_goods", typeof(OrderGoodsEntity));
+            Sql("INSERT INTO c_goods (id, name, is_retail, retail_total) VALUES (9, '蟹', 1, 6)");
+            Sql("INSERT INTO c_order_goods (order_id, goods_id, goods_num, price, retail_number, retail_price, goods_type)" +
+                " VALUES (4, 9, 5, 30, 2, 5, 'normal')");
+
+            new OrderGoodsService().AlterPrice(new List<OrderGoods>
+            {
+                new OrderGoods { Id = "1", GoodsId = "9", OrderId = "4", Number = 2, Price = 36 }
+            }, true);
+
+            Assert.Equal("3.0000|30.0000|2|5.0000", Sql("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 1"));
+            Assert.Equal("2.0000|36.0000|0|6.0000", Sql("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 2"));
+        }
+    }
+}
