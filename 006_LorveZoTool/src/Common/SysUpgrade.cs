@@ -141,6 +141,22 @@ namespace LorveZo.Tool.Common
         }
 
         /// <summary>
+        /// 按段比较版本号：a 低于、等于、高于 b 时分别返回负数、0、正数；缺少的段按 0 计
+        /// </summary>
+        public static int CompareVersion(string a, string b)
+        {
+            int[] x = Array.ConvertAll(a.Split('.'), int.Parse);
+            int[] y = Array.ConvertAll(b.Split('.'), int.Parse);
+            for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
+            {
+                int p = i < x.Length ? x[i] : 0;
+                int q = i < y.Length ? y[i] : 0;
+                if (p != q) return p.CompareTo(q);
+            }
+            return 0;
+        }
+
+        /// <summary>
         /// 终止进程，此方法可以替换正在运行的dll文件
         /// </summary>
         public static void KillAppProcess(string appName)

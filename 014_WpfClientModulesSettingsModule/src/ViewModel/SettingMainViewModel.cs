@@ -187,7 +187,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel
                         // The upgrade badge shows when either the PHP side or the WPF side is
                         // behind the server; it stays hidden only when both local versions are at
                         // least the remote ones.
-                        ShowUpgradeNum = (CompareVersion(SystemValue.PhpVersion, serviceModel.PhpInfo.Version) >= 0 && CompareVersion(SystemValue.AppVersion, serviceModel.WpfInfo.Version) >= 0) ? Visibility.Collapsed : Visibility.Visible;
+                        ShowUpgradeNum = (SysUpgrade.CompareVersion(SystemValue.PhpVersion, serviceModel.PhpInfo.Version) >= 0 && SysUpgrade.CompareVersion(SystemValue.AppVersion, serviceModel.WpfInfo.Version) >= 0) ? Visibility.Collapsed : Visibility.Visible;
                     }
                 }
             }, ex =>
@@ -197,22 +197,6 @@ namespace WpfClient.Modules.SettingsModule.ViewModel
                 HttpBaseHelper.Instance.ShowMessage("CheckUpdateVersion发生异常:" + ex.Message, "");
                 SysLogsManager.Instance.AddError(ex, updateUrl);
             });
-        }
-
-        /// <summary>
-        /// 按段比较版本号
-        /// </summary>
-        private static int CompareVersion(string a, string b)
-        {
-            int[] x = Array.ConvertAll(a.Split('.'), int.Parse);
-            int[] y = Array.ConvertAll(b.Split('.'), int.Parse);
-            for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
-            {
-                int p = i < x.Length ? x[i] : 0;
-                int q = i < y.Length ? y[i] : 0;
-                if (p != q) return p.CompareTo(q);
-            }
-            return 0;
         }
 
         private void LoadCommand()

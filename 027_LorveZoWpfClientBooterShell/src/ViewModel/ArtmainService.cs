@@ -36,24 +36,11 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                 string version = obj == null ? "0" : obj.ToString();
                 // Versions are compared part by part as integers, e.g. "1.2.10" is lower than
                 // "1.3.1"; missing parts count as 0.
-                return CompareVersion(SystemValue.AppVersion, version) < 0;
+                return SysUpgrade.CompareVersion(SystemValue.AppVersion, version) < 0;
             }
             catch {
                 return true;
             }
-        }
-
-        private static int CompareVersion(string a, string b)
-        {
-            int[] x = a.Split('.').Select(s => int.Parse(s)).ToArray();
-            int[] y = b.Split('.').Select(s => int.Parse(s)).ToArray();
-            for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
-            {
-                int p = i < x.Length ? x[i] : 0;
-                int q = i < y.Length ? y[i] : 0;
-                if (p != q) return p.CompareTo(q);
-            }
-            return 0;
         }
         #endregion
 
