@@ -50,21 +50,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                 // Seats are refreshed before the log is written, so a failing log call does not
                 // stop the seat view from updating.
                 _eventAggregator.GetEvent<RefreshSeatEvent>().Publish(true);
-
-                //增加一条反结日志
-                OperationlogModel operationlogModel = new OperationlogModel();
-                operationlogModel.OperatorId = OperationLogService.GetLoginStuffId();
-                // int.Parse throws if the order id is not a plain integer string, after the
-                // rollback has already succeeded on the server.
-                operationlogModel.OrderId = int.Parse(orderId);
-                operationlogModel.Type = "fjz";
-                operationlogModel.Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now);
-                operationlogModel.ComeFrom = "pc";
-                operationlogModel.Content = String.Format("反结账原因：{0}", "无");
-                // Zero marks the direct path; the authorised path through RefreshDatas writes its
-                // own log entry.
-                operationlogModel.AuthorizerId = 0;
-                OperationLogService.Add(operationlogModel);
+                AddRollbackLog(orderId);
             }
             else
             {
@@ -105,17 +91,27 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             if ((bool)j["result"])
             {
                 _eventAggregator.GetEvent<RefreshSeatEvent>().Publish(true);
-
-                //增加一条反结日志
-                OperationlogModel operationlogModel = new OperationlogModel();
-                operationlogModel.OperatorId = OperationLogService.GetLoginStuffId();
-                operationlogModel.OrderId = int.Parse(_rollbackOrderId);
-                operationlogModel.Type = "fjz";
-                operationlogModel.Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now);
-                operationlogModel.ComeFrom = "pc";
-                operationlogModel.Content = String.Format("反结账原因：{0}", "无");
-                OperationLogService.Add(operationlogModel);
+                AddRollbackLog(_rollbackOrderId);
             }
+        }
+
+        /// <summary>
+        /// 增加一条反结日志
+        /// </summary>
+        private void AddRollbackLog(string orderId)
+        {
+            OperationlogModel operationlogModel = new OperationlogModel();
+            operationlogModel.OperatorId = OperationLogService.GetLoginStuffId();
+            // int.Parse throws if the order id is not a plain integer string, after the
+            // rollback has already succeeded on the server.
+            operationlogModel.OrderId = int.Parse(orderId);
+            operationlogModel.Type = "fjz";
+            operationlogModel.Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now);
+            operationlogModel.ComeFrom = "pc";
+            operationlogModel.Content = String.Format("反结账原因：{0}", "无");
+            // No authoriser is recorded, on the direct path or after the permission login.
+            operationlogModel.AuthorizerId = 0;
+            OperationLogService.Add(operationlogModel);
         }
         /// <summary>
         /// Runs the blocking request on a background scheduler and yields one result; callers must
