@@ -4,7 +4,6 @@ using System.Linq;
 using LorveZo.DataTransportObject.Print;
 using LorveZo.Service.Business;
 using LorveZo.Service.Core.Entity;
-using MySql.Data.MySqlClient;
 using QUADETRA.Tests.Common;
 using Xunit;
 
@@ -16,15 +15,6 @@ namespace QUADETRA.Tests.ServiceBusiness
     /// </summary>
     public class OrderGoodsEfTests
     {
-        private static object Sql(string sql)
-        {
-            using (var connection = new MySqlConnection(TestDb.ConnectionString))
-            {
-                connection.Open();
-                return new MySqlCommand(sql, connection).ExecuteScalar();
-            }
-        }
-
         /// <summary>Recreates the table with one column per property of the entity EF maps to it.</summary>
         private static void CreateTable(string table, Type entity)
         {
@@ -39,15 +29,15 @@ namespace QUADETRA.Tests.ServiceBusiness
                 return "`" + p.Name + "` " + sqlType + (type != null || p.PropertyType == typeof(string) ? " NULL" :
                     p.PropertyType == typeof(DateTime) ? " NOT NULL DEFAULT '2020-01-01'" : " NOT NULL DEFAULT 0");
             });
-            Sql("DROP TABLE IF EXISTS " + table);
-            Sql("CREATE TABLE " + table + " (id INT AUTO_INCREMENT PRIMARY KEY, " + string.Join(", ", columns) + ")");
+            TestDb.Scalar("DROP TABLE IF EXISTS " + table);
+            TestDb.Scalar("CREATE TABLE " + table + " (id INT AUTO_INCREMENT PRIMARY KEY, " + string.Join(", ", columns) + ")");
         }
 
         [Fact]
         public void PaymentsOfOneCustomPayTypeAreSummed()
         {
             CreateTable("c_order_price_record", typeof(OrderPriceRecordEntity));
-            Sql("INSERT INTO c_order_price_record (order_id, pay_type, payment_id, value, is_delete) VALUES" +
+            TestDb.Scalar("INSERT INTO c_order_price_record (order_id, pay_type, payment_id, value, is_delete) VALUES" +
                 " (5, 'custom', 3, 10, 0), (5, 'custom', 3, 5.5, 0), (5, 'cash', 0, 20, 0), (5, 'custom', 3, 7, 1)");
 
             var record = new OrderPriceRecordService().GetOrderRecordInfo(5);
@@ -62,8 +52,8 @@ namespace QUADETRA.Tests.ServiceBusiness
         {
             CreateTable("c_merchants", typeof(MerchantsEntity));
             CreateTable("takeaway_order", typeof(TakeawayOrderEntity));
-            Sql("INSERT INTO c_merchants (name, takeaway_price, free_takeaway_price, lunchbox_fee_type) VALUES ('店', 8, 0, 0)");
-            Sql("INSERT INTO takeaway_order (order_id) VALUES (77)");
+            TestDb.Scalar("INSERT INTO c_merchants (name, takeaway_price, free_takeaway_price, lunchbox_fee_type) VALUES ('店', 8, 0, 0)");
+            TestDb.Scalar("INSERT INTO takeaway_order (order_id) VALUES (77)");
 
             Assert.Equal(8m, new MerchantsService().TakeawayPrice(50m, 77));
         }
@@ -73,8 +63,8 @@ namespace QUADETRA.Tests.ServiceBusiness
         {
             CreateTable("c_goods", typeof(GoodsEntity));
             CreateTable("c_order_goods", typeof(OrderGoodsEntity));
-            Sql("INSERT INTO c_goods (id, name, is_retail, retail_total) VALUES (9, '蟹', 1, 6)");
-            Sql("INSERT INTO c_order_goods (order_id, goods_id, goods_num, price, retail_number, retail_price, goods_type)" +
+            TestDb.Scalar("INSERT INTO c_goods (id, name, is_retail, retail_total) VALUES (9, '蟹', 1, 6)");
+            TestDb.Scalar("INSERT INTO c_order_goods (order_id, goods_id, goods_num, price, retail_number, retail_price, goods_type)" +
                 " VALUES (4, 9, 5, 30, 2, 5, 'normal')");
 
             new OrderGoodsService().AlterPrice(new List<OrderGoods>
@@ -82,8 +72,8 @@ namespace QUADETRA.Tests.ServiceBusiness
                 new OrderGoods { Id = "1", GoodsId = "9", OrderId = "4", Number = 2, Price = 36 }
             }, true);
 
-            Assert.Equal("3.0000|30.0000|2|5.0000", Sql("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 1"));
-            Assert.Equal("2.0000|36.0000|0|6.0000", Sql("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 2"));
+            Assert.Equal("3.0000|30.0000|2|5.0000", TestDb.Scalar("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 1"));
+            Assert.Equal("2.0000|36.0000|0|6.0000", TestDb.Scalar("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 2"));
         }
     }
 }

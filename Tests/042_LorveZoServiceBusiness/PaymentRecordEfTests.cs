@@ -1,6 +1,5 @@
 using LorveZo.Service.Core.Dto;
 using LorveZo.WpfClient.Business;
-using MySql.Data.MySqlClient;
 using QUADETRA.Tests.Common;
 using Xunit;
 
@@ -14,23 +13,14 @@ namespace QUADETRA.Tests.ServiceBusiness
     /// </summary>
     public class PaymentRecordEfTests
     {
-        private static object Sql(string sql)
-        {
-            using (var connection = new MySqlConnection(TestDb.ConnectionString))
-            {
-                connection.Open();
-                return new MySqlCommand(sql, connection).ExecuteScalar();
-            }
-        }
-
         [Fact]
         public void ExceptionPayRecordIsInsertedAndItsScanStatusSetByCode()
         {
-            Sql("DROP TABLE IF EXISTS c_payment_aliwx_recharge");
-            Sql("CREATE TABLE c_payment_aliwx_recharge (id INT AUTO_INCREMENT PRIMARY KEY, member_id INT NOT NULL, member_sid VARCHAR(50)," +
+            TestDb.Scalar("DROP TABLE IF EXISTS c_payment_aliwx_recharge");
+            TestDb.Scalar("CREATE TABLE c_payment_aliwx_recharge (id INT AUTO_INCREMENT PRIMARY KEY, member_id INT NOT NULL, member_sid VARCHAR(50)," +
                 " exception_time VARCHAR(50), recharge_amount DECIMAL(18,2) NOT NULL, cashier_id INT NOT NULL, vcode VARCHAR(50)," +
                 " charge_ok INT NOT NULL, is_replace_charge INT NOT NULL, replace_type VARCHAR(20), replace_time VARCHAR(50), platform_id INT NOT NULL)");
-            Sql("INSERT INTO c_payment_aliwx_recharge (member_id, recharge_amount, cashier_id, vcode, charge_ok, is_replace_charge, platform_id)" +
+            TestDb.Scalar("INSERT INTO c_payment_aliwx_recharge (member_id, recharge_amount, cashier_id, vcode, charge_ok, is_replace_charge, platform_id)" +
                 " VALUES (1, 5, 1, 'V099', 0, 0, 0)");
             var pay = new PayLogic();
 
@@ -40,9 +30,9 @@ namespace QUADETRA.Tests.ServiceBusiness
             }));
             Assert.True(pay.UpdatePaymentScanRecordStatus("V100", 1));
 
-            Assert.Equal("2|7|会员7|88.50|1|wxpay", Sql("SELECT CONCAT_WS('|', id, member_id, member_sid, recharge_amount, charge_ok, replace_type)" +
+            Assert.Equal("2|7|会员7|88.50|1|wxpay", TestDb.Scalar("SELECT CONCAT_WS('|', id, member_id, member_sid, recharge_amount, charge_ok, replace_type)" +
                 " FROM c_payment_aliwx_recharge WHERE vcode = 'V100'"));
-            Assert.Equal(0, Sql("SELECT charge_ok FROM c_payment_aliwx_recharge WHERE vcode = 'V099'"));
+            Assert.Equal(0, TestDb.Scalar("SELECT charge_ok FROM c_payment_aliwx_recharge WHERE vcode = 'V099'"));
         }
     }
 }
