@@ -155,7 +155,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 orderListDTO.ForEach(item =>
                 {
                     var log = new LorveZo.SqlServiceHelper.Model.OperationlogModel();
-                    log.OperatorId = (int)OperationLogService.GetLoginStuffId();
+                    log.OperatorId = OperationLogService.GetLoginStuffId();
                     // int.Parse throws if the saved order id is not numeric. By this point
                     // _orderId has already been replaced by the server's OrderId.
                     log.OrderId = int.Parse(_orderId);
@@ -465,7 +465,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             orderList.ForEach(item =>
             {
                 var log = new LorveZo.SqlServiceHelper.Model.OperationlogModel();
-                log.OperatorId = (int) OperationLogService.GetLoginStuffId();
+                log.OperatorId = OperationLogService.GetLoginStuffId();
                 log.OrderId = string.IsNullOrEmpty(_orderId)?0:int.Parse(_orderId);
                 string cont = "点菜";
                 if (item.IsGive == "1")

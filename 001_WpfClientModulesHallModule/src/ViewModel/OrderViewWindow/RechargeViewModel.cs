@@ -885,7 +885,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                         SelectRechargeInfo = info.Name;
                         // The minimum top-up is the order total times the activity's multiple. For
                         // example, an order of 120 with a multiple of 2.5 requires at least 300.
-                        _currentActivityStartAmount = OrderTotalPrice * (decimal)info.Multiple;
+                        _currentActivityStartAmount = OrderTotalPrice * info.Multiple;
                         string _minAmountStr = string.Format("（最低充值金额 ￥{0}）", _currentActivityStartAmount);
                         SelectRechargeInfo += _minAmountStr;
                         _currentSelectActivity = info;
@@ -908,7 +908,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                             _currentSelectActivity.IsSelect = false;
                             info.IsSelect = true;
                             SelectRechargeInfo = info.Name;
-                            _currentActivityStartAmount = OrderTotalPrice * (decimal)info.Multiple;
+                            _currentActivityStartAmount = OrderTotalPrice * info.Multiple;
                             string _minAmountStr = string.Format("（最低充值金额 ￥{0}）", _currentActivityStartAmount);
                             SelectRechargeInfo += _minAmountStr;
                             _currentSelectActivity = info;
