@@ -175,8 +175,7 @@ namespace WpfClient.Modules.HallModule.DataService
         {
             checkoutSucc = false;
             RequestCheckOutSubmitDTO checkOutDto;
-            bool bFlag = CheckoutParameters(type, out checkOutDto);
-            if (!bFlag) return;
+            if (!CheckoutParameters(type, out checkOutDto)) return;
             string reqData = SingleJsonConvertHelper.Instance.ConvertToString<RequestCheckOutSubmitDTO>(checkOutDto);
             var result = HttpBaseHelper.Instance.GetRequestJObjectSync(_checkoutUrl, reqData);
             // A missing response, or one without a boolean "result" field, counts as failure.

@@ -97,8 +97,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
             // Polling is only attempted when the WorkMan connection succeeds. Otherwise the
             // payment is marked "error" straight away.
-            bool bScan = WorkerManClient.Instance.ConnectToWorkMan();
-            if (bScan)
+            if (WorkerManClient.Instance.ConnectToWorkMan())
             {
                 MemberAffairModel affairReturn = new MemberAffairModel()
                 {
@@ -262,8 +261,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // the screen is restored.
             if (memberPayStatuses == MemberPayStatuses.PayFailed)
             {
-                bool bScan = WorkerManClient.Instance.ConnectToWorkMan();
-                if (bScan)
+                if (WorkerManClient.Instance.ConnectToWorkMan())
                 {
                     MemberAffairModel replyReturn = new MemberAffairModel()
                     {

@@ -356,8 +356,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 RequestCheckOutSubmitDTO requestCheckOutDTO;
                 // Builds the request from the data loaded in the ToAsync step. If validation
                 // fails, nothing is posted and the return-to-main event is not published either.
-                bool flag = CheckoutParameters(paytype, out requestCheckOutDTO);
-                if (!flag)
+                if (!CheckoutParameters(paytype, out requestCheckOutDTO))
                     return;
 
                 #region 等待订单生成

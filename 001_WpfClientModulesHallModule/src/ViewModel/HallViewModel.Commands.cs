@@ -274,11 +274,10 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                 Reservation_id = _strPreOrderId
                             };
                             _strCreateDeskParam = SingleJsonConvertHelper.Instance.ConvertToString(param);
-                            var jobjesd = HttpBaseHelper.Instance;
                             // This is a synchronous call on the UI thread, so the screen waits for
                             // the reply. The "result" and "msg" fields must be present, or the
                             // cast and the ToString throw.
-                            var res = jobjesd.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenMainOnCreateOrderClick, _strCreateDeskParam);
+                            var res = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenMainOnCreateOrderClick, _strCreateDeskParam);
                             string msg = res["msg"].ToString();
                             bool isSuccess = (bool)res["result"];
                             // Only a permission failure is handled. Any other failure falls
@@ -322,8 +321,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                 Queue_item_id = _queueId
                             };
                             _strCreateDeskParam = SingleJsonConvertHelper.Instance.ConvertToString(param);
-                            var resesd = HttpBaseHelper.Instance;
-                            var res = resesd.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenMainOnCreateOrderClick, _strCreateDeskParam);
+                            var res = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.ScreenMainOnCreateOrderClick, _strCreateDeskParam);
                             string msg = res["msg"].ToString();
                             bool isSuccess = (bool)res["result"];
                             if (!(isSuccess) && msg.Contains("没有权限"))

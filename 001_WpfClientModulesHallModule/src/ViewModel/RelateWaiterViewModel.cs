@@ -178,8 +178,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 {
                     // The entered worker number is checked against the staff records before
                     // anything else happens.
-                    bool b = EmployeeService.IsWorkerNumExist(OrderWaiterRelationModel.WorkerNum);
-                    if (!b)
+                    if (!EmployeeService.IsWorkerNumExist(OrderWaiterRelationModel.WorkerNum))
                     {
                         HttpBaseHelper.Instance.ShowMessage("工号不存在", "提示");
                         // Returning here keeps the dialog open so the number can be corrected.

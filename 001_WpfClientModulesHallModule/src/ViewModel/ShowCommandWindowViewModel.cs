@@ -994,8 +994,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                             // or straight away when the order has no weighed goods.
                             List<WeightModel> resultWeights = new List<WeightModel>();
                             resultWeights = CheckoutService.GetWeightGoodsByApi(SeatDTOViewModel.OrderId);
-                            bool iff = resultWeights.Any();
-                            if (iff)
+                            if (resultWeights.Any())
                             {
                                 WeightConfirm.IsShowing = false;
                                 WeightConfirm.InitData(SeatDTOViewModel.OrderId, false, resultWeights);

@@ -248,8 +248,7 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
 
         public static bool InChinese(string chineseString)
         {
-            bool ret = System.Text.RegularExpressions.Regex.IsMatch(chineseString, @"[\u4e00-\u9fa5]+");
-            return ret;
+            return System.Text.RegularExpressions.Regex.IsMatch(chineseString, @"[\u4e00-\u9fa5]+");
         }
 
         private void PasswordBox_OnKeyDown(object sender, KeyEventArgs e)

@@ -1065,8 +1065,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                 return false;
             }
             double inputAmount;
-            var ddicRecharge = double.TryParse(RechargeAmount, out inputAmount);
-            if (ddicRecharge)
+            if (double.TryParse(RechargeAmount, out inputAmount))
             {
                 if (inputAmount <= 0)
                 {

@@ -273,8 +273,7 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                 }
             }
             
-            var result = new RespondCommonDTO { Data = remarkList };
-            return result;
+            return new RespondCommonDTO { Data = remarkList };
         }
 
 
