@@ -148,8 +148,8 @@ namespace WpfClient.Modules.HallModule.DataService
         public static ObservableCollection<OrderGoodDetailInfoDTOViewModel> GetComponentGoods(int good_id,
             ObservableCollection<FoodSetPart> chooseGoods = null)
         {
-            string end1 = "";
-            string end2 = "";
+            string chooseParam = "";
+            string fixedParam = "";
             List<FoodBriefInfo> selectGoods = new List<FoodBriefInfo>();
             List<FoodBriefInfo> fixedGoods = new List<FoodBriefInfo>();
             if (chooseGoods != null)
@@ -183,16 +183,16 @@ namespace WpfClient.Modules.HallModule.DataService
                     int last = d.LastIndexOf("or");
                     // Removes the last " or" together with the space before it: "(a) or(b) or"
                     // becomes "(a) or(b)".
-                    end1 = d.Remove(last - 1, 3);
+                    chooseParam = d.Remove(last - 1, 3);
                 }
 
                 if (fixedGoods != null && fixedGoods.Any())
                 {
-                    end2 = string.Join(",", fixedGoods.Select(p => p.Id).ToArray());
+                    fixedParam = string.Join(",", fixedGoods.Select(p => p.Id).ToArray());
                 }
             }
 
-            var data = DataServiceHelper.GetComponentGoods(good_id, end1, end2);
+            var data = DataServiceHelper.GetComponentGoods(good_id, chooseParam, fixedParam);
 
 
             var list = new ObservableCollection<OrderGoodDetailInfoDTOViewModel>();

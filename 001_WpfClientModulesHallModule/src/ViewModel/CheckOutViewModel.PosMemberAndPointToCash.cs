@@ -832,18 +832,18 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         // The current time is cut to the minute, so a window's end minute is
                         // inclusive. Each start/end pair is an inclusive window on today's date. A
                         // window that crosses midnight never matches.
-                        var s1 = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
-                        var s2 = DateTime.Now.ToString("yyyy-MM-dd ") + js_hour_starts[i];
-                        var s3 = DateTime.Now.ToString("yyyy-MM-dd ") + js_hour_ends[i];
-                        DateTime d1 = DateTime.Parse(s1), d2, d3;
-                        var flag1 = DateTime.TryParse(s2, out d2);
-                        var flag2 = DateTime.TryParse(s3, out d3);
-                        if (!flag1 || !flag2)
+                        var nowText = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+                        var startText = DateTime.Now.ToString("yyyy-MM-dd ") + js_hour_starts[i];
+                        var endText = DateTime.Now.ToString("yyyy-MM-dd ") + js_hour_ends[i];
+                        DateTime now = DateTime.Parse(nowText), start, end;
+                        var startParsed = DateTime.TryParse(startText, out start);
+                        var endParsed = DateTime.TryParse(endText, out end);
+                        if (!startParsed || !endParsed)
                         {
                             HttpBaseHelper.Instance.ShowMessage("优惠券时段设置有误", "提示");
                             return false;
                         }
-                        if (d2 <= d1 && d1 <= d3)
+                        if (start <= now && now <= end)
                         {
                             isAccepted = true; break;
                         }

@@ -202,21 +202,21 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 .Subscribe("GetOprationAddCallBack", a =>
                 {
                     // The payload cast yields null for an unexpected type. Each branch then
-                    // receives cc as is, and "Modify" later dereferences it in cc.GoodId.
-                    var cc = a.MessageData.Data as HistoryGoodDTOViewModel;
+                    // receives argsModel as is, and "Modify" later dereferences it in argsModel.GoodId.
+                    var argsModel = a.MessageData.Data as HistoryGoodDTOViewModel;
                     if (a.MessageData.Type == "CancelAddGive")
                     {
-                        CancelAddGive(cc);
+                        CancelAddGive(argsModel);
                         return;
                     }
                     if (a.MessageData.Type == "Delete")
                     {
-                        DeleteGood(cc);
+                        DeleteGood(argsModel);
                         return;
                     }
                     if (a.MessageData.Type == "Modify")
                     {
-                        ModifyGood(cc);
+                        ModifyGood(argsModel);
                         if (a.MessageData.Status != "")
                         {
                             // Item-level reminder codes apply only to the focused dish, and only
@@ -250,7 +250,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                         // GoodId is a string here and int.Parse throws on a non-numeric value, so
                         // the second screen is only updated when the id is numeric.
                         int goodId;
-                        if (int.TryParse(cc.GoodId, out goodId))
+                        if (int.TryParse(argsModel.GoodId, out goodId))
                         {
                             UpdateSecondScreenOrder(goodId);
                         }

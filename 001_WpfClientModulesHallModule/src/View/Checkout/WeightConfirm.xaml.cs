@@ -128,8 +128,8 @@ namespace WpfClient.Modules.HallModule.View.Checkout
 			if (index > 0)
 			{
 				// Digits after the point; a fourth one is dropped, e.g. "1.2345" becomes "1.234".
-				int sum2 = (length - index) - 1;
-				if (sum2 > 3)
+				int decimalDigits = (length - index) - 1;
+				if (decimalDigits > 3)
 				{
 					tb.Text = text.Substring(0,length - 1);
 					e.Handled = true;
