@@ -71,8 +71,7 @@ namespace WpfClient.Modules.FastFood.View
                     decimal weight;
                     // A weight field of all zeros trims to an empty string and fails to parse, so
                     // it is reported as an error.
-                    var succ = decimal.TryParse(subWeight, out weight);
-                    if (!succ)
+                    if (!decimal.TryParse(subWeight, out weight))
                     {
                         HttpBaseHelper.Instance.ShowMessage("条码称重字符串中称重值有误: " + subWeight, "提示");
                         return;

@@ -313,8 +313,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     // Subscribe whether or not the update passed.
                     Observable.Start(() =>
                     {
-                        var pass = AddOrUpdateOrder(CurrentGoods.ToList());
-                        if (pass)
+                        if (AddOrUpdateOrder(CurrentGoods.ToList()))
                         {
                             UpdateSecondScreenOrder(0);
                             ClearUIData();
@@ -375,8 +374,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                         _operateType = 2;
                         // The third argument differs by flow: "1" for plain checkout, "0" for
                         // member card and QR code.
-                        var pass = ModifyHistory(CurrentGoods.ToList(), true, "1", "");
-                        if (pass)
+                        if (ModifyHistory(CurrentGoods.ToList(), true, "1", ""))
                         {
                             OnSuccess(new RespondCommonDTO() { Data2 = EnumSave.订单, isPrint = false });
                         }
@@ -435,8 +433,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     Observable.Start(() =>
                     {
                         _operateType = 2;
-                        var pass = ModifyHistory(CurrentGoods.ToList(), true, "0", "");
-                        if (pass)
+                        if (ModifyHistory(CurrentGoods.ToList(), true, "0", ""))
                         {
                             OnSuccess(new RespondCommonDTO() { Data2 = EnumSave.订单, isPrint = false });
                         }
@@ -519,8 +516,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     Observable.Start(() =>
                     {
                         _operateType = 2;
-                        var pass = ModifyHistory(CurrentGoods.ToList(), true, "0", "");
-                        if (pass)
+                        if (ModifyHistory(CurrentGoods.ToList(), true, "0", ""))
                         {
                             OnSuccess(new RespondCommonDTO() { Data2 = EnumSave.订单, isPrint = false });
                         }

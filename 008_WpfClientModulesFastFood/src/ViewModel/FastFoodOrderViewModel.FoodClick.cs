@@ -145,8 +145,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                         SetChooserService.FillRemarks(foodSet, string.Empty);
                         // When every component is fixed there is nothing to choose, so the set
                         // meal is handed straight back without showing the chooser.
-                        bool isAllFixed = foodSet.Children.All(p => p.IsFixed);
-                        if (isAllFixed)
+                        if (foodSet.Children.All(p => p.IsFixed))
                         {
                             _eventAggregator.GetEvent<WpfClientMessageEvent>().Publish(
                                 new WpfClientMessageEventArg("FastFoodSelectFoodSetCallBack")
