@@ -201,7 +201,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                 addNum = addNum <= 0 ? 1 : addNum;
                 decimal addedNumber = Convert.ToDecimal(good.Number) + addNum;
                 //超上限点菜提示
-                if (addedNumber >= (decimal)SystemValue.MaxSingleDishNumber)
+                if (addedNumber >= SystemValue.MaxSingleDishNumber)
                 {
                     HttpBaseHelper.Instance.ShowMessage(string.Format("已到单个菜品数量上限{0}", SystemValue.MaxSingleDishNumber), "提示");
                     return;
@@ -251,7 +251,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             else//订单中不存在该菜 
             {
                 //超上限点菜提示
-                if (addNumber >= (decimal)SystemValue.MaxSingleDishNumber)
+                if (addNumber >= SystemValue.MaxSingleDishNumber)
                 {
                     HttpBaseHelper.Instance.ShowMessage(string.Format("已到单个菜品数量上限{0}", SystemValue.MaxSingleDishNumber), "提示");
                     return;
