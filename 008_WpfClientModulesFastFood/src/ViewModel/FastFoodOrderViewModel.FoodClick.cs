@@ -134,9 +134,9 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     var url = string.Format("goods_id={0}", foodCGoodDTOViewModel.Id);
                     ChooseableFoodSet foodSet = null;
                     HttpApiHelper.Respond<ChooseableFoodSetDto>(UrlPathInfo.Instance.GetComponentDetail, url,
-                        num =>
+                        setDto =>
                         {
-                            foodSet = FoodSetConveter.ToFoodSet(num);
+                            foodSet = FoodSetConveter.ToFoodSet(setDto);
                         }, null);
                     // If the response callback has not set the set meal by this point, the click
                     // does nothing.

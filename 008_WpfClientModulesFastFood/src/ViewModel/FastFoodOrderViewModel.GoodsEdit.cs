@@ -28,11 +28,11 @@ namespace WpfClient.Modules.FastFood.ViewModel
             // match. Past-order lines keep their free marking.
             if (CurrentGoods.Any(x => x.GoodId == model.GoodId && x.KindId == model.KindId && x.IsNotHistory && x.IsGive))
             {
-                HistoryGoodDTOViewModel temp = CurrentGoods.FirstOrDefault(X => X.GoodId == model.GoodId && X.KindId == model.KindId && X.IsNotHistory && X.IsGive);
-                if (temp != null)
+                HistoryGoodDTOViewModel pendingGive = CurrentGoods.FirstOrDefault(X => X.GoodId == model.GoodId && X.KindId == model.KindId && X.IsNotHistory && X.IsGive);
+                if (pendingGive != null)
                 {
-                    temp.Icon = model.Icon;
-                    temp.IsGive = false;
+                    pendingGive.Icon = model.Icon;
+                    pendingGive.IsGive = false;
                     // The customer display is refreshed by numeric good id. An id that is not a
                     // number throws.
                     UpdateSecondScreenOrder(int.Parse(model.GoodId));

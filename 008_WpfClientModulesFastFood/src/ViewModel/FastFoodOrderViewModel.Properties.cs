@@ -563,29 +563,29 @@ namespace WpfClient.Modules.FastFood.ViewModel
             // The pop-up's 关闭 (CloseWindowCommand) hides the panel as this screen's own close does.
             if ((view as FrameworkElement)?.DataContext is ScViewModelBase popModel) popModel.CloseWindowCommand = CloseCheckOutInfoCommand;
             // Resets the four operation flags to false before the window opens.
-            settruefalseflag(false);
+            SetOperationFlags(false);
             var addSeatEvent = _eventAggregator.GetEvent<WpfClientMessageEvent>();
             var arg = new WpfClientMessageEventArg(string.Format("Show{0}", viewName));
-            dynamic temp = arg.MessageData;
+            dynamic showData = arg.MessageData;
             // The table fields are cleared because a fast-food order has no seat. SeatId is sent
             // as "0" for the same reason and Source as "snack" so the window can tell where it was
             // opened from.
-            temp.SeatDTOViewModel = null;
-            temp.DeskName = "";
+            showData.SeatDTOViewModel = null;
+            showData.DeskName = "";
             addSeatEvent.Publish(arg);
             var sendSeatIDEvent = _eventAggregator.GetEvent<WpfClientMessageEvent>();
             arg = new WpfClientMessageEventArg(string.Format("Send{0}Source", viewName));
-            dynamic temp1 = arg.MessageData;
-            temp1.ItemSource = dataSource;
-            temp1.SeatDTOViewModel = null;
-            temp1.DeskName = "";
+            dynamic sourceData = arg.MessageData;
+            sourceData.ItemSource = dataSource;
+            sourceData.SeatDTOViewModel = null;
+            sourceData.DeskName = "";
             // The window receives the current order id, so it must already be set before this
             // call.
-            temp1.OrderId = _orderId;
-            temp1.SeatId = "0";
-            temp1.Source="snack";
-            temp1.Subscribe = strSubscribe;
-            temp1.IsModifyConsumption = isModifyConsumption;
+            sourceData.OrderId = _orderId;
+            sourceData.SeatId = "0";
+            sourceData.Source="snack";
+            sourceData.Subscribe = strSubscribe;
+            sourceData.IsModifyConsumption = isModifyConsumption;
 
             sendSeatIDEvent.Publish(arg);
             this.DishesViewVisible = System.Windows.Visibility.Visible;
@@ -598,7 +598,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
         /// <summary>
         /// Sets the modify, add, delete and give flags together to the same value.
         /// </summary>
-        private void settruefalseflag(bool flag)
+        private void SetOperationFlags(bool flag)
         {
             _isShowOpModify = _isShowOpAdd = _isShowOpDelete = _isShowOpGive = flag;
         }
@@ -612,15 +612,15 @@ namespace WpfClient.Modules.FastFood.ViewModel
         {
             if (this.CurrentGoods != null)
             {
-                bool flag = this.CurrentGoods.Any((HistoryGoodDTOViewModel it) => !it.IsNotHistory);
-                this.IsShowHangOrder = ((!flag) ? Visibility.Visible : Visibility.Collapsed);
-                this.IsShowPresentOrReturnDishes = ((!flag) ? Visibility.Collapsed : Visibility.Visible);
-                this.IsShowReturnDishes = ((!flag) ? Visibility.Collapsed : Visibility.Visible);
-                this.IsShowUrgeDishes = ((!flag) ? Visibility.Collapsed : Visibility.Visible);
-                this.IsShowReprintKitchen = ((!flag) ? Visibility.Collapsed : Visibility.Visible);
-                this.IsShowPresentDishes = ((!flag) ? Visibility.Visible : Visibility.Collapsed);
+                bool hasHistoryGoods = this.CurrentGoods.Any((HistoryGoodDTOViewModel it) => !it.IsNotHistory);
+                this.IsShowHangOrder = ((!hasHistoryGoods) ? Visibility.Visible : Visibility.Collapsed);
+                this.IsShowPresentOrReturnDishes = ((!hasHistoryGoods) ? Visibility.Collapsed : Visibility.Visible);
+                this.IsShowReturnDishes = ((!hasHistoryGoods) ? Visibility.Collapsed : Visibility.Visible);
+                this.IsShowUrgeDishes = ((!hasHistoryGoods) ? Visibility.Collapsed : Visibility.Visible);
+                this.IsShowReprintKitchen = ((!hasHistoryGoods) ? Visibility.Collapsed : Visibility.Visible);
+                this.IsShowPresentDishes = ((!hasHistoryGoods) ? Visibility.Visible : Visibility.Collapsed);
                 // Three button rows are needed for the larger history set and two otherwise.
-                this.RowsCount = (flag ? 3 : 2);
+                this.RowsCount = (hasHistoryGoods ? 3 : 2);
             }
         }
         /// <summary>

@@ -423,16 +423,16 @@ namespace WpfClient.Modules.FastFood.ViewModel
             // The kind view is loaded into the region before the message is published, so the view
             // exists to receive its source data.
             RegionManage.LoadRegionView("GoodsKindView", "SnackWinRegion");//加载点菜元素
-            settruefalseflag(false);
-            WpfClientMessageEvent waregisterdish = _eventAggregator.GetEvent<WpfClientMessageEvent>();
-            WpfClientMessageEventArg wafastfoodway = new WpfClientMessageEventArg("SendGoodsKindViewSource");
+            SetOperationFlags(false);
+            WpfClientMessageEvent messageEvent = _eventAggregator.GetEvent<WpfClientMessageEvent>();
+            WpfClientMessageEventArg messageArg = new WpfClientMessageEventArg("SendGoodsKindViewSource");
             // Only the first two counts are passed on.
-            wafastfoodway.MessageData.KindsCount = counts.Item1;
-            wafastfoodway.MessageData.RemarkCount = counts.Item2;
-            wafastfoodway.MessageData.GoodsId = goodsId;
-            wafastfoodway.MessageData.AddNumber = addNumber;
-            wafastfoodway.MessageData.Source = FUNC_SELECTEDKIND;
-            waregisterdish.Publish(wafastfoodway);
+            messageArg.MessageData.KindsCount = counts.Item1;
+            messageArg.MessageData.RemarkCount = counts.Item2;
+            messageArg.MessageData.GoodsId = goodsId;
+            messageArg.MessageData.AddNumber = addNumber;
+            messageArg.MessageData.Source = FUNC_SELECTEDKIND;
+            messageEvent.Publish(messageArg);
             // The dishes panel is shown last, after the kind view has its goods, counts and add
             // number.
             DishesViewVisible = Visibility.Visible;
