@@ -105,8 +105,7 @@ namespace LorveZo.WpfClient.Booter.Shell
         {
             // The second argument makes the container thread-safe, which the printing task relies
             // on when it reaches the aggregator from a pool thread.
-            CompositionContainer container = new CompositionContainer(base.AggregateCatalog, true, new ExportProvider[0]);
-            return container;
+            return new CompositionContainer(base.AggregateCatalog, true, new ExportProvider[0]);
         }
         private bool NetPrint(string printData, string ip)
         {

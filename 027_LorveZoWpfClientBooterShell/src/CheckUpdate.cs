@@ -53,8 +53,7 @@ namespace LorveZo.WpfClient.Booter.Shell
 
             //以下处理升级包
             var updatePhpZip = Path.Combine(Environment.CurrentDirectory, DownloadFolder, "webapp.zip");
-            var phpCheckFlag = File.Exists(updatePhpZip);
-            if (!phpCheckFlag)
+            if (!File.Exists(updatePhpZip))
             {
                 Task.Factory.StartNew(() =>
                 {

@@ -159,8 +159,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 string param = "";
                 string orderId = "";
                 //1.当前订单未被审核-判断当前订单是否未被审核
-                bool isReview = ArtmainService.GetOrderIsReview(seatId, out orderId);
-                if (!isReview)
+                if (!ArtmainService.GetOrderIsReview(seatId, out orderId))
                 {
                     //1.1绑定会员信息并初始化订单
                     if (!string.IsNullOrEmpty(data.Data.Body.member_id) && data.Data.Body.member_id != "0")
@@ -400,8 +399,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 //构建支付参数数据
                 RequestCheckOutSubmitDTO requestCheckOutSubmitDTO;
 
-                bool isCheckoutParameters = CheckoutParameters(type, isUseMember, IsUseVoucher, respondCheckOutDTO, out requestCheckOutSubmitDTO);
-                if (!isCheckoutParameters)
+                if (!CheckoutParameters(type, isUseMember, IsUseVoucher, respondCheckOutDTO, out requestCheckOutSubmitDTO))
                 {
                     return false;
                 }

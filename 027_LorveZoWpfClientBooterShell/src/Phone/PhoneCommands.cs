@@ -183,8 +183,7 @@ namespace LorveZo.WpfClient.Booter.Shell.Phone
                          "ScreenCallMobile/onAnswerClick";
             JObject jObject = HttpBaseHelper.Instance.GetRequestJObjectSync(url, param, 0);
             // Throws if the response has no "result" field or its text is not a boolean.
-            var result = Convert.ToBoolean(jObject["result"].ToString());
-            if (!result)
+            if (!Convert.ToBoolean(jObject["result"].ToString()))
                 SysLogsManager.Instance.AddLogs(string.Format("摘机返回错误：{0}", jObject["msg"]));
         }
 
@@ -198,8 +197,7 @@ namespace LorveZo.WpfClient.Booter.Shell.Phone
             string url = UrlPathInfo.Instance.UrlBasePath +
                          "ScreenCallMobile/onUpdatedTalkTimeLengthClick";
             JObject jObject = HttpBaseHelper.Instance.GetRequestJObjectSync(url, param, 0);
-            var result = Convert.ToBoolean(jObject["result"].ToString());
-            if (!result)
+            if (!Convert.ToBoolean(jObject["result"].ToString()))
                 SysLogsManager.Instance.AddLogs(string.Format("挂机返回错误：{0}", jObject["msg"]));
         }
 

@@ -176,8 +176,7 @@ namespace LorveZo.WpfClient.Booter.Shell.View
                 {
                     var typeHead = authCode.Substring(0, 2);
                     int type = 0;
-                    var isParseSucc = int.TryParse(typeHead, out type);
-                    if (isParseSucc)
+                    if (int.TryParse(typeHead, out type))
                     {
                         // An 18-character code starting 10 to 15 goes to WeChat Pay, one starting
                         // 25 to 30 to Alipay, e.g. "134567890123456789" is WeChat and

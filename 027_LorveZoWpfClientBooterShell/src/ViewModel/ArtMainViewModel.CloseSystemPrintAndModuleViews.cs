@@ -233,8 +233,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                                             // Dine-in add-dish tickets are skipped only when the
                                             // setting is present and explicitly false; a missing
                                             // setting prints them.
-                                            bool bolIsDrawStop = (ConfigManager.Instance.Config.IsPrintHallAddGoods.HasValue && !ConfigManager.Instance.Config.IsPrintHallAddGoods.Value && taskItem.Content.Contains("店内加菜"));
-                                            if (bolIsDrawStop)
+                                            if (ConfigManager.Instance.Config.IsPrintHallAddGoods.HasValue && !ConfigManager.Instance.Config.IsPrintHallAddGoods.Value && taskItem.Content.Contains("店内加菜"))
                                             {
                                                 SysLogsManager.Instance.AddLogs("打印内容包含'店内加菜'，且开启了不打印功能，所以不打印前台加菜小票.");
                                                 // This leaves only the copy loop, so no further

@@ -36,8 +36,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             // done and the task is not answered to the server.
             if (detail != null && detail.COrder != null && detail.CTakeaway != null && detail.COrderProduct != null)
             {
-                bool exist = OrderService.ExistOrderByVcode(detail.COrder.vcode);
-                if (exist)
+                if (OrderService.ExistOrderByVcode(detail.COrder.vcode))
                 {
                     // The order is already on file, so only the task is acknowledged, which keeps
                     // a repeated push from booking the order twice.

@@ -620,8 +620,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
             // The staff account that passed the privilege check takes priority over the logged-in
             // user name. Item1 is the OperateStaffId and Item2 is the OperateUserId.
             string account = AuthViewModel != null ? AuthViewModel.UserAccount : SystemValue.UserName;
-            Tuple<string, string> result = EmployeeService.GetEmployeeId(workerNum, account);
-            return result;
+            return EmployeeService.GetEmployeeId(workerNum, account);
             //OperateStaffId, OperateUserId
         }
 
