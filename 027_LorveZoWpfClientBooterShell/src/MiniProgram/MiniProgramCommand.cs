@@ -118,7 +118,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 }
                 else
                 {
-                    var error = ((object)jObject["msg"]).ToString();
+                    var error = jObject["msg"].ToString();
                     if (string.IsNullOrEmpty(error))
                     {
                         error = "下单失败，请稍后重试";
@@ -209,9 +209,9 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 if (!(bool)jObject["result"])
                 {
                     result = "FAIL";
-                    msg = ((object)jObject["msg"]).ToString();
+                    msg = jObject["msg"].ToString();
                 }
-                json = string.Format(json, "{", "}", ((object)jObject["data"]).ToString().Replace(" ", "").Replace("\r\n", ""), result, msg,
+                json = string.Format(json, "{", "}", jObject["data"].ToString().Replace(" ", "").Replace("\r\n", ""), result, msg,
                     data.Data.From.ClientId, DatetimeHelper.GetTimeStamp(DateTime.Now));
                 return json;
             }
@@ -426,12 +426,12 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
 
                     JObject returnJObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(urlPath, "", 0);
                     SysLogsManager.Instance.AddLogs(string.Format("微信支付查询支付成功请求Api：{0}", logUrlPath));
-                    if (returnJObject == null || ((object)returnJObject != null && !(bool)returnJObject["result"]) || ((object)returnJObject != null && (bool)returnJObject["result"] && returnJObject["data"] != null && ((object)returnJObject["data"][(object)"status"]).ToString() != "SUCCESS"))
+                    if (returnJObject == null || (returnJObject != null && !(bool)returnJObject["result"]) || (returnJObject != null && (bool)returnJObject["result"] && returnJObject["data"] != null && returnJObject["data"]["status"].ToString() != "SUCCESS"))
                     {
                         Thread.Sleep(2000);
                         returnJObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(urlPath, "", 0);
                         if (returnJObject == null || !(bool)returnJObject["result"] ||
-                            (returnJObject["data"] != null && ((object)returnJObject["data"][(object)"status"]).ToString() != "SUCCESS"))
+                            (returnJObject["data"] != null && returnJObject["data"]["status"].ToString() != "SUCCESS"))
                         {
                             SysLogsManager.Instance.AddLogs(string.Format("小程序wxpay支付返回数据:{0}", Convert.ToString(returnJObject)));                          
                             WXSocketClient.Instance.Send(GetCheckoutRequestJson(json, new CheckoutRequestJson()
@@ -468,13 +468,13 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                         }
                     }
 
-                    if ((bool)returnJObject["result"] && returnJObject["data"] != null && returnJObject["data"][(object)"amount"] != null)
+                    if ((bool)returnJObject["result"] && returnJObject["data"] != null && returnJObject["data"]["amount"] != null)
                     {
                         double finalPrice = 0d;
                         double payPrice = 0d;
 
                         double.TryParse(respondCheckOutDTO.Discount.FinalPrice, out finalPrice);
-                        double.TryParse(((object)returnJObject["data"][(object)"amount"]).ToString(), out payPrice);
+                        double.TryParse(returnJObject["data"]["amount"].ToString(), out payPrice);
                         if (finalPrice.ToString("0.00") != payPrice.ToString("0.00"))
                         {
                             string errorMeg = string.Empty;
@@ -482,7 +482,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                             JObject returnDepositObject = SetWeimodToDeposit(orderId, type, payPrice);
                             if (returnDepositObject != null && (bool)returnDepositObject["result"])
                             {
-                                errorMeg = string.Format("结账失败:订单:{0}支付金额与订单金额不一致,支付金额已做订金,支付金额数据：{1}，初始化数据：{2}", orderId, ((object)returnJObject).ToString(), ((object)returnJObject).ToString());
+                                errorMeg = string.Format("结账失败:订单:{0}支付金额与订单金额不一致,支付金额已做订金,支付金额数据：{1}，初始化数据：{2}", orderId, returnJObject.ToString(), returnJObject.ToString());
                             }
                             else
                             {
@@ -536,7 +536,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 JObject jObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(_checkoutUrl, param, 0);
                 if (!(bool)jObject["result"])
                 {
-                    string error = ((object)jObject["msg"]).ToString();
+                    string error = jObject["msg"].ToString();
                     if (data != null && data.Data != null && data.Data.Body != null && type == "wxpay" && respondCheckOutDTO != null)
                     {
                         JObject returnDepositObject = SetWeimodToDeposit(orderId, type, data.Data.Body.amount);
@@ -596,7 +596,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                     {
                         try
                         {
-                            lastOrderSn = ((object)resultData["data"]["order"]["serial_number"]).ToString();
+                            lastOrderSn = resultData["data"]["order"]["serial_number"].ToString();
                         }
                         catch (Exception ex)
                         {
@@ -703,8 +703,8 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 JObject returnJObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(_addOrderUrl, param, 0);
                 if (!(bool)returnJObject["result"])
                 {
-                    SysLogsManager.Instance.AddLogs(string.Format("快餐小程序下单失败:{0},param:{1}", ((object)returnJObject).ToString(), param));
-                    var error = ((object)returnJObject["msg"]).ToString();
+                    SysLogsManager.Instance.AddLogs(string.Format("快餐小程序下单失败:{0},param:{1}", returnJObject.ToString(), param));
+                    var error = returnJObject["msg"].ToString();
                     if(string.IsNullOrEmpty(error))
                     {
                         error = "下单失败,请稍后重试";
@@ -712,9 +712,9 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                     return string.Format(json, "{", "}", data.Data.From.ClientId, DatetimeHelper.GetTimeStamp(DateTime.Now), 
                     JsonConvert.SerializeObject(new OrderGoodData()), "FAIL", error);
                 }
-                string orderId = ((object)returnJObject["data"]["order_id"]).ToString();
-                string memberId = ((object)returnJObject["data"]["member_id"]).ToString();
-                string voucherSn = ((object)returnJObject["data"]["voucher_sn"]).ToString();
+                string orderId = returnJObject["data"]["order_id"].ToString();
+                string memberId = returnJObject["data"]["member_id"].ToString();
+                string voucherSn = returnJObject["data"]["voucher_sn"].ToString();
                 bool isCancel = (bool)returnJObject["data"]["is_cancel"];
                 bool isDone = (bool)returnJObject["data"]["is_done"];
 
@@ -756,14 +756,14 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 if (!(bool)jObject["result"])
                 {
                     result = "FAIL";
-                    msg = ((object)jObject["msg"]).ToString();
+                    msg = jObject["msg"].ToString();
                     if(string.IsNullOrEmpty(msg))
                     {
                         msg = "获取订单详细失败";
                     }
                 }
                 return string.Format(json, "{", "}", data.Data.From.ClientId, DatetimeHelper.GetTimeStamp(DateTime.Now), 
-                ((object)jObject["data"]).ToString().Replace(" ", "").Replace("\r\n", ""), result, msg);
+                jObject["data"].ToString().Replace(" ", "").Replace("\r\n", ""), result, msg);
             }
             catch (Exception ex)
             {
@@ -798,10 +798,10 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
             {
                 if (memberJObject != null)
                 {
-                    memberId = ((object)memberJObject["data"]["sid"]).ToString();
+                    memberId = memberJObject["data"]["sid"].ToString();
                     if (string.IsNullOrEmpty(memberId))
                     {
-                        memberId = ((object)memberJObject["data"]["mobile"]).ToString();
+                        memberId = memberJObject["data"]["mobile"].ToString();
                     }
                 }
                 if (!string.IsNullOrEmpty(memberId))
@@ -1000,8 +1000,8 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
 
             if (jObject["data"].Any() && jObject["data"]["member"].Any())
             {
-                double.TryParse(((object)jObject["data"]["member"]["amount"]).ToString(), out amount);
-                double.TryParse(((object)jObject["data"]["member"]["point"]).ToString(), out point);
+                double.TryParse(jObject["data"]["member"]["amount"].ToString(), out amount);
+                double.TryParse(jObject["data"]["member"]["point"].ToString(), out point);
             }
 
             double memberDiscount = 0;
@@ -1021,39 +1021,39 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
             {
                 if (jObject["data"]["order"]["discount"].Any())
                 {
-                    double.TryParse(((object)jObject["data"]["order"]["discount"]["member"]).ToString(), out memberDiscount);
-                    double.TryParse(((object)jObject["data"]["order"]["discount"]["voucher"]).ToString(), out voucherDiscount);                   
-                    double.TryParse(((object)jObject["data"]["order"]["discount"]["earnest"]).ToString(), out earnest);
+                    double.TryParse(jObject["data"]["order"]["discount"]["member"].ToString(), out memberDiscount);
+                    double.TryParse(jObject["data"]["order"]["discount"]["voucher"].ToString(), out voucherDiscount);                   
+                    double.TryParse(jObject["data"]["order"]["discount"]["earnest"].ToString(), out earnest);
                     //开始收费活动
                     if(jObject["data"]["order"]["discount"]["action"] != null)
                     {
-                        double.TryParse(((object)jObject["data"]["order"]["discount"]["action"]).ToString(), out actionDiscount);
+                        double.TryParse(jObject["data"]["order"]["discount"]["action"].ToString(), out actionDiscount);
                     }
                     //现金券
                     if(jObject["data"]["order"]["discount"]["cash_coupon"] != null)
                     {
-                        double.TryParse(((object)jObject["data"]["order"]["discount"]["cash_coupon"]).ToString(), out cashCouponDiscount);    
+                        double.TryParse(jObject["data"]["order"]["discount"]["cash_coupon"].ToString(), out cashCouponDiscount);    
                     }
                     if (jObject["data"]["order"]["discount"]["give"] != null)
                     {
-                        double.TryParse(((object)jObject["data"]["order"]["discount"]["give"]).ToString(), out giveDiscount);
+                        double.TryParse(jObject["data"]["order"]["discount"]["give"].ToString(), out giveDiscount);
                     }
                     if (jObject["data"]["order"]["discount"]["round"] != null)
                     {
-                        double.TryParse(((object)jObject["data"]["order"]["discount"]["round"]).ToString(), out roundDiscount);
+                        double.TryParse(jObject["data"]["order"]["discount"]["round"].ToString(), out roundDiscount);
                     }
                     if (jObject["data"]["order"]["discount"]["service"] != null)
                     {
-                        double.TryParse(((object)jObject["data"]["order"]["discount"]["service"]).ToString(), out serviceDiscount);
+                        double.TryParse(jObject["data"]["order"]["discount"]["service"].ToString(), out serviceDiscount);
                     }                
                 }
-                double.TryParse(((object)jObject["data"]["order"]["total_price"]).ToString(), out totalPrice);
-                double.TryParse(((object)jObject["data"]["order"]["final_price"]).ToString(), out finalPrice);
-                double.TryParse(((object)jObject["data"]["order"]["real_price"]).ToString(), out realPrice);
+                double.TryParse(jObject["data"]["order"]["total_price"].ToString(), out totalPrice);
+                double.TryParse(jObject["data"]["order"]["final_price"].ToString(), out finalPrice);
+                double.TryParse(jObject["data"]["order"]["real_price"].ToString(), out realPrice);
                 changeDiscount = memberDiscount + giveDiscount + roundDiscount + cashCouponDiscount +  actionDiscount + voucherDiscount;
                 try
                 {
-                    payInfo = ((object)jObject["data"]["order"]["pay_info"]).ToString();
+                    payInfo = jObject["data"]["order"]["pay_info"].ToString();
                 }
                 catch (Exception ex)
                 {
@@ -1203,7 +1203,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 }
                 else
                 {
-                    var error = ((object)jObject["msg"]).ToString();
+                    var error = jObject["msg"].ToString();
                     if (string.IsNullOrEmpty(error))
                     {
                         error = "下单失败，请稍后重试";
@@ -1250,22 +1250,22 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
 
                     JObject returnJObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(urlPath, "", 0);
                     SysLogsManager.Instance.AddLogs(string.Format("微信支付查询支付成功请求Api：{0}", logUrlPath));
-                    if (returnJObject == null || ((object)returnJObject != null && !(bool)returnJObject["result"]) || ((object)returnJObject != null && (bool)returnJObject["result"] &&
-                        returnJObject["data"] != null && ((object)returnJObject["data"][(object)"status"]).ToString() != "SUCCESS"))
+                    if (returnJObject == null || (returnJObject != null && !(bool)returnJObject["result"]) || (returnJObject != null && (bool)returnJObject["result"] &&
+                        returnJObject["data"] != null && returnJObject["data"]["status"].ToString() != "SUCCESS"))
                     {
                         Thread.Sleep(2000);
                         returnJObject = ClientService.HttpBaseHelper.Instance.GetRequestJObjectSync(urlPath, "", 0);
                         if (returnJObject == null || !(bool)returnJObject["result"] ||
-                            (returnJObject["data"] != null && ((object)returnJObject["data"][(object)"status"]).ToString() != "SUCCESS"))
+                            (returnJObject["data"] != null && returnJObject["data"]["status"].ToString() != "SUCCESS"))
                         {
                             SysLogsManager.Instance.AddLogs(string.Format("小程序wxpay支付返回数据:{0}", Convert.ToString(returnJObject)));
                             return string.Format(json, "{", "}", "FAIL", string.Format("查询微信支付数据信息失败（wx_order_no:{0}）",
                                 data.Data.Body.wx_order_no), data.Data.From.ClientId, DatetimeHelper.ConvertDateTimeInt(DateTime.Now));
                         }
                     }
-                    if (returnJObject["data"] != null && returnJObject["data"][(object)"amount"] != null)
+                    if (returnJObject["data"] != null && returnJObject["data"]["amount"] != null)
                     {
-                        earnest = ((object)returnJObject["data"][(object)"amount"]).ToString();
+                        earnest = returnJObject["data"]["amount"].ToString();
                     }
                 }
 
@@ -1286,7 +1286,7 @@ namespace LorveZo.WpfClient.Booter.Shell.MiniProgram
                 }
                 else
                 {
-                    var error = ((object)jObject["msg"]).ToString();
+                    var error = jObject["msg"].ToString();
                     if (string.IsNullOrEmpty(error))
                     {
                         error = "下单失败，请稍后重试";
