@@ -171,8 +171,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 {
                     e.Handled = true;
                 }
-                bool blReg = Regex.IsMatch(e.Text.Trim(), "^[0-9]*$", RegexOptions.IgnoreCase);
-                if (!blReg)
+                if (!Regex.IsMatch(e.Text.Trim(), "^[0-9]*$", RegexOptions.IgnoreCase))
                 {
                     // Removes every occurrence of the refused character that is already in the
                     // text, not just the new one.
@@ -235,8 +234,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 {
                     // The pattern allows the CJK range, underscore, ASCII letters and digits. A
                     // mismatch only marks the key as handled and leaves the text as it is.
-                    bool blReg = Regex.IsMatch(this.Text.Trim(), "^[\u4e00-\u9fa5_a-zA-Z0-9]+$", RegexOptions.IgnoreCase);
-                    if (!blReg)
+                    if (!Regex.IsMatch(this.Text.Trim(), "^[\u4e00-\u9fa5_a-zA-Z0-9]+$", RegexOptions.IgnoreCase))
                     {
                         e.Handled = true;
                     }

@@ -16,8 +16,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
 				if (values[0] == null || !(values[1] is bool))
 					return Binding.DoNothing;
 				string key = values[0].ToString();
-				bool isUpper = (bool)values[1];
-				if (isUpper)
+				if ((bool)values[1])
 					return key.ToUpper();
 				else
 					return key.ToLower();

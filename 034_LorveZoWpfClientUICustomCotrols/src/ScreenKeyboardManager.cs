@@ -125,8 +125,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
 			// The X computation is window-relative until here; Y already includes the window's
 			// screen offset.
 			xOffset = xOffset + parentPoint.X;
-			Point fitPoint = new Point(xOffset, yOffset);
-			return fitPoint;
+			return new Point(xOffset, yOffset);
 		}
 
 		public static void Detach(UIElement uiElement)

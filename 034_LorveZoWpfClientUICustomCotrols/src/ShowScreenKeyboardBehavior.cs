@@ -36,8 +36,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
 
         private void ShowScreenboard(UIElement element)
         {
-            bool enable = ScreenKeyboardManager.GetEnableScreenboard(element);
-            if (enable)
+            if (ScreenKeyboardManager.GetEnableScreenboard(element))
             {
                 ScreenKeyboardManager.Attach(element);
             }
@@ -45,8 +44,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
 
 		private void HideScreenboard(UIElement element)
 		{
-			bool enable = ScreenKeyboardManager.GetEnableScreenboard(element);
-			if (enable)
+			if (ScreenKeyboardManager.GetEnableScreenboard(element))
 			{
 				ScreenKeyboardManager.Detach(element);
 			}
