@@ -66,7 +66,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.ImageSave
                 {
                     // An existing output within the limit is kept; a larger one is deleted and
                     // rebuilt from the original.
-                    if ((decimal)image.Width <= maxUnit && (decimal)image.Height <= maxUnit)
+                    if (image.Width <= maxUnit && image.Height <= maxUnit)
                     {
                         return;
                     }
@@ -80,7 +80,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.ImageSave
             {
                 // Only oversized images are resized; smaller ones are copied byte for byte and
                 // keep their format.
-                if ((decimal)bitmap.Width > maxUnit || (decimal)bitmap.Height > maxUnit)
+                if (bitmap.Width > maxUnit || bitmap.Height > maxUnit)
                 {
                     bool flag = bitmap.Height > bitmap.Width;
                     int longSide = flag ? bitmap.Height : bitmap.Width;
@@ -89,7 +89,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.ImageSave
                     int newMaxUnit = (int)maxUnit;
                     // Short side scaled by the same factor as the long side. Example: 1000x500
                     // with a limit of 220.27 gives 220x110.
-                    int newMinUnit = (int)((decimal)shortSide * maxUnit / (decimal)longSide);
+                    int newMinUnit = (int)(shortSide * maxUnit / longSide);
                     var newSize = flag ? new Size(newMinUnit, newMaxUnit) : new Size(newMaxUnit, newMinUnit);
 
                     //压缩
