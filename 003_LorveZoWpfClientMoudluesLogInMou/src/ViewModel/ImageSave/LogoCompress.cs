@@ -82,15 +82,15 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel.ImageSave
                 // keep their format.
                 if (bitmap.Width > maxUnit || bitmap.Height > maxUnit)
                 {
-                    bool flag = bitmap.Height > bitmap.Width;
-                    int longSide = flag ? bitmap.Height : bitmap.Width;
-                    int shortSide = flag ? bitmap.Width : bitmap.Height;
+                    bool isPortrait = bitmap.Height > bitmap.Width;
+                    int longSide = isPortrait ? bitmap.Height : bitmap.Width;
+                    int shortSide = isPortrait ? bitmap.Width : bitmap.Height;
 
                     int newMaxUnit = (int)maxUnit;
                     // Short side scaled by the same factor as the long side. Example: 1000x500
                     // with a limit of 220.27 gives 220x110.
                     int newMinUnit = (int)(shortSide * maxUnit / longSide);
-                    var newSize = flag ? new Size(newMinUnit, newMaxUnit) : new Size(newMaxUnit, newMinUnit);
+                    var newSize = isPortrait ? new Size(newMinUnit, newMaxUnit) : new Size(newMaxUnit, newMinUnit);
 
                     //压缩
                     newImage = ResizeImage(bitmap, newSize);
