@@ -249,16 +249,16 @@ namespace WpfClient.Modules.ReservationModule.ViewModel
                         // Clash window is 150 minutes (2.5 hours) either side, with both ends
                         // exclusive. For a 19:00 booking, an existing one at 16:31 or 21:29
                         // clashes, but one at exactly 16:30 or 21:30 does not.
-                        var tempTime1 = tempTime.AddMinutes(-150);
-                        var tempTime2 = tempTime.AddMinutes(150);
+                        var clashStart = tempTime.AddMinutes(-150);
+                        var clashEnd = tempTime.AddMinutes(150);
                         foreach (var item in result)
                         {
                             // Convert.ToDateTime throws on an unparseable Ontime, and there is no
                             // catch inside Observable.Start. The subscription below handles that
                             // error in its OnError handler, which logs it and clears
                             // IsShowWaiting.
-                            var tempTime3 = Convert.ToDateTime(item.Ontime);
-                            if (tempTime1 < tempTime3 && tempTime3 < tempTime2)
+                            var otherOnTime = Convert.ToDateTime(item.Ontime);
+                            if (clashStart < otherOnTime && otherOnTime < clashEnd)
                             {
                                 HttpBaseHelper.Instance.ShowMessage("该时间点前后已存在其它预订，请查看该桌预订记录", "温馨提示");
                                 // This return ends the whole background action, so nothing is sent
