@@ -64,8 +64,7 @@ namespace WpfClient.Modules.Coupon.ViewModel
                     if (!string.IsNullOrEmpty(_FetchAmount))
                     {
                         decimal d;
-                        bool r = decimal.TryParse(_FetchAmount, out d);
-                        if (r)
+                        if (decimal.TryParse(_FetchAmount, out d))
                         {
                             if (d > decimal.Zero)
                             {
@@ -256,8 +255,7 @@ namespace WpfClient.Modules.Coupon.ViewModel
                 return;
             }
             decimal amount;
-            bool r = decimal.TryParse(FetchAmount, out amount);
-            if (!r)
+            if (!decimal.TryParse(FetchAmount, out amount))
             {
                 HttpBaseHelper.Instance.ShowMessage("取出数量输入有误", "提示");
                 return;

@@ -51,8 +51,7 @@ namespace WpfClient.Modules.Coupon.ViewModel
             string message;
             string url = UrlPathInfo.Instance.UrlBasePath + "ScreenVoucher/onVoucherOrderCancelClick";
             // The voucher number is added to the form body as it is, with no URL encoding.
-            bool ret = url.Excute("voucher_number=" + obj, out message);
-            if (ret)
+            if (url.Excute("voucher_number=" + obj, out message))
             {
                 HttpBaseHelper.Instance.ShowMessage("作废操作成功","");
                 // After a successful action the list reloads from page 1, not from the current
@@ -73,8 +72,7 @@ namespace WpfClient.Modules.Coupon.ViewModel
         {
             string message;
             string url = UrlPathInfo.Instance.UrlBasePath + "ScreenVoucher/onReVoucherOrderClick";
-            bool ret = url.Excute("voucher_number=" + obj, out message);
-            if (ret)
+            if (url.Excute("voucher_number=" + obj, out message))
             {
                 HttpBaseHelper.Instance.ShowMessage("发送成功","");
                 SearchDatas(1);
