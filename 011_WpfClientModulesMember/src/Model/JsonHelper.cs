@@ -22,8 +22,7 @@ namespace WpfClient.Modules.Member.Model
             var ser = new DataContractJsonSerializer(typeof(T));
             // The input is read as UTF-8, matching the encoding JsonSerializer writes.
             var ms = new System.IO.MemoryStream(Encoding.UTF8.GetBytes(jsonString));
-            var obj = (T)ser.ReadObject(ms);
-            return obj;
+            return (T)ser.ReadObject(ms);
         }
     }
 }
