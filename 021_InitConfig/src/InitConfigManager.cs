@@ -20,7 +20,7 @@ namespace InitConfig
         /// Called for every progress line. The constructor does not check it, so a null callback
         /// makes the first message throw.
         /// </summary>
-        private DgeMessage dge_DgeMessage;
+        private DgeMessage _messageCallback;
 
         /// <summary>
         /// MySQL的启动次数
@@ -29,7 +29,7 @@ namespace InitConfig
 
         public InitConfigManager(DgeMessage messageCallback)
         {
-            dge_DgeMessage = messageCallback;
+            _messageCallback = messageCallback;
         }
 
         /// <summary>
@@ -43,15 +43,15 @@ namespace InitConfig
             DirectoryInfo directoryInfo = new DirectoryInfo(targetPath);
             var path = directoryInfo.FullName.TrimEnd('\\');
 
-            dge_DgeMessage("关闭数据库");
+            _messageCallback("关闭数据库");
             // The database is stopped before Apache, the reverse of the order used by
             // StartService.
             ShutdownMySql(path);
 
-            dge_DgeMessage("停掉Apache服务");
+            _messageCallback("停掉Apache服务");
             RunApache(path, false);
 
-            dge_DgeMessage("关闭服务完成。");
+            _messageCallback("关闭服务完成。");
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace InitConfig
         public void StartService(string targetPath)
         {
             //开启数据库
-            dge_DgeMessage("开启数据库");
+            _messageCallback("开启数据库");
             // StartService passes targetPath on as given, not normalized as StopService does, so a
             // trailing backslash gives a doubled separator in the built paths.
             StartMySql(targetPath);
@@ -69,9 +69,9 @@ namespace InitConfig
             System.Threading.Thread.Sleep(1000);
 
             //开启apache
-            dge_DgeMessage("开启服务");
+            _messageCallback("开启服务");
             RunApache(targetPath, true);
-            dge_DgeMessage("开启服务完成");
+            _messageCallback("开启服务完成");
         }
         /// <summary>
         /// Stops both servers, then removes publish output, config files, logs, caches, cookies, QR
@@ -87,7 +87,7 @@ namespace InitConfig
                 var log = string.Empty; 
                 if (!localDir.Exists)
                 {
-                    dge_DgeMessage(string.Format("路径不存在：【{0}】", targetPath));
+                    _messageCallback(string.Format("路径不存在：【{0}】", targetPath));
                     return;
                 }
 
@@ -95,12 +95,12 @@ namespace InitConfig
                 // zip path, which use targetPath as given.
                 var path = localDir.FullName.TrimEnd('\\');
 
-                dge_DgeMessage("关闭数据库进程");
+                _messageCallback("关闭数据库进程");
                 // Both servers are stopped first because their files under MiroVelServiceTemp are
                 // deleted further down.
                 ShutdownMySql(path);
 
-                dge_DgeMessage("停掉Apache服务");
+                _messageCallback("停掉Apache服务");
                 RunApache(path,false);
 
 
@@ -116,38 +116,38 @@ namespace InitConfig
                 if (File.Exists(publichzippath))
                     File.Delete(publichzippath);
 
-                dge_DgeMessage("清理publish文件夹");
+                _messageCallback("清理publish文件夹");
                 //删除配置文件
                 var deleteFilePath = string.Format("{0}\\{1}", path, "LorveZoConfig.xml");
                 if (File.Exists(deleteFilePath))
                 {
                     File.Delete(deleteFilePath);
-                    dge_DgeMessage("删除配置文件【LorveZoConfig.xml】成功");
+                    _messageCallback("删除配置文件【LorveZoConfig.xml】成功");
                 }
                 deleteFilePath = string.Format("{0}\\{1}", path, "SystemConfig.xml");
                 if (File.Exists(deleteFilePath))
                 {
                     File.Delete(deleteFilePath);
-                    dge_DgeMessage("删除配置文件【SystemConfig.xml】成功");
+                    _messageCallback("删除配置文件【SystemConfig.xml】成功");
                 }
                 deleteFilePath = string.Format("{0}\\{1}", path, "QUADETRA.WpfClient.Upgrade.pdb");
                 if (File.Exists(deleteFilePath))
                 {
                     File.Delete(deleteFilePath);
-                    dge_DgeMessage("删除YN.WpfClient.Upgrade.pdb成功");
+                    _messageCallback("删除YN.WpfClient.Upgrade.pdb成功");
                 }
                 deleteFilePath = string.Format("{0}\\{1}", path, "debug.log");
                 if (File.Exists(deleteFilePath))
                 {
                     File.Delete(deleteFilePath);
                     log = string.Format("删除日志【debug.log】成功");
-                    dge_DgeMessage(log);
+                    _messageCallback(log);
                 }
 
-                var ddd = string.Format("{0}\\cache", path);
-                if (Directory.Exists(ddd))
+                var cachePath = string.Format("{0}\\cache", path);
+                if (Directory.Exists(cachePath))
                 {
-                    var di = new DirectoryInfo(ddd);
+                    var di = new DirectoryInfo(cachePath);
                     // Files and subfolders are removed but the cache folder itself is kept. The
                     // cookies, logs and qrcode folders only lose their top-level files, and their
                     // subfolders stay.
@@ -161,39 +161,39 @@ namespace InitConfig
                         dir.Delete(true);
                     }
 
-                    dge_DgeMessage("清理cache完成");
+                    _messageCallback("清理cache完成");
                 }
 
                 //cookies
-                var ddd1 = string.Format("{0}\\cookies", path);
-                var cookiesDi = new DirectoryInfo(ddd1);
-                if (Directory.Exists(ddd1))
+                var cookiesPath = string.Format("{0}\\cookies", path);
+                var cookiesDi = new DirectoryInfo(cookiesPath);
+                if (Directory.Exists(cookiesPath))
                 {
                     foreach (var file in cookiesDi.GetFiles())
                     {
                         File.Delete(file.FullName);
                     }
 
-                    dge_DgeMessage("清理cookies完成");
+                    _messageCallback("清理cookies完成");
                 }
 
                 //logs
-                var err = string.Format("{0}\\logs", path);
-                var logsDi = new DirectoryInfo(err);
-                if (Directory.Exists(err))
+                var logsPath = string.Format("{0}\\logs", path);
+                var logsDi = new DirectoryInfo(logsPath);
+                if (Directory.Exists(logsPath))
                 {
                     foreach (var file in logsDi.GetFiles())
                     {
                         File.Delete(file.FullName);
                     }
 
-                    dge_DgeMessage("清理logs完成");
+                    _messageCallback("清理logs完成");
                 }
 
                 //QrCode
-                var errq = string.Format("{0}\\qrcode", path);
-                var QrCodeDi = new DirectoryInfo(errq);
-                if (Directory.Exists(errq))
+                var qrcodePath = string.Format("{0}\\qrcode", path);
+                var QrCodeDi = new DirectoryInfo(qrcodePath);
+                if (Directory.Exists(qrcodePath))
                 {
                     foreach (var file in QrCodeDi.GetFiles())
                     {
@@ -201,7 +201,7 @@ namespace InitConfig
                     }
 
                     // This reuses the logs message for the qrcode folder.
-                    dge_DgeMessage("清理logs完成");
+                    _messageCallback("清理logs完成");
                 }
 
 
@@ -212,22 +212,22 @@ namespace InitConfig
                 }
                 if (Directory.Exists(string.Format("{0}\\MiroVelServiceTemp\\MySql", path)))
                 {
-                    var webSeverDir = new DirectoryInfo(string.Format("{0}\\MiroVelServiceTemp\\MySql", path));
-                    webSeverDir.Delete(true);
+                    var mySqlDir = new DirectoryInfo(string.Format("{0}\\MiroVelServiceTemp\\MySql", path));
+                    mySqlDir.Delete(true);
                 }
                 // This message is printed even when neither folder existed.
-                dge_DgeMessage("删除websever和MySql文件夹完成");
-                var solveMoudle = new DirectoryInfo(path);
+                _messageCallback("删除websever和MySql文件夹完成");
+                var rootDir = new DirectoryInfo(path);
                 //移动dll
-                foreach (var file in solveMoudle.GetFiles().Where(file => file.Name.Contains("QUADETRA.Modules")))
+                foreach (var file in rootDir.GetFiles().Where(file => file.Name.Contains("QUADETRA.Modules")))
                 {
                     var sourcePath = file.FullName;
-                    var targetPath1 = string.Format("{0}\\Modules\\{1}", path, file.Name);
-                    if (File.Exists(targetPath1))
+                    var moduleTargetPath = string.Format("{0}\\Modules\\{1}", path, file.Name);
+                    if (File.Exists(moduleTargetPath))
                     {
-                        File.Delete(targetPath1);
+                        File.Delete(moduleTargetPath);
                     }
-                    File.Move(sourcePath, targetPath1);
+                    File.Move(sourcePath, moduleTargetPath);
                 }
 
                 // The PHP cache is located from the process working directory, not from
@@ -235,11 +235,11 @@ namespace InitConfig
                 DeletePhpCache();
 
                 log = "【初始化完成】";
-                dge_DgeMessage(log);
+                _messageCallback(log);
             }
             catch (Exception e)
             {
-                dge_DgeMessage("【初始化失败】" + e.Message);
+                _messageCallback("【初始化失败】" + e.Message);
             }
         }
 
@@ -262,7 +262,7 @@ namespace InitConfig
                     File.Delete(file.FullName);
                 }
             }
-            dge_DgeMessage("删除PHP models缓存文件完成");
+            _messageCallback("删除PHP models缓存文件完成");
             //persistent 文件夹
             var persistentpath = string.Format("{0}\\persistent", cachepath);
             var persistentDi = new DirectoryInfo(persistentpath);
@@ -273,7 +273,7 @@ namespace InitConfig
                     File.Delete(file.FullName);
                 }
             }
-            dge_DgeMessage("删除PHP persistent缓存文件完成");
+            _messageCallback("删除PHP persistent缓存文件完成");
 
         }
 
@@ -287,7 +287,7 @@ namespace InitConfig
             // how many start attempts a single call makes.
             _mySqlCount = 1;
 
-            dge_DgeMessage("正在启动数据库");
+            _messageCallback("正在启动数据库");
 
             var isexit = StartProgram.CheckProcessExists("mysqld");
             // If mysqld is already running, nothing is launched. The counter has still been
@@ -306,7 +306,7 @@ namespace InitConfig
             // total, counting the first one.
             for (; !checkResult && _mySqlCount < 10; _mySqlCount++)
             {
-                dge_DgeMessage("正在重新启动数据库服务" + _mySqlCount);
+                _messageCallback("正在重新启动数据库服务" + _mySqlCount);
                 result = StartProgram.ExecuteProcess("正在重新启动数据库服务", fileName, false);
                 isexit = StartProgram.CheckProcessExists("mysqld");
                 if (isexit)
@@ -319,7 +319,7 @@ namespace InitConfig
 
             if (!checkResult)
             {
-                dge_DgeMessage("启动数据库失败！");
+                _messageCallback("启动数据库失败！");
             }
 
         }
@@ -371,7 +371,7 @@ namespace InitConfig
             var path = targetPath;
             if (isStartBat)
             {
-                dge_DgeMessage("启动Apache服务");
+                _messageCallback("启动Apache服务");
                 var httpdPath = String.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\", path);
                 // The {0} placeholder expands to the apache folder with a trailing backslash, so
                 // the server root passed with -d ends in "\.".

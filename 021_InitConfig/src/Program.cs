@@ -25,18 +25,18 @@ namespace InitConfig
             InitConfigManager initConfig = new InitConfigManager(MessageCallback);
             // A null separator array splits on whitespace, and empty entries are dropped, so
             // "publish  1.0.01" gives two parts.
-            string[] str1 = command.Split(null as string[], StringSplitOptions.RemoveEmptyEntries);
+            string[] commandParts = command.Split(null as string[], StringSplitOptions.RemoveEmptyEntries);
             // The command word is compared case-insensitively by upper-casing it. The version
             // argument is used as typed.
-            if (str1[0].ToUpper().Equals("STOP"))
+            if (commandParts[0].ToUpper().Equals("STOP"))
             {
                 initConfig.StopService(currentPath);
             }
-            else if (str1[0].ToUpper().Equals("START"))
+            else if (commandParts[0].ToUpper().Equals("START"))
             {
                 initConfig.StartService(currentPath);
             }
-            else if (str1[0].ToUpper().Equals("INIT"))
+            else if (commandParts[0].ToUpper().Equals("INIT"))
             {
                 MessageCallback("正在初始化系统...");
                 initConfig.DelLocalConfig(currentPath);
@@ -45,10 +45,10 @@ namespace InitConfig
                 System.Threading.Thread.Sleep(1000);
                 initConfig.DelLocalConfig(currentPath);
             }
-            else if (str1[0].ToUpper().Equals("PUBLISH"))
+            else if (commandParts[0].ToUpper().Equals("PUBLISH"))
             {
                 // PUBLISH needs exactly one version token. Extra tokens are refused too.
-                if (str1.Length != 2)
+                if (commandParts.Length != 2)
                 {
                     Console.WriteLine("没有版本号（X.X.XX）");
                     Console.ReadLine();
@@ -93,7 +93,7 @@ namespace InitConfig
 
                 // This runs after CopyDirectory has created publish. Without that folder, the
                 // FileStream constructor would throw.
-                WriteVerionInfo(str1[1], currentPath);
+                WriteVerionInfo(commandParts[1], currentPath);
 
                 MessageCallback("升级包已准备完成。");
             }
