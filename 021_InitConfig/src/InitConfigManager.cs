@@ -84,7 +84,6 @@ namespace InitConfig
             try
             {
                 var localDir = new DirectoryInfo(targetPath);
-                var log = string.Empty; 
                 if (!localDir.Exists)
                 {
                     _messageCallback(string.Format("路径不存在：【{0}】", targetPath));
@@ -140,8 +139,7 @@ namespace InitConfig
                 if (File.Exists(deleteFilePath))
                 {
                     File.Delete(deleteFilePath);
-                    log = string.Format("删除日志【debug.log】成功");
-                    _messageCallback(log);
+                    _messageCallback("删除日志【debug.log】成功");
                 }
 
                 var cachePath = string.Format("{0}\\cache", path);
@@ -234,8 +232,7 @@ namespace InitConfig
                 // targetPath.
                 DeletePhpCache();
 
-                log = "【初始化完成】";
-                _messageCallback(log);
+                _messageCallback("【初始化完成】");
             }
             catch (Exception e)
             {
@@ -297,7 +294,7 @@ namespace InitConfig
                 return;
             }
             var fileName = string.Format("{0}\\MiroVelServiceTemp\\MySQL\\bin\\mysqld.exe --standalone", targetPath);
-            var result = StartProgram.ExecuteProcess("正在启动数据库服务", fileName, false);
+            StartProgram.ExecuteProcess("正在启动数据库服务", fileName, false);
             System.Threading.Thread.Sleep(1000);
 
             var checkResult = StartProgram.CheckProcessExists("mysqld");
@@ -307,7 +304,7 @@ namespace InitConfig
             for (; !checkResult && _mySqlCount < 10; _mySqlCount++)
             {
                 _messageCallback("正在重新启动数据库服务" + _mySqlCount);
-                result = StartProgram.ExecuteProcess("正在重新启动数据库服务", fileName, false);
+                StartProgram.ExecuteProcess("正在重新启动数据库服务", fileName, false);
                 isexit = StartProgram.CheckProcessExists("mysqld");
                 if (isexit)
                 {
@@ -368,15 +365,14 @@ namespace InitConfig
         /// <param name="isStartBat">是否启动start_apache.bat</param>
         private void RunApache(string targetPath, bool isStartBat)
         {
-            var path = targetPath;
             if (isStartBat)
             {
                 _messageCallback("启动Apache服务");
-                var httpdPath = String.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\", path);
+                var httpdPath = String.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\", targetPath);
                 // The {0} placeholder expands to the apache folder with a trailing backslash, so
                 // the server root passed with -d ends in "\.".
                 var exePathNew = String.Format("\"{0}bin\\httpd.exe\"  -w -f \"{0}conf\\httpd.conf\" -d \"{0}.\"", httpdPath);
-                var result = StartProgram.ExecuteProcess("启动apache服务", exePathNew, false);
+                StartProgram.ExecuteProcess("启动apache服务", exePathNew, false);
             }
             else
             {
@@ -386,7 +382,7 @@ namespace InitConfig
                     return;
                 }
                 // The trailing "&&exit" closes the shell once the script has finished.
-                var exepath = string.Format("\"{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat\"  &&exit", path);
+                var exepath = string.Format("\"{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat\"  &&exit", targetPath);
                 StartProgram.ExecuteProcess("停止apache服务", exepath, false);
                 System.Threading.Thread.Sleep(100);
             }
