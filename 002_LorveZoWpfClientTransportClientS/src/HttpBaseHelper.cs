@@ -112,12 +112,11 @@ namespace LorveZo.WpfClient.Transport.ClientService
         {
             Observable.Start<IDisposable>(() =>
             {
-                IDisposable repeats = Observable.Defer(() => Observable.Start(() =>
+                return Observable.Defer(() => Observable.Start(() =>
                 {
                     GetRequestJObjectSyncFromRunwork("1");
                 }))
                 .DelaySubscription(TimeSpan.FromSeconds(2)).Repeat().Subscribe();
-                return repeats;
             }).Delay(TimeSpan.FromMinutes(4)).Subscribe(p =>
              {
                  p.Dispose();
@@ -289,8 +288,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             try
             {
                 jsonResult = timeOut > 0 ? GetHttpData(inParams, requestUrl, timeOut) : GetHttpData(inParams, requestUrl);
-                JObject jObject = (JObject)JsonConvert.DeserializeObject(jsonResult);
-                return jObject;
+                return (JObject)JsonConvert.DeserializeObject(jsonResult);
             }
             catch (Exception e)
             {

@@ -53,8 +53,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             data = GetHttpData(inParams, requestUrl); //获取HTTP响应流
             try
             {
-                var result = (JObject)(Newtonsoft.Json.JsonConvert.DeserializeObject(data));
-                return result;
+                return (JObject)(Newtonsoft.Json.JsonConvert.DeserializeObject(data));
             }
             catch (Exception ex)
             {
@@ -73,8 +72,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             data = GetHttpData(inParams, requestUrl, SystemValue.PayQueryTimeout); //获取HTTP响应流
             try
             {
-                var result = (JObject)(Newtonsoft.Json.JsonConvert.DeserializeObject(data));
-                return result;
+                return (JObject)(Newtonsoft.Json.JsonConvert.DeserializeObject(data));
             }
             catch (Exception ex)
             {
@@ -89,9 +87,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             {
                 return "";
             }
-            string data = string.Empty;
-            data = GetHttpData(inParams, requestUrl); //获取HTTP响应流
-            return data;
+            return GetHttpData(inParams, requestUrl); //获取HTTP响应流
         }
 
         /// <summary>
@@ -107,9 +103,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             {
                 return "";
             }
-            string data = string.Empty;
-            data = GetHttpData(inParams, requestUrl, timeout); //获取HTTP响应流
-            return data;
+            return GetHttpData(inParams, requestUrl, timeout); //获取HTTP响应流
         }
 
         public T GetRequestJObjectSync<T>(string requestUrl, string inParams = "")
@@ -122,8 +116,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             data = GetHttpData(inParams, requestUrl); //获取HTTP响应流
             try
             {
-                var result = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(data);
-                return result;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(data);
             }
             catch (Exception ex)
             {
@@ -344,7 +337,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
             //如果需要POST数据
             if (!string.IsNullOrEmpty(data))
             {
-                byte[] body = System.Text.Encoding.UTF8.GetBytes(data.ToString());
+                byte[] body = System.Text.Encoding.UTF8.GetBytes(data);
                 using (Stream stream = request.GetRequestStream())
                 {
                     stream.Write(body, 0, body.Length);
