@@ -130,7 +130,7 @@ namespace LorveZo.WpfClient.Transport.ClientService {
 
             // The call blocks the calling thread until the reply is read.
             var respondResult = HttpBaseHelper.Instance.GetRequestJObjectSync(urlPathInfoPath, paramString, 0);
-            var model2 = new S();
+            var filledModel = new S();
 
             string msg = null;
 
@@ -140,10 +140,10 @@ namespace LorveZo.WpfClient.Transport.ClientService {
                 issuccess = true;
                 error = msg;
                 // The map is created on every call before DynamicMap copies matching properties
-                // from the reply into model2.
+                // from the reply into filledModel.
                 Mapper.CreateMap<S, V>();
-                Mapper.DynamicMap(respondType, model2);
-                return model2;
+                Mapper.DynamicMap(respondType, filledModel);
+                return filledModel;
             }
             issuccess = false;
             error = msg;
@@ -193,7 +193,7 @@ namespace LorveZo.WpfClient.Transport.ClientService {
 
             var respondResult = HttpBaseHelper.Instance.GetRequestJObjectSync(urlPathInfoPath, paramString, 0);
             alias = string.Empty;
-            var model2 = new S();
+            var filledModel = new S();
 
             var msg = string.Empty;
             try {
@@ -204,8 +204,8 @@ namespace LorveZo.WpfClient.Transport.ClientService {
                         issuccess = true;
                         error = msg;
                         Mapper.CreateMap<S, V>();
-                        Mapper.DynamicMap(respondType, model2);
-                        return model2;
+                        Mapper.DynamicMap(respondType, filledModel);
+                        return filledModel;
                     }
                 }
                 else {
@@ -273,13 +273,13 @@ namespace LorveZo.WpfClient.Transport.ClientService {
 
             // bool.Parse accepts "True" or "False" in any case; any other text, or a missing
             // result field, throws.
-            var b = bool.Parse(success.ToString());
-            if (!b) //记录问题
+            var isSuccess = bool.Parse(success.ToString());
+            if (!isSuccess) //记录问题
             {
                 // Failures are logged with both the sent parameters and the full reply.
                 SysLogsManager.Instance.AddLogs(string.Format("内核返回数据失败，param:{0},result:{1}", paramString, result.ToString()));
             }
-            return b;
+            return isSuccess;
         }
 
         /// <summary>
