@@ -52,8 +52,8 @@ namespace WpfClient.Modules.CommonWindow.Checkout
             // Form body example: checkoutType "x" and orderId "1001" give
             // "platform=x&platform_id=1001". Returns false when there is no response or "result"
             // is false.
-            var jsonstr = string.Format("platform={0}&platform_id={1}", checkoutType, orderId);
-            var jResult = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.UrlBasePath + "CApiPay/yeeWXClose", jsonstr);
+            var formBody = string.Format("platform={0}&platform_id={1}", checkoutType, orderId);
+            var jResult = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.UrlBasePath + "CApiPay/yeeWXClose", formBody);
             if (jResult == null || !(bool)jResult["result"])
             {                
                 return false;
@@ -71,8 +71,8 @@ namespace WpfClient.Modules.CommonWindow.Checkout
         public bool CloseAliPay(string orderId, string checkoutType)
         {
             // Same body and result rule as CloseWxPay; only the endpoint differs.
-            var jsonstr = string.Format("platform={0}&platform_id={1}", checkoutType, orderId);
-            var jResult = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.UrlBasePath + "CApiPay/aliClose", jsonstr);
+            var formBody = string.Format("platform={0}&platform_id={1}", checkoutType, orderId);
+            var jResult = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.UrlBasePath + "CApiPay/aliClose", formBody);
             if (jResult == null || !(bool)jResult["result"])
             {                
                 return false;

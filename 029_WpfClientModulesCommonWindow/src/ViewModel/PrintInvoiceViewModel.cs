@@ -93,7 +93,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             }
             // Vcode must render with at least 6 characters: the rand field below takes its last 6
             // and Substring throws on a shorter string.
-            string _vcode = orderDto.Vcode.ToString();
+            string vcode = orderDto.Vcode.ToString();
 
             // Fields are in alphabetical key order and joined as key=value pairs; changing order,
             // separators or any value's text form changes the MD5 signature the invoice service
@@ -102,7 +102,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             InvoiceAmount,
             SystemValue.MasterId,
             orderDto.Check_time.ToString(),
-            _vcode.Substring(_vcode.Length - 6, 6),
+            vcode.Substring(vcode.Length - 6, 6),
             orderDto.Sn.ToString(),
             orderDto.Vcode.ToString());
 
@@ -110,19 +110,19 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             // always yield the same sign.
             string signData = LorveZo.Service.Core.Helpers.Util.Md5(unSignData).ToUpper();
 
-            LorveZo.SqlServiceHelper.Model.InvoiceModel.InvoicePara ip = new LorveZo.SqlServiceHelper.Model.InvoiceModel.InvoicePara
+            LorveZo.SqlServiceHelper.Model.InvoiceModel.InvoicePara invoicePara = new LorveZo.SqlServiceHelper.Model.InvoiceModel.InvoicePara
             {
                 DeviceSid = LorveZo.Tool.Config.ConfigManager.Instance.Config.GUID,
                 Token = LorveZo.Tool.Config.SystemValue.Token,
                 Amount = InvoiceAmount,
                 OrderTime = orderDto.Check_time.ToString(),
                 Sign = signData,
-                Vcode = _vcode,
+                Vcode = vcode,
                 Sn = orderDto.Sn.ToString(),
                 order_amount = (float)orderDto.Final_price
             };
 
-            string reqBackInfo = SingleJsonConvertHelper.Instance.ConvertToString(ip);
+            string reqBackInfo = SingleJsonConvertHelper.Instance.ConvertToString(invoicePara);
 
             LorveZo.Tool.TraceManager.SysLogsManager.Instance.AddLogs(string.Format("签名原始数据：{0}", unSignData));
             GetInvoiceQrcodeStatus status = 0;
@@ -162,16 +162,16 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             _orderId = orderID;
             _orderSn = orderSn;
             this.InvoiceAmount = invoiceAmount.ToString();
-            Tuple<string, string, decimal> t = OrderService.GetOrderInvoiceInfo(orderID);
-            if (t != null)
+            Tuple<string, string, decimal> savedInvoice = OrderService.GetOrderInvoiceInfo(orderID);
+            if (savedInvoice != null)
             {
-                _orderSn = t.Item1;
+                _orderSn = savedInvoice.Item1;
                 // A stored link locks the amount to the saved value and disables editing, so a
                 // reprint shows what was invoiced.
-                if (t.Item2 != null)
+                if (savedInvoice.Item2 != null)
                 {
-                    _invoice_url = t.Item2;
-                    this.InvoiceAmount = t.Item3.ToString();
+                    _invoice_url = savedInvoice.Item2;
+                    this.InvoiceAmount = savedInvoice.Item3.ToString();
                     this.EnableModify = false;
                 }
                 this.IsShowing = true;

@@ -139,12 +139,12 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                     // the timer are never started.
                     if (!string.IsNullOrEmpty(SystemValue.HwbVideoName)) return;
                     //查到多少张图读取多少张
-                    foreach (string str1 in screenImgsModel.Part1)
+                    foreach (string imgPath in screenImgsModel.Part1)
                     {
-                        BitmapSource bitmap01 = ImageFromWeb(strPath + str1.Replace("\\", "/"));
-                        if (bitmap01 != null)
+                        BitmapSource bitmap = ImageFromWeb(strPath + imgPath.Replace("\\", "/"));
+                        if (bitmap != null)
                         {
-                            lstImg.Add(bitmap01);
+                            lstImg.Add(bitmap);
                         }
                     }
                     // If no Part1 image loaded, indexing an empty list throws here. The catch
@@ -154,11 +154,11 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                     // System.Timers.Timer raises Elapsed on a thread-pool thread, not on the
                     // dispatcher. The images are frozen in ImageFromWeb so they can be set from
                     // that thread.
-                    System.Timers.Timer timer1 = new System.Timers.Timer();
-                    timer1.Elapsed += new ElapsedEventHandler(this.timer_Tick);
+                    System.Timers.Timer timer = new System.Timers.Timer();
+                    timer.Elapsed += new ElapsedEventHandler(this.timer_Tick);
                     // The carousel advances every 3000 ms, that is every 3 seconds.
-                    timer1.Interval = 3000;
-                    timer1.Start();
+                    timer.Interval = 3000;
+                    timer.Start();
                 }
                 catch (Exception ex)
                 {
@@ -387,15 +387,15 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                 ClearData();
                 if (!(arg.MessageData.data is SortableObservableCollection<DtoMapDtoModel.HistoryGoodDTOViewModel> data))
                     return;
-                var intTemp = 0;
+                var lineNo = 0;
                 var dubAllPrice = 0.0;
                 var givePrice = 0.0;
                 data.ToList().ForEach(s =>
                 {
-                    intTemp++;
+                    lineNo++;
                     DtoMapDtoModel.HistoryGoodDTOViewModel viewModel = new DtoMapDtoModel.HistoryGoodDTOViewModel()
                     {
-                        Sn = intTemp.ToString(),
+                        Sn = lineNo.ToString(),
                         Weight = s.Weight,
                         Goods_type = s.Goods_type,
                         Name = s.IsGive ? "(赠)" + s.Name : s.Name,
@@ -411,22 +411,22 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                         // amount is later taken off Payable.
                         givePrice += (double.Parse(s.Price) * int.Parse(s.Number) * (s.Goods_type == "is_weight" ? (double.TryParse(s.Weight, out var giveWeight) ? giveWeight : 0) : 1));
                     }
-                    double nums = 1;
+                    double weight = 1;
                     // The count is added to dubAllNum before the Number text gets the weight
                     // suffix, because after that it no longer parses as a number.
-                    var total = double.Parse(viewModel.Number);
-                    dubAllNum += total;
+                    var count = double.Parse(viewModel.Number);
+                    dubAllNum += count;
                     if (viewModel.Goods_type == "is_weight")
                     {
-                        // If Weight does not parse, TryParse sets nums to 0, so the line total
+                        // If Weight does not parse, TryParse sets weight to 0, so the line total
                         // becomes 0. It does not keep the default of 1.
-                        double.TryParse(viewModel.Weight, out nums);
+                        double.TryParse(viewModel.Weight, out weight);
                         viewModel.Number = viewModel.Number + "(" + viewModel.Weight + ")";
                     }
                     // Line total is count × weight × unit price. Unweighed goods keep weight 1.
                     // Example: Number "2", Weight "1.5", Price "10" gives 2 × 1.5 × 10 = 30.00,
                     // and the Number column shows "2(1.5)".
-                    var dubPrice = total * nums * double.Parse(viewModel.Price);
+                    var dubPrice = count * weight * double.Parse(viewModel.Price);
                     dubAllPrice += dubPrice;
                     viewModel.Mark = dubPrice.ToString("F2");
                     RespondGetHistoryGoodDTOViewModel.Goods.Add(viewModel);
@@ -464,8 +464,8 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                         LorveZo.DataTransportObject.Hall.RespondGetHistoryGoodDTO,
                         DtoMapDtoModel.RespondGetHistoryGoodDTOViewModel>(requestGetHistoryGood, requestGetHistoryGood,
                             respondGetHistoryGood,
-                            UrlPathInfo.Instance.ScreenOrdergetHistoryGood, out var flag, out _);
-                if (!flag)
+                            UrlPathInfo.Instance.ScreenOrdergetHistoryGood, out var isSuccess, out _);
+                if (!isSuccess)
                     return;
             }
             else
@@ -481,35 +481,35 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                             RequestGetTakeAwayHistoryGoodDTO,
                             LorveZo.DataTransportObject.Hall.RespondGetHistoryGoodDTO,
                             DtoMapDtoModel.RespondGetHistoryGoodDTOViewModel>(takeAwayGetGoods, takeAwayGetGoods,
-                            respondGetHistoryGood, UrlPathInfo.Instance.ScreenTakeawayGetHistoryGood, out var flag1,
+                            respondGetHistoryGood, UrlPathInfo.Instance.ScreenTakeawayGetHistoryGood, out var isTakeAwaySuccess,
                             out strError);
-                if (!flag1)
+                if (!isTakeAwaySuccess)
                     return;
             }
-            var intTemp = 0;
+            var lineNo = 0;
             var dubAllPrice = 0.0;
             var givePrice = 0.0;
             RespondGetHistoryGoodDTOViewModel.Goods.ToList().ForEach(s =>
             {
-                intTemp++;
-                s.Sn = intTemp.ToString();
-                var intNum = double.Parse(s.Number);
-                dubAllNum += intNum;
-                double intWeight = 1;
+                lineNo++;
+                s.Sn = lineNo.ToString();
+                var count = double.Parse(s.Number);
+                dubAllNum += count;
+                double weight = 1;
                 if (s.Goods_type == "is_weight")
                 {
-                    intWeight = double.Parse(s.Weight);
+                    weight = double.Parse(s.Weight);
                     s.Number = s.Number + "(" + s.Weight + ")";
                 }
-                var dubTemp = double.Parse(s.Price);
+                var unitPrice = double.Parse(s.Price);
                 // Price is rewritten to two decimals in place, and the gift sum below reads this
                 // rounded text.
-                s.Price = dubTemp.ToString("F2");
+                s.Price = unitPrice.ToString("F2");
                 // Same formula as InitGoodsInfo: count × weight × unit price. Here a Weight that
                 // does not parse throws, because Parse is used instead of TryParse.
-                var dubTem = intNum * intWeight * dubTemp;
-                dubAllPrice += dubTem;
-                s.Mark = dubTem.ToString("F2");
+                var lineTotal = count * weight * unitPrice;
+                dubAllPrice += lineTotal;
+                s.Mark = lineTotal.ToString("F2");
                 // The "(赠)" prefix marks gift lines. It is added here because the lines come from
                 // the server response and are not copied.
                 s.Name = s.IsGive ? "(赠)" + s.Name : s.Name;

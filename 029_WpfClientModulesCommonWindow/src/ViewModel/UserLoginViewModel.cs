@@ -67,9 +67,9 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                 }
                 // Form body of alias, account as email, and password. For example,
                 // "alias=A&email=u&password=p".
-                var jsonstr = string.Format("alias={0}&email={1}&password={2}",Alias, this.UserAccount, userPwd);
+                var formBody = string.Format("alias={0}&email={1}&password={2}",Alias, this.UserAccount, userPwd);
                 var jResult = HttpBaseHelper.Instance.GetRequestJObjectSync(UrlPathInfo.Instance.AuthorizationRequest,
-                                                                            jsonstr);
+                                                                            formBody);
                 // The password is cleared before the result is read, so it must be retyped after a
                 // failed attempt too.
                 UserPwd = string.Empty;

@@ -27,7 +27,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
     {
         private readonly IEventAggregator _eventAggregator;
         private string _orderId;
-        private bool _isTalkOut;
+        private bool _isTakeout;
         private List<WeightModel> _weightGoods;
         private string _pageCount;
         public ICommand ConfirmCommand { get; set; }
@@ -109,7 +109,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                     // Takeaway: each item is sent as a "WEIGHT" change with number 1 and zero
                     // price fields, and no staff id. On failure the message also shows the URL,
                     // and the window stays open.
-                    if (_isTalkOut)
+                    if (_isTakeout)
                     {
                         var finalOrderList = new List<OrderGoodDTO>();
                         WeightGoods.ToList().ForEach(x => 
@@ -209,7 +209,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             // arrives empty.
             WeightGoods.Clear();
             _orderId = id;
-            _isTalkOut = isTakeout;
+            _isTakeout = isTakeout;
             WeightGoods = weightGoods;                     
             IsShowing = true;
         }
