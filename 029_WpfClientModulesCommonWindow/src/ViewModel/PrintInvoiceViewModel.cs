@@ -125,12 +125,12 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             string reqBackInfo = SingleJsonConvertHelper.Instance.ConvertToString(invoicePara);
 
             LorveZo.Tool.TraceManager.SysLogsManager.Instance.AddLogs(string.Format("签名原始数据：{0}", unSignData));
-            GetInvoiceQrcodeStatus status = 0;
+            GetInvoiceQrcodeStatus status = GetInvoiceQrcodeStatus.Unknown;
             string error = "";
             var invoiceInfo = InvoiceService.GetInvoiceQrcode(reqBackInfo, out status, out error);
             // Status 1 is the only success; any other status or a null result keeps the popup open
             // and shows the error text if one came back.
-            if (invoiceInfo != null && status == (GetInvoiceQrcodeStatus)1)
+            if (invoiceInfo != null && status == GetInvoiceQrcodeStatus.GetOk)
             {
                 PrintInvoiceInfo(invoiceInfo.url);
                 // The amount was parsed before the service call, so saving cannot fail on its text.
