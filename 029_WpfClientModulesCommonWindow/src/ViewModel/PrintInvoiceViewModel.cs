@@ -69,7 +69,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
             }
 
             int orderId = 0;
-            bool ret = Int32.TryParse(_orderId, out orderId);
+            Int32.TryParse(_orderId, out orderId);
             // A failed parse leaves orderId at 0, so non-numeric, empty and non-positive ids all
             // stop here with the popup left open.
             if (orderId <= 0)
