@@ -53,7 +53,7 @@ namespace WpfClient.UI.Resources.Behaviour
         }
         public object ListValues
         {
-            get { return (object)GetValue(ListValuesProperty); }
+            get { return GetValue(ListValuesProperty); }
             set { SetValue(ListValuesProperty, value); }
         }
 
@@ -69,7 +69,7 @@ namespace WpfClient.UI.Resources.Behaviour
         /// </summary>
         public object CurrentSelectedValues
         {
-            get { return (object)GetValue(CurrentSelectedValuesProperty); }
+            get { return GetValue(CurrentSelectedValuesProperty); }
             set { SetValue(CurrentSelectedValuesProperty, value); }
         }
 

@@ -65,7 +65,7 @@ namespace WpfClient.UI.Resources.Behaviour
         /// </summary>
         public object CurrentSelectedValues
         {
-            get { return (object)GetValue(CurrentSelectedValuesProperty); }
+            get { return GetValue(CurrentSelectedValuesProperty); }
             set { SetValue(CurrentSelectedValuesProperty, value); }
         }
 

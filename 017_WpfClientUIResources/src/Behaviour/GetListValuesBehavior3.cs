@@ -45,7 +45,7 @@ namespace WpfClient.UI.Resources.Behaviour
 
         public object CurrentSelectedValues
         {
-            get { return (object)GetValue(CurrentSelectedValuesProperty); }
+            get { return GetValue(CurrentSelectedValuesProperty); }
             set { SetValue(CurrentSelectedValuesProperty, value); }
         }
 

@@ -177,7 +177,7 @@ namespace WpfClient.UI.Resources.Behaviour
 
         public object DataContext
         {
-            get { return (object)GetValue(DataContextProperty); }
+            get { return GetValue(DataContextProperty); }
             set { SetValue(DataContextProperty, value); }
         }
 

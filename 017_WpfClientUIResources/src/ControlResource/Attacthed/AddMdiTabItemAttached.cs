@@ -65,7 +65,7 @@ namespace WpfClient.UI.Resources.ControlResource.Attacthed
 
         public static object GetView(DependencyObject obj)
         {
-            return (object)obj.GetValue(ViewProperty);
+            return obj.GetValue(ViewProperty);
         }
 
         public static void SetView(DependencyObject obj, object value)
