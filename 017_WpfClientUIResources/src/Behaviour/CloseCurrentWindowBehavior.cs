@@ -24,12 +24,12 @@ namespace WpfClient.UI.Resources.Behaviour
 
         private static void OnCloseChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)  ////当依赖属性被赋值时，此函数将会被调用
         {
-            CloseCurrentWindowBehavior request3window = d as CloseCurrentWindowBehavior;///赋予获得该依赖属性的类对象
+            CloseCurrentWindowBehavior behavior = d as CloseCurrentWindowBehavior;///赋予获得该依赖属性的类对象
             // Only a change to true closes the window; setting it back to false does nothing, and
             // it must be attached before the value changes.
-            if (request3window.IsCloseWindow)  ///如果窗各请求关闭，则调用依据绑定属性定义的view层窗各关闭算法
+            if (behavior.IsCloseWindow)  ///如果窗各请求关闭，则调用依据绑定属性定义的view层窗各关闭算法
             {
-                request3window.AssociatedObject.Close();
+                behavior.AssociatedObject.Close();
             }
         }
     }

@@ -12,8 +12,8 @@ namespace WpfClient.UI.Resources.Behaviour
         protected override void OnAttached()
         {
             base.OnAttached();
-            this.AssociatedObject.KeyDown += new System.Windows.Input.KeyEventHandler(textBox1_KeyDown);
-            this.AssociatedObject.TextChanged += new System.Windows.Controls.TextChangedEventHandler(textBox1_TextChanged);
+            this.AssociatedObject.KeyDown += new System.Windows.Input.KeyEventHandler(AssociatedObject_KeyDown);
+            this.AssociatedObject.TextChanged += new System.Windows.Controls.TextChangedEventHandler(AssociatedObject_TextChanged);
             this.AssociatedObject.PreviewTextInput += new TextCompositionEventHandler(AssociatedObject_PreviewTextInput);
         }
 
@@ -27,11 +27,11 @@ namespace WpfClient.UI.Resources.Behaviour
 
             if (txt!=null)
             {
-                string b = txt.Text.Remove(txt.SelectionStart, txt.SelectionLength).Insert(txt.SelectionStart, e.Text);
+                string newText = txt.Text.Remove(txt.SelectionStart, txt.SelectionLength).Insert(txt.SelectionStart, e.Text);
                 int tempValue = 0;
                 // Text that is not a whole number, such as one with a decimal point, skips this
                 // check and is left to TextChanged.
-                if (int.TryParse(b, out tempValue))
+                if (int.TryParse(newText, out tempValue))
                 {
                     if (tempValue > this.MaxValue)
                     {
@@ -81,7 +81,7 @@ namespace WpfClient.UI.Resources.Behaviour
             }
         }
         #endregion
-        private void textBox1_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        private void AssociatedObject_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             TextBox txt = sender as TextBox;
             if (txt == null) return;
@@ -120,7 +120,7 @@ namespace WpfClient.UI.Resources.Behaviour
                 e.Handled = true;
             }
         }
-        private void textBox1_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
+        private void AssociatedObject_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             // A lone minus sign cannot be parsed, so it is kept to let a negative number be typed.
             if (this.AssociatedObject.Text == "-")
@@ -130,37 +130,37 @@ namespace WpfClient.UI.Resources.Behaviour
             }
             TextBox txt = sender as TextBox;
             if (txt == null) return;
-            TextChange[] change0 = new TextChange[e.Changes.Count];
-            e.Changes.CopyTo(change0, 0);
-            int offset = change0[0].Offset;
+            TextChange[] changes = new TextChange[e.Changes.Count];
+            e.Changes.CopyTo(changes, 0);
+            int offset = changes[0].Offset;
             // Only the first change is looked at; a change that neither adds nor removes text is
             // ignored.
-            if (change0[0].AddedLength <= 0 && !(change0[0].RemovedLength > 0)) return;
+            if (changes[0].AddedLength <= 0 && !(changes[0].RemovedLength > 0)) return;
 
             double result = 0;
 
-            if (!double.TryParse(txt.Text, out result)&&change0[0].AddedLength > 0)
+            if (!double.TryParse(txt.Text, out result)&&changes[0].AddedLength > 0)
             {
                 // Text that does not parse loses what was just inserted and the caret goes back to
                 // where it started, so pasted letters vanish.
-                txt.Text = txt.Text.Remove(offset, change0[0].AddedLength);
+                txt.Text = txt.Text.Remove(offset, changes[0].AddedLength);
                 txt.Select(offset, 0);return;
             }
             if(result>MaxValue)
             {
-                if (change0[0].AddedLength > 0)
+                if (changes[0].AddedLength > 0)
                 {
                     var len = txt.Text.Length;
                     // When the whole text was just inserted, as with a paste into an empty box,
                     // one character is cut from the end; this change raises TextChanged again, so
                     // trimming repeats until the value fits.
-                    if (offset==0&&len==change0[0].AddedLength &&  len> 0)
+                    if (offset==0&&len==changes[0].AddedLength &&  len> 0)
                     {
                         txt.SetValue(TextBox.TextProperty,txt.Text.Remove(len-1,1));
                     }
                     else
                     {
-                        txt.Text = txt.Text.Remove(offset, change0[0].AddedLength);
+                        txt.Text = txt.Text.Remove(offset, changes[0].AddedLength);
                         txt.Select(offset, 0);
                     }
                    
@@ -181,7 +181,7 @@ namespace WpfClient.UI.Resources.Behaviour
                 string regStr = String.Format(@"^\d+\.\d{0}{2},{1}$", "{", "}", MaxDecimalNum + 1);
                 if (Regex.IsMatch(txt.Text, regStr))
                 {
-                    txt.Text = txt.Text.Remove(offset, change0[0].AddedLength);
+                    txt.Text = txt.Text.Remove(offset, changes[0].AddedLength);
                     txt.Select(offset, 0);
                 }
             }

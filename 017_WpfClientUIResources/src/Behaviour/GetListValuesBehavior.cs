@@ -23,11 +23,11 @@ namespace WpfClient.UI.Resources.Behaviour
 
 
         /// <summary>
-        /// LIST keeps the selections added up across changes; list2 holds the ListBox selection
-        /// seen last time, used to spot removals.
+        /// selectedSeats keeps the selections added up across changes; lastSelection holds the ListBox
+        /// selection seen last time, used to spot removals.
         /// </summary>
-        private List<SeatDTOViewModel> LIST=new List<SeatDTOViewModel>();
-        private List<SeatDTOViewModel> list2 = new List<SeatDTOViewModel>();
+        private List<SeatDTOViewModel> selectedSeats=new List<SeatDTOViewModel>();
+        private List<SeatDTOViewModel> lastSelection = new List<SeatDTOViewModel>();
 
         void AssociatedObject_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -35,21 +35,21 @@ namespace WpfClient.UI.Resources.Behaviour
             List<SeatDTOViewModel> list = IEnumerableExtension.ToList<SeatDTOViewModel>(values);
 
            // Except relies on the seat view models' equality; every seat cleared in this
-           // change is taken out of LIST.
-           var OldItem= list2.Except(list).ToList();
-            foreach (var old in OldItem)
+           // change is taken out of selectedSeats.
+           var clearedSeats= lastSelection.Except(list).ToList();
+            foreach (var old in clearedSeats)
             {
                 // The removal goes by Id, so an equal seat from an earlier load is also dropped.
-                LIST.Remove(LIST.Find((x)=>x.Id.Equals(old.Id)));
+                selectedSeats.Remove(selectedSeats.Find((x)=>x.Id.Equals(old.Id)));
               
             }
-            list2 = list;
-            LIST=LIST.Merge(list);
+            lastSelection = list;
+            selectedSeats=selectedSeats.Merge(list);
 
          
             // Merge returns the list that is stored here; ListValues carries it out to the
             // binding.
-            ListValues = LIST;
+            ListValues = selectedSeats;
         }
         public object ListValues
         {

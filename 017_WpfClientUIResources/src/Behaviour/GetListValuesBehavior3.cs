@@ -118,12 +118,12 @@ namespace WpfClient.UI.Resources.Behaviour
         /// </summary>
         public static List<T> ToList<T>(this IEnumerable IEnumerable)
         {
-            List<T> ltemp = new List<T>();
+            List<T> list = new List<T>();
             foreach (var item in IEnumerable)
             {
-                ltemp.Add((T)item);
+                list.Add((T)item);
             }
-            return ltemp;
+            return list;
         }
 
         /// <summary>

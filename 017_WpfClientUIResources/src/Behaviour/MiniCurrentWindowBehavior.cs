@@ -25,11 +25,11 @@ namespace WpfClient.UI.Resources.Behaviour
 
         private static void OnCloseChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)  ////当依赖属性被赋值时，此函数将会被调用
         {
-            MiniCurrentWindowBehavior request3window = d as MiniCurrentWindowBehavior;///赋予获得该依赖属性的类对象
+            MiniCurrentWindowBehavior behavior = d as MiniCurrentWindowBehavior;///赋予获得该依赖属性的类对象
             // Only true minimises; setting it to false does not restore the window.
-            if (request3window.IsMiniWindow)  ///如果请求最小化，则将窗体最小化
+            if (behavior.IsMiniWindow)  ///如果请求最小化，则将窗体最小化
             {
-                request3window.AssociatedObject.WindowState = System.Windows.WindowState.Minimized;
+                behavior.AssociatedObject.WindowState = System.Windows.WindowState.Minimized;
             }
         }
     }

@@ -17,10 +17,10 @@ namespace WpfClient.UI.Resources.Behaviour
             this.AssociatedObject.Activated += this.AssociatedObject_Activated;
             // Hooked to Closing, so the layer goes away before the window has actually closed,
             // even if the close is then cancelled.
-            this.AssociatedObject.Closing += this.AssociatedObject_Closed;
+            this.AssociatedObject.Closing += this.AssociatedObject_Closing;
         }
 
-        private void AssociatedObject_Closed(object sender, EventArgs e)
+        private void AssociatedObject_Closing(object sender, EventArgs e)
         {
             // Hidden still keeps the layer's space in layout, unlike Collapsed used by
             // ShowWindowBehavior2.
@@ -35,7 +35,7 @@ namespace WpfClient.UI.Resources.Behaviour
         /// <summary>
         /// Failures are swallowed, including when there is no main window or it has no template.
         /// </summary>
-        private void SetBlackBackgroud(Visibility isVisible)
+        private void SetBlackBackgroud(Visibility visibility)
         {
             try
             {
@@ -44,7 +44,7 @@ namespace WpfClient.UI.Resources.Behaviour
 
                 if (part_GRID != null)
                 {
-                    part_GRID.Visibility = isVisible;
+                    part_GRID.Visibility = visibility;
                 }
             }
             catch (Exception)

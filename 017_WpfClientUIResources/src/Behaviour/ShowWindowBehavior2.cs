@@ -194,7 +194,7 @@ namespace WpfClient.UI.Resources.Behaviour
             this.SetBlackBackgroud(Visibility.Collapsed);
         }
 
-        private void SetBlackBackgroud(Visibility isVisible)
+        private void SetBlackBackgroud(Visibility visibility)
         {
             // Expects the main window's template to hold a Grid named Part_GRID used as the
             // dimming layer; if it is missing, nothing changes.
@@ -203,7 +203,7 @@ namespace WpfClient.UI.Resources.Behaviour
 
             if (part_GRID != null)
             {
-                part_GRID.Visibility = isVisible;
+                part_GRID.Visibility = visibility;
             }
         }
 

@@ -13,10 +13,10 @@ namespace WpfClient.UI.Resources.Converter
         public object Convert(object value, Type targetType, object parameter, 
             CultureInfo culture)
         {
-            var left = "pack://application:,,,/QUADETRA.WpfClient.UI.Resources;component/IMAGES/Order/sexpand16.png";
+            var expandImage = "pack://application:,,,/QUADETRA.WpfClient.UI.Resources;component/IMAGES/Order/sexpand16.png";
 
             // Null gets the same image as Collapsed.
-            if (value == null) return left;
+            if (value == null) return expandImage;
 
             // The unboxing cast throws for any non-null value that is not a Visibility; Hidden
             // falls through to the expand image.
@@ -25,7 +25,7 @@ namespace WpfClient.UI.Resources.Converter
                     "pack://application:,,,/QUADETRA.WpfClient.UI.Resources;component/IMAGES/Order/scollapse16.png";
 
            
-            return left;
+            return expandImage;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

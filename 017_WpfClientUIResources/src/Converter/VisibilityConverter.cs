@@ -15,12 +15,12 @@ namespace WpfClient.UI.Resources.Converter
         {
             // Null maps to Collapsed, so an unset binding hides the element.
             if (value == null) return Visibility.Collapsed;  //不可见
-                    bool b = true;
+                    bool isVisible = true;
                     try
                     {
                         // Convert.ToBoolean accepts bool, numbers (non-zero is true) and the
                         // strings "True"/"False"; anything else throws and is caught below.
-                        b = System.Convert.ToBoolean(value);
+                        isVisible = System.Convert.ToBoolean(value);
                     }
                     catch
                     {
@@ -29,7 +29,7 @@ namespace WpfClient.UI.Resources.Converter
                        return Visibility.Collapsed;
                     }
                     Visibility result;
-                    if (b) result = Visibility.Visible;
+                    if (isVisible) result = Visibility.Visible;
                     else result = Visibility.Collapsed;
                     return result;
         }
