@@ -62,8 +62,7 @@ namespace LorveZo.Tool.Common
             qrEncoder.QRCodeScale = 8;//大小
             qrEncoder.QRCodeVersion = 0;
             qrEncoder.QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.H;
-            Bitmap image = qrEncoder.Encode(strLine);
-            return image;
+            return qrEncoder.Encode(strLine);
         }
     }
 }

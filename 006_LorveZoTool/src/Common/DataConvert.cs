@@ -40,9 +40,7 @@ namespace LorveZo.Tool.Common
                 list.Add(item);
             }
 
-            var data = list;
-
-            return data;
+            return list;
         }
 
 

@@ -17,8 +17,7 @@ namespace LorveZo.Tool.Common
 LEFT JOIN `c_goods` as good ON cg.component_goods_id=good.id
 LEFT JOIN `c_goods_category` as cates ON good.category_id=cates.id 
 where cg.goods_id={0}{1}{2};", good_id,string.IsNullOrEmpty(chooseParam)?"":" and ("+chooseParam+")", string.IsNullOrEmpty(fixedParam) ? "" : (string.IsNullOrEmpty(chooseParam)? " and (cg.goods_id="+good_id+" and cg.group_id=0 And good.id in (" + fixedParam + "))": " or (cg.goods_id=" + good_id + " and cg.group_id=0 And good.id in (" + fixedParam + "))"));
-                var result = MySqlHelper.ExecuteDataSet(sql, new MySqlParameter[] { });
-                return result;
+                return MySqlHelper.ExecuteDataSet(sql, new MySqlParameter[] { });
             }
             catch (Exception)
             {
@@ -176,8 +175,7 @@ WHERE so.seat_id = @seatid and co.is_done = 0 and co.is_cancel = 0 /*and co.orde
             }
             catch 
             {
-                bool flag = GetExistCheckMysql();
-                return flag;
+                return GetExistCheckMysql();
             }
         }
 

@@ -40,7 +40,7 @@ namespace LorveZo.Tool.Common
             Regex regex = new Regex(pattern, RegexOptions.IgnoreCase);
             if (regex.IsMatch(pageUrl))
             {
-                pageUrl = regex.Replace(pageUrl, page.ToString());
+                pageUrl = regex.Replace(pageUrl, page);
             }
             else
             {
@@ -83,8 +83,7 @@ namespace LorveZo.Tool.Common
             else
             {
                 double toDouble = 0;
-                bool result = double.TryParse(doubleString, out toDouble);
-                if (result)
+                if (double.TryParse(doubleString, out toDouble))
                 {
                     return toDouble;
                 }

@@ -218,8 +218,7 @@ namespace LorveZo.Tool.Common
         {
             // A failed request yields an empty string, which deserializes to null, so null is
             // returned. A top-level JSON array or value throws InvalidCastException at this cast.
-            JObject msgPacket = (JObject)JsonConvert.DeserializeObject(GetHttpData(requestUrl, inParams));
-            return msgPacket;
+            return (JObject)JsonConvert.DeserializeObject(GetHttpData(requestUrl, inParams));
         }
 
         private static string GetHttpData(string requestUrl, string inParams)

@@ -60,8 +60,7 @@ namespace LorveZo.Tool.MefTool
         {
             // Always looked up by the type's contract name. An empty sequence comes back when
             // nothing matches.
-            var exports = this.provider.GetExportedValues<object>(AttributedModelServices.GetContractName(serviceType));
-            return exports;
+            return this.provider.GetExportedValues<object>(AttributedModelServices.GetContractName(serviceType));
         }
     }
 }
