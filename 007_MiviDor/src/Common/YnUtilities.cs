@@ -131,8 +131,7 @@ namespace MiviDor.Common
         {
             var utf = fromEncoding.GetBytes(fromString);
             var g = Encoding.Convert(fromEncoding, toEncoding, utf);
-            var gb = toEncoding.GetString(g);
-            return gb;
+            return toEncoding.GetString(g);
         }
 
         /// <summary>

@@ -559,8 +559,7 @@ namespace MiviDor.PrintHelper
         /// <returns></returns>
         public static string SeatOrderPrint(PrintActionEnum action, Order order)
         {
-            string printStr = string.Empty;
-            return printStr;
+            return string.Empty;
 
         }
         #endregion
@@ -2765,8 +2764,7 @@ namespace MiviDor.PrintHelper
             // The dish line is the first non-empty line that has a price, quantity/unit or unit
             // tag. Templates may break lines with "\r\n" or "\n" (the built-in defaults carry the
             // line breaks of this source file). The result is null when no line matches.
-            var contentTemplate = template.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(p => p.Contains("{单价}") || p.Contains("{数量/单位}") || p.Contains("{单位}"));
-            return contentTemplate;
+            return template.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(p => p.Contains("{单价}") || p.Contains("{数量/单位}") || p.Contains("{单位}"));
         }
         /// <summary>
         /// 生成打印菜品信息
@@ -3064,9 +3062,7 @@ namespace MiviDor.PrintHelper
 
             // Only the first matching dish line is replaced, with every built row. A template
             // without a dish line comes back as given.
-            string content = replaceContentTemplate == null ? template : template.Replace(replaceContentTemplate, builder.ToString());
-
-            return content;
+            return replaceContentTemplate == null ? template : template.Replace(replaceContentTemplate, builder.ToString());
 
         }
         #endregion

@@ -635,8 +635,7 @@ namespace MiviDor.PrintHelper
         /// <returns></returns>
         private static int RGB2Gray(int r, int g, int b)
         {
-            int result = (int)(0.299 * r + 0.587 * g + 0.114 * b);
-            return result;
+            return (int)(0.299 * r + 0.587 * g + 0.114 * b);
         }
 
         /// <summary>

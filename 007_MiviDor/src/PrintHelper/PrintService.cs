@@ -697,8 +697,7 @@ namespace MiviDor.PrintHelper
 
             // Millimetres are turned into pixels with dubPexDw. For example, 58 * 3.78 = 219.24
             // before dividing by one glyph width.
-            int lineLength = (int)Math.Floor(dubPexDw * dubWidth / perWidth) * 2;
-            return lineLength;
+            return (int)Math.Floor(dubPexDw * dubWidth / perWidth) * 2;
         }
 
         /// <summary>
@@ -775,12 +774,10 @@ namespace MiviDor.PrintHelper
         {
             Graphics g = Graphics.FromImage(temp);
             int intInsetY = 1;
-            int temp6 = 0;
             Brush b = new SolidBrush(Color.Black);
             foreach (PrintContent pc in contList)
             {
                 Font font = new Font("宋体", 10);
-                temp6++;
                 // Text is offset by dubLeft and dubTop. The first three items are raised by 6, 12
                 // and 18, and every later one by 18.
                 g.DrawString(pc.strContent, font, b, (float)(pc.intX + dubLeft), (float)(pc.intY + dubTop - (intInsetY * 6)));

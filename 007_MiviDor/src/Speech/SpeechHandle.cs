@@ -94,8 +94,7 @@ namespace MiviDor.Speech
                 if (SpeekQue.Count <= 0)
                     return "";
 
-                var text = SpeekQue.Dequeue();
-                return text;
+                return SpeekQue.Dequeue();
 
             }
         }
