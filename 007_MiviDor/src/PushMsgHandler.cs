@@ -277,8 +277,8 @@ namespace MiviDor
                                 if (pushMsg.Custom_Content.Data != null)
                                 {
                                     SysLogsManager.Instance.AddLogs(string.Format("旺POS结账成功消息:{0}", msgBody));
-                                    string resultString1 = pushMsg.Custom_Content.Data.ToString();
-                                    WangPosContent wangPosContent = JsonConvert.DeserializeObject<WangPosContent>(resultString1);
+                                    string dataJson = pushMsg.Custom_Content.Data.ToString();
+                                    WangPosContent wangPosContent = JsonConvert.DeserializeObject<WangPosContent>(dataJson);
                                     // Only a successful result with data raises WangPosPaySucess.
                                     // Either way flag stays false, so the task is finished.
                                     if (wangPosContent != null && wangPosContent.data != null && wangPosContent.result)
@@ -292,9 +292,9 @@ namespace MiviDor
                                 if (pushMsg.Custom_Content.Data != null)
                                 {
                                     SysLogsManager.Instance.AddLogs(string.Format("外卖结账消息:{0}", msgBody));
-                                    string resultString1 = pushMsg.Custom_Content.Data.ToString();
+                                    string dataJson = pushMsg.Custom_Content.Data.ToString();
                                     //result:true/false ; action:alipay/yee_wx; result:true; data:order_id
-                                    TakeawayData payData = JsonConvert.DeserializeObject<TakeawayData>(resultString1);
+                                    TakeawayData payData = JsonConvert.DeserializeObject<TakeawayData>(dataJson);
                                     if (payData != null)
                                     {
                                         // An empty string replaces a null id before it is handed
@@ -909,8 +909,8 @@ namespace MiviDor
                     break;
                 case 4:  //已取消
                     //WPF端订单状态修改
-                    string paras2 = string.Format("id={0}&active_arr={1}&is_print=0", fengNiaoMsg.LocalOrderId, 1);
-                    HttpBaseHelper.Instance.GetRequestJObjectAsync(UrlPathInfo.Instance.ScreenOrderConsoleOnChangeTakeawayActiveClick, paras2, RequestCallbackStatus);
+                    string cancelParas = string.Format("id={0}&active_arr={1}&is_print=0", fengNiaoMsg.LocalOrderId, 1);
+                    HttpBaseHelper.Instance.GetRequestJObjectAsync(UrlPathInfo.Instance.ScreenOrderConsoleOnChangeTakeawayActiveClick, cancelParas, RequestCallbackStatus);
                     speakStr = "，蜂鸟配送被取消";
                     break;
                 case 5:  //配送异常

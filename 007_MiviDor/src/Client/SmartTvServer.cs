@@ -39,19 +39,19 @@ namespace MiviDor.Client
             }
             if (string.IsNullOrEmpty(_pongMsg))
             {
-                EchoData echoData2 = new EchoData();
-                echoData2.EventType = 21;
-                echoData2.SubType = 0;
-                echoData2.Data = "pong";
-                _pongMsg = JsonConvert.SerializeObject(echoData2);
+                EchoData pongData = new EchoData();
+                pongData.EventType = 21;
+                pongData.SubType = 0;
+                pongData.Data = "pong";
+                _pongMsg = JsonConvert.SerializeObject(pongData);
             }
             if (string.IsNullOrEmpty(_sendNotifyMsg))
             {
-                EchoData echoData3 = new EchoData();
-                echoData3.EventType = 17;
-                echoData3.SubType = 0;
-                echoData3.Data = "Queue update.";
-                _sendNotifyMsg = JsonConvert.SerializeObject(echoData3);
+                EchoData notifyData = new EchoData();
+                notifyData.EventType = 17;
+                notifyData.SubType = 0;
+                notifyData.Data = "Queue update.";
+                _sendNotifyMsg = JsonConvert.SerializeObject(notifyData);
             }
             _eventAggregator = eventAggregator;
         }

@@ -586,9 +586,9 @@ namespace MiviDor.Client
                 EncryptStr = "YOUR_ENCRYPT_STR",
                 From = "we_chat_app"
             };
-            string jsonStr1 = JsonConvert.SerializeObject(wxResponseData);
+            string tokenRequestJson = JsonConvert.SerializeObject(wxResponseData);
             SysLogsManager.Instance.AddLogs(string.Format("【 WXSocketClient 】申请 Param:{0}", wxResponseData.Method));
-            string data = HttpBaseHelper.Instance.GetHttpData(TokenApi, jsonStr1, "post");
+            string data = HttpBaseHelper.Instance.GetHttpData(TokenApi, tokenRequestJson, "post");
             SysLogsManager.Instance.AddLogs(string.Format("【 WXSocketClient 】申请token:{0}", string.IsNullOrEmpty(data) ? "失败" : "成功"));
             if (string.IsNullOrEmpty(data))
             {
@@ -617,8 +617,8 @@ namespace MiviDor.Client
                    }
                  }
               };
-              var jsonStr2 = JsonConvert.SerializeObject(wxResponseData2);
-              Send(jsonStr2);
+              var loginJson = JsonConvert.SerializeObject(wxResponseData2);
+              Send(loginJson);
             }
         }
 

@@ -589,15 +589,15 @@ namespace MiviDor.PrintHelper
         /// <summary>
         /// 合并byte数组
         /// </summary>
-        /// <param name="byte_1"></param>
-        /// <param name="byte_2"></param>
+        /// <param name="first"></param>
+        /// <param name="second"></param>
         /// <returns></returns>
-        private static byte[] ByteMerger(byte[] byte_1, byte[] byte_2)
+        private static byte[] ByteMerger(byte[] first, byte[] second)
         {
-            byte[] byte_3 = new byte[byte_1.Length + byte_2.Length];
-            System.Array.Copy(byte_1, 0, byte_3, 0, byte_1.Length);
-            System.Array.Copy(byte_2, 0, byte_3, byte_1.Length, byte_2.Length);
-            return byte_3;
+            byte[] merged = new byte[first.Length + second.Length];
+            System.Array.Copy(first, 0, merged, 0, first.Length);
+            System.Array.Copy(second, 0, merged, first.Length, second.Length);
+            return merged;
         }
 
         /// <summary>
