@@ -146,13 +146,13 @@ namespace LorveZo.Tool.SysInfoTool
             {
                 double totalMemory = 0;//总内存
                 ManagementClass mc = new ManagementClass("Win32_PhysicalMemory");
-                ManagementObjectCollection moc2 = mc.GetInstances();
-                foreach (ManagementObject mo in moc2)
+                ManagementObjectCollection moc = mc.GetInstances();
+                foreach (ManagementObject mo in moc)
                 {
                     //计算内存    
                     totalMemory += Math.Round(long.Parse(mo.Properties["Capacity"].Value.ToString()) / 1024L / 1024L / 1024d, 1);
                 }
-                moc2.Dispose();
+                moc.Dispose();
                 mc.Dispose();
                 return totalMemory;
             }
