@@ -33,8 +33,7 @@ namespace LorveZo.Service.Core
             Regex regex = new Regex("FROM (?<table>.*) AS");
             var match = regex.Match(sql);
 
-            string table = match.Groups["table"].Value;
-            return table;
+            return match.Groups["table"].Value;
         }
 
         /// <summary>

@@ -32,8 +32,7 @@ namespace LorveZo.Service.Core
             DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
             // Input is encoded as UTF-8 to match what JsonSerializer produces.
             MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(jsonString));
-            T objT = (T)serializer.ReadObject(ms);
-            return objT;
+            return (T)serializer.ReadObject(ms);
         }
     }
 }

@@ -75,7 +75,7 @@ namespace LorveZo.Service.Core
             // evaluated now and passed as an argument.
             if (m.Expression != null && m.Expression.NodeType == ExpressionType.Parameter)
             {
-                Expression expr = Visit(m.Expression);
+                Visit(m.Expression);
                 m_conditionParts.Enqueue(m.Member.Name);
             }
             else
@@ -110,8 +110,7 @@ namespace LorveZo.Service.Core
         {
             // Only the branch chosen at build time is emitted, so the test cannot use the lambda
             // parameter.
-            object t = Expression.Lambda(c.Test).Compile().DynamicInvoke();
-            if ((bool)t)
+            if ((bool)Expression.Lambda(c.Test).Compile().DynamicInvoke())
                 Visit(c.IfTrue);
             else
                 Visit(c.IfFalse);
@@ -141,8 +140,7 @@ namespace LorveZo.Service.Core
                 case ExpressionType.OrElse:
                     // Comparisons and logical operators are evaluated here. Their result enters
                     // Content directly, not as a placeholder.
-                    object identifier = Expression.Lambda(b).Compile().DynamicInvoke();
-                    this.m_conditionParts.Enqueue(identifier);
+                    this.m_conditionParts.Enqueue(Expression.Lambda(b).Compile().DynamicInvoke());
                     return b;
                 case ExpressionType.Add:
                     operand = "+";
@@ -163,8 +161,7 @@ namespace LorveZo.Service.Core
             object left = this.m_conditionParts.Dequeue();
             Visit(b.Right);
             object right = this.m_conditionParts.Dequeue();
-            string condition = String.Format("({0} {1} {2})", left, operand, right);
-            m_conditionParts.Enqueue(condition);
+            m_conditionParts.Enqueue(String.Format("({0} {1} {2})", left, operand, right));
 
             return b;
         }

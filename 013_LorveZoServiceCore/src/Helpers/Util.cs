@@ -322,17 +322,13 @@ namespace LorveZo.Service.Core.Helpers
         /// <returns></returns>
         public static DateTime ConvertIntDateTime(double d)
         {
-            DateTime time = DateTime.MinValue;
-            time = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
-            return time;
+            return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
         }
 
         public static double ConvertDateTimeInt(System.DateTime time)
         {
-            double intResult = 0;
             System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            intResult = (time - startTime).TotalSeconds;
-            return intResult;
+            return (time - startTime).TotalSeconds;
         }
 
         /// <summary>
@@ -362,7 +358,7 @@ namespace LorveZo.Service.Core.Helpers
                     {
                         var attrName = attr.Name.ToString();
                         var finder = from proper in obj.GetType().GetProperties()
-                                     where proper.Name.ToLower().Equals(attrName.ToString().ToLower())
+                                     where proper.Name.ToLower().Equals(attrName.ToLower())
                                      select proper;
                         if (finder != null)
                         {
@@ -378,8 +374,7 @@ namespace LorveZo.Service.Core.Helpers
                 }
                 ts.Add(obj);
             }
-            IEnumerable<T> backup = ts;
-            return backup;
+            return ts;
         }
 
         /// <summary>
