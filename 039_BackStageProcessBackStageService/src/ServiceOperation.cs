@@ -95,8 +95,7 @@ namespace BackStageProcess.BackStageService
                     return;
                 }
                 RunMySql();
-                var result = ListenMySqlRunState();
-                if (!result)
+                if (!ListenMySqlRunState())
                 {
                     return;
                 }
@@ -296,8 +295,7 @@ namespace BackStageProcess.BackStageService
                 if (_isRestarting)
                     continue;
                 ShowBackStateMessage(BackStageProcessRuningState.Runing, "检查数据库运行状态...");
-                var ret = DataServiceHelper.IsMysqlAvailable();
-                if (ret) return true;
+                if (DataServiceHelper.IsMysqlAvailable()) return true;
                 checkTimes++;
                 // The seventh failed check, about 0.7 s plus the time of each check, stops both
                 // servers and ends start-up as failed.
