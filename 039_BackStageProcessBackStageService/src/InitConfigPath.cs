@@ -63,14 +63,14 @@ namespace BackStageProcess.BackStageService
         {
             // Each template is read from InitConfigSource in the working directory and written
             // under rootDir, so both must refer to the install folder.
-            string targetDir = string.Format("{0}\\{1}\\{2}", targetPath, pathValue.Path, pathValue.FileName);
-            string initFileDir = string.Format("{0}\\InitConfigSource\\{1}", Environment.CurrentDirectory, pathValue.FileName);
+            string targetFile = string.Format("{0}\\{1}\\{2}", targetPath, pathValue.Path, pathValue.FileName);
+            string initFile = string.Format("{0}\\InitConfigSource\\{1}", Environment.CurrentDirectory, pathValue.FileName);
 
-            var content = GetNewConfigContent(initFileDir, targetPath, pathValue.FileName);
+            var content = GetNewConfigContent(initFile, targetPath, pathValue.FileName);
             // A missing or unreadable template yields empty content, and the existing target file
             // is then left untouched.
             if (string.IsNullOrEmpty(content)) return;
-            this.CreateNewConfigToTargetPath(targetDir, content);
+            this.CreateNewConfigToTargetPath(targetFile, content);
         }
 
         /// <summary>
@@ -129,14 +129,14 @@ namespace BackStageProcess.BackStageService
         /// <returns></returns>
         private string ConfigMySqlBuffer()
         {
-            var phycoring = SysInfo.GetPhisicalMemory();
+            var physicalMemory = SysInfo.GetPhisicalMemory();
             // Memory is compared in the unit returned by GetPhisicalMemory: 4 or more gives 1024M,
             // 2 up to 4 gives 512M, anything less 256M.
-            if (phycoring >= 4d)
+            if (physicalMemory >= 4d)
             {
                 return "1024M";
             }
-            else if (phycoring >= 2d)
+            else if (physicalMemory >= 2d)
             {
                 return "512M";
             }

@@ -182,8 +182,8 @@ namespace BackStageProcess.BackStageService
             {
                 return;
             }
-            var partameter = Environment.CurrentDirectory + "\\MiroVelServiceTemp\\MySQL\\bin\\mysqladmin.exe -uDB_USER -pDB_PASSWORD -P6307 shutdown mysql &&exit";
-            StartProgram.ExecuteProcess("停止mysql服务", partameter, false, 1000);
+            var shutdownCommand = Environment.CurrentDirectory + "\\MiroVelServiceTemp\\MySQL\\bin\\mysqladmin.exe -uDB_USER -pDB_PASSWORD -P6307 shutdown mysql &&exit";
+            StartProgram.ExecuteProcess("停止mysql服务", shutdownCommand, false, 1000);
             // Polls every 100 ms for up to 100 checks, about 10 s; if the process is still alive
             // after that, the failure is only logged.
             for (int i = 1; ; ++i)
@@ -205,7 +205,7 @@ namespace BackStageProcess.BackStageService
         public void RunApache(bool isStartBat, bool isRestart = false)
         {
             // The current directory is quoted where it is used in the command line.
-            var partameter = Environment.CurrentDirectory;
+            var currentDirectory = Environment.CurrentDirectory;
             if (isStartBat)
             {
                 string commad;
@@ -227,7 +227,7 @@ namespace BackStageProcess.BackStageService
                 }
                 SysLogsManager.Instance.AddLogs(string.Format("*** 正在启动httpd"));
                 ShowBackStateMessage(BackStageProcessRuningState.Runing, "启动后台WEB服务...");
-                var dirpath = string.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\", partameter);
+                var dirpath = string.Format("{0}\\MiroVelServiceTemp\\websever\\apache\\", currentDirectory);
                 // -f gives the config file and -d the server root, both under the bundled apache
                 // folder.
                 commad = string.Format("\"{0}bin\\httpd.exe\"  -w -f \"{0}conf\\httpd.conf\" -d \"{0}.\"", dirpath);
@@ -239,8 +239,8 @@ namespace BackStageProcess.BackStageService
                 {
                     return;
                 }
-                var strjjj = string.Format("\"{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat\"  &&exit", partameter);
-                StartProgram.ExecuteProcess("停止apache服务", strjjj, false, 1000);
+                var stopCommand = string.Format("\"{0}\\MiroVelServiceTemp\\websever\\apache\\stop_apache.bat\"  &&exit", currentDirectory);
+                StartProgram.ExecuteProcess("停止apache服务", stopCommand, false, 1000);
             }
         }
 
@@ -256,8 +256,8 @@ namespace BackStageProcess.BackStageService
             }
             SysLogsManager.Instance.AddLogs(string.Format("*** 正在启动数据库"));
             ShowBackStateMessage(BackStageProcessRuningState.Runing, "正在启动数据库...");
-            var builder = string.Format("{0}\\MiroVelServiceTemp\\MySQL\\bin\\mysqld.exe --standalone", Environment.CurrentDirectory);
-            StartProgram.ExecuteProcess("正在启动数据库服务", builder, false, 1000);
+            var startCommand = string.Format("{0}\\MiroVelServiceTemp\\MySQL\\bin\\mysqld.exe --standalone", Environment.CurrentDirectory);
+            StartProgram.ExecuteProcess("正在启动数据库服务", startCommand, false, 1000);
             // Up to five rounds of 20 checks at 100 ms each, about 2 s per round, with a relaunch
             // after every round that fails.
             for(int j=0;j<5;j++)
@@ -275,7 +275,7 @@ namespace BackStageProcess.BackStageService
                         break;
                     }
                 }
-                StartProgram.ExecuteProcess("正在重新启动数据库服务", builder, false, 1000);
+                StartProgram.ExecuteProcess("正在重新启动数据库服务", startCommand, false, 1000);
             }
             
             ShowBackStateMessage(BackStageProcessRuningState.Error, "数据库启动失败");

@@ -282,9 +282,9 @@ namespace BackStageProcess.BackStageService
                 }
                 else//安装驱动
                 {
-                    var kj = Environment.CurrentDirectory + "\\Resources\\JTTS\\setup.exe";
+                    var setupFile = Environment.CurrentDirectory + "\\Resources\\JTTS\\setup.exe";
                     ShowBackStateMessage(BackStageProcessRuningState.Runing, "系统初始化，安装语音播报驱动...");
-                    StartProgram.ExecuteProcess("安装语音播报驱动", kj + " /s", true, 120000);
+                    StartProgram.ExecuteProcess("安装语音播报驱动", setupFile + " /s", true, 120000);
                 }
             }
         }

@@ -143,8 +143,8 @@ namespace BackStageProcess.BackStageService
         {
             if (!Directory.Exists(path)) return false;
 
-            var mysqlFolder = new DirectoryInfo(path);
-            long currentFolderSize = FileHelper.FolderSize(mysqlFolder);
+            var folder = new DirectoryInfo(path);
+            long currentFolderSize = FileHelper.FolderSize(folder);
             bool result = currentFolderSize >= folderSize;
 
             if (!result)
