@@ -130,32 +130,32 @@ namespace LorveZo.Service.Core.Helpers
                     try
                     {
                         //1,属性相同的直接拷贝                      
-                                string ss = sP.GetValue(source, null) as string;
+                                string sourceText = sP.GetValue(source, null) as string;
                         if (sP.PropertyType == dP.PropertyType)
                         {
                             dP.SetValue(des, sP.GetValue(source, null), null);
                         }
-                        else if(ss==ErroTimestr)
+                        else if(sourceText==ErroTimestr)
                         {
                             dP.SetValue(des, DateTime.Parse("2001-01-01"), null);
                         }
-                        else if(ss=="false"||ss=="true")
+                        else if(sourceText=="false"||sourceText=="true")
                         {
-                            bool ss1=bool.Parse(ss);
+                            bool sourceFlag=bool.Parse(sourceText);
                             if (dP.PropertyType==typeof(int))
-                                dP.SetValue(des, ss1? 1:0, null);
+                                dP.SetValue(des, sourceFlag? 1:0, null);
                             else
-                             dP.SetValue(des,ss1, null);
+                             dP.SetValue(des,sourceFlag, null);
                         }
                         else  //2,类型不同，需要转化
                         {
                             if (dP.PropertyType == typeof(DateTime))
                             {
-                                double dou = 0;
-                                    Double.TryParse(ss, out dou);
-                                if (dou > 0)
+                                double seconds = 0;
+                                    Double.TryParse(sourceText, out seconds);
+                                if (seconds > 0)
                                 {
-                                    dP.SetValue(des, ConvertIntDateTime(dou), null);
+                                    dP.SetValue(des, ConvertIntDateTime(seconds), null);
                                 }
                                 else
                                 {
@@ -248,13 +248,13 @@ namespace LorveZo.Service.Core.Helpers
                         }
                         else  //2,类型不同，需要转化
                         {
-                            var obj1 = sP.GetValue(source, null);
-                            if (obj1 != null)
+                            var sourceValue = sP.GetValue(source, null);
+                            if (sourceValue != null)
                             {
                                 object obj = new object();
                                 try
                                 {
-                                    obj = Convert.ChangeType(obj1, dP.PropertyType);
+                                    obj = Convert.ChangeType(sourceValue, dP.PropertyType);
                                 }
                                 catch (Exception)
                                 {
