@@ -373,7 +373,7 @@ namespace LorveZo.Service.Business
                              Order_id = int.Parse(orderId),
                              Goods_id = goods_id,
                              Kinds_id = !String.IsNullOrEmpty(orderGoods.KindsId) ? int.Parse(orderGoods.KindsId) : 0,
-                             Goods_num = (decimal)number,
+                             Goods_num = number,
                              Retail_number = int.Parse(orderGoods.RetailNumber),
                              Price = price,
                              Retail_price = retail_price,
@@ -722,7 +722,7 @@ namespace LorveZo.Service.Business
                                 {
                                     Goods_id = firstGoods.Goods_id,
                                     Order_id = firstGoods.Order_id,
-                                    Goods_num = (decimal)p.Number,
+                                    Goods_num = p.Number,
                                     Update_number = p.Number,
                                     Update_time = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
                                     Is_give = 1,
@@ -875,7 +875,7 @@ namespace LorveZo.Service.Business
                     int? retailNum = firstGoods.Retail_number;
                     // The amount taken off the gift is capped at what the gift row holds. For
                     // example, with a gift row of 3 and a request for 5, num2 is 3 and num4 is 0.
-                    var num2 = (decimal)cancelGiveGood.Number > num1 ? num1 : cancelGiveGood.Number;
+                    var num2 = cancelGiveGood.Number > num1 ? num1 : cancelGiveGood.Number;
                     int? retailNum1 = new int?(String.IsNullOrEmpty(cancelGiveGood.RetailNumber)
                                                    ? 0
                                                    : int.Parse(cancelGiveGood.RetailNumber));
@@ -1024,7 +1024,7 @@ namespace LorveZo.Service.Business
 
                     // Only up to the row's current count can be repriced; a larger request is
                     // capped at Goods_num.
-                    var num3 = (decimal)p.Number > num ? num : (decimal)p.Number;
+                    var num3 = p.Number > num ? num : p.Number;
                     // The retail count moved to the new row is always 0, so retailCount below
                     // always equals the row's Retail_number.
                     var num31 = 0;

@@ -1042,7 +1042,7 @@ namespace LorveZo.Service.Business
                                 {
                                     Name = string.Format("{0}{1}", detail.Name,
                                     string.IsNullOrEmpty(detail.KindName) ? "" : "(" + detail.KindName + ")"),
-                                    Number = ((decimal)num * goodNumChange).ToString("0"),
+                                    Number = (num * goodNumChange).ToString("0"),
                                     Price = "0",
                                     Unit = detail.Unit
                                 });
