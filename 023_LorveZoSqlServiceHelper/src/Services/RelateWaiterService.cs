@@ -185,7 +185,7 @@ namespace LorveZo.SqlServiceHelper.Services
                         dor1.GoodsName = lastRelationDish.GoodsName;
                         dor1.GoodsPrice = lastRelationDish.GoodsPrice;
                         dor1.OperNum = jsonModels[i].SwitchNumber.ToString();//所转菜品的数量
-                        dor1.OperType = 8;
+                        dor1.OperType = (int)OrderWaiterOperationTypes.SwitchDeskOut;
                         dor1.StuffName = stuff;
                         // The total is the moved quantity times the logged unit price, not the
                         // logged total. For example, 2 moved at a price of 15 gives 30.
@@ -199,7 +199,7 @@ namespace LorveZo.SqlServiceHelper.Services
                         dor2.GoodsName = lastRelationDish.GoodsName;
                         dor2.GoodsPrice = lastRelationDish.GoodsPrice;
                         dor2.OperNum = jsonModels[i].SwitchNumber.ToString();
-                        dor2.OperType = 9;
+                        dor2.OperType = (int)OrderWaiterOperationTypes.SwitchDeskIn;
                         dor2.StuffName = stuff;
                         // The target-side row reuses the source-side total, so both halves of a
                         // move always carry the same amount.
@@ -633,14 +633,14 @@ namespace LorveZo.SqlServiceHelper.Services
                     dor.GoodsName = item.Name;
                     if (isAdd)
                     {
-                        dor.OperType = 2;
+                        dor.OperType = (int)OrderWaiterOperationTypes.AddDishes;
 }
                     else
                     {
-                        dor.OperType = _modifyHistoryFrom == 1 ? 6 : 7; //6为赠， 7为退菜
+                        dor.OperType = _modifyHistoryFrom == 1 ? (int)GiveRefundTypes.GiveDishes : (int)GiveRefundTypes.RefundDishes; //6为赠， 7为退菜
                         if (_modifyHistoryFrom == 4)
                         {
-                            dor.OperType = 10;
+                            dor.OperType = (int)GiveRefundTypes.CancelGive;
 }
 }
                     dor.OperNum = item.Number;
