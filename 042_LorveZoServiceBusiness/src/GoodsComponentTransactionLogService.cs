@@ -205,24 +205,24 @@ namespace LorveZo.Service.Business
                                 };
                     if (datas != null && datas.Any())
                     {
-                        foreach (var item1 in datas.ToList())
+                        foreach (var item in datas.ToList())
                         {
                             baseDto.Result.Add(new HistoryGoodDetailDTO()
                             {
                                 DetailInfo = new HistoryGoodDetailInfoDTO()
                                 {
-                                    Id = item1.Id.ToString(),
-                                    CategoryID = item1.Category_id.ToString(),
-                                    KindsId = item1.Kinds_id.ToString(),                              
-                                    Name = item1.Name,
-                                    RetailTotal = item1.Retail_total == null ? "0" :item1.Retail_total.ToString(),
-                                    Unit = item1.Unit,
-                                    UnitID = item1.Unit_id.ToString(),
-                                    CategoryName = item1.CategoryName
+                                    Id = item.Id.ToString(),
+                                    CategoryID = item.Category_id.ToString(),
+                                    KindsId = item.Kinds_id.ToString(),                              
+                                    Name = item.Name,
+                                    RetailTotal = item.Retail_total == null ? "0" :item.Retail_total.ToString(),
+                                    Unit = item.Unit,
+                                    UnitID = item.Unit_id.ToString(),
+                                    CategoryName = item.CategoryName
                                 },
                                 CountInfo = new HistoryGoodDetailCountDTO()
                                 {
-                                    Count = item1.Goods_num.ToString()
+                                    Count = item.Goods_num.ToString()
                                 }
                             });
                         }

@@ -96,12 +96,12 @@ namespace LorveZo.Service.Business
         {
             var goodsIds = new List<int>();
             var query = Repository.GetDbSet().Where(it => it.Member_price_type == memberPriceType);
-            var query1 = query.Select(o => new { Id = o.Id}).ToList();
+            var idRows = query.Select(o => new { Id = o.Id}).ToList();
             // ToList never returns null, so this branch does not run. Unlike the method above,
             // exceptions here reach the caller.
-            if (query1 == null)
+            if (idRows == null)
                 return goodsIds;
-            query1.ForEach(it => goodsIds.Add(it.Id));
+            idRows.ForEach(it => goodsIds.Add(it.Id));
             return goodsIds;
         }
 

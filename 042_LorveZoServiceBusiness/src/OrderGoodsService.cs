@@ -871,33 +871,33 @@ namespace LorveZo.Service.Business
                     var kindsId = String.IsNullOrEmpty(cancelGiveGood.KindsId) ? 0 : int.Parse(cancelGiveGood.KindsId);
                     var goodsPrice = goodsService.GetPrice(goodsId, kindsId);
 
-                    decimal num1 = firstGoods.Goods_num;
+                    decimal giveNum = firstGoods.Goods_num;
                     int? retailNum = firstGoods.Retail_number;
                     // The amount taken off the gift is capped at what the gift row holds. For
-                    // example, with a gift row of 3 and a request for 5, num2 is 3 and num4 is 0.
-                    var num2 = cancelGiveGood.Number > num1 ? num1 : cancelGiveGood.Number;
-                    int? retailNum1 = new int?(String.IsNullOrEmpty(cancelGiveGood.RetailNumber)
+                    // example, with a gift row of 3 and a request for 5, cancelNum is 3 and
+                    // restNum is 0.
+                    var cancelNum = cancelGiveGood.Number > giveNum ? giveNum : cancelGiveGood.Number;
+                    int? requestRetailNum = new int?(String.IsNullOrEmpty(cancelGiveGood.RetailNumber)
                                                    ? 0
                                                    : int.Parse(cancelGiveGood.RetailNumber));
                     // The retail amount taken back is the smaller of the stored and requested
-                    // retail counts. A null on either side makes the comparison false, so num3
-                    // takes retailNum1.
-                    var num3 = retailNum <= retailNum1 ? retailNum : retailNum1;
-                    var num4 = num1 - num2;
-                    int? retailNum2 = retailNum;
-                    var retailNum3 =
-                        num3.HasValue ? num3.Value : 0;
-                    int? retailCount = retailNum2.HasValue ? retailNum2.GetValueOrDefault() - retailNum3 : (int?)null;
+                    // retail counts. A null on either side makes the comparison false, so
+                    // cancelRetailNum takes requestRetailNum.
+                    var cancelRetailNum = retailNum <= requestRetailNum ? retailNum : requestRetailNum;
+                    var restNum = giveNum - cancelNum;
+                    var cancelRetailNumOrZero =
+                        cancelRetailNum.HasValue ? cancelRetailNum.Value : 0;
+                    int? retailCount = retailNum.HasValue ? retailNum.GetValueOrDefault() - cancelRetailNumOrZero : (int?)null;
 
                     // Throws only when both the count and the retail count come out negative. A
                     // null Retail_number makes retailCount null, and every comparison with null is
                     // false, so such a row never throws here.
-                    if (num4 < 0 && retailCount < 0)
+                    if (restNum < 0 && retailCount < 0)
                     {
                         throw new Exception("数量不正确");
                     }
                     //需要归
-                    if (num4 == 0 && retailCount == 0)
+                    if (restNum == 0 && retailCount == 0)
                     {
                         // The price comes from the goods' current list price (GetPrice), not the
                         // price the row had before it was gifted.
@@ -910,14 +910,14 @@ namespace LorveZo.Service.Business
                     {
                         // For example, a gift row of 5 with 2 cancelled keeps 3 on this row and
                         // adds a new paid row of 2.
-                        firstGoods.Goods_num = num4;
+                        firstGoods.Goods_num = restNum;
                         firstGoods.Retail_number = retailCount;
                         var entity = Repository.GetDbSet().Add(new OrderGoodsEntity
                             {
                                 Goods_id = firstGoods.Goods_id,
                                 Order_id = firstGoods.Order_id,
-                                Goods_num = num2,
-                                Update_number = (int)num2,
+                                Goods_num = cancelNum,
+                                Update_number = (int)cancelNum,
                                 Update_time = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
                                 Is_give = 0,
                                 Price = goodsPrice,
@@ -941,7 +941,7 @@ namespace LorveZo.Service.Business
                                 PassedTime = DateTime.Now,
                                 Remark = cancelGiveGood.Mark,
                                 Reminder_times = 0,
-                                Retail_number = num3,
+                                Retail_number = cancelRetailNum,
                                 Retail_price = firstGoods.Retail_price,
                                 Weight = firstGoods.Weight,
                                 Window_id = firstGoods.Window_id
@@ -1024,24 +1024,22 @@ namespace LorveZo.Service.Business
 
                     // Only up to the row's current count can be repriced; a larger request is
                     // capped at Goods_num.
-                    var num3 = p.Number > num ? num : p.Number;
+                    var changeNum = p.Number > num ? num : p.Number;
                     // The retail count moved to the new row is always 0, so retailCount below
                     // always equals the row's Retail_number.
-                    var num31 = 0;
-                    var num1 = num - num3;
-                    int? retail = retailNum;
-                    int num32 = num31;
+                    var newRetailNum = 0;
+                    var restNum = num - changeNum;
                     int? retailDiff;
-                    if (!retail.HasValue)
+                    if (!retailNum.HasValue)
                     {
                         retailDiff = new int?();
                     }
                     else
                     {
-                        retailDiff = retail.GetValueOrDefault() - num32;
+                        retailDiff = retailNum.GetValueOrDefault() - newRetailNum;
                     }
                     int? retailCount = retailDiff;
-                    if (num1 < 0 && retailCount < 0)
+                    if (restNum < 0 && retailCount < 0)
                     {
                         throw new Exception("数量不正确");
                     }
@@ -1062,7 +1060,7 @@ namespace LorveZo.Service.Business
                         }
                     }
                     //需要归
-                    if (num1 == 0 && retailCount == 0)
+                    if (restNum == 0 && retailCount == 0)
                     {
                         firstGoods.Price = price;
                         firstGoods.Retail_price = unitRetailPrice;
@@ -1071,7 +1069,7 @@ namespace LorveZo.Service.Business
                     }
                     else
                     {
-                        firstGoods.Goods_num = num1;
+                        firstGoods.Goods_num = restNum;
                         // In the split branch the old row keeps its retail count, and the new row
                         // takes the new unit retail price.
                         firstGoods.Retail_number = retailCount;
@@ -1080,8 +1078,8 @@ namespace LorveZo.Service.Business
                             {
                                 Goods_id = firstGoods.Goods_id,
                                 Order_id = firstGoods.Order_id,
-                                Goods_num = num3,
-                                Update_number = (int)num3,
+                                Goods_num = changeNum,
+                                Update_number = (int)changeNum,
                                 Update_time = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
                                 Is_give = 0,
                                 Price = price,
@@ -1105,7 +1103,7 @@ namespace LorveZo.Service.Business
                                 PassedTime = DateTime.Now,
                                 Remark = p.Mark,
                                 Reminder_times = 0,
-                                Retail_number = num31,
+                                Retail_number = newRetailNum,
                                 Retail_price = unitRetailPrice,
                                 Weight = firstGoods.Weight,
                                 Window_id = firstGoods.Window_id

@@ -1013,7 +1013,7 @@ namespace LorveZo.Service.Business
 
                     #region 套餐
 
-                    var cc = new List<LorveZo.SqlServiceHelper.Model.Component>();
+                    var components = new List<LorveZo.SqlServiceHelper.Model.Component>();
                     // Set-meal components are listed only when the print template allows packages.
                     if (good.HasComponent == 1 && isPacked)
                     {
@@ -1038,7 +1038,7 @@ namespace LorveZo.Service.Business
                                 {
                                     num = detail.Goods_num;
                                 }
-                                cc.Add(new LorveZo.SqlServiceHelper.Model.Component
+                                components.Add(new LorveZo.SqlServiceHelper.Model.Component
                                 {
                                     Name = string.Format("{0}{1}", detail.Name,
                                     string.IsNullOrEmpty(detail.KindName) ? "" : "(" + detail.KindName + ")"),
@@ -1071,7 +1071,7 @@ namespace LorveZo.Service.Business
                             Remark = string.IsNullOrEmpty(good.Remark)
                                 ? "" : string.Format("※备注:{0}", good.Remark),
                             IsGive = good.Is_give == 1,
-                            Component = cc
+                            Component = components
                         });
                     }
                     else
@@ -1089,7 +1089,7 @@ namespace LorveZo.Service.Business
                             Unit = good.Unit,
                             Remark = good.Remark,
                             IsGive = good.Is_give == 1,
-                            Component = cc
+                            Component = components
                         });
                     }
                 }

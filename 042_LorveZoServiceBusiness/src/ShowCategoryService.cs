@@ -44,22 +44,22 @@ namespace LorveZo.Service.Business
                 {
                     // The query must be ordered before ToPagedList, because Entity Framework only
                     // pages an ordered query. Ordering by Id keeps pages stable between calls.
-                    var bb = _repository.Query()
+                    var query = _repository.Query()
                         .OrderBy(o => o.Id);                   
                     // The page number starts at 1. For example, 23 rows at a page size of 10 give
                     // PageCount 3, and page 3 holds 3 items. A page number or size below 1 throws,
                     // and the catch below reports it.
-                    var bb_page = bb.ToPagedList(showcategoryCondDto.CurrentPageIndex, showcategoryCondDto.PageSize);
+                    var pageResult = query.ToPagedList(showcategoryCondDto.CurrentPageIndex, showcategoryCondDto.PageSize);
                     result.IsSuccess = true;
                     PageDto<ShowCategoryDto> pageDto = new PageDto<ShowCategoryDto>()
                     {
-                        ToalPage = bb_page.PageCount,
-                        CurrentPageIndex = bb_page.PageNumber,
-                        PageSize = bb_page.PageSize,
-                        TotalItem = bb_page.TotalItemCount,
+                        ToalPage = pageResult.PageCount,
+                        CurrentPageIndex = pageResult.PageNumber,
+                        PageSize = pageResult.PageSize,
+                        TotalItem = pageResult.TotalItemCount,
                         Items = new List<ShowCategoryDto>()
                     };
-                    bb_page.ToList().ForEach(c =>pageDto.Items.Add(Mapper.Map<ShowCategoryDto>(c)));
+                    pageResult.ToList().ForEach(c =>pageDto.Items.Add(Mapper.Map<ShowCategoryDto>(c)));
                     result.Result = pageDto;
                 }
             }

@@ -44,22 +44,22 @@ namespace LorveZo.Service.Business
                 {
                     // EF paging needs an ordered query, and ordering by Id gives the same rows for
                     // the same page each time.
-                    var bb = _repository.Query()
+                    var query = _repository.Query()
                         .OrderBy(o => o.Id);                   
                     // The page number starts at 1. For example, 45 rows at 20 per page give 3
                     // pages, and page 3 has 5 items. An index or size below 1 throws and is
                     // reported by the catch.
-                    var bb_page = bb.ToPagedList(snacksbackCondDto.CurrentPageIndex, snacksbackCondDto.PageSize);
+                    var pageResult = query.ToPagedList(snacksbackCondDto.CurrentPageIndex, snacksbackCondDto.PageSize);
                     result.IsSuccess = true;
                     PageDto<SnacksBackDto> pageDto = new PageDto<SnacksBackDto>()
                     {
-                        ToalPage = bb_page.PageCount,
-                        CurrentPageIndex = bb_page.PageNumber,
-                        PageSize = bb_page.PageSize,
-                        TotalItem = bb_page.TotalItemCount,
+                        ToalPage = pageResult.PageCount,
+                        CurrentPageIndex = pageResult.PageNumber,
+                        PageSize = pageResult.PageSize,
+                        TotalItem = pageResult.TotalItemCount,
                         Items = new List<SnacksBackDto>()
                     };
-                    bb_page.ToList().ForEach(c =>pageDto.Items.Add(Mapper.Map<SnacksBackDto>(c)));
+                    pageResult.ToList().ForEach(c =>pageDto.Items.Add(Mapper.Map<SnacksBackDto>(c)));
                     result.Result = pageDto;
                 }
             }

@@ -43,21 +43,21 @@ namespace LorveZo.Service.Business
                 {
                     // Entity Framework can only page an ordered query, and ordering by Id keeps
                     // each page's contents stable.
-                    var bb = Repository.Query()
+                    var query = Repository.Query()
                         .OrderBy(o => o.Id);                   
                     // The page number starts at 1. For example, 7 rows at 5 per page give 2 pages,
                     // and page 2 holds 2 items. Values below 1 throw and end in the catch.
-                    var bb_page = bb.ToPagedList(snacksCondDto.CurrentPageIndex, snacksCondDto.PageSize);
+                    var pageResult = query.ToPagedList(snacksCondDto.CurrentPageIndex, snacksCondDto.PageSize);
                     result.IsSuccess = true;
                     PageDto<SnacksDto> pageDto = new PageDto<SnacksDto>()
                     {
-                        ToalPage = bb_page.PageCount,
-                        CurrentPageIndex = bb_page.PageNumber,
-                        PageSize = bb_page.PageSize,
-                        TotalItem = bb_page.TotalItemCount,
+                        ToalPage = pageResult.PageCount,
+                        CurrentPageIndex = pageResult.PageNumber,
+                        PageSize = pageResult.PageSize,
+                        TotalItem = pageResult.TotalItemCount,
                         Items = new List<SnacksDto>()
                     };
-                    bb_page.ToList().ForEach(c =>pageDto.Items.Add(Mapper.Map<SnacksDto>(c)));
+                    pageResult.ToList().ForEach(c =>pageDto.Items.Add(Mapper.Map<SnacksDto>(c)));
                     result.Result = pageDto;
                 }
             }

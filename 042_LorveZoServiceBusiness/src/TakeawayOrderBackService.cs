@@ -44,22 +44,22 @@ namespace LorveZo.Service.Business
                 {
                     // The ordering by Id is required so Entity Framework can page the query, and
                     // it keeps the page contents repeatable.
-                    var bb = _repository.Query()
+                    var query = _repository.Query()
                         .OrderBy(o => o.Id);                   
                     // Pages start at 1. For example, 12 rows at a page size of 5 give PageCount 3,
                     // with 2 items on the last page. A page index or size below 1 throws and is
                     // logged below.
-                    var bb_page = bb.ToPagedList(takeawayorderbackCondDto.CurrentPageIndex, takeawayorderbackCondDto.PageSize);
+                    var pageResult = query.ToPagedList(takeawayorderbackCondDto.CurrentPageIndex, takeawayorderbackCondDto.PageSize);
                     result.IsSuccess = true;
                     PageDto<TakeawayOrderBackDto> pageDto = new PageDto<TakeawayOrderBackDto>()
                     {
-                        ToalPage = bb_page.PageCount,
-                        CurrentPageIndex = bb_page.PageNumber,
-                        PageSize = bb_page.PageSize,
-                        TotalItem = bb_page.TotalItemCount,
+                        ToalPage = pageResult.PageCount,
+                        CurrentPageIndex = pageResult.PageNumber,
+                        PageSize = pageResult.PageSize,
+                        TotalItem = pageResult.TotalItemCount,
                         Items = new List<TakeawayOrderBackDto>()
                     };
-                    bb_page.ToList().ForEach(c =>pageDto.Items.Add(Mapper.Map<TakeawayOrderBackDto>(c)));
+                    pageResult.ToList().ForEach(c =>pageDto.Items.Add(Mapper.Map<TakeawayOrderBackDto>(c)));
                     result.Result = pageDto;
                 }
             }

@@ -111,10 +111,10 @@ namespace LorveZo.Service.Business.Logic
         {
             try
             {
-                using (DbContext objectContext = DbContextFactory.Instance.CreateContext("defaultConnectDB"))
+                using (DbContext dbContext = DbContextFactory.Instance.CreateContext("defaultConnectDB"))
                 {
-                    var objectContext2 = ((System.Data.Entity.Infrastructure.IObjectContextAdapter)objectContext).ObjectContext;
-                    var mappingCollection = (System.Data.Entity.Core.Mapping.StorageMappingItemCollection)objectContext2.MetadataWorkspace.GetItemCollection(System.Data.Entity.Core.Metadata.Edm.DataSpace.CSSpace);
+                    var objectContext = ((System.Data.Entity.Infrastructure.IObjectContextAdapter)dbContext).ObjectContext;
+                    var mappingCollection = (System.Data.Entity.Core.Mapping.StorageMappingItemCollection)objectContext.MetadataWorkspace.GetItemCollection(System.Data.Entity.Core.Metadata.Edm.DataSpace.CSSpace);
                     // The error list is not inspected, so view-generation errors are ignored here.
                     mappingCollection.GenerateViews(new List<System.Data.Entity.Core.Metadata.Edm.EdmSchemaError>());
                 }
@@ -126,10 +126,10 @@ namespace LorveZo.Service.Business.Logic
                     ServiceFactory.ReBuildFactory();
                 }
 
-                UserService dd = ServiceFactory.Intance.UserServiceObj;
+                UserService userService = ServiceFactory.Intance.UserServiceObj;
                 // This is a throwaway query whose only purpose is to open the connection and
                 // compile the query path.
-                dd.QueryUserByUserID("1");
+                userService.QueryUserByUserID("1");
             }
             catch (Exception er)
             {
