@@ -363,8 +363,7 @@ namespace LorveZo.Service.Business
                 decimal retail_price = default(decimal);
                 // CheckNumber is asked whether stock allows this dish. If it does not, nothing is
                 // added and the result comes back with IsSuccess false and no message.
-                var ndOper = ServiceFactory.Intance.GoodsServiceObj.CheckNumber(new List<OrderGoods> { orderGoods });
-                if (ndOper)
+                if (ServiceFactory.Intance.GoodsServiceObj.CheckNumber(new List<OrderGoods> { orderGoods }))
                 {
                     int adId = 0;
                     //增加订单对应的商品数据

@@ -1182,8 +1182,7 @@ namespace LorveZo.Service.Business
             {
                 var totalPrice = FindTotalPrice(new List<int>() { orderId });
                 MerchantsService merchantsService = ServiceHelper<MerchantsService>.GetService(CurrentDbContext);
-                decimal packingPrice = merchantsService.TakeawayPrice(totalPrice, orderId);
-                return packingPrice;
+                return merchantsService.TakeawayPrice(totalPrice, orderId);
             }
             //外卖从订单表t_order读取
             if (order.Order_type == "c_takeaway" && takeawaySource.Contains(order.Order_from))
@@ -1213,8 +1212,7 @@ namespace LorveZo.Service.Business
             if (order.Order_type == "c_takeaway" && !takeawaySource.Contains(order.Order_from))
             {
                 MerchantsService merchantsService = ServiceHelper<MerchantsService>.GetService(CurrentDbContext);
-                decimal deliverPrice = merchantsService.DeliverPrice(orderId);
-                return deliverPrice;
+                return merchantsService.DeliverPrice(orderId);
             }
             //外卖从订单表t_order读取
             if (order.Order_type == "c_takeaway" && takeawaySource.Contains(order.Order_from))

@@ -13,8 +13,7 @@ namespace LorveZo.Service.Business
         {
             // Passing null for db still selects a one-argument constructor, but it can be
             // ambiguous when several such constructors exist.
-            TService service= Activator.CreateInstance(typeof(TService), new object[] { db }) as TService;
-            return service;
+            return Activator.CreateInstance(typeof(TService), new object[] { db }) as TService;
 
         }
     }

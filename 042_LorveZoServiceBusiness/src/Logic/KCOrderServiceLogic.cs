@@ -495,9 +495,7 @@ namespace LorveZo.Service.Business.Logic
 
                 // The service result is returned unchanged, failures included. The other getters
                 // in this class turn a failure into null instead.
-                var respServiceDto = orderService.KcGetCheckoutOrderInfo(orderId);
-
-                return respServiceDto;
+                return orderService.KcGetCheckoutOrderInfo(orderId);
             }
         }
     }
