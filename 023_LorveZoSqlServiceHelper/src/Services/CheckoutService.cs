@@ -299,8 +299,7 @@ SELECT COUNT(1) FROM c_order co INNER JOIN c_order_goods og ON co.id=og.order_id
                             ds.Tables[0].Rows[0][rowNum] = 0;
                         }
                     }
-                    CheckoutDetail model = DataConvert<CheckoutDetail>.ToEntity(ds.Tables[0].Rows[0]);
-                    return model;
+                    return DataConvert<CheckoutDetail>.ToEntity(ds.Tables[0].Rows[0]);
                 }
                 return null;
             }

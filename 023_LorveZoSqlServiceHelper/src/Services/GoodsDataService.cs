@@ -994,9 +994,7 @@ WHERE gc.id in({strIds})";
                     return 0;
                 }
                 string sqlText = string.Format(@"update c_order_goods set is_print_kitchen=1 where id in {0}", orderGoodsIds);
-                var result = MySqlHelper.ExecuteNonQuery(sqlText);
-
-                return result;
+                return MySqlHelper.ExecuteNonQuery(sqlText);
             }
             catch (Exception ex)
             {

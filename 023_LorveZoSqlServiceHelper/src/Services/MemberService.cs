@@ -101,9 +101,7 @@ namespace LorveZo.SqlServiceHelper.Services
             // An empty string means no member has this id.
             var obj = MySqlHelper.ExecuteScalar(
                 "SELECT sid FROM c_member WHERE id=@Id LIMIT 1;", commandParams);
-            var sid = obj == null ? "" : obj.ToString();
-            
-            return sid;
+            return obj == null ? "" : obj.ToString();
         }
 
         /// <summary>

@@ -582,8 +582,7 @@ namespace LorveZo.SqlServiceHelper.Services
                    new MySqlParameter("@OrderFrom", MySqlDbType.String){Value=orderFrom}
                 };
                 // Runs outside the shared transaction and returns the number of rows changed.
-                int result = MySqlHelper.ExecuteNonQuery(strSql.ToString(), paramers);
-                return result;
+                return MySqlHelper.ExecuteNonQuery(strSql.ToString(), paramers);
             }
             catch (Exception ex)
             {
@@ -755,8 +754,7 @@ namespace LorveZo.SqlServiceHelper.Services
                        new MySqlParameter("@CheckType", MySqlDbType.String){Value=kcOrderInfo.CheckType}
                     };
                     // Returns the rows changed. Returns 0 when the DTO is null.
-                    int result = MySqlHelper.ExecuteNonQueryTrans(CommonServices.TransConn, strSql.ToString(), paramers);
-                    return result;
+                    return MySqlHelper.ExecuteNonQueryTrans(CommonServices.TransConn, strSql.ToString(), paramers);
                 }
                 return 0;
             }
@@ -2028,8 +2026,7 @@ namespace LorveZo.SqlServiceHelper.Services
             // The result is 16 digits only when MasterId has at most 7 characters. PadLeft never
             // shortens a longer id.
             string s = SystemValue.MasterId.PadLeft(7, '0');
-            string r = t + m + s;
-            return r;
+            return t + m + s;
         }
 
         /// <summary>
@@ -2355,8 +2352,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 // needs it, and the logged-in user must be allowed the amount.
                 if (from != "hxe")
                 {
-                    bool receive = UserService.AuthCheck(SystemValue.LoginAdminerId, "cut_price", wipeVal);
-                    if (!receive)
+                    if (!UserService.AuthCheck(SystemValue.LoginAdminerId, "cut_price", wipeVal))
                     {
                         error = "没有权限";
                         return false;
@@ -2391,8 +2387,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 error = "";
                 if (from != "hxe")
                 {
-                    bool receive = UserService.AuthCheck(SystemValue.LoginAdminerId, "cut_price", wipeVal);
-                    if (!receive)
+                    if (!UserService.AuthCheck(SystemValue.LoginAdminerId, "cut_price", wipeVal))
                     {
                         error = "没有权限";
                         return false;
@@ -2418,8 +2413,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 error = "";
                 if (from != "hxe")
                 {
-                    bool receive = UserService.AuthCheck(SystemValue.LoginAdminerId, "cut_price", wipeVal);
-                    if (!receive)
+                    if (!UserService.AuthCheck(SystemValue.LoginAdminerId, "cut_price", wipeVal))
                     {
                         error = "没有权限";
                         return false;

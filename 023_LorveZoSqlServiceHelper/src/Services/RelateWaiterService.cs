@@ -593,8 +593,7 @@ namespace LorveZo.SqlServiceHelper.Services
             // worker number is allowed and logged as "".
             if (!string.IsNullOrEmpty(owr.WorkerNum))
             {
-                bool isExist = EmployeeService.IsWorkerNumExist(owr.WorkerNum);
-                if (!isExist)
+                if (!EmployeeService.IsWorkerNumExist(owr.WorkerNum))
                 {
                     HttpBaseHelper.Instance.ShowMessage("工号不存在", "提示");
                     return;

@@ -452,8 +452,7 @@ AND crp.is_delete = 0;";
                    new MySqlParameter("@reservation_id",MySqlDbType.VarChar){Value = reserverId}
                 };
 
-                DataSet ds = MySqlHelper.ExecuteDataSet(sql, mysqlParams);
-                return ds;
+                return MySqlHelper.ExecuteDataSet(sql, mysqlParams);
             }
             catch
             {
@@ -489,8 +488,7 @@ where crpc.c_reserve_product_id=@id";
                 {
                     Value = id
                 };
-                var ds = MySqlHelper.ExecuteDataSet(sql, parm);
-                return ds;
+                return MySqlHelper.ExecuteDataSet(sql, parm);
             }
             catch (Exception )
             {

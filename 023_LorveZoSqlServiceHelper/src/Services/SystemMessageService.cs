@@ -39,8 +39,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 if (dt != null && dt.Tables != null && dt.Tables.Count > 0 && dt.Tables[0].Rows != null && dt.Tables[0].Rows.Count > 0)
                 {
                     // Only the first row is mapped, because the query is limited to one row.
-                    var msg = DataConvert<SystemMessageBody>.ToEntity(dt.Tables[0].Rows[0]);
-                    return msg;
+                    return DataConvert<SystemMessageBody>.ToEntity(dt.Tables[0].Rows[0]);
                 }
                 return null;
             }
@@ -105,8 +104,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 {
                     // An empty table gives an empty list, while an exception or missing table
                     // gives null.
-                    var l = DataConvert<SystemMessageBody>.ToList(dt.Tables[0]);
-                    return l;
+                    return DataConvert<SystemMessageBody>.ToList(dt.Tables[0]);
                 }
                 return null;
             }
@@ -177,9 +175,7 @@ namespace LorveZo.SqlServiceHelper.Services
                 // returns is not a number of deleted rows.
                 var sql = "truncate table c_system_msg;";
 
-                var result = MySqlHelper.ExecuteNonQuery(sql);
-
-                return result;
+                return MySqlHelper.ExecuteNonQuery(sql);
             }
             catch (Exception ex)
             {

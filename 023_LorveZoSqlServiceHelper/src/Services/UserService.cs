@@ -232,9 +232,7 @@ namespace LorveZo.SqlServiceHelper.Services
         {
             var dr = MySqlHelper.ExecuteScalar("SELECT id FROM adminers WHERE email=@Email LIMIT 1;",
                 new[] { new MySqlParameter("@Email", MySqlDbType.String) { Value = account ?? "" } });
-            var rt = dr == null ? "0" : dr.ToString();
-
-            return rt;
+            return dr == null ? "0" : dr.ToString();
         }
 
         /// <summary>
@@ -244,9 +242,7 @@ namespace LorveZo.SqlServiceHelper.Services
         public static int GetRootAdminerId()
         {
             var dr = MySqlHelper.ExecuteScalar("SELECT id FROM adminers WHERE is_root=1 LIMIT 1;");
-            var rt = dr == null ? 0 : int.Parse(dr.ToString());
-
-            return rt;
+            return dr == null ? 0 : int.Parse(dr.ToString());
         }
         
         /// <summary>
@@ -258,9 +254,7 @@ namespace LorveZo.SqlServiceHelper.Services
         {
             var dr = MySqlHelper.ExecuteScalar("SELECT name FROM `user` WHERE main_user_id=@CashierId LIMIT 1;",
                 new[] { new MySqlParameter("@CashierId", MySqlDbType.String) { Value = cashierId ?? "" } });
-            var rt = dr == null ? "" : dr.ToString();
-
-            return rt;
+            return dr == null ? "" : dr.ToString();
         }
 
         /// <summary>
@@ -301,8 +295,7 @@ namespace LorveZo.SqlServiceHelper.Services
             try
             {
                 var dr = MySqlHelper.ExecuteScalar(string.Format("SELECT staff_id FROM adminers WHERE id={0} LIMIT 1;", adminerId));
-                var rt = dr == null ? 0 : int.Parse(dr.ToString());
-                return rt;
+                return dr == null ? 0 : int.Parse(dr.ToString());
             }
             catch (Exception ex)
             {
@@ -400,9 +393,7 @@ namespace LorveZo.SqlServiceHelper.Services
                     new MySqlParameter("@Email", MySqlDbType.String) { Value = account ?? "" },
                     new MySqlParameter("@Password", MySqlDbType.String) { Value = md5EncryptedPswd ?? "" }
                 });
-            var rt = dr == null ? 0 : int.Parse(dr.ToString());
-
-            return rt;
+            return dr == null ? 0 : int.Parse(dr.ToString());
         }
     }
 }

@@ -543,8 +543,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
                 MySqlParameter[] p = new MySqlParameter[] {
                     new MySqlParameter("@Vcode",MySqlDbType.String,50){Value = vcode}
                 };
-                var t = MySqlHelper.ExecuteNonQuery(sql, p);
-                return t;
+                return MySqlHelper.ExecuteNonQuery(sql, p);
             }
             catch (Exception ex)
             {
@@ -563,8 +562,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
                 // Soft-deletes by status and touches only scan-recharge records that are still in
                 // error.
                 string sql = "update c_payment_record as cpr set cpr.status='delete' where cpr.platform='client_scan_recharge' and cpr.status='error'";
-                int resInt = MySqlHelper.ExecuteNonQuery(sql, new MySqlParameter[0]);
-                return resInt;
+                return MySqlHelper.ExecuteNonQuery(sql, new MySqlParameter[0]);
             }
             catch (Exception e)
             {
@@ -647,8 +645,7 @@ namespace LorveZo.WpfClient.Transport.ClientService
                 // Runs on the shared transaction connection, so this change commits or rolls back
                 // with the rest of the caller's transaction. Only records that have refunds
                 // (refund_num>0) are unlinked.
-                int resInt = MySqlHelper.ExecuteNonQueryTrans(CommonServices.TransConn, sql, new MySqlParameter[0]);
-                return resInt;
+                return MySqlHelper.ExecuteNonQueryTrans(CommonServices.TransConn, sql, new MySqlParameter[0]);
             }
             catch (Exception e)
             {
