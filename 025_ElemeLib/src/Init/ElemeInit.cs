@@ -668,7 +668,7 @@ namespace ElemeLib.Init
                     // ignored.
                     OrderStatusChangePush orderStatusChangePush = model as OrderStatusChangePush;
                     //如果订单被关闭（New_status：-1，订单取消）
-                    if (orderStatusChangePush.New_status == -1)
+                    if (orderStatusChangePush.New_status == (int)OrderStatuses.STATUS_CODE_INVALID)
                     {
                         CancelOrderStatus _cancelOrderStatus = new CancelOrderStatus();
                         _cancelOrderStatus.StatusResponse = new OrderStatusResponse()
