@@ -26,15 +26,15 @@ namespace ElemeLib
             dictionary = dictionary.OrderBy(it => it.Key).ToDictionary(p => p.Key, o => o.Value);
 
             StringBuilder builder = new StringBuilder();
-            foreach (KeyValuePair<string, string> pair2 in dictionary)
+            foreach (KeyValuePair<string, string> pair in dictionary)
             {
-                builder.AppendFormat("&{0}={1}", pair2.Key, pair2.Value);
+                builder.AppendFormat("&{0}={1}", pair.Key, pair.Value);
             }
             // Each pair is written with a leading &, so only the first one is dropped: "a=1&b=2".
-            string str1 = RemoveFirstAnd(builder);//移除开头的&
+            string query = RemoveFirstAnd(builder);//移除开头的&
 
             // Encoding to UTF-8 and decoding again gives back the same text for valid strings.
-            return GetUtf8(str1);
+            return GetUtf8(query);
         }
 
         public static string GetStringB(string baseUrl, string apiStr, string strA, string consumerSecret)
@@ -71,14 +71,14 @@ namespace ElemeLib
             sysParamsDic = sysParamsDic.OrderBy(it => it.Key).ToDictionary(p => p.Key, o => o.Value);
 
             StringBuilder sysParamsResult = new StringBuilder();
-            foreach (KeyValuePair<string, string> pair2 in sysParamsDic)
+            foreach (KeyValuePair<string, string> pair in sysParamsDic)
             {
-                sysParamsResult.AppendFormat("&{0}={1}", pair2.Key, pair2.Value);
+                sysParamsResult.AppendFormat("&{0}={1}", pair.Key, pair.Value);
             }
-            string str1 = RemoveFirstAnd(sysParamsResult);//移除开头的&
+            string query = RemoveFirstAnd(sysParamsResult);//移除开头的&
 
             StringBuilder builder = new StringBuilder();
-            builder.AppendFormat("{0}{1}?{2}", baseUrl, apiStr, str1);
+            builder.AppendFormat("{0}{1}?{2}", baseUrl, apiStr, query);
 
             var m =  GetUtf8(builder.ToString());
 
@@ -108,19 +108,19 @@ namespace ElemeLib
             StringBuilder builder = new StringBuilder();
             for (int i = 0; i < buffer.Length; i++)
             {
-                int num2 = buffer[i];
+                int byteValue = buffer[i];
                 // A byte is never negative, so this branch never runs.
-                if (num2 < 0)
+                if (byteValue < 0)
                 {
-                    num2 += 0x100;
+                    byteValue += 0x100;
                 }
                 // Pads single digits so each byte gives exactly two characters, e.g. 10 gives
                 // "0A".
-                if (num2 < 0x10)
+                if (byteValue < 0x10)
                 {
                     builder.Append("0");
                 }
-                builder.Append(num2.ToString("X"));
+                builder.Append(byteValue.ToString("X"));
             }
 
             return builder.ToString();

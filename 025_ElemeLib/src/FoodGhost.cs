@@ -17,16 +17,16 @@ namespace ElemeLib
             if (tfStocks != null&&tfStocks.Count>0)
             {
                 Dictionary<string, Dictionary<string, int>> result = new Dictionary<string, Dictionary<string, int>>();
-                Dictionary<string, int> d = new Dictionary<string, int>();
+                Dictionary<string, int> stockByFoodId = new Dictionary<string, int>();
                 foreach (TpFoodStock item in tfStocks)
                 {
                     // Dictionary.Add throws on a repeated key, so two stocks with the same
                     // TpFoodId make the whole call throw.
-                    d.Add(item.TpFoodId.ToString(), item.FoodStock);
+                    stockByFoodId.Add(item.TpFoodId.ToString(), item.FoodStock);
                 }
                 // The JSON nests stock under the restaurant id, e.g. "r1" with foods 5 and 6 gives
                 // {"r1":{"5":10,"6":0}}.
-                result.Add(tp_restaurant_id,  d);
+                result.Add(tp_restaurant_id,  stockByFoodId);
                 string str = JsonConvert.SerializeObject(result);
                 return str;
             }
