@@ -80,9 +80,7 @@ namespace ElemeLib
             StringBuilder builder = new StringBuilder();
             builder.AppendFormat("{0}{1}?{2}", baseUrl, apiStr, query);
 
-            var m =  GetUtf8(builder.ToString());
-
-            return m;
+            return GetUtf8(builder.ToString());
         }
 
         public static string RemoveFirstAnd(StringBuilder sb)
@@ -99,8 +97,7 @@ namespace ElemeLib
         {
             UTF8Encoding encoding = new UTF8Encoding();
             byte[] encodedBytes = encoding.GetBytes(unicodeString);
-            string rt = encoding.GetString(encodedBytes);
-            return rt;
+            return encoding.GetString(encodedBytes);
         }
 
         public static string GetHexString(byte[] buffer)

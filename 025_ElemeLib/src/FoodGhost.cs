@@ -27,8 +27,7 @@ namespace ElemeLib
                 // The JSON nests stock under the restaurant id, e.g. "r1" with foods 5 and 6 gives
                 // {"r1":{"5":10,"6":0}}.
                 result.Add(tp_restaurant_id,  stockByFoodId);
-                string str = JsonConvert.SerializeObject(result);
-                return str;
+                return JsonConvert.SerializeObject(result);
             }
             else
             {

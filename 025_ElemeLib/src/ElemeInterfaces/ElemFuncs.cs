@@ -346,8 +346,7 @@ namespace ElemeLib.ElemeInterfaces
                         OwnedRestaurantsRsp rlt = JsonConvert.DeserializeObject<OwnedRestaurantsRsp>(response.Data.ToString());
                         if (rlt != null)
                         {
-                            List<int> RestaurantsId = rlt.Restaurants.ToList<int>();
-                            return RestaurantsId;
+                            return rlt.Restaurants.ToList<int>();
                         }
                     }
                 }
@@ -1041,8 +1040,7 @@ namespace ElemeLib.ElemeInterfaces
                 {
                     if (!string.IsNullOrEmpty(response.Data.ToString()))
                     {
-                        OrderStatusResponse rlt = JsonConvert.DeserializeObject<OrderStatusResponse>(response.Data.ToString());
-                        return rlt;
+                        return JsonConvert.DeserializeObject<OrderStatusResponse>(response.Data.ToString());
                     }
                 }
             }

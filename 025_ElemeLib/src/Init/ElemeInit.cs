@@ -507,8 +507,7 @@ namespace ElemeLib.Init
                             _tmpOrderIds.Add(id);
                             long order_id = -1;
                             // IDs that are not numeric are skipped without being logged.
-                            bool b = long.TryParse(id, out order_id);
-                            if (b)
+                            if (long.TryParse(id, out order_id))
                             {
                                 Order _order = null;
                                 try

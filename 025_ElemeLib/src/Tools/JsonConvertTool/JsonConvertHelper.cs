@@ -199,9 +199,7 @@ namespace ElemeLib.Tools.JsonConvertTool
             {
                 try
                 {
-                    object o = serializer.ReadObject(memoryStream);
-
-                    var converObj = o as TClassType;
+                    var converObj = serializer.ReadObject(memoryStream) as TClassType;
                     if (converObj != null)
                     {
                         return converObj;
