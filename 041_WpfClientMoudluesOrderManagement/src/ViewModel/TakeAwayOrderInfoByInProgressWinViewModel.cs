@@ -323,7 +323,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             // so the exception reaches the caller.
             if (!(bool)checkoutObj["result"])
             {
-                string msg = ((object)checkoutObj["msg"]).ToString();
+                string msg = checkoutObj["msg"].ToString();
                 SysLogsManager.Instance.AddLogs("自动结账失败：" + msg);
                 HttpBaseHelper.Instance.ShowMessage("结账失败：" + msg, "提示");
             }
@@ -907,7 +907,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
 
             try
             {
-                int status = int.Parse(((object)requestResult["data"]["order_status"]).ToString());
+                int status = int.Parse(requestResult["data"]["order_status"].ToString());
                 return status;
             }
             catch (Exception)
