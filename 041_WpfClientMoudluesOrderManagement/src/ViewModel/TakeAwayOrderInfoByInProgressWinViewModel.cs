@@ -907,8 +907,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
 
             try
             {
-                int status = int.Parse(requestResult["data"]["order_status"].ToString());
-                return status;
+                return int.Parse(requestResult["data"]["order_status"].ToString());
             }
             catch (Exception)
             {
@@ -987,10 +986,9 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 {
                     decimal total = new decimal();
                     decimal takeAway = new decimal();
-                    bool resultDeciaml = decimal.TryParse(respondDTO.OrderInfo.TotalPrice, out total);
-                    if (resultDeciaml)
+                    if (decimal.TryParse(respondDTO.OrderInfo.TotalPrice, out total))
                     {
-                        bool resultDeciaml2 = decimal.TryParse(respondDTO.OrderInfo.TakeAwayPrice, out takeAway);
+                        decimal.TryParse(respondDTO.OrderInfo.TakeAwayPrice, out takeAway);
                         // If the takeaway fee does not parse, it counts as 0 and the total stays
                         // unchanged. For example, total 58 with a fee of 6 shows 52.
                         respondDTO.OrderInfo.TotalPrice = (total - takeAway).ToString();
