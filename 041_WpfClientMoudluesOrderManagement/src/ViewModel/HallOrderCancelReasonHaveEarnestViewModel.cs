@@ -169,13 +169,13 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 // here, and a dictionary without "alias" throws.
                 if (msg == "没有权限")
                 {
-                    var q = JsonConvert.DeserializeObject<Dictionary<string, string>>(jResult["data"].ToString());
-                    if (q == null)
+                    var permission = JsonConvert.DeserializeObject<Dictionary<string, string>>(jResult["data"].ToString());
+                    if (permission == null)
                     {
                         HttpBaseHelper.Instance.ShowMessage("权限数据有误");
                         return false;
                     }
-                    string strAlias = q["alias"];
+                    string strAlias = permission["alias"];
                     UserLoginViewModel = new UserLoginViewModel()
                     {
                         EatingName = "开台验证权限",
@@ -213,13 +213,13 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             {
                 if (msg == "没有权限")
                 {
-                    var q = JsonConvert.DeserializeObject<Dictionary<string, string>>(jResult["data"].ToString());
-                    if (q == null)
+                    var permission = JsonConvert.DeserializeObject<Dictionary<string, string>>(jResult["data"].ToString());
+                    if (permission == null)
                     {
                         HttpBaseHelper.Instance.ShowMessage("权限数据有误");
                         return false;
                     }
-                    string strAlias = q["alias"];
+                    string strAlias = permission["alias"];
                     UserLoginViewModel = new UserLoginViewModel()
                     {
                         EatingName = "开台验证权限",

@@ -134,13 +134,13 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 if (msg == "没有权限")
                 {
                     strReflashUrl = UrlPathInfo.Instance.ScreenMainOnCancelOrderClick;
-                    var q = JsonConvert.DeserializeObject<Dictionary<string, string>>(jResult["data"].ToString());
-                    if (q == null)
+                    var permission = JsonConvert.DeserializeObject<Dictionary<string, string>>(jResult["data"].ToString());
+                    if (permission == null)
                     {
                         HttpBaseHelper.Instance.ShowMessage("权限数据有误");
                         return;
                     }
-                    string strAlias = q["alias"];
+                    string strAlias = permission["alias"];
                     UserLoginViewModel = new UserLoginViewModel()
                     {
                         EatingName = "开台验证权限",
@@ -226,13 +226,13 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 if (msg == "没有权限")
                 {
                     strReflashUrl = url;
-                    var q = JsonConvert.DeserializeObject<Dictionary<string, string>>(jResult["data"].ToString());
-                    if (q == null)
+                    var permission = JsonConvert.DeserializeObject<Dictionary<string, string>>(jResult["data"].ToString());
+                    if (permission == null)
                     {
                         HttpBaseHelper.Instance.ShowMessage("权限数据有误");
                         return;
                     }
-                    string strAlias = q["alias"];
+                    string strAlias = permission["alias"];
                     UserLoginViewModel = new UserLoginViewModel()
                     {
                         EatingName = "开台验证权限",

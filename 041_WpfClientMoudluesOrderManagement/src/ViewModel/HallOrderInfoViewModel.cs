@@ -317,22 +317,22 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 HttpBaseHelper.Instance.ShowMessage("请输入人数","提示");
                 return;
             }
-            int ps = 0;
+            int personCount = 0;
             // Presons is a string that can be edited in the UI. It must parse as an int and be at
             // least 1. For example, "3" is sent as persons=3, while "abc", "0" and "-2" are all
             // rejected.
-            if (!int.TryParse(RespondOrderInformationByHallDTOViewModel.COrderInfo.Presons, out ps))
+            if (!int.TryParse(RespondOrderInformationByHallDTOViewModel.COrderInfo.Presons, out personCount))
             {
                 HttpBaseHelper.Instance.ShowMessage("请输入人数，人数只能是数字", "错误提示");
                 return;
             }
-            if (ps <= 0)
+            if (personCount <= 0)
             {
                 HttpBaseHelper.Instance.ShowMessage("请输入人数，人数只能是正整数", "错误提示");
                 return;
             }
 
-            string parameter = "order_id=" + RespondOrderInformationByHallDTOViewModel.COrderInfo.OrderId + "&persons=" + ps;
+            string parameter = "order_id=" + RespondOrderInformationByHallDTOViewModel.COrderInfo.OrderId + "&persons=" + personCount;
 
             // This is a synchronous request on the calling thread. The cast on "result" throws if
             // the response has no boolean result field.

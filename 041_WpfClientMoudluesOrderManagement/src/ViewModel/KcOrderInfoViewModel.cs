@@ -200,12 +200,12 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                   .Publish(new WpfClientMessageEventArg("ShowFullScreenCheckOutView"));
 
             // The payload is [orderId, "Kc"], and the message type is left empty.
-            string[] dd = new string[] { RespondOrderInfomationByKcDTOViewModel.COrderInfo.OrderId, CheckoutEnum.Kc.ToString() };
+            string[] checkoutData = new string[] { RespondOrderInfomationByKcDTOViewModel.COrderInfo.OrderId, CheckoutEnum.Kc.ToString() };
             SnackCheckoutMessageEvent checkoutEvent = eventAggregator.GetEvent<SnackCheckoutMessageEvent>();
-            SnackCheckoutMessageEventArg tt = new SnackCheckoutMessageEventArg();
-            tt.MessageData.Type = "";
-            tt.MessageData.Data = dd;
-            checkoutEvent.Publish(tt);
+            SnackCheckoutMessageEventArg checkoutArg = new SnackCheckoutMessageEventArg();
+            checkoutArg.MessageData.Type = "";
+            checkoutArg.MessageData.Data = checkoutData;
+            checkoutEvent.Publish(checkoutArg);
         }
 
         private void DoChangeConsumeCommand()
@@ -291,7 +291,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 // Runs asynchronously after LoadInformation and maps the reply into the view model
                 // that ShowWindow created. A reply that is null or has no goods list leaves that
                 // view model empty.
-                Double m = 0;
+                Double paidMoney = 0;
                 DtoAndViewModelMapper.MapDTOToViewModel(RespondOrderInfomationByKcDTOViewModel, resultObject);
                 // The serial passed in with the list row overrides the one in the detail reply
                 // whenever it is not empty.
@@ -303,9 +303,9 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 // payments "10.5" and "20" show as "30.5".
                 foreach (var item in RespondOrderInfomationByKcDTOViewModel.COrderInfo.PayInfo)
                 {
-                    m += double.Parse(item.PayValue);
+                    paidMoney += double.Parse(item.PayValue);
                 }
-                UserPayMoney = m.ToString();
+                UserPayMoney = paidMoney.ToString();
                 RefreshCoupon();
                 if (RespondOrderInfomationByKcDTOViewModel == null)
                     return;

@@ -1037,11 +1037,11 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
                 // 18.5 × 2 gives 37.
                 resultData.COrderGoods.ToList().ForEach(tmp =>
                 {
-                    double a;
-                    double b;
-                    if (Double.TryParse(tmp.COrderGoodItems.Price, out a) && Double.TryParse(tmp.COrderGoodItems.GoodsNum, out b))
+                    double price;
+                    double quantity;
+                    if (Double.TryParse(tmp.COrderGoodItems.Price, out price) && Double.TryParse(tmp.COrderGoodItems.GoodsNum, out quantity))
                     {
-                        tmp.CGood.SubTotal = a * b;
+                        tmp.CGood.SubTotal = price * quantity;
                     }
                 });
                 // Gift takes priority over deleted. Items that are neither are labelled as added.

@@ -1208,12 +1208,12 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
 
         private void RequestCallback(JObject resultObj)
         {
-            RespondOrderInformationByTakeAwayDTO bb;
-            if (JsonConvertTool.SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult<RespondOrderInformationByTakeAwayDTO>(resultObj, out bb))
+            RespondOrderInformationByTakeAwayDTO orderInformation;
+            if (JsonConvertTool.SingleJsonConvertHelper.Instance.CheckAndReturnJsonResult<RespondOrderInformationByTakeAwayDTO>(resultObj, out orderInformation))
             {
-                if (bb != null && bb.COrderGoods != null)
+                if (orderInformation != null && orderInformation.COrderGoods != null)
                 {
-                    foreach (var g in bb.COrderGoods)
+                    foreach (var g in orderInformation.COrderGoods)
                     {
                         // The subtotal is quantity times price, formatted to two decimals. For
                         // example, 3 × 12.5 gives "37.50".
@@ -1221,7 +1221,7 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
 
                         var logModel = new OperationlogModel();
                         logModel.OperatorId = OperationLogService.GetLoginStuffId();
-                        logModel.OrderId = int.Parse(bb.OrderInfo.OrderID);
+                        logModel.OrderId = int.Parse(orderInformation.OrderInfo.OrderID);
                         logModel.Type = "shdd";
                         logModel.Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now);
                         logModel.ComeFrom = "pc";
@@ -1650,21 +1650,21 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
             }
             this.orderFrom = dto.From;
 
-            var ll = TakeawayService.GetTakeawayList(active, dto.From, pageNo, int_PageCount, dto.StartTime, dto.EndTime, dto.Keyword);
+            var takeawayList = TakeawayService.GetTakeawayList(active, dto.From, pageNo, int_PageCount, dto.StartTime, dto.EndTime, dto.Keyword);
 
             // A null list or null rows leaves the grid as it was, with no message. This is a
             // silent no-op.
-            if (ll == null || ll.OrderDatas == null)
+            if (takeawayList == null || takeawayList.OrderDatas == null)
                 return;
             // Rows are shown newest update first. The list is sorted here on the calling thread,
             // before it is handed to the dispatcher.
-            var datas = ll.OrderDatas.OrderByDescending(it => it.COrder.UpdateTime);
+            var datas = takeawayList.OrderDatas.OrderByDescending(it => it.COrder.UpdateTime);
 
             //避免跨线程修改集合导致UI绑定出错
             System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() =>
             {
-                ll.OrderDatas = new ObservableCollection<LorveZo.DataTransportObject.OrderManagementModel.TakeAwayOrdersDTO>(datas);
-                SetRespondTakeAwayOrderDTOViewModel(ll);
+                takeawayList.OrderDatas = new ObservableCollection<LorveZo.DataTransportObject.OrderManagementModel.TakeAwayOrdersDTO>(datas);
+                SetRespondTakeAwayOrderDTOViewModel(takeawayList);
             }));
         }
 
