@@ -56,11 +56,11 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Settings
             {
                 // List index 1 is manual numbering, so the stored flag is true only for manual
                 // mode.
-                int a = SettingService.UpdateSerialCodeType(SelectedMarkType == 1);
+                int updatedRows = SettingService.UpdateSerialCodeType(SelectedMarkType == 1);
                 // The server update runs after the local save, and its failure shows its own
-                // error. The success message below reflects only the local result, a > 0.
+                // error. The success message below reflects only the local result, updatedRows > 0.
                 ModifySnTypeGenerate(SelectedMarkType == 1);
-                HttpBaseHelper.Instance.ShowMessage(a > 0 ? "保存成功" : "保存失败", "提示");
+                HttpBaseHelper.Instance.ShowMessage(updatedRows > 0 ? "保存成功" : "保存失败", "提示");
             });
         }
 
