@@ -654,8 +654,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.DCBSettings
             sb.Append(name.Trim().PadRight(20 - length));
             //价格 9
             var d = decimal.Round(decimal.Parse(price), 2);
-            string price1 = d.ToString("#0.00").PadLeft(9);
-            sb.Append(price1);
+            sb.Append(d.ToString("#0.00").PadLeft(9));
 
             //单位1 4
             sb.Append(PadRightForByte(unit, 4));
@@ -692,8 +691,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.DCBSettings
             {
                 return PadRightForByte(s.Substring(0, s.Length - 1), totalWidth);
             }
-            string s1 = s.PadRight(totalWidth - (origLen - s.Length));
-            return s1;
+            return s.PadRight(totalWidth - (origLen - s.Length));
         }
         #endregion
 
