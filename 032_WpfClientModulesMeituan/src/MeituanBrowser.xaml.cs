@@ -62,7 +62,7 @@ namespace WpfClient.Modules.Meituan
             {
                 // 123 is the virtual-key code for F12, checked only on RawKeyDown so one press
                 // opens the tools once.
-                if (t == KeyType.RawKeyDown && code == 123)
+                if (t == KeyType.RawKeyDown && code == (int)System.Windows.Forms.Keys.F12)
                 {
                    //F12
                    _wb.ShowDevTools();
