@@ -39,9 +39,7 @@ namespace LorveZo.WpfClient.Business
         {
             // Passes the id straight through; whatever the service returns, including null,
             // reaches the caller unchanged.
-            var ActivityRecharge = Service.Business.Logic.ActivityServiceLogic.Instance.GetActivityRecharge(activityRecharge);
-
-            return ActivityRecharge;
+            return Service.Business.Logic.ActivityServiceLogic.Instance.GetActivityRecharge(activityRecharge);
         }
         /// <summary>
         /// Like GetActivityRecharge, this adds no checks and returns the service result as is.

@@ -48,9 +48,7 @@ namespace LorveZo.WpfClient.Business
         {
             // The service list is returned unchanged, with no null or empty handling at this
             // layer.
-            var Employees = Service.Business.Logic.EmployeeServiceLogic.Instance.GetEmployees();
-
-            return Employees;
+            return Service.Business.Logic.EmployeeServiceLogic.Instance.GetEmployees();
         }
         #endregion
     }

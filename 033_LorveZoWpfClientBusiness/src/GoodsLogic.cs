@@ -44,8 +44,7 @@ namespace LorveZo.WpfClient.Business
         {
             // The component detail is returned directly; a missing goods id yields whatever the
             // service returns.
-            var component = Service.Business.Logic.GoodsServiceLogic.Instance.GetComponentDetail(goodsId);
-            return component;
+            return Service.Business.Logic.GoodsServiceLogic.Instance.GetComponentDetail(goodsId);
         }
 
         /// <summary>

@@ -57,8 +57,7 @@ namespace LorveZo.WpfClient.Business
         /// <returns></returns>
         public MemberDto GetMember(int memberId)
         {
-            var member = MemberServiceLogic.Instance.QueryMembersById(memberId);
-            return member;
+            return MemberServiceLogic.Instance.QueryMembersById(memberId);
         }
 
         /// <summary>
@@ -86,8 +85,7 @@ namespace LorveZo.WpfClient.Business
         /// <returns></returns>
         public MemberDto GetCloudMember(BaseCondDto<string> para)
         {
-            var member = MemberServiceLogic.Instance.GetCloudMember(para);
-            return member;
+            return MemberServiceLogic.Instance.GetCloudMember(para);
         }
 
         /// <summary>
@@ -212,8 +210,7 @@ namespace LorveZo.WpfClient.Business
         {
             // Unlike GetMemberByMobile, the service value is returned directly with no success
             // check.
-            var member = MemberServiceLogic.Instance.QueryMembersBySid(id);
-            return member;
+            return MemberServiceLogic.Instance.QueryMembersBySid(id);
         }
 
         /// <summary>
@@ -223,8 +220,7 @@ namespace LorveZo.WpfClient.Business
         /// <returns></returns>
         public MemberDto QueryMembersBySerialNum(string serialNum)
         {
-            var member = MemberServiceLogic.Instance.QueryMembersBySerialNum(serialNum);
-            return member;
+            return MemberServiceLogic.Instance.QueryMembersBySerialNum(serialNum);
         }
 
         /// <summary>
@@ -235,8 +231,7 @@ namespace LorveZo.WpfClient.Business
         public MemberDto QueryMembersById(int memberId)
         {
             // Same call as GetMember; the two methods differ only in name.
-            var member = MemberServiceLogic.Instance.QueryMembersById(memberId);
-            return member;
+            return MemberServiceLogic.Instance.QueryMembersById(memberId);
         }
 
         /// <summary>

@@ -143,9 +143,7 @@ namespace LorveZo.WpfClient.Business
         /// <returns></returns>
         public OrderDto GetOrder(int orderId)
         {
-            OrderDto order = _orderServiceLogic.GetOrder(orderId);
-
-            return order;
+            return _orderServiceLogic.GetOrder(orderId);
         }
 
         /// <summary>
@@ -156,9 +154,7 @@ namespace LorveZo.WpfClient.Business
         public OrderDiscountRecordDto GetOrderDiscountRecord(int orderId)
         {
             // Returned as is; no null handling at this layer.
-            OrderDiscountRecordDto getInfo = _orderServiceLogic.GetOrderDiscountRecord(orderId);
-
-            return getInfo;
+            return _orderServiceLogic.GetOrderDiscountRecord(orderId);
         }
 
         /// <summary>

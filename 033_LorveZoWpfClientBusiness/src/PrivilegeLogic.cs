@@ -41,8 +41,7 @@ namespace LorveZo.WpfClient.Business
         {
             // The string id is passed to GetPrivilegeById unchanged; an unknown id is not handled
             // here.
-            var privilege = Service.Business.Logic.PrivilegeServiceLogic.Instance.GetPrivilegeById(privilegeId);
-            return privilege;
+            return Service.Business.Logic.PrivilegeServiceLogic.Instance.GetPrivilegeById(privilegeId);
         }
     }
 }
