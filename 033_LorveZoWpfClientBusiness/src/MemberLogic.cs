@@ -253,13 +253,13 @@ namespace LorveZo.WpfClient.Business
         {
             // False means either that the call failed or that the service reported false; callers
             // cannot tell which.
-            bool isToDo = false;
+            bool succeeded = false;
             var dtoBase = MemberServiceLogic.Instance.EditMember(memberDto);
             if (dtoBase.IsSuccess)
             {
-                isToDo = dtoBase.Result;
+                succeeded = dtoBase.Result;
             }
-            return isToDo;
+            return succeeded;
         }
 
         /// <summary>
@@ -269,13 +269,13 @@ namespace LorveZo.WpfClient.Business
         /// <returns></returns>
         public bool ChangeMemberState(BaseCondDto<MemberLossCondDto> memberLossCondDto)
         {
-            bool isToDo = false;
+            bool succeeded = false;
             var dtoBase = MemberServiceLogic.Instance.ChangeMemberState(memberLossCondDto);
             if (dtoBase.IsSuccess)
             {
-                isToDo = dtoBase.Result;
+                succeeded = dtoBase.Result;
             }
-            return isToDo;
+            return succeeded;
         }
 
         /// <summary>
@@ -329,14 +329,14 @@ namespace LorveZo.WpfClient.Business
         /// <returns></returns>
         public bool EditMemberPwdDto(BaseCondDto<EditMemberPwdCondDto> editMemberPwdCondDto)
         {
-            bool isToDo = false;
+            bool succeeded = false;
             var dtoBase = MemberServiceLogic.Instance.EditMemberPwdDto(editMemberPwdCondDto);
             // The null check here covers a null service result as well, unlike EditMember.
             if (dtoBase != null && dtoBase.IsSuccess)
             {
-                isToDo = dtoBase.Result;
+                succeeded = dtoBase.Result;
             }
-            return isToDo;
+            return succeeded;
         }
 
         /// <summary>
