@@ -52,16 +52,16 @@ namespace WpfClient.Moudlues.Message.Model
             {
                 action = "ScreenSeatCallMsg/onGetAllListClick";
             }
-            var p = "";
+            var loginTypePrefix = "";
             
             // Snack-mode logins prepend "login_type=snack&" so the query string stays well formed,
             // e.g. "login_type=snack&is_done=-1&page=2&limit=20".
             if (SystemValue.IsSnackUser)
             {
-                p = "login_type=snack&";
+                loginTypePrefix = "login_type=snack&";
             }
             // is_done=-1 is sent on every call and is not tied to the type filter.
-            var strData = string.Format("{0}is_done=-1&page={1}&limit={2}", p, pageIndex, PageCount);
+            var strData = string.Format("{0}is_done=-1&page={1}&limit={2}", loginTypePrefix, pageIndex, PageCount);
             var apiUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, action);
             JObject datas = HttpBaseHelper.Instance.GetRequestJObjectSync(apiUrl, strData);
             var result = SingleJsonConvertHelper.Instance.ConvertToJson<CallMessageModelDTO>(datas.ToString());
