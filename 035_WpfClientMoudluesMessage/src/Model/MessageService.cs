@@ -64,8 +64,7 @@ namespace WpfClient.Moudlues.Message.Model
             var strData = string.Format("{0}is_done=-1&page={1}&limit={2}", loginTypePrefix, pageIndex, PageCount);
             var apiUrl = string.Format("{0}{1}", UrlPathInfo.Instance.UrlBasePath, action);
             JObject datas = HttpBaseHelper.Instance.GetRequestJObjectSync(apiUrl, strData);
-            var result = SingleJsonConvertHelper.Instance.ConvertToJson<CallMessageModelDTO>(datas.ToString());
-            return result;
+            return SingleJsonConvertHelper.Instance.ConvertToJson<CallMessageModelDTO>(datas.ToString());
         }
 
         /// <summary>
@@ -95,8 +94,7 @@ namespace WpfClient.Moudlues.Message.Model
             var strData = string.Format("is_read_messages={0}&page=1&limit={1}", isNew, PageCount);
             var apiUrl = UrlPathInfo.Instance.UrlBasePath + "ScreenWeChat/init";
             var result = HttpBaseHelper.Instance.GetRequestJObjectSync(apiUrl, strData);
-            var jsonResult = SingleJsonConvertHelper.Instance.ConvertToJson<WeChatMessageModel>(result.ToString());
-            return jsonResult;
+            return SingleJsonConvertHelper.Instance.ConvertToJson<WeChatMessageModel>(result.ToString());
         }
 
         /// <summary>
@@ -112,8 +110,7 @@ namespace WpfClient.Moudlues.Message.Model
             var strData = string.Format("id={0}&page=1&limit={1}", msgId, pageCount);
             var apiUrl = UrlPathInfo.Instance.UrlBasePath + "ScreenWeChat/onDetailClick";
             var result = HttpBaseHelper.Instance.GetRequestJObjectSync(apiUrl, strData);
-            var jsonResult = SingleJsonConvertHelper.Instance.ConvertToJson<ChattingRecordsModel>(result.ToString());
-            return jsonResult;
+            return SingleJsonConvertHelper.Instance.ConvertToJson<ChattingRecordsModel>(result.ToString());
         }
 
         /// <summary>
@@ -182,8 +179,7 @@ namespace WpfClient.Moudlues.Message.Model
             var strData = string.Format("page={0}&limit=10&type={1}", pageIndex, type);
             var apiUrl = UrlPathInfo.Instance.UrlBasePath + "ScreenCallMobile/init";
             var result = HttpBaseHelper.Instance.GetRequestJObjectSync(apiUrl, strData);
-            var jsonResult = SingleJsonConvertHelper.Instance.ConvertToJson<PhoneCenterModel>(result.ToString());
-            return jsonResult;
+            return SingleJsonConvertHelper.Instance.ConvertToJson<PhoneCenterModel>(result.ToString());
         }
 
         /// <summary>
