@@ -52,9 +52,7 @@ namespace WpfClient.Modules.Meituan.Util
                 writer.Close();
             }
 
-            var response = GetResponse(request, responseAction);
-
-            return response;
+            return GetResponse(request, responseAction);
         }
 
         /// <summary>
@@ -156,9 +154,7 @@ namespace WpfClient.Modules.Meituan.Util
                 requestInitializer.Invoke(request);
             }
 
-            var response = GetResponse(request, responseAction);
-
-            return response;
+            return GetResponse(request, responseAction);
         }
 
         /// <summary>
