@@ -17,18 +17,16 @@ namespace lannotor.DALFactory
         {
             // Assembly.Load throws if the assembly cannot be found; CreateInstance returns null
             // when the type name is not found, so callers may receive null.
-            object objType = Assembly.Load(AssemblyPath).CreateInstance(ClassNamespace);//加载程序集，创建程序集里面的 命名空间.类名
-            return objType;
+            return Assembly.Load(AssemblyPath).CreateInstance(ClassNamespace);//加载程序集，创建程序集里面的 命名空间.类名
         }
 
         public static lannotor.IDAL.Iusers Createusers()
         {
             // With the field value this gives "lannotor.MySQLDAL.users".
             string ClassNamespace = AssemblyPath + ".users";
-            object objType = CreateObject(AssemblyPath, ClassNamespace);
             // A null result passes this cast as null; a type not implementing Iusers throws
             // InvalidCastException.
-            return (lannotor.IDAL.Iusers)objType;
+            return (lannotor.IDAL.Iusers)CreateObject(AssemblyPath, ClassNamespace);
         }
     }
 }
