@@ -244,7 +244,7 @@ namespace Kitchen.Model.Dishes
         public MDishes() {
             // This is one task per dish, ticking while the dish is still referenced.
             WeakReference self = new WeakReference(this);
-            Task t = Task.Run(async () => {
+            Task.Run(async () => {
                 while (true)
                 {
                     MDishes dish = self.Target as MDishes;
@@ -540,7 +540,7 @@ namespace Kitchen.Model.Dishes
 
         public TakeOutOrderDishes() {
             WeakReference self = new WeakReference(this);
-            Task t = Task.Run(async () => {
+            Task.Run(async () => {
                 // The loop holds the instance only weakly and exits once it has been collected.
                 while (true)
                 {

@@ -26,7 +26,7 @@ namespace Kitchen.Model.DishesGrouping
         public RecomList()
         {
             WeakReference<RecomList> weak = new WeakReference<RecomList>(this);
-            Task t = Task.Run(async () =>
+            Task.Run(async () =>
             {
                 while (true)
                 {

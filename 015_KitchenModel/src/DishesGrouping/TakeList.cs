@@ -26,7 +26,7 @@ namespace Kitchen.Model.DishesGrouping
         public TakeList()
         {
             var self = new System.WeakReference<TakeList>(this);
-            Task t = Task.Run(async () =>
+            Task.Run(async () =>
             {
                 TakeList item;
                 while (self.TryGetTarget(out item))
