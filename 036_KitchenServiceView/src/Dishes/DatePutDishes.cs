@@ -168,13 +168,13 @@ namespace Kitchen.ServiceView.Dishes
            // the list order is name, pass state, weighed flag, measure.
            object state= SqliteDB.ExecuteScalar("select   OD_IsPassDish from Kit_OrderDishes where OD_ID=@ID", new SQLiteParameter[] { new SQLiteParameter("@ID", DbType.String) { Value = _OD_ID } });
            object DishesName = SqliteDB.ExecuteScalar("select   OD_DishesName from Kit_OrderDishes where OD_ID=@ID", new SQLiteParameter[] { new SQLiteParameter("@ID", DbType.String) { Value = _OD_ID } });
-           object DishesState = SqliteDB.ExecuteScalar("select   OD_IsMeasure from Kit_OrderDishes where OD_ID=@ID", new SQLiteParameter[] { new SQLiteParameter("@ID", DbType.String) { Value = _OD_ID } });
+           object IsMeasure = SqliteDB.ExecuteScalar("select   OD_IsMeasure from Kit_OrderDishes where OD_ID=@ID", new SQLiteParameter[] { new SQLiteParameter("@ID", DbType.String) { Value = _OD_ID } });
            object DishesMeasure = SqliteDB.ExecuteScalar("select   OD_DishesMeasure from Kit_OrderDishes where OD_ID=@ID", new SQLiteParameter[] { new SQLiteParameter("@ID", DbType.String) { Value = _OD_ID } });
            if(state==null)
                return null;
            list.Add(DishesName.ToString());
            list.Add(state.ToString());
-           list.Add(DishesState.ToString());
+           list.Add(IsMeasure.ToString());
            list.Add(DishesMeasure.ToString());
            return list;
         }

@@ -237,7 +237,7 @@ INNER JOIN (
             {
 
 
-                TakeList IsCookingItem = new TakeList()
+                TakeList TakeItem = new TakeList()
                 {
                     Order_ID = dr["Order_ID"].ToString(),
                     Order_Name = dr["Order_Name"].ToString(),
@@ -252,23 +252,23 @@ INNER JOIN (
                 if (_IsPassDish == "1")
                 {
                     //LeftTime 计算
-                    if (!string.IsNullOrEmpty(IsCookingItem.DishStartOrderTime) && !string.IsNullOrEmpty(IsCookingItem.LastDishPassTime))
+                    if (!string.IsNullOrEmpty(TakeItem.DishStartOrderTime) && !string.IsNullOrEmpty(TakeItem.LastDishPassTime))
                     {
 
-                        IsCookingItem.LeftTime = (Convert.ToDateTime(IsCookingItem.LastDishPassTime) - Convert.ToDateTime(IsCookingItem.DishStartOrderTime)).TotalSeconds;
+                        TakeItem.LeftTime = (Convert.ToDateTime(TakeItem.LastDishPassTime) - Convert.ToDateTime(TakeItem.DishStartOrderTime)).TotalSeconds;
                     }
                     else
                     {
-                        IsCookingItem.LeftTime = (DateTime.Now - Convert.ToDateTime(IsCookingItem.DishStartOrderTime)).TotalSeconds;
+                        TakeItem.LeftTime = (DateTime.Now - Convert.ToDateTime(TakeItem.DishStartOrderTime)).TotalSeconds;
                     }
                 }
                 else
                 {
                     //已接订单剩余时间处理
-                    IsCookingItem.LeftTime = ((IsCookingItem.DishOrderDateTime == "" ? Convert.ToDateTime("0001-01-01") : Convert.ToDateTime(IsCookingItem.DishOrderDateTime)).
+                    TakeItem.LeftTime = ((TakeItem.DishOrderDateTime == "" ? Convert.ToDateTime("0001-01-01") : Convert.ToDateTime(TakeItem.DishOrderDateTime)).
                         AddMinutes(GlobalConfig.TakeoutTimeAlarm) - DateTime.Now).TotalSeconds;
                 }
-                _IsTakeoutList.Add(IsCookingItem);
+                _IsTakeoutList.Add(TakeItem);
                 // As in the table list, NotCookingCount is replaced by the portion count of
                 // unpassed dishes; a value of -1 means the count failed.
                 _IsTakeoutList[(_IsTakeoutList.Count) - 1].NotCookingCount = GetUnCookDishesCountA(_IsTakeoutList[(_IsTakeoutList.Count) - 1].Order_ID, 0);

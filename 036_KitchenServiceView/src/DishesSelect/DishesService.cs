@@ -55,7 +55,7 @@ namespace Kitchen.ServiceView.DishesSelect
             // Within each group, rows are ordered by service state, dish type sort and then the
             // earliest timeout. Pagination must keep this order so that overdue dishes stay on the
             // first pages.
-            var keyValue = string.Format(@"
+            var sql = string.Format(@"
                                 ---查询超时菜品
                                 select t.Table_Name,o.Order_Name,
                                 CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end  as AwaitedTime,
@@ -74,7 +74,7 @@ namespace Kitchen.ServiceView.DishesSelect
                                 CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end
                                 LIMIT @RowS,@RowE", isDishSQL, isDishSpecsSQL, isDishRemarksSQL);
 
-            using (DataSet ds = SqliteDB.ExecuteDataset(keyValue, parameters))
+            using (DataSet ds = SqliteDB.ExecuteDataset(sql, parameters))
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -146,7 +146,7 @@ namespace Kitchen.ServiceView.DishesSelect
 
             //  单个订单|省略就是查询所有菜品
             var isOrderSQL = string.IsNullOrEmpty(_Code) ? " AND od.Order_ID=@OrderID" : "";
-            string keyValue = string.Format(@"
+            string sql = string.Format(@"
                          ---查询订单菜品
                         SELECT od.*,t.Table_Name,o.Order_Name,o.Order_Type,
                             CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end  as AwaitedTime  
@@ -159,7 +159,7 @@ namespace Kitchen.ServiceView.DishesSelect
                         ORDER BY CASE  WHEN (datetime('now','localtime')>=(CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end)) THEN
                         6 ELSE 7  END ,od.OD_DishesServiceState,dt.DT_Sort,CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end
                         LIMIT @RowS,@RowE", isOrderSQL);
-            using (DataSet ds = SqliteDB.ExecuteDataset(keyValue, parameters))
+            using (DataSet ds = SqliteDB.ExecuteDataset(sql, parameters))
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -223,17 +223,17 @@ namespace Kitchen.ServiceView.DishesSelect
             OrderDishes OrderTakemodel = new OrderDishes();
 
             SQLiteParameter[] parameters;
-            string keyValue = "";
+            string sql = "";
             parameters = new SQLiteParameter[] 
                 {
                      new SQLiteParameter("@OrderID",DbType.String)
                 };
             parameters[0].Value = _OrderID;
-            keyValue = @"SELECT * FROM Kit_Order AS o
+            sql = @"SELECT * FROM Kit_Order AS o
                     LEFT JOIN Kit_Table as t on t.Table_ID=o.Table_ID
                     WHERE Order_ID=@OrderID ";
            
-            DataRow dr = SqliteDB.ExecuteDataRow(keyValue, parameters);
+            DataRow dr = SqliteDB.ExecuteDataRow(sql, parameters);
             // The dish query runs only after the header row is found. Every dish is tagged with
             // this order's ID.
             if (dr == null) return null;
@@ -255,7 +255,7 @@ namespace Kitchen.ServiceView.DishesSelect
 
             // Dishes not yet passed (flag 0) are listed before passed ones, then by dish type sort
             // and the earliest timeout. No LIMIT is applied, so the whole order is returned.
-            keyValue = string.Format(@"select t.Table_Name,o.Table_ID,o.Order_Type,
+            sql = string.Format(@"select t.Table_Name,o.Table_ID,o.Order_Type,
                                 CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end  as AwaitedTime,
                                 od.*
                                 from Kit_OrderDishes as od 
@@ -267,7 +267,7 @@ namespace Kitchen.ServiceView.DishesSelect
                                 ORDER BY od.OD_IsPassDish,dt.DT_Sort,CASE  WHEN od.OD_DishesTimeout<od.OD_OrderTimeout then od.OD_DishesTimeout else od.OD_OrderTimeout end", _IsKichenSQL);
 
 
-            DataSet ds = SqliteDB.ExecuteDataset(keyValue, parameters);
+            DataSet ds = SqliteDB.ExecuteDataset(sql, parameters);
             foreach (DataRow drList in ds.Tables[0].Rows)
             {
                 string OD_DishesMeasure = "0";
@@ -326,10 +326,10 @@ namespace Kitchen.ServiceView.DishesSelect
         {
             ObservableCollection<MDishes> dishes_list = new ObservableCollection<MDishes>();
 
-            string keyValue = string.Empty;
+            string sql = string.Empty;
             // The Text column holds the table name for dine-in orders (Order_Type 1) and the order
             // name otherwise. It is shown in place of the dish name below.
-            keyValue = @"SELECT  CASE WHEN o.Order_Type=1 THEN 
+            sql = @"SELECT  CASE WHEN o.Order_Type=1 THEN 
                                     t.Table_Name
                                     ELSE  o.Order_Name END AS Text,
                                     od.*  
@@ -355,7 +355,7 @@ namespace Kitchen.ServiceView.DishesSelect
             parameters[3].Value = _RowE;
             parameters[4].Value = _OD_SpecsID ?? "";
             parameters[5].Value = _OD_DishesRemarks ?? "";
-            DataSet ds = SqliteDB.ExecuteDataset(keyValue,parameters);
+            DataSet ds = SqliteDB.ExecuteDataset(sql,parameters);
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 string OD_DishesMeasure = "0";

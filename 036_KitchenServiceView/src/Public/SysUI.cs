@@ -531,14 +531,14 @@ namespace Kitchen.ServiceView.Public
         /// <summary>
         /// 修改菜品重量
         /// </summary>
-        /// <param name="_OD_OD"></param>
+        /// <param name="_OD_ID"></param>
         /// <param name="_Measure"></param>
         /// <returns></returns>
-        public int UpdateDishesMeasure(string _OD_OD, double _Measure)
+        public int UpdateDishesMeasure(string _OD_ID, double _Measure)
         {
             // The measure is stored as text formatted by the current culture. Returns 0 when no
             // dish has that ID.
-            if (SqliteDB.ExecuteNonQuery("UPDATE Kit_OrderDishes SET OD_DishesMeasure = @Measure WHERE OD_ID=@OD_ID;", new SQLiteParameter[] { new SQLiteParameter("@Measure", _Measure.ToString()), new SQLiteParameter("@OD_ID", _OD_OD) }) < 1)
+            if (SqliteDB.ExecuteNonQuery("UPDATE Kit_OrderDishes SET OD_DishesMeasure = @Measure WHERE OD_ID=@OD_ID;", new SQLiteParameter[] { new SQLiteParameter("@Measure", _Measure.ToString()), new SQLiteParameter("@OD_ID", _OD_ID) }) < 1)
                 return 0;
             else
                 return 1;
