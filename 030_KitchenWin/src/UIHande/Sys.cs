@@ -369,11 +369,11 @@ namespace Kitchen.Win.UIHande
 
                 #region 超时设置
                 case "softconfigsave":
-                    var dish_state = PublicHande.JsonDeserialize<SockeMode<SoftConfig>>(obj);
+                    var softConfig = PublicHande.JsonDeserialize<SockeMode<SoftConfig>>(obj);
                     // If any of the four timing values is missing, the message is refused before
                     // anything is cleared.
-                    if (dish_state.data.time_alter == null || dish_state.data.time_alter_seat_order == null
-                        || dish_state.data.time_interval == null || dish_state.data.time_total == null)
+                    if (softConfig.data.time_alter == null || softConfig.data.time_alter_seat_order == null
+                        || softConfig.data.time_interval == null || softConfig.data.time_total == null)
                     {
                         MessageBox.Show("接收到的传菜配置信息错误！\r\n请联系管理员");
                         return;
@@ -385,7 +385,7 @@ namespace Kitchen.Win.UIHande
                     }));
 
                     //更新设置
-                    UIDate.SysuiData.UpdateConfigure(dish_state.data);
+                    UIDate.SysuiData.UpdateConfigure(softConfig.data);
 
                     //清除数据
                     UIDate.IS.ClearData();
@@ -482,9 +482,9 @@ namespace Kitchen.Win.UIHande
 
                 #region 厨部分类
                 case "kitchen_sort":
-                    var quitin2 = PublicHande.JsonDeserialize<SockeMode<List<MDishesType>>>(obj);
+                    var kitchenSorts = PublicHande.JsonDeserialize<SockeMode<List<MDishesType>>>(obj);
 
-                    foreach (var kitchen in quitin2.data)
+                    foreach (var kitchen in kitchenSorts.data)
                     {
                         // Each category's sort order is stored as text.
                         UIDate.SysuiData.UpdateDishesTypeSort(kitchen.id, kitchen.Category_sort.ToString());
@@ -510,16 +510,16 @@ namespace Kitchen.Win.UIHande
 
                 #region 更改过厨
                 case "updatekitchenstatus":
-                    var updataDates = PublicHande.JsonDeserialize<SockeMode<MDish>>(obj);
+                    var kitchenStatus = PublicHande.JsonDeserialize<SockeMode<MDish>>(obj);
 
-                    UIDate.SysuiData.UpdateDishesState(updataDates.data.id, updataDates.data.COrderGood_dish_kitchen_status);
+                    UIDate.SysuiData.UpdateDishesState(kitchenStatus.data.id, kitchenStatus.data.COrderGood_dish_kitchen_status);
                     break;
                 #endregion
 
                 #region 改称重
                 case "changeweight":
-                    var tree = PublicHande.JsonDeserialize<SockeMode<MDishWeight>>(obj);
-                    UIDate.SysuiData.UpdateDishWeight(tree.data.id, tree.data.weight);
+                    var dishWeight = PublicHande.JsonDeserialize<SockeMode<MDishWeight>>(obj);
+                    UIDate.SysuiData.UpdateDishWeight(dishWeight.data.id, dishWeight.data.weight);
                     break;
                 #endregion
             }
