@@ -47,7 +47,7 @@ namespace Kitchen.Win.Command.Com
             }
             // The result is not checked, so the count, refresh and prompt run even if the update
             // fails.
-            int b = UIDate.PutDishesData.UpdateDishesState(model.OD_ID, state);
+            UIDate.PutDishesData.UpdateDishesState(model.OD_ID, state);
             // Count is re-read from storage after the update so the badge includes this change.
             UIDate.CookingStatusCuont = UIDate.SysuiData.GetOrederDishesCount(UIDate.IsKichenSQL);
             Sys.RefreshMainPage();

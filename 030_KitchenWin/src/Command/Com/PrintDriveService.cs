@@ -42,8 +42,7 @@ namespace Kitchen.Win.Command.Com
             }
           // Stores the configured printer name globally; PrintDish returns without printing while
           // that name is null or empty.
-          var printerName=  UIDate.SysuiData.GetPrintConfigure();
-            UIDate.PrinterName = printerName;
+            UIDate.PrinterName = UIDate.SysuiData.GetPrintConfigure();
         }
 
         /// <summary>
@@ -155,13 +154,11 @@ namespace Kitchen.Win.Command.Com
                     // 15-character line prints as 12 characters, then 3.
                     if (i == 1 && strs[i].Length > 12)
                     {
-                      var str=  strs[i].Substring(0, 12);
-                        e.Graphics.DrawString(str, printFont, System.Drawing.Brushes.Black, leftMargin, topMargin);
+                        e.Graphics.DrawString(strs[i].Substring(0, 12), printFont, System.Drawing.Brushes.Black, leftMargin, topMargin);
                         topMargin += 25;
 
                         leftMargin = 20;
-                      var str2=  strs[i].Substring(12, strs[i].Length - 12);
-                        e.Graphics.DrawString(str2, printFont, System.Drawing.Brushes.Black, leftMargin, topMargin);
+                        e.Graphics.DrawString(strs[i].Substring(12, strs[i].Length - 12), printFont, System.Drawing.Brushes.Black, leftMargin, topMargin);
                         topMargin += 25;
 
                         leftMargin = 5;
