@@ -272,8 +272,7 @@ namespace Kitchen.ServiceView.Service
             // result false, so callers must check both.
             if (HttpRes == null)//单据内容为空
                 return null;
-            Root<object> model = PublicHande.JsonDeserialize<Root<object>>(HttpRes);
-            return model;
+            return PublicHande.JsonDeserialize<Root<object>>(HttpRes);
         }
 
         /// <summary>
@@ -335,9 +334,7 @@ namespace Kitchen.ServiceView.Service
                 string HttpRes = PublicHande.HttpPost(PublicHande.LinkAddress(_IP, _Address), _postString,false);
                 if (HttpRes == null)//单据内容为空
                     return null;
-                Root<List<string>> model = PublicHande.JsonDeserialize<Root<List<string>>>(HttpRes);
-
-                return model;
+                return PublicHande.JsonDeserialize<Root<List<string>>>(HttpRes);
                
             }
             catch (Exception ex)
@@ -361,9 +358,7 @@ namespace Kitchen.ServiceView.Service
 
             // The model is returned without checking result, so callers must inspect model.result
             // themselves.
-            Root<QRCodeReturn> model = PublicHande.JsonDeserialize<Root<QRCodeReturn>>(HttpRes);
-
-            return model;
+            return PublicHande.JsonDeserialize<Root<QRCodeReturn>>(HttpRes);
         }
 
     }
