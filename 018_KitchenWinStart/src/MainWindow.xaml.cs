@@ -278,7 +278,7 @@ namespace Kitchen.Win.Start
             {
                 try
                 {
-                    IPAddress ip = IPAddress.Parse(Add_Text.Text);
+                    IPAddress.Parse(Add_Text.Text);
                 }
                 catch (Exception)
                 {
