@@ -304,7 +304,7 @@ namespace Kitchen.Win.Command.Com
         {
 
             FontFamily ff = new FontFamily(strFont);
-            Font drawFont = new Font(ff, (float)fontSize, fs);
+            Font drawFont = new Font(ff, fontSize, fs);
 
             string strTestChar = "-";
             dubCharWidth = 8.888;
@@ -327,7 +327,7 @@ namespace Kitchen.Win.Command.Com
         private int GetLineChar(string strFont, int fontSize, System.Drawing.FontStyle fs, double dubTestWidth, out double dubHeight, out double dubCharWidth)
         {
             FontFamily ff = new FontFamily(strFont);
-            Font drawFont = new Font(ff, (float)fontSize, fs);
+            Font drawFont = new Font(ff, fontSize, fs);
 
             string strTestChar = "测";
             dubCharWidth = 16.666;
@@ -348,7 +348,7 @@ namespace Kitchen.Win.Command.Com
         /// </summary>
         private int GetLineCharByWidth(string strFont, int fontSize, System.Drawing.FontStyle fs, double dubWidth)
         {
-            Font drawFont = new Font(strFont, (float)fontSize, fs);
+            Font drawFont = new Font(strFont, fontSize, fs);
             double dubOneTextWidth = 16.0;
             using (var g = Graphics.FromHwnd(IntPtr.Zero))
             {
