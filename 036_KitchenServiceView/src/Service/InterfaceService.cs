@@ -53,8 +53,8 @@ namespace Kitchen.ServiceView.Service
             }
 
 
-            // The port is fixed at 8885 and soft_type=2 is sent here and again by GetScanningData.
-            var _postString = string.Format("device_sid={0}&ip={1}&port={2}&soft_type=2", _Device_sid, _ip, "8885");
+            // The port is the one SocketServer listens on, and soft_type=2 is sent here and again by GetScanningData.
+            var _postString = string.Format("device_sid={0}&ip={1}&port={2}&soft_type=2", _Device_sid, _ip, Kitchen.Sockets.SocketServer.Port);
 
             string HttpRes = PublicHande.HttpPost(PublicHande.LinkAddress(_IP, _Address), _postString);
             if (HttpRes == null)//单据内容为空
