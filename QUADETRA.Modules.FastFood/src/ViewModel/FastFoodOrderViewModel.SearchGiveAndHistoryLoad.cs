@@ -196,7 +196,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                     CurrentGoods.Add(addModel);
                     // After a new row is added, the list is sorted by Index with the highest
                     // first, so the newest lines show at the top.
-                    CurrentGoods.Sort(c => ((dynamic)c.ViewTag).Index, System.ComponentModel.ListSortDirection.Descending);
+                    CurrentGoods.Sort(c => c.ViewTag.Index, System.ComponentModel.ListSortDirection.Descending);
                 }
             });
             CalOrderAmount();
@@ -276,8 +276,8 @@ namespace WpfClient.Modules.FastFood.ViewModel
                                     }
                                 }
                                 
-                                ((dynamic)x.ViewTag).FoodSet = set;
-                                ((dynamic)x.ViewTag).SetCount = int.Parse(x.Number);
+                                x.ViewTag.FoodSet = set;
+                                x.ViewTag.SetCount = int.Parse(x.Number);
                             }
                             else
                             {
@@ -320,7 +320,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
                         }
 
                         //先点先出
-                        ((dynamic)x.ViewTag).Index = _sortIndex++;
+                        x.ViewTag.Index = _sortIndex++;
                         // Gift and changed-price flags are rebuilt from the Icon marker the server
                         // returns.
                         x.IsGive = (x.Icon == "give");

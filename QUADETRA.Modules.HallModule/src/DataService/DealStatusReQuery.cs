@@ -72,17 +72,17 @@ namespace WpfClient.Modules.HallModule.DataService
         {
             _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("PassDealNeedCheckout", x =>
             {
-                RespondProblemDealItem dealObj = ((dynamic)x.MessageData).dealObj;
+                RespondProblemDealItem dealObj = x.MessageData.dealObj;
                 if (dealObj == null) return;
                 int seatId = OrderService.GetSeatIdByOrderId(dealObj.PlatformId);
                 //加载订单信息
-                LoadHistoryCheckoutData(seatId, dealObj.PlatformId, ((dynamic)x.MessageData).PageInitUrl, ((dynamic)x.MessageData).PrivilegeUrl);
+                LoadHistoryCheckoutData(seatId, dealObj.PlatformId, x.MessageData.PageInitUrl, x.MessageData.PrivilegeUrl);
                 //推送结账结果
                 bool checkoutSucc = false;
                 // Only the payment code "yee_wx_micro" is submitted as "wxpay"; every other
                 // payment value, including null-free unknown codes, is submitted as "alipay".
                 if (_loadSucc)
-                    CheckoutSubmit(dealObj.Payment.Equals("yee_wx_micro") ? "wxpay" : "alipay", ((dynamic)x.MessageData).CheckoutUrl, out checkoutSucc);
+                    CheckoutSubmit(dealObj.Payment.Equals("yee_wx_micro") ? "wxpay" : "alipay", x.MessageData.CheckoutUrl, out checkoutSucc);
                 if (checkoutSucc)//推送结账数据成功
                 {
                     // The payment record is marked successful and the log synced only after the

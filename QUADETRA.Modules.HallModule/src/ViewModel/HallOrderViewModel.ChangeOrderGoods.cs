@@ -67,7 +67,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             var d = item.ViewTag as DynamicViewModel;
             if (d != null && d.propertyDictionary.ContainsKey("FoodSet"))
             {
-                ChooseableFoodSet set = ((dynamic)item.ViewTag).FoodSet;
+                ChooseableFoodSet set = item.ViewTag.FoodSet;
                 if (set != null)
                 {
                     // Fixed set-meal groups are left out. Only the optional items the guest

@@ -121,7 +121,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                    CurrentGoods.Add(addModel);
                    // This re-sort runs only when a new line is added. Merging into an existing
                    // line keeps its position.
-                   CurrentGoods.Sort(c => ((dynamic) c.ViewTag).Index, ListSortDirection.Descending);
+                   CurrentGoods.Sort(c => c.ViewTag.Index, ListSortDirection.Descending);
                }
 
             });
@@ -316,7 +316,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     if (editModel.Number != "0")
                     {
                         CurrentGoods.Add(editModel);//Action为add
-                        CurrentGoods.Sort(c => ((dynamic)c.ViewTag).Index, ListSortDirection.Descending);
+                        CurrentGoods.Sort(c => c.ViewTag.Index, ListSortDirection.Descending);
                     }
                 }
             }

@@ -131,7 +131,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // search, and every other message sets the window title shown in EatingName.
             _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe(
             "OrderSearchTextChanged",
-            a => this.SearchFoodsCommand.Execute(((dynamic)a.MessageData).Text),
+            a => this.SearchFoodsCommand.Execute(a.MessageData.Text),
             true);
 
             _eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe(
