@@ -394,7 +394,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 if (i % 3 == 1)
                 {
                     left = 0;
-                    top = (int)(i / 3) * (height + split);
+                    top = i / 3 * (height + split);
                 }
                 else
                 {

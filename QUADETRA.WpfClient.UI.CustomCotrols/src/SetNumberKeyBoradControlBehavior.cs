@@ -12,7 +12,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
     {
         protected override void OnAttached()
         {
-            UIElement element = AssociatedObject as UIElement;
+            UIElement element = AssociatedObject;
             if (element != null)
             {
                 // GotFocus bubbles, so sender is always the attached box here, even when focus
@@ -39,7 +39,7 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
 
         protected override void OnDetaching()
         {
-            UIElement element = AssociatedObject as UIElement;
+            UIElement element = AssociatedObject;
             if (element != null)
             {
                 // Unhooking here keeps the keypad from going on retargeting a box after the

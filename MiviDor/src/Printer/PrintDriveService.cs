@@ -737,7 +737,7 @@ namespace MiviDor.Printer
                     }
                     else
                     {
-                        Font f = new Font(li.font, (float)li.fontSize, li.fontStyle);
+                        Font f = new Font(li.font, li.fontSize, li.fontStyle);
                         if (!li.AlignCenter)
                         {
                             e.Graphics.DrawString(li.strContent, f, Brushes.Black, li.intX, li.intY);

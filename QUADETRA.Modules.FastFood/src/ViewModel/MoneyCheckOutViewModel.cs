@@ -159,7 +159,7 @@ namespace WpfClient.Modules.FastFood.ViewModel
             IsShowCreatOrderWindow = false;
 
             //转换所点商品的数据格式
-            List<OrderGoodDTO> newOrderList = CurrentGoods.Where(x => x.IsNotHistory).Select((Func<HistoryGoodDTOViewModel, OrderGoodDTO>)(s => ConvertHistoryToOrderGoodDto(s, "add"))).ToList();
+            List<OrderGoodDTO> newOrderList = CurrentGoods.Where(x => x.IsNotHistory).Select(s => ConvertHistoryToOrderGoodDto(s, "add")).ToList();
 
             KcCOrderInfoDTO orderKitchenCheckoutDto = null;
 

@@ -471,7 +471,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     // Keeps two decimal places after scaling by the percentage, cutting off rather
                     // than rounding. With OrderMaxPre 50 and a base of 87.35, 50 × 87.35 = 4367.5,
                     // the int cast drops that to 4367, and 4367 × 0.01 gives a cap of 43.67.
-                    decimal comparePrice = ((int)(((decimal)pointCashRuleModel.OrderMaxPre) * fuckPrice)) * 0.01M;
+                    decimal comparePrice = ((int)(pointCashRuleModel.OrderMaxPre * fuckPrice)) * 0.01M;
 
                     //计算能使用的积分数
                     decimal point = Math.Round(comparePrice/ pointCashRuleModel.PointCost, 2);

@@ -520,7 +520,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Logs
                     }
                     // Created is a numeric timestamp. It is turned into text here so the grid
                     // shows a readable local date and time.
-                    log.CreatedStr = DatetimeHelper.TimestampToDateTime((long)log.Created).ToString("yyyy-MM-dd HH:mm:ss");
+                    log.CreatedStr = DatetimeHelper.TimestampToDateTime(log.Created).ToString("yyyy-MM-dd HH:mm:ss");
                 }
                 // Copies the page into the bound view model. When the service returns null, the
                 // previous page stays on screen.
