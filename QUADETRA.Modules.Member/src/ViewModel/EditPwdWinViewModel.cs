@@ -286,7 +286,7 @@ namespace WpfClient.Modules.Member.ViewModel
                         {
                             string oldpwd = OldPassword;
                             MemberDto memberdto = _memberLogic.QueryMembersById(MemberInfoDetailViewModelObj.Id);
-                            if (oldpwd != memberdto.Password)
+                            if (Util.Md5(oldpwd) != memberdto.Password)
                             {
                                 messageBoxService.Show("旧密码不正确，如果忘记，请用忘记密码方式修改！", "提示");
                                 return;
