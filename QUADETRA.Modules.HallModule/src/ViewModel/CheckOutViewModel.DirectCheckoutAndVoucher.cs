@@ -90,8 +90,9 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     return;
                 }
 
-                // An order with no positive deposit is logged and left unchecked-out.
-                if (takewayEarnest <= 0)
+                // An order whose deposit is not positive or does not cover the amount to pay is
+                // logged and left unchecked-out.
+                if (takewayEarnest <= 0 || takewayEarnest < realpayamount)
                 {
                     LorveZo.Tool.TraceManager.SysLogsManager.Instance.AddLogs(
                         $"外卖不结账，订单ID：{orderId}，订金额：{takewayEarnest} 小于总金额：{result.CheckoutDatas.NonGiveTotalPrice}");
