@@ -32,6 +32,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
         private static readonly object SyncObj = new object();
         private static readonly object PopLock = new object();
 
+        private Key _openBoxKey;
+
         public string TakeAwayTotalCount { get { return _totalcount; } set { _totalcount = value; RaisePropertyChangedEvent("TakeAwayTotalCount"); } }
 
         /// <summary>
@@ -184,8 +186,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
         }
         public Key OpenBoxKey
         {
-            get { return _hurryFoodKey; }
-            set { _hurryFoodKey = value; RaisePropertyChangedEvent("OpenBoxKey"); }
+            get { return _openBoxKey; }
+            set { _openBoxKey = value; RaisePropertyChangedEvent("OpenBoxKey"); }
         }
         public bool OnTimeChecked
         {
