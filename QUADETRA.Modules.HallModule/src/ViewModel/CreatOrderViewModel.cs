@@ -247,10 +247,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
                                                 Alias = alias
                                             };
                                             // After a successful authorization login, RefreshDatas
-                                            // resends the stored request. That path refreshes the
-                                            // floor plan or opens ordering, but it does not record
-                                            // the order id, update the seat or write an operation
-                                            // log.
+                                            // resends the stored request.
                                             UserLoginViewModel.Evt_Refresh += RefreshDatas;
                                             UserLoginViewModel.IsShowCreatOrderWindow = true;
                                         }
@@ -309,6 +306,14 @@ namespace WpfClient.Modules.HallModule.ViewModel
             // "False".
             if (msgResult == "True")
             {
+                // The resent request opened the table, so its order id is recorded as the first
+                // request's reply would have been.
+                string orderid = jobj["data"]["order_id"] == null ? "" : jobj["data"]["order_id"].ToString();
+                if (SystemValue.CurOrderWaiterRelation != null && orderid != "")
+                {
+                    SystemValue.WorkerNum = RequestCreateOrderDTOViewModel.WorkerNum;
+                    OrderWaiterRelationModel.OrderId = orderid;
+                }
                 IsShowCreatOrderWindow = false;
                 if (IsOrderChecked == false)
                 {
@@ -316,11 +321,23 @@ namespace WpfClient.Modules.HallModule.ViewModel
                 }
                 else
                 {
+                    RequestCreateOrderDTOViewModel.ViewTag.SeatModel.CurrentNumber = RequestCreateOrderDTOViewModel.Number;
+                    RequestCreateOrderDTOViewModel.ViewTag.SeatModel.OrderId = orderid;
                     WpfClientMessageEvent wpfClientMessageEvent = eventAggregator.GetEvent<WpfClientMessageEvent>();
                     EventDefine.WpfClientMessageEventArg msgArgShowOrderWindow = new EventDefine.WpfClientMessageEventArg("ShowOrderViewMessage");
                     msgArgShowOrderWindow.MessageData.SeatModel = RequestCreateOrderDTOViewModel.ViewTag.SeatModel;
                     msgArgShowOrderWindow.MessageData.Name = EatingName;
                     wpfClientMessageEvent.Publish(msgArgShowOrderWindow);
+                    OperationLogService.Add(new OperationlogModel
+                    {
+                        OperatorId = string.IsNullOrEmpty(RequestCreateOrderDTOViewModel.WorkerNum) ? OperationLogService.GetLoginStuffId() : EmployeeService.GetEmployeeId(RequestCreateOrderDTOViewModel.WorkerNum),
+                        OrderId = string.IsNullOrEmpty(orderid) ? 0 : int.Parse(orderid),
+                        Type = "kd",
+                        Created = DatetimeHelper.ConvertDateTimeInt(DateTime.Now),
+                        ComeFrom = "pc",
+                        Content = String.Format("{0}{1}开台了，就餐人数{2}人，服务员：{3}/{4}，开单备注：{5}", RoomName, RequestCreateOrderDTOViewModel.ViewTag.SeatModel.No, RequestCreateOrderDTOViewModel.ViewTag.SeatModel.CurrentNumber, RequestCreateOrderDTOViewModel.WorkerNum, EmployeeService.GetStuffName(RequestCreateOrderDTOViewModel.WorkerNum), RequestCreateOrderDTOViewModel.Mark),
+                        AuthorizerId = 0
+                    });
                 }
             }
             else
