@@ -193,7 +193,7 @@ namespace LorveZo.WpfClient.Moudlues.LogInMoudule.ViewModel
             }
             else
             {
-                if (ProvingAddress(ip.ToString()))
+                if (ProvingAddress(ip))
                 {
                     if (ip.ToString() != ConfigManager.Instance.Config.Server.Address)
                     {
