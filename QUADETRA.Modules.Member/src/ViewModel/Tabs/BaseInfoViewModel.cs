@@ -78,9 +78,9 @@ namespace WpfClient.Modules.Member.ViewModel.Tabs
                                 grid.Visibility = Visibility.Visible;
                             }
                             var dataSource = editPwdWinView.DataSource;
-                            dataSource._EditPwdWinView = editPwdWinView;
                             if (dataSource != null)
                             {
+                                dataSource._EditPwdWinView = editPwdWinView;
                                 dataSource.MemberInfoDetailViewModelObj = MemberInfoDetailViewModelObj;
                                 editPwdWinView.ShowDialog();
                             }
