@@ -751,6 +751,11 @@ namespace WpfClient.Moudlues.OrderManagement.ViewModel
 
             //计算与结账
             var checkoutReturn = GetCheckoutDiscounts(orderId, ref errorInfo, true);
+            if (checkoutReturn == null)
+            {
+                HttpBaseHelper.Instance.ShowMessage("结账失败：" + errorInfo, "提示");
+                return;
+            }
             var checkoutTypes = new List<CheckoutTypeAmount>();
             // The whole real price is booked as one custom payment against the platform's pay type
             // id.
