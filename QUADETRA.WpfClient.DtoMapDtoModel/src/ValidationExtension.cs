@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using LorveZo.DataTransportObject.FastFood;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace DtoMapDtoModel
 {
@@ -66,13 +67,14 @@ namespace DtoMapDtoModel
               return string.Empty;
         }
 
-        public static bool IsPropertyValid<Metadata>(this object obj, object value, ref Dictionary<string, string> errors)
+        public static bool IsPropertyValid<Metadata>(this object obj, object value, ref Dictionary<string, string> errors, [CallerMemberName] string propertyName = null)
         {
             // Registers the metadata type once per type pair, as ValidateProperty does when the types
             // differ.
             RegisterMetadata(obj.GetType(), typeof(Metadata));
 
             ValidationContext vc = new ValidationContext(obj, null, null);
+            vc.MemberName = propertyName;
             var results = new List<ValidationResult>();
             Validator.TryValidateProperty(value, vc, results);
 
