@@ -92,11 +92,10 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
             // loaded. Passing default event args is fine because every callback reads the current
             // properties rather than e.
             OnMaxNumberChanged(this, default(DependencyPropertyChangedEventArgs));
-            OnCheckedChanged(this, default(DependencyPropertyChangedEventArgs));
-            // Running this after OnCheckedChanged resets FoodAvilableNumber to FoodMaxNumber, so a
-            // tile that starts checked shows the full maximum as remaining rather than maximum
-            // minus the given count.
+            // This resets FoodAvilableNumber to FoodMaxNumber, so it runs before OnCheckedChanged,
+            // which leaves a tile that starts checked with maximum minus the given count.
             OnCurrentChanged(this, default(DependencyPropertyChangedEventArgs));
+            OnCheckedChanged(this, default(DependencyPropertyChangedEventArgs));
             OnTypeChanged(this, default(DependencyPropertyChangedEventArgs));
             OnIcONcHANGED(this, default(DependencyPropertyChangedEventArgs));
         }
