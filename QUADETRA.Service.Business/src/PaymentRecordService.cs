@@ -104,7 +104,8 @@ namespace LorveZo.Service.Business
         }
 
         /// <summary>
-        /// Matches on Platform_id alone, without the platform name that the lookup above also uses.
+        /// Matches on Platform_id and on the platform of the member scan recharge, its only caller,
+        /// as the lookup above matches on both: other platforms' records can hold the same id.
         /// </summary>
         public BaseDto<bool> UpdatePaymentRecordStatus(int platformId, string status)
         {
@@ -113,7 +114,7 @@ namespace LorveZo.Service.Business
             baseDto.IsSuccess = true;
             try
             {
-                var record = _repository.Query(q => q.Platform_id == platformId).FirstOrDefault();
+                var record = _repository.Query(q => q.Platform == "client_scan_recharge" && q.Platform_id == platformId).FirstOrDefault();
                 if (record != null)
                 {
                     record.Status = status;
