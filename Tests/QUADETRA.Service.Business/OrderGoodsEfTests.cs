@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using LorveZo.DataTransportObject.Print;
 using LorveZo.Service.Business;
+using LorveZo.Service.Business.Logic;
 using LorveZo.Service.Core.Entity;
 using QUADETRA.Tests.Common;
 using Xunit;
@@ -11,7 +13,7 @@ namespace QUADETRA.Tests.ServiceBusiness
 {
     /// <summary>
     /// Order money through the EF6 service layer on MariaDB (defaultConnectDB): the payment map of an
-    /// order, the flat takeaway fee and a partial price change of an order row.
+    /// order, the flat takeaway fee, a partial price change of an order row and the log of a fast-food goods change.
     /// </summary>
     public class OrderGoodsEfTests
     {
@@ -74,6 +76,37 @@ namespace QUADETRA.Tests.ServiceBusiness
 
             Assert.Equal("3.0000|30.0000|2|5.0000", TestDb.Scalar("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 1"));
             Assert.Equal("2.0000|36.0000|0|6.0000", TestDb.Scalar("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 2"));
+        }
+
+        [Fact]
+        public void ReturningOneDishAndAddingAnotherLogsBothLines()
+        {
+            CreateTable("c_goods", typeof(GoodsEntity));
+            CreateTable("f_c_goods_sale", typeof(GoodsSaleEntity));
+            CreateTable("c_order_goods", typeof(OrderGoodsEntity));
+            CreateTable("c_log", typeof(LogEntity));
+            TestDb.Scalar("ALTER TABLE c_log MODIFY content TEXT");
+            TestDb.Scalar("INSERT INTO c_order_goods (order_id, goods_id, goods_num, price, goods_type) VALUES (6, 1, 1, 10, 'normal')");
+
+            Assert.True(KCOrderServiceLogic.Instance.KcChangeOrderGoods(new Order
+            {
+                OrderId = "6",
+                Goods = new List<OrderGoods>
+                {
+                    new OrderGoods { Id = "1", Action = "SUB", GoodsId = "1", OrderId = "6", Number = 1, GoodsName = "面" },
+                    new OrderGoods { Action = "ADD", GoodsId = "2", OrderId = "6", Number = 1, Price = 8, RetailNumber = "0", GoodsName = "饭" }
+                }
+            }).IsSuccess);
+
+            // The log is written on a background task.
+            object content = null;
+            for (var i = 0; i < 100 && content == null; i++)
+            {
+                Thread.Sleep(100);
+                content = TestDb.Scalar("SELECT content FROM c_log WHERE `key` = 'change_order_goods_6'");
+            }
+            Assert.Contains("面", (string)content);
+            Assert.Contains("饭", (string)content);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using AutoMapper;
 
 using LorveZo.Service.Repository;
 
@@ -29,7 +30,10 @@ namespace LorveZo.Service.Business.Logic
 
         private static KCOrderServiceLogic _instance;
 
-        private KCOrderServiceLogic() { }
+        private KCOrderServiceLogic()
+        {
+            Mapper.CreateMap<DataTransportObject.Print.Order, DataTransportObject.Print.Order>();
+        }
 
         public static KCOrderServiceLogic Instance
         {
@@ -156,11 +160,14 @@ namespace LorveZo.Service.Business.Logic
                                             goodsArray = goodsArray.Union(respOrderSubGoods.Result).ToList();
                                         }
                                         // Sets the print direction for the kitchen ticket. Sub
-                                        // marks removed dishes and Add marks added ones.
-                                        order.Action = PrintActionEnum.Sub;
-                                        order.OrderType = OrderTypeEnum.Snack;
-                                        order.Goods = itemAction.Value;
-                                        listPrintOrder.Add(order);
+                                        // marks removed dishes and Add marks added ones. Each
+                                        // action prints its own copy of the order, so the order
+                                        // keeps all its goods for the log.
+                                        var printOrder = Mapper.Map<DataTransportObject.Print.Order>(order);
+                                        printOrder.Action = PrintActionEnum.Sub;
+                                        printOrder.OrderType = OrderTypeEnum.Snack;
+                                        printOrder.Goods = itemAction.Value;
+                                        listPrintOrder.Add(printOrder);
                                     }
                                     break;
                                 //加菜
@@ -173,10 +180,11 @@ namespace LorveZo.Service.Business.Logic
                                         {
                                             goodsArray = goodsArray.Union(respOrderAddGoods.Result).ToList();
                                         }
-                                        order.Action = PrintActionEnum.Add;
-                                        order.OrderType = OrderTypeEnum.Snack;
-                                        order.Goods = itemAction.Value;
-                                        listPrintOrder.Add(order);
+                                        var printOrder = Mapper.Map<DataTransportObject.Print.Order>(order);
+                                        printOrder.Action = PrintActionEnum.Add;
+                                        printOrder.OrderType = OrderTypeEnum.Snack;
+                                        printOrder.Goods = itemAction.Value;
+                                        listPrintOrder.Add(printOrder);
                                     }
                                     break;
                                 //赠菜
