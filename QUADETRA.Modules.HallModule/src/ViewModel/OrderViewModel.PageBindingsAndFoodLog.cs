@@ -32,8 +32,6 @@ namespace WpfClient.Modules.HallModule.ViewModel
         private static readonly object SyncObj = new object();
         private static readonly object PopLock = new object();
 
-        private Key _openBoxKey;
-
         public string TakeAwayTotalCount { get { return _totalcount; } set { _totalcount = value; RaisePropertyChangedEvent("TakeAwayTotalCount"); } }
 
         /// <summary>

@@ -216,6 +216,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
 
         private int _pageTotalCount;
         private Key _hurryFoodKey = Key.H;
+        private Key _openBoxKey;
         private bool _onTimeChecked = true;
        
         #endregion
