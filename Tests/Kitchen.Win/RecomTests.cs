@@ -91,5 +91,18 @@ namespace QUADETRA.Tests.KitchenWin
                 Assert.Equal(1, new Recom().GetCount(Recom.CountType.FastFoodDishesID, 0, "g1", "0", "", ""));
             }
         }
+
+        [Fact]
+        public void WaitingCount_KeepsToTheKitchenFilter()
+        {
+            using (new KitchenStore())
+            {
+                Dish("d1", "o1", "g1", "", 0, 5);
+                Dish("d2", "o1", "g2", "", 0, 5);
+                SqliteDB.ExecuteNonQuery("UPDATE Kit_OrderDishes SET DT_ID = CASE OD_ID WHEN 'd1' THEN 'hot' ELSE 'cold' END");
+
+                Assert.Equal(1, new SysUI().GetOrederDishesCount("AND od.DT_ID='hot'").WaitDish);
+            }
+        }
     }
 }

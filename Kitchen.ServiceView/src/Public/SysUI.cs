@@ -282,7 +282,7 @@ namespace Kitchen.ServiceView.Public
             // Group 0 is dishes still waiting. Any other OD_IsPassDish value is stored as served,
             // so if there are several non-zero groups, the last one read overwrites the earlier
             // ones.
-            string sql = "SELECT OD_IsPassDish,COUNT(1) AS dishCount FROM Kit_OrderDishes GROUP BY OD_IsPassDish;";
+            string sql = string.Format("SELECT OD_IsPassDish,COUNT(1) AS dishCount FROM Kit_OrderDishes as od WHERE 1=1 {0} GROUP BY OD_IsPassDish;", _IsKichenSQL);
             CookingStatusCuont csc = new CookingStatusCuont();
             SQLiteDataReader reader = SqliteDB.ExecuteReader(sql);
             // With no reader, both counts stay at their defaults.
