@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using Kitchen.Data;
 using Kitchen.Model;
+using Kitchen.Model.Table;
 using Kitchen.ServiceView.DishesGrouping;
 using Kitchen.ServiceView.DishesSelect;
 using Kitchen.ServiceView.Public;
@@ -102,6 +104,18 @@ namespace QUADETRA.Tests.KitchenWin
                 SqliteDB.ExecuteNonQuery("UPDATE Kit_OrderDishes SET DT_ID = CASE OD_ID WHEN 'd1' THEN 'hot' ELSE 'cold' END");
 
                 Assert.Equal(1, new SysUI().GetOrederDishesCount("AND od.DT_ID='hot'").WaitDish);
+            }
+        }
+
+        [Fact]
+        public void RefinedDishes_TypeWithoutRow_GivesZero()
+        {
+            using (new KitchenStore())
+            {
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_RefinedDishes (DT_ID, RD_IsRefinedDishes) VALUES ('t1','0')");
+
+                Assert.Equal(1, new SysUI().InspectRefinedDishes(new List<MDishesType> { new MDishesType { id = "t1" } }));
+                Assert.Equal(0, new SysUI().InspectRefinedDishes(new List<MDishesType> { new MDishesType { id = "t1" }, new MDishesType { id = "t2" } }));
             }
         }
     }

@@ -182,11 +182,11 @@ namespace Kitchen.ServiceView.Public
         /// <returns></returns>
         public int InspectRefinedDishes(List<MDishesType> _RDList)
         {
-            // Returns 0 as soon as one type has an empty RD_ID, and returns 1 only when every type
-            // has one. An empty list returns 1.
+            // Returns 0 as soon as one type has no row or an empty RD_ID, and returns 1 only when
+            // every type has one. An empty list returns 1.
             foreach (MDishesType dt in _RDList)
             {
-                if (SqliteDB.ExecuteScalar("SELECT rd.RD_ID  FROM Kit_RefinedDishes as rd WHERE rd.DT_ID=@DT_ID", new SQLiteParameter[] { new SQLiteParameter("@DT_ID", dt.id) }).ToString() == "")
+                if (Convert.ToString(SqliteDB.ExecuteScalar("SELECT rd.RD_ID  FROM Kit_RefinedDishes as rd WHERE rd.DT_ID=@DT_ID", new SQLiteParameter[] { new SQLiteParameter("@DT_ID", dt.id) })) == "")
                     return 0;
             }
             return 1;
