@@ -118,5 +118,19 @@ namespace QUADETRA.Tests.KitchenWin
                 Assert.Equal(0, new SysUI().InspectRefinedDishes(new List<MDishesType> { new MDishesType { id = "t1" }, new MDishesType { id = "t2" } }));
             }
         }
+
+        [Fact]
+        public void KeyText_OfADeletedDish_IsNull()
+        {
+            using (new KitchenStore())
+            {
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_Order (Order_ID, Table_ID, Order_Name, Order_Type) VALUES ('o1','t1','堂食',1)");
+                SqliteDB.ExecuteNonQuery("INSERT INTO Kit_Table (Table_ID, Table_Name) VALUES ('t1','大厅1号')");
+                Dish("d1", "o1", "g1", "", 0, 5);
+
+                Assert.Equal("大厅1号", new SysUI().GetKeyStr("d1"));
+                Assert.Null(new SysUI().GetKeyStr("d9"));
+            }
+        }
     }
 }

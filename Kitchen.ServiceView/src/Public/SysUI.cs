@@ -313,15 +313,16 @@ namespace Kitchen.ServiceView.Public
         /// <returns></returns>
         public string GetKeyStr(string _key)
         {
-            // Type 1 orders show their table name; every other type shows the fixed takeout label.
-            // A dish whose order or table is not found yields a NULL result.
+            // Type 1 orders show their table name; every other type, or a dish whose order is not
+            // found, shows the fixed takeout label. A type 1 order whose table is not found yields
+            // an empty string, and a dish ID that is not found yields null.
             string sql = @"SELECT
                                         CASE WHEN o.Order_Type=1 THEN  t.Table_Name ELSE '外卖' END
                                         FROM Kit_OrderDishes as od  
                                         LEFT JOIN Kit_Order as o  on o.Order_ID=od.Order_ID
                                         LEFT JOIN Kit_Table as t  on o.Table_ID=t.Table_ID WHERE od.OD_ID=@OD_ID 
                                         ";
-            return SqliteDB.ExecuteScalar(sql, new SQLiteParameter[] { new SQLiteParameter("@OD_ID", _key) }).ToString();
+            return SqliteDB.ExecuteScalar(sql, new SQLiteParameter[] { new SQLiteParameter("@OD_ID", _key) })?.ToString();
         }
 
         /// <summary>
