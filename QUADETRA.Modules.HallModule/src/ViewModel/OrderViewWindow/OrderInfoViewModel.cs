@@ -94,9 +94,9 @@ namespace WpfClient.Modules.HallModule.ViewModel.OrderViewWindow
                     else
                     {
                         HttpBaseHelper.Instance.ShowMessage(message);
+                        return;
                     }
-                    // The log entry is written whether or not the server accepted the edit,
-                    // including after a failure message is shown.
+                    // The log entry is written only after the server accepted the edit.
                     SqlServiceHelper.Model.OperationlogModel model = new SqlServiceHelper.Model.OperationlogModel();
                     // int.Parse throws on an order id that is null or not numeric, and that would
                     // stop the log write.
