@@ -51,10 +51,13 @@ namespace WpfClient.Modules.HallModule.View.Checkout
             set { this.DataContext = value; }
         }
 
+        private SubscriptionToken dealCheckoutToken;
+
         private void OnClosed(object sender, EventArgs eventArgs)
         {
             DataSource.BlackOpacityVisible = Visibility.Collapsed;
             StopCameras();
+            DataSource._eventAggregator.GetEvent<WpfClientMessageEvent>().Unsubscribe(dealCheckoutToken);
         }
 
         #region 条码扫描
@@ -385,7 +388,9 @@ namespace WpfClient.Modules.HallModule.View.Checkout
 
 
                 //监视XMPP推送的结账信息
-                DataSource._eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("DealCheckout", (a) =>
+                // One subscription per window: an earlier QR request's is replaced, and OnClosed removes it.
+                DataSource._eventAggregator.GetEvent<WpfClientMessageEvent>().Unsubscribe(dealCheckoutToken);
+                dealCheckoutToken = DataSource._eventAggregator.GetEvent<WpfClientMessageEvent>().Subscribe("DealCheckout", (a) =>
                 {
                     this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
                     {
