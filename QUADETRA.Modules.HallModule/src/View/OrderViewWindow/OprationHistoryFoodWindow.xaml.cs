@@ -56,7 +56,7 @@ namespace WpfClient.Modules.HallModule.View.OrderViewWindow
                     WEIGHT.Select(str.Length, 0);
                     e.Handled = true;
                 }
-                else if (ValidationHelper.ValidateNumber(WEIGHT.Text, 5))
+                else if (ValidationHelper.ValidateNumber(WEIGHT.Text, 4))
                 {
                     e.Handled = true;
                     string[] da = WEIGHT.Text.Split('.');
