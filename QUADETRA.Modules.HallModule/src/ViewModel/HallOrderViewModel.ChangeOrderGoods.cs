@@ -152,10 +152,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
                     AuditGoodId = it,
                     AuditState = "2"
                 }));
-                // Cleared right after being copied into the request. If the request fails or is
-                // cancelled at the login window, these removals are not sent again on a later
-                // call.
-                _removedAuditIds.Clear();
+                // Kept until the server accepts the request, so a failed or cancelled request
+                // sends these removals again on a later call.
 
                 rtnStr = JsonConvertTool.SingleJsonConvertHelper.Instance.ConvertToJsonString(auditStates);
                 // The serialized list is never empty, because even an empty list becomes "[]". So
@@ -168,6 +166,7 @@ namespace WpfClient.Modules.HallModule.ViewModel
               r =>
               {
                   result.Success = true;
+                  if (_isAudit) _removedAuditIds.Clear();
                   try
                   {
                       // batch_time is optional in the response. Any error while reading it is
@@ -189,9 +188,8 @@ namespace WpfClient.Modules.HallModule.ViewModel
                   {
                       // After a supervisor login, the whole request is sent again by a recursive
                       // call, and its result replaces the outer result. The recursive call sets
-                      // OperateStaffId again, and on an audit table it sends audit states again.
-                      // By then _removedAuditIds has already been cleared, so removed audit lines
-                      // are not sent a second time.
+                      // OperateStaffId again, and on an audit table it sends audit states again,
+                      // removed audit lines included, as this request was not accepted.
                       result = ChangeOrderGoods(orderGoods);
                       signal.Set();
                   };
