@@ -175,8 +175,9 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                 //定义缓冲流大小
                 var buffer = 100;
                 WebRequest request = WebRequest.Create(new Uri(url, UriKind.Absolute));
-                // A timeout of -1 means the request waits with no time limit.
-                request.Timeout = -1;
+                // The request gives up after 3 seconds, as the logo download at login does, so a
+                // server that never answers does not hold the UI thread; that image is then skipped.
+                request.Timeout = 3000;
                 WebResponse response = request.GetResponse();
                 Stream s = response.GetResponseStream();
                 BinaryReader r = new BinaryReader(s);
