@@ -93,5 +93,19 @@ namespace QUADETRA.Tests.Meituan
             Assert.Equal("餐已送达，用户等待已超过40分钟，请与用户13800000000和配送员沟通一致后取消订单", tip(OrderStatus.Arrived, LogisticsStatus.Delivered, 50));
             Assert.Equal("", tip(OrderStatus.Finished, LogisticsStatus.Delivered, 50));
         }
+
+        [Fact]
+        public async System.Threading.Tasks.Task CookieVisit_ThatStartsOnAnEmptyStore_GivesAnEmptyContainer()
+        {
+            // CEF starts the visit (true) but, with no cookie in the store, never calls Visit.
+            var fromCef = typeof(WpfClient.Modules.Meituan.CEF.CefHelper).GetMethod("CookieContainerFromCef",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static,
+                null, new[] { typeof(Func<CefSharp.ICookieVisitor, bool>) }, null);
+            Func<CefSharp.ICookieVisitor, bool> startedOnEmptyStore = visitor => true;
+            var container = System.Threading.Tasks.Task.Run(() => (System.Net.CookieContainer)fromCef.Invoke(null, new object[] { startedOnEmptyStore }));
+
+            Assert.Same(container, await System.Threading.Tasks.Task.WhenAny(container, System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(20))));
+            Assert.Equal(0, (await container).Count);
+        }
     }
 }

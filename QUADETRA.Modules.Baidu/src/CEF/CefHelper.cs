@@ -49,12 +49,13 @@ namespace WpfClient.Modules.Baidu.CEF
 
         /// <summary>
         /// Blocks the calling thread until the visitor has seen the last cookie, but only when the
-        /// visit call reports it started; with no cookies it returns an empty container.
+        /// visit call reports it started; with no cookies it returns an empty container, after at
+        /// most 3 seconds.
         /// </summary>
         private static CookieContainer CookieContainerFromCef(Func<ICookieVisitor, bool> visitFunc)
         {
             var visitor = new CookieVistorSync();
-            // If the visit is never started, waiting would hang forever, so the wait is skipped.
+            // If the visit is never started, no cookie can arrive, so the wait is skipped.
             if (visitFunc != null && visitFunc(visitor)) visitor.WaitForAllCookies();
             var container = new CookieContainer();
             foreach (var kooky in visitor.Cookies)

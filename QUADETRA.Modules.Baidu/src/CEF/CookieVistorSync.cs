@@ -8,7 +8,7 @@ namespace WpfClient.Modules.Baidu.CEF
 {
     /// <summary>
     /// Lets a caller block until every cookie has been visited, using a manual reset event
-    /// signalled on the last one.
+    /// signalled on the last one; with no cookies to visit it gives up after 3 seconds.
     /// </summary>
     public class CookieVistorSync : ICookieVisitor
     {
@@ -27,7 +27,7 @@ namespace WpfClient.Modules.Baidu.CEF
 
         public void WaitForAllCookies()
         {
-            _gotAllCookies.WaitOne();
+            _gotAllCookies.WaitOne(3000);
         }
     }
 }

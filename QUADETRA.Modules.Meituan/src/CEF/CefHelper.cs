@@ -92,8 +92,9 @@ namespace WpfClient.Modules.Meituan.CEF
                 var cookieVistor = new CookieVistorSync();
                 if (visitFunc != null && visitFunc(cookieVistor))
                 {
-                    // Blocks the calling thread until the last cookie is visited, so this must not
-                    // run on a thread CEF needs to deliver cookies on.
+                    // Blocks the calling thread until the last cookie is visited, or for 3 seconds
+                    // when the store has none, so this must not run on a thread CEF needs to
+                    // deliver cookies on.
                     cookieVistor.WaitForAllCookies();
                 }
                 cookiesHandler(cookieVistor.Cookies);

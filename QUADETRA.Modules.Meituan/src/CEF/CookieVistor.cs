@@ -56,8 +56,8 @@ namespace WpfClient.Modules.Meituan.CEF
         public bool Visit(Cookie cookie, int count, int total, ref bool deleteCookie)
         {
             _cookies.Add(cookie);
-            // Signals on the last cookie, index total-1. With zero cookies the event is never set
-            // and WaitForAllCookies blocks.
+            // Signals on the last cookie, index total-1. With zero cookies the event is never set,
+            // so WaitForAllCookies gives up after its timeout.
             if (count == total - 1)
             {
                 _gotAllCookies.Set();
@@ -67,7 +67,7 @@ namespace WpfClient.Modules.Meituan.CEF
 
         public void WaitForAllCookies()
         {
-            _gotAllCookies.WaitOne();
+            _gotAllCookies.WaitOne(3000);
         }
     }
 }
