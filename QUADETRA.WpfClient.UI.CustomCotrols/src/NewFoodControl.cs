@@ -115,14 +115,13 @@ namespace LorveZo.WpfClient.UI.CustomCotrols
                 {
 
                     int m = 0;
-                    // A failed parse leaves m at 0, which passes the check below, and then
-                    // FoodGiveNumber gets the raw text. The int.Parse of that text throws, and the
-                    // catch only resets the box to "0", while FoodGiveNumber keeps the unparsable
-                    // text.
-                    int.TryParse(TEXT.Text, out m);
+                    // Text that does not parse, such as a number too large for an int, takes the
+                    // capping branch below, so FoodGiveNumber only ever gets a number that plus and
+                    // minus can parse.
+                    bool isNumber = int.TryParse(TEXT.Text, out m);
                     // Typed values are capped at the maximum. For example, with a maximum of 5,
                     // typing 8 rewrites the box to "5" and leaves 0 remaining.
-                    if (m <= int.Parse(FoodMaxNumber))
+                    if (isNumber && m <= int.Parse(FoodMaxNumber))
                     {
 
                         FoodGiveNumber = TEXT.Text;
