@@ -515,7 +515,7 @@ namespace WpfClient.Modules.CommonWindow.ViewModel
                 // the server response and are not copied.
                 s.Name = s.IsGive ? "(赠)" + s.Name : s.Name;
                 if (!s.IsGive) return;            
-                    givePrice += (double.Parse(s.Price) * int.Parse(s.Number));               
+                    givePrice += (double.Parse(s.Price) * count * weight);               
             });
             Payable = (dubAllPrice - givePrice).ToString("F2");
             Consumption_amount = dubAllPrice.ToString("F2"); 
