@@ -95,7 +95,8 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                         var goods = new List<OrderGoodsAuditDto>();
                         foreach (var it in detail.COrderProduct)
                         {
-                            // The int.Parse and decimal.Parse calls throw on an empty or
+                            // An empty kinds_id means no variant, as on the booking path. The
+                            // other int.Parse and decimal.Parse calls throw on an empty or
                             // non-numeric field, which stops the whole handler before the task is
                             // answered.
                             goods.Add(new OrderGoodsAuditDto()
@@ -103,7 +104,7 @@ namespace LorveZo.WpfClient.Booter.Shell.ViewModel
                                 Goods_id = int.Parse(it.goods_id),
                                 Goods_num = decimal.Parse(it.number),
                                 Price = decimal.Parse(it.price),
-                                Kinds_id = int.Parse(it.kinds_id),
+                                Kinds_id = string.IsNullOrEmpty(it.kinds_id) ? 0 : int.Parse(it.kinds_id),
                                 Is_give = it.is_give ? 1 : 0,
                                 Weight = int.Parse(it.weight),
                                 Goods_type = it.goods_type,
