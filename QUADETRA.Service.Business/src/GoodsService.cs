@@ -482,8 +482,8 @@ namespace LorveZo.Service.Business
             try
             {
                 // A positive kinds_id takes the price from the kind record, parsed from a string.
-                // Otherwise the goods' Sell_price is used. A missing record, an unparsable price
-                // or any error yields 0.
+                // Otherwise the goods' Sell_price is used. A missing record yields 0; an
+                // unparsable price or any other error is thrown to the caller.
                 if (kinds_id > 0)
                 {
                     var goodsKindsInfo = CurrentDbContext.Set<GoodsKindsEntity>().AsNoTracking();
@@ -503,7 +503,7 @@ namespace LorveZo.Service.Business
             }
             catch (Exception)
             {
-                price = 0.0M;
+                throw;
             }
             return price;
         }

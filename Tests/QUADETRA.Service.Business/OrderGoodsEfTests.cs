@@ -13,7 +13,8 @@ namespace QUADETRA.Tests.ServiceBusiness
 {
     /// <summary>
     /// Order money through the EF6 service layer on MariaDB (defaultConnectDB): the payment map of an
-    /// order, the flat takeaway fee, a partial price change of an order row and the log of a fast-food goods change.
+    /// order, the flat takeaway fee, a partial price change of an order row, the log of a fast-food goods change
+    /// and the cancel of a gift whose variant price does not parse.
     /// </summary>
     public class OrderGoodsEfTests
     {
@@ -107,6 +108,24 @@ namespace QUADETRA.Tests.ServiceBusiness
             }
             Assert.Contains("面", (string)content);
             Assert.Contains("饭", (string)content);
+        }
+
+        [Fact]
+        public void CancellingAGiftWhoseKindPriceDoesNotParseFailsInsteadOfChargingZero()
+        {
+            CreateTable("c_goods", typeof(GoodsEntity));
+            CreateTable("c_goods_kinds", typeof(GoodsKindsEntity));
+            CreateTable("c_order_goods", typeof(OrderGoodsEntity));
+            TestDb.Scalar("INSERT INTO c_goods_kinds (id, goods_id, price) VALUES (3, 9, '')");
+            TestDb.Scalar("INSERT INTO c_order_goods (order_id, goods_id, kinds_id, goods_num, price, retail_number, is_give, goods_type)" +
+                " VALUES (4, 9, 3, 1, 20, 0, 1, 'normal')");
+
+            Assert.ThrowsAny<FormatException>(() => new OrderGoodsService().CancelGiveGoods(new List<OrderGoods>
+            {
+                new OrderGoods { Id = "1", GoodsId = "9", KindsId = "3", OrderId = "4", Number = 1 }
+            }, true));
+
+            Assert.Equal("1|20.0000", TestDb.Scalar("SELECT CONCAT_WS('|', is_give, price) FROM c_order_goods WHERE id = 1"));
         }
     }
 }
