@@ -13,8 +13,8 @@ namespace QUADETRA.Tests.ServiceBusiness
 {
     /// <summary>
     /// Order money through the EF6 service layer on MariaDB (defaultConnectDB): the payment map of an
-    /// order, the flat takeaway fee, a partial price change of an order row, the log of a fast-food goods change
-    /// and the cancel of a gift whose variant price does not parse.
+    /// order, the flat takeaway fee, a partial price change of an order row, the log of a fast-food goods change,
+    /// the print marks of a takeaway goods change and the cancel of a gift whose variant price does not parse.
     /// </summary>
     public class OrderGoodsEfTests
     {
@@ -79,35 +79,63 @@ namespace QUADETRA.Tests.ServiceBusiness
             Assert.Equal("2.0000|36.0000|0|6.0000", TestDb.Scalar("SELECT CONCAT_WS('|', goods_num, price, retail_number, retail_price) FROM c_order_goods WHERE id = 2"));
         }
 
-        [Fact]
-        public void ReturningOneDishAndAddingAnotherLogsBothLines()
+        /// <summary>
+        /// Recreates the tables of a goods change with one dish on order <paramref name="orderId"/>, and
+        /// returns the change that returns that dish and adds another.
+        /// </summary>
+        private static Order ReturnOneDishAndAddAnother(string orderId)
         {
             CreateTable("c_goods", typeof(GoodsEntity));
             CreateTable("f_c_goods_sale", typeof(GoodsSaleEntity));
             CreateTable("c_order_goods", typeof(OrderGoodsEntity));
             CreateTable("c_log", typeof(LogEntity));
             TestDb.Scalar("ALTER TABLE c_log MODIFY content TEXT");
-            TestDb.Scalar("INSERT INTO c_order_goods (order_id, goods_id, goods_num, price, goods_type) VALUES (6, 1, 1, 10, 'normal')");
-
-            Assert.True(KCOrderServiceLogic.Instance.KcChangeOrderGoods(new Order
+            TestDb.Scalar("INSERT INTO c_order_goods (order_id, goods_id, goods_num, price, goods_type) VALUES (" + orderId + ", 1, 1, 10, 'normal')");
+            return new Order
             {
-                OrderId = "6",
+                OrderId = orderId,
                 Goods = new List<OrderGoods>
                 {
-                    new OrderGoods { Id = "1", Action = "SUB", GoodsId = "1", OrderId = "6", Number = 1, GoodsName = "面" },
-                    new OrderGoods { Action = "ADD", GoodsId = "2", OrderId = "6", Number = 1, Price = 8, RetailNumber = "0", GoodsName = "饭" }
+                    new OrderGoods { Id = "1", Action = "SUB", GoodsId = "1", OrderId = orderId, Number = 1, GoodsName = "面" },
+                    new OrderGoods { Action = "ADD", GoodsId = "2", OrderId = orderId, Number = 1, Price = 8, RetailNumber = "0", GoodsName = "饭" }
                 }
-            }).IsSuccess);
+            };
+        }
 
-            // The log is written on a background task.
+        /// <summary>The logged goods of the change of order <paramref name="orderId"/>, written on a background task; null after ten seconds.</summary>
+        private static string WaitForLog(string orderId)
+        {
             object content = null;
             for (var i = 0; i < 100 && content == null; i++)
             {
                 Thread.Sleep(100);
-                content = TestDb.Scalar("SELECT content FROM c_log WHERE `key` = 'change_order_goods_6'");
+                content = TestDb.Scalar("SELECT content FROM c_log WHERE `key` = 'change_order_goods_" + orderId + "'");
             }
-            Assert.Contains("面", (string)content);
-            Assert.Contains("饭", (string)content);
+            return (string)content;
+        }
+
+        [Fact]
+        public void ReturningOneDishAndAddingAnotherLogsBothLines()
+        {
+            Assert.True(KCOrderServiceLogic.Instance.KcChangeOrderGoods(ReturnOneDishAndAddAnother("6")).IsSuccess);
+
+            var content = WaitForLog("6");
+            Assert.Contains("面", content);
+            Assert.Contains("饭", content);
+        }
+
+        [Fact]
+        public void ReturningOneTakeawayDishAndAddingAnotherMarksBothPrinted()
+        {
+            var order = ReturnOneDishAndAddAnother("8");
+            order.OrderType = OrderTypeEnum.Takeaway;
+            order.TakeawayInfo = new LorveZo.DataTransportObject.OrderManagementModel.TakeAwayOrderDTO();
+
+            Assert.True(KCOrderServiceLogic.Instance.GeneralChangeOrderGoods(order).IsSuccess);
+
+            // The print marks are written on the same background task as the log, before it.
+            WaitForLog("8");
+            Assert.Equal("1,1", TestDb.Scalar("SELECT GROUP_CONCAT(is_print_kitchen ORDER BY id) FROM c_order_goods"));
         }
 
         [Fact]

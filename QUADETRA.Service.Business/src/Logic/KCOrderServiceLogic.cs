@@ -348,10 +348,12 @@ namespace LorveZo.Service.Business.Logic
                                     }
                                     // Unlike KcChangeOrderGoods, this method keeps the request's
                                     // OrderType, which decides below whether the takeaway fees
-                                    // apply and whether print times are updated.
+                                    // apply and whether print times are updated. The order keeps
+                                    // the last action and its goods, which the caller prints; each
+                                    // action prints and marks its own copy.
                                     order.Action = PrintActionEnum.Sub;
                                     order.Goods = item.ToList();
-                                    listPrintOrder.Add(order);
+                                    listPrintOrder.Add(Mapper.Map<DataTransportObject.Print.Order>(order));
                                 }
                                 break;
                             //加菜
@@ -364,7 +366,7 @@ namespace LorveZo.Service.Business.Logic
                                     }
                                     order.Action = PrintActionEnum.Add;
                                     order.Goods = item.ToList();
-                                    listPrintOrder.Add(order);
+                                    listPrintOrder.Add(Mapper.Map<DataTransportObject.Print.Order>(order));
                                 }
                                 break;
                             //赠菜
