@@ -493,7 +493,8 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Pos
                 _isConsumed = 2;
 
                 // Fewer than 45 fields means only the tip is shown. Otherwise each hex field is
-                // decoded as GBK and keyed from 1, so msgDic[n] is field n.
+                // decoded as GBK and keyed from 1, so msgDic[n] is field n, and the slips print
+                // the sale as failed.
                 if (args.Content.Length < 45)
                 {
                     HttpBaseHelper.Instance.ShowMessage(args.Tip, "");
@@ -507,7 +508,7 @@ namespace WpfClient.Modules.SettingsModule.ViewModel.Pos
                     }
 
                     var posInfoStr = new StringBuilder();
-                    posInfoStr.AppendLine(@"<s:14>  交易成功</s>");
+                    posInfoStr.AppendLine(@"<s:14>  交易失败</s>");
                     posInfoStr.AppendLine(@"商户名称：" + SystemValue.MerchantName);
                     posInfoStr.AppendLine(@"商户编号：" + msgDic[2]);
                     posInfoStr.AppendLine(@"终端编号：" + msgDic[3]);
