@@ -212,7 +212,7 @@ namespace MiviDor.Client
                 //回执操作--关
                 case "relay":
                     //转发中继消息
-                    HttpBaseHelper.Instance.WorkerManHttpRequestAsync(_relayManUrl, $"msg={jStr}",
+                    HttpBaseHelper.Instance.WorkerManHttpRequestAsync(_relayManUrl, $"msg={System.Net.WebUtility.UrlEncode(jStr)}",
                         SendMsgToWorkerMan);
                     break;
             }
