@@ -541,15 +541,20 @@ namespace MiviDor.POS
             var resultBytes = new byte[1];
             try
             {
-                var client = new System.Net.Sockets.TcpClient(server, port);
+                var client = new System.Net.Sockets.TcpClient(server, port) { ReceiveTimeout = 60000 };
                 var stream = client.GetStream();
                 stream.Write(message, 0, message.Length);
                 var r = new BinaryReader(stream);
                 message = new byte[client.ReceiveBufferSize];
                 var readLen = stream.Read(message, 0, message.Length);
-                // The first two bytes of the host reply are its length prefix and are dropped; a
-                // single Read is assumed to return the whole reply. A reply shorter than two bytes
-                // makes the array size negative and throws.
+                // The first two bytes of the host reply are its big-endian length prefix, counted
+                // like the request's (prefix included), and are dropped. Reads go on until that
+                // length is in or the host closes; a host that stays silent for 60 s fails the read.
+                // A reply shorter than two bytes makes the array size negative and throws.
+                int more;
+                while ((readLen < 2 || readLen < message[0] * 256 + message[1])
+                       && (more = stream.Read(message, readLen, message.Length - readLen)) > 0)
+                    readLen += more;
                 resultBytes = new byte[readLen - 2];
                 Array.Copy(message, 2, resultBytes, 0, readLen - 2);
                 stream.Close();
@@ -564,6 +569,10 @@ namespace MiviDor.POS
             catch (System.Net.Sockets.SocketException e)
             {
                 return Encoding.ASCII.GetBytes("SocketException: " + e.ToString());
+            }
+            catch (IOException e)
+            {
+                return Encoding.ASCII.GetBytes("IOException: " + e.ToString());
             }
 
             return resultBytes;
