@@ -14,8 +14,7 @@ namespace MiviDor.Common
         /// <summary>
         /// Replaces the whole file with text in the system's default ANSI code page. The directory
         /// part is taken with Path.GetDirectoryName, so the platform's separators are accepted and
-        /// a bare file name needs no directory. Every exception is swallowed, so a failed
-        /// write is silent.
+        /// a bare file name needs no directory. A failed write throws to the caller.
         /// </summary>
         public static void Write(string text, string path)
         {
@@ -41,6 +40,7 @@ namespace MiviDor.Common
             }
             catch
             {
+                throw;
             }
         }
 
