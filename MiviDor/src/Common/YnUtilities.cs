@@ -71,8 +71,8 @@ namespace MiviDor.Common
 
         /// <summary>
         /// Spaces are removed before the length check, and the space added for an odd length is
-        /// stripped again, so the last digit is dropped: "ABC" gives {0xAB}. A bad hex pair stops
-        /// the loop and leaves the remaining bytes at zero.
+        /// stripped again, so the last digit is dropped: "ABC" gives {0xAB}. A bad hex pair writes
+        /// its stack trace to the console and throws to the caller.
         /// </summary>
         public static byte[] StrToToHexByte(string hexString)
         {
@@ -93,7 +93,8 @@ namespace MiviDor.Common
             }
             catch (Exception ex)
             {
-                Console.WriteLine("Logs", ex.StackTrace);
+                Console.WriteLine("Logs {0}", ex.StackTrace);
+                throw;
             }
 
             return returnBytes;
